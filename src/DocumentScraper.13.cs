@@ -1,0 +1,643 @@
+/*
+ * Runs one step of a staged data-entry sequence each time the embedded browser finishes loading a
+ * document, with a chain of boolean flags as its only memory between events. Each call checks the
+ * flags in a fixed order, acts on the first one that is still false, assigns that flag from the
+ * resource table and usually returns, so the next completion event moves on to the following
+ * stage. RetryCount, PageIndex, Results2 and the flags are shared across calls: RetryCount is the
+ * first record not yet handled, and PageIndex is the size of the group being entered. After the
+ * last stage the group's records are marked, RetryCount advances, several flags are reassigned and
+ * completionCallback is invoked. When Results2 is used up, a final status text goes to
+ * SharedHolder134 and HasError is assigned instead.
+ */
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using Functions;
+
+namespace App.Automation
+{
+    public sealed partial class DocumentScraper : IDisposable
+    {
+        /// <summary>
+        /// Handles each document-completed event of Browser. Almost every branch acts and then
+        /// returns, so one event advances at most one stage. A stage whose flag is still false
+        /// after its assignment runs again on the next event.
+        /// </summary>
+        private void OnDocumentCompleted11(object sender, WebBrowserDocumentCompletedEventArgs e)
+		{
+            // Guard that runs before any stage. If SharedHolder107 or SharedHolder068 reports a
+            // match for the current document or its SharedHolder1032 element, an error type is
+            // recorded through SharedHolder088, HasError is assigned and nothing else happens on
+            // this event.
+            if (SharedHolder107.Call(ProtectedSingleton121.Invoke(Browser), DocumentHolder.Document) || SharedHolder068.Call(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), ElementHolder.Element))
+            {
+                SharedHolder088.Call(this, (Functions.MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(3992));
+                HasError = ResourceBlobReader.ReadInt32(3996) != 0;
+                return;
+            }
+            // First stage. The same pattern repeats in the next stages: take ProtectedSingleton121
+            // of Browser, build an argument array, call SharedHolder0692 with the script name read
+            // at 204, then assign the stage flag.
+            if (!IsSkillsLoaded)
+            {
+                SharedHolder134.Call(this, StringResourceReader.ReadString(6890));
+                HtmlDocument document = ProtectedSingleton121.Invoke(Browser);
+                string scriptName = StringResourceReader.ReadString(204);
+                // The array size and both slot indexes are read from the resource table, not fixed
+                // in code; the two assignments below fill whichever slots those stored indexes
+                // name.
+                Object[] scriptArgs = ArrayFactory.Create(ResourceBlobReader.ReadInt32(4000));
+                scriptArgs[ResourceBlobReader.ReadInt32(4004)] = StringResourceReader.ReadString(229);
+                scriptArgs[ResourceBlobReader.ReadInt32(4008)] = StringResourceReader.ReadString(5942);
+                // scriptResult is never read, so only the effect of the call matters here.
+                Object scriptResult = SharedHolder0692.Invoke(document, scriptName, scriptArgs);
+                // The flag is not forced to true. It takes whatever the stored value yields, and
+                // that value decides whether this stage repeats on the next event.
+                IsSkillsLoaded = ResourceBlobReader.ReadInt32(4012) != 0; 
+                return;
+            }
+            // Second stage. It has the same shape as the first, but the second script argument is
+            // an empty string.
+            if (!IsSubmitted)
+            {
+                HtmlDocument document = ProtectedSingleton121.Invoke(Browser);
+                string scriptName = StringResourceReader.ReadString(204);
+                Object[] scriptArgs = ArrayFactory.Create(ResourceBlobReader.ReadInt32(4016));
+                scriptArgs[ResourceBlobReader.ReadInt32(4020)] = StringResourceReader.ReadString(7659);
+                scriptArgs[ResourceBlobReader.ReadInt32(4024)] = string.Empty;
+                Object scriptResult = SharedHolder0692.Invoke(document, scriptName, scriptArgs);
+                IsSubmitted = ResourceBlobReader.ReadInt32(4028) != 0;
+                return;
+            }
+            // Validation stage. Unlike the other stages it does not return after it succeeds, so
+            // once IsValid is assigned the handler falls through into the item stage on the same
+            // event.
+            if (!IsValid)
+            {
+                // The text check below runs only when SharedHolder034 accepts the element found by
+                // the id read at 11117 and its ProtectedSingleton128 value is not null. This keeps
+                // a null text away from SharedHolder044.
+                HtmlElement errorElement = ProtectedSingleton063.Invoke(ProtectedSingleton121.Invoke(Browser), StringResourceReader.ReadString(11117));
+                if (SharedHolder034.Call(errorElement, ElementHolder.Element))
+                {
+                    if (ProtectedSingleton128.Invoke(errorElement) != null)
+                    {
+                        // When this check matches, the error type is recorded, HasError is
+                        // assigned and IsValid is left unassigned, so the check repeats on a later
+                        // event.
+                        if (SharedHolder044.Call(ProtectedSingleton013.Invoke(ProtectedSingleton128.Invoke(errorElement)), StringResourceReader.ReadString(11194)))
+                        {
+                            SharedHolder088.Call(this, (Functions.MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(4032));
+                            HasError = ResourceBlobReader.ReadInt32(4036) != 0; 
+                            return;
+                        }
+                    }
+                }
+                IsValid = ResourceBlobReader.ReadInt32(4040) != 0;
+            }
+            // Item stage. It scans the tag collection read at 610 and uses the first element that
+            // IsIdAcceptedIota accepts.
+            if (!IsItemsLoaded)
+            {
+                HtmlElementCollection elements = ProtectedSingleton055.Invoke(ProtectedSingleton121.Invoke(Browser), StringResourceReader.ReadString(610));
+                IEnumerable<HtmlElement> candidates = System.Linq.Enumerable.Cast<HtmlElement>(elements);
+                // The predicate delegate is created once and kept in MatchElement206, so later
+                // events reuse the same instance. Every other stage caches its predicate the same
+                // way in its own field.
+                if (MatchElement206 == null)
+                {
+                    MatchElement206 = new Func<HtmlElement, bool>(IsIdAcceptedIota);
+                }
+                // The body ends with break, so at most one field is written and the script runs at
+                // most once. If no element matches, nothing is written, but the flag is still
+                // assigned below.
+                IEnumerator<HtmlElement> enumerator = SharedHolder087.Invoke(System.Linq.Enumerable.Where<HtmlElement>(candidates, MatchElement206));
+                try
+                {
+                    while (SharedHolder1062.Invoke(enumerator))
+                    {
+                        HtmlElement element = ProtectedSingleton072.Invoke(enumerator);
+                        System.Windows.Forms.HtmlElement field = element;
+                        string attributeName = StringResourceReader.ReadString(499);
+                        // The current record is always Results2 at RetryCount. Its ClassValue is
+                        // written to the attribute named by the string read at 499.
+                        Functions.MainFunctions.Skillsresults skillResult = SharedHolder0672.Invoke(Results2, RetryCount);
+                        SharedHolder059.Invoke(field, attributeName, skillResult.ClassValue);
+                        HtmlDocument document = ProtectedSingleton121.Invoke(Browser);
+                        string scriptName = StringResourceReader.ReadString(204);
+                        Object[] scriptArgs = ArrayFactory.Create(ResourceBlobReader.ReadInt32(4044));
+                        scriptArgs[ResourceBlobReader.ReadInt32(4048)] = StringResourceReader.ReadString(5286);
+                        scriptArgs[ResourceBlobReader.ReadInt32(4052)] = string.Empty;
+                        Object scriptResult = SharedHolder0692.Invoke(document, scriptName, scriptArgs);
+                        break;
+                    }
+                }
+                finally
+                {
+                    // This finally block runs ProtectedSingleton007 on the enumerator both when
+                    // the loop ends normally and when a stage returns from inside it, as the room
+                    // stage does on error.
+                    if (enumerator != null)
+                    {
+                        ProtectedSingleton007.Invoke(enumerator);
+                    }
+                }
+                IsItemsLoaded = ResourceBlobReader.ReadInt32(4056) != 0;
+                return;
+            }
+            // Room stage. The first element that IsIdAcceptedKappa accepts is treated as a list.
+            // Its options are searched for the one that matches the Headers lookup of the current
+            // record's ClassValue.
+            if (!IsRoomsLoaded)
+            {
+                HtmlElementCollection elements = ProtectedSingleton055.Invoke(ProtectedSingleton121.Invoke(Browser), StringResourceReader.ReadString(610));
+                IEnumerable<HtmlElement> candidates = System.Linq.Enumerable.Cast<HtmlElement>(elements);
+                if (MatchElement207 == null)
+                {
+                    MatchElement207 = new Func<HtmlElement, bool>(IsIdAcceptedKappa);
+                }
+                IEnumerator<HtmlElement> enumerator = SharedHolder087.Invoke(System.Linq.Enumerable.Where<HtmlElement>(candidates, MatchElement207));
+                try
+                {
+                    while (SharedHolder1062.Invoke(enumerator))
+                    {
+                        HtmlElement element = ProtectedSingleton072.Invoke(enumerator);
+                        // A list whose ProtectedSingleton115 count is at or below the stored
+                        // threshold is reported as an error before any option is examined. The
+                        // return inside try still reaches the finally block.
+                        if (ProtectedSingleton115.Invoke(ProtectedSingleton101.Invoke(element)) <= ResourceBlobReader.ReadInt32(4060))
+                        {
+                            SharedHolder088.Call(this, (Functions.MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(4064));
+                            HasError = ResourceBlobReader.ReadInt32(4068) != 0;
+                            return;
+                        }
+                        // Linear search. optionIndex starts at a stored value, and the loop breaks
+                        // at the first option whose ProtectedSingleton128 text SharedHolder044
+                        // accepts against the Headers entry. Headers and the record are read again
+                        // on every pass, although neither changes inside the loop.
+                        int optionIndex = ResourceBlobReader.ReadInt32(4072);
+                        for (; optionIndex < ProtectedSingleton115.Invoke(ProtectedSingleton101.Invoke(element)); optionIndex += ResourceBlobReader.ReadInt32(4076))
+                        {
+                            string optionText = ProtectedSingleton128.Invoke(SharedHolder0682.Invoke(ProtectedSingleton101.Invoke(element), optionIndex));
+                            Dictionary<string, string> headers = Headers;
+                            Functions.MainFunctions.Skillsresults skillResult = SharedHolder0672.Invoke(Results2, RetryCount);
+                            if (SharedHolder044.Call(optionText, ProtectedSingleton104.Invoke(headers, skillResult.ClassValue)))
+                            {
+                                break;
+                            }
+                        }
+                        // optionIndex equals the option count only when the search ran off the end
+                        // without a break. That means no option matched, and an error is recorded
+                        // instead of a selection.
+                        if (ProtectedSingleton115.Invoke(ProtectedSingleton101.Invoke(element)) == optionIndex)
+                        {
+                            SharedHolder088.Call(this, (Functions.MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(4080));
+                            HasError = ResourceBlobReader.ReadInt32(4084) != 0;
+                            return;
+                        }
+                        // The matched option's attribute, named by the string read at 499, is
+                        // copied onto the list element itself.
+                        SharedHolder059.Invoke(element, StringResourceReader.ReadString(499), ProtectedSingleton094.Invoke(SharedHolder0682.Invoke(ProtectedSingleton101.Invoke(element), optionIndex), StringResourceReader.ReadString(499)));
+                        HtmlDocument document = ProtectedSingleton121.Invoke(Browser);
+                        string scriptName = StringResourceReader.ReadString(204);
+                        Object[] scriptArgs = ArrayFactory.Create(ResourceBlobReader.ReadInt32(4088));
+                        scriptArgs[ResourceBlobReader.ReadInt32(4092)] = StringResourceReader.ReadString(5383);
+                        scriptArgs[ResourceBlobReader.ReadInt32(4096)] = string.Empty;
+                        Object scriptResult = SharedHolder0692.Invoke(document, scriptName, scriptArgs);
+                        break;
+                    }
+                }
+                finally
+                {
+                    if (enumerator != null)
+                    {
+                        ProtectedSingleton007.Invoke(enumerator);
+                    }
+                }
+                IsRoomsLoaded = ResourceBlobReader.ReadInt32(4100) != 0;
+                return;
+            }
+            // Class stage. It writes SharedHolder133 of the current record's RoomValue into the
+            // first element that IsIdAcceptedLambda accepts, then runs the script with the
+            // argument read at 11269.
+            if (!IsClassLoaded)
+            {
+                HtmlElementCollection elements = ProtectedSingleton055.Invoke(ProtectedSingleton121.Invoke(Browser), StringResourceReader.ReadString(610));
+                IEnumerable<HtmlElement> candidates = System.Linq.Enumerable.Cast<HtmlElement>(elements);
+                if (MatchElement208 == null)
+                {
+                    MatchElement208 = new Func<HtmlElement, bool>(IsIdAcceptedLambda);
+                }
+                IEnumerator<HtmlElement> enumerator = SharedHolder087.Invoke(System.Linq.Enumerable.Where<HtmlElement>(candidates, MatchElement208));
+                try
+                {
+                    while (SharedHolder1062.Invoke(enumerator))
+                    {
+                        HtmlElement element = ProtectedSingleton072.Invoke(enumerator);
+                        System.Windows.Forms.HtmlElement field = element;
+                        string attributeName = StringResourceReader.ReadString(499);
+                        Functions.MainFunctions.Skillsresults skillResult = SharedHolder0672.Invoke(Results2, RetryCount);
+                        SharedHolder059.Invoke(field, attributeName, SharedHolder133.Call(skillResult.RoomValue));
+                        HtmlDocument document = ProtectedSingleton121.Invoke(Browser);
+                        string scriptName = StringResourceReader.ReadString(204);
+                        Object[] scriptArgs = ArrayFactory.Create(ResourceBlobReader.ReadInt32(4104));
+                        scriptArgs[ResourceBlobReader.ReadInt32(4108)] = StringResourceReader.ReadString(11269);
+                        scriptArgs[ResourceBlobReader.ReadInt32(4112)] = string.Empty;
+                        Object scriptResult = SharedHolder0692.Invoke(document, scriptName, scriptArgs);
+                        break;
+                    }
+                }
+                finally
+                {
+                    if (enumerator != null)
+                    {
+                        ProtectedSingleton007.Invoke(enumerator);
+                    }
+                }
+                IsClassLoaded = ResourceBlobReader.ReadInt32(4116) != 0;
+                return;
+            }
+            // Results stage. It writes the current record's ItemValue. This is the only one of
+            // these stages whose flag the end-of-group step can reassign, and it does so only when
+            // SharedHolder021 accepts the next and previous item values.
+            if (!IsResultsLoaded)
+            {
+                HtmlElementCollection elements = ProtectedSingleton055.Invoke(ProtectedSingleton121.Invoke(Browser), StringResourceReader.ReadString(610));
+                IEnumerable<HtmlElement> candidates = System.Linq.Enumerable.Cast<HtmlElement>(elements);
+                if (MatchElement209 == null)
+                {
+                    MatchElement209 = new Func<HtmlElement, bool>(IsIdAcceptedMu);
+                }
+                IEnumerator<HtmlElement> enumerator = SharedHolder087.Invoke(System.Linq.Enumerable.Where<HtmlElement>(candidates, MatchElement209));
+                try
+                {
+                    while (SharedHolder1062.Invoke(enumerator))
+                    {
+                        HtmlElement element = ProtectedSingleton072.Invoke(enumerator);
+                        System.Windows.Forms.HtmlElement field = element;
+                        string attributeName = StringResourceReader.ReadString(499);
+                        Functions.MainFunctions.Skillsresults skillResult = SharedHolder0672.Invoke(Results2, RetryCount);
+                        SharedHolder059.Invoke(field, attributeName, skillResult.ItemValue);
+                        HtmlDocument document = ProtectedSingleton121.Invoke(Browser);
+                        string scriptName = StringResourceReader.ReadString(204);
+                        Object[] scriptArgs = ArrayFactory.Create(ResourceBlobReader.ReadInt32(4120));
+                        scriptArgs[ResourceBlobReader.ReadInt32(4124)] = StringResourceReader.ReadString(7026);
+                        scriptArgs[ResourceBlobReader.ReadInt32(4128)] = string.Empty;
+                        Object scriptResult = SharedHolder0692.Invoke(document, scriptName, scriptArgs);
+                        break;
+                    }
+                }
+                finally
+                {
+                    if (enumerator != null)
+                    {
+                        ProtectedSingleton007.Invoke(enumerator);
+                    }
+                }
+                IsResultsLoaded = ResourceBlobReader.ReadInt32(4132) != 0;
+                return;
+            }
+            // Scope stage. The written value comes from SharedHolder065, which is given the
+            // record's Period plus a stored offset and also PeriodSource.Call().
+            if (!IsScopeLoaded)
+            {
+                HtmlElementCollection elements = ProtectedSingleton055.Invoke(ProtectedSingleton121.Invoke(Browser), StringResourceReader.ReadString(610));
+                IEnumerable<HtmlElement> candidates = System.Linq.Enumerable.Cast<HtmlElement>(elements);
+                if (MatchElement210 == null)
+                {
+                    MatchElement210 = new Func<HtmlElement, bool>(IsIdAcceptedNu);
+                }
+                IEnumerator<HtmlElement> enumerator = SharedHolder087.Invoke(System.Linq.Enumerable.Where<HtmlElement>(candidates, MatchElement210));
+                try
+                {
+                    while (SharedHolder1062.Invoke(enumerator))
+                    {
+                        HtmlElement element = ProtectedSingleton072.Invoke(enumerator);
+                        System.Windows.Forms.HtmlElement field = element;
+                        string attributeName = StringResourceReader.ReadString(499);
+                        Functions.MainFunctions.Skillsresults skillResult = SharedHolder0672.Invoke(Results2, RetryCount);
+                        // period is a local int, so anything SharedHolder065 does to it through
+                        // ref never reaches the record in Results2.
+                        int period = skillResult.Period + ResourceBlobReader.ReadInt32(4136);
+                        SharedHolder059.Invoke(field, attributeName, SharedHolder065.Call(ref period, PeriodSource.Call()));
+                        HtmlDocument document = ProtectedSingleton121.Invoke(Browser);
+                        string scriptName = StringResourceReader.ReadString(204);
+                        Object[] scriptArgs = ArrayFactory.Create(ResourceBlobReader.ReadInt32(4140));
+                        scriptArgs[ResourceBlobReader.ReadInt32(4144)] = StringResourceReader.ReadString(7093);
+                        scriptArgs[ResourceBlobReader.ReadInt32(4148)] = string.Empty;
+                        Object scriptResult = SharedHolder0692.Invoke(document, scriptName, scriptArgs);
+                        break;
+                    }
+                }
+                finally
+                {
+                    if (enumerator != null)
+                    {
+                        ProtectedSingleton007.Invoke(enumerator);
+                    }
+                }
+                IsScopeLoaded = ResourceBlobReader.ReadInt32(4152) != 0;
+                return;
+            }
+            // Student stage. Unlike the other stages this loop has no break, so every element that
+            // IsIdAcceptedXi accepts receives StudentId, and the script with the argument read at
+            // 7760 runs once per match.
+            if (!IsLoginPending)
+            {
+                HtmlElementCollection elements = ProtectedSingleton055.Invoke(ProtectedSingleton121.Invoke(Browser), StringResourceReader.ReadString(610));
+                IEnumerable<HtmlElement> candidates = System.Linq.Enumerable.Cast<HtmlElement>(elements);
+                if (MatchElement211 == null)
+                {
+                    MatchElement211 = new Func<HtmlElement, bool>(IsIdAcceptedXi);
+                }
+                IEnumerator<HtmlElement> enumerator = SharedHolder087.Invoke(System.Linq.Enumerable.Where<HtmlElement>(candidates, MatchElement211));
+                try
+                {
+                    while (SharedHolder1062.Invoke(enumerator))
+                    {
+                        HtmlElement element = ProtectedSingleton072.Invoke(enumerator);
+                        System.Windows.Forms.HtmlElement field = element;
+                        string attributeName = StringResourceReader.ReadString(499);
+                        Functions.MainFunctions.Skillsresults skillResult = SharedHolder0672.Invoke(Results2, RetryCount);
+                        SharedHolder059.Invoke(field, attributeName, skillResult.StudentId);
+                        HtmlDocument document = ProtectedSingleton121.Invoke(Browser);
+                        string scriptName = StringResourceReader.ReadString(204);
+                        Object[] scriptArgs = ArrayFactory.Create(ResourceBlobReader.ReadInt32(4156));
+                        scriptArgs[ResourceBlobReader.ReadInt32(4160)] = StringResourceReader.ReadString(7760);
+                        scriptArgs[ResourceBlobReader.ReadInt32(4164)] = string.Empty;
+                        Object scriptResult = SharedHolder0692.Invoke(document, scriptName, scriptArgs);
+                    }
+                }
+                finally
+                {
+                    if (enumerator != null)
+                    {
+                        ProtectedSingleton007.Invoke(enumerator);
+                    }
+                }
+                IsLoginPending = ResourceBlobReader.ReadInt32(4168) != 0;
+                return;
+            }
+            // This stage takes the first element from the tag collection read at 1237 that
+            // IsIdAcceptedOmicron accepts, and runs ProtectedSingleton102 on it with the name read
+            // at 1248.
+            if (!elementClicked)
+            {
+                HtmlElementCollection elements = ProtectedSingleton055.Invoke(ProtectedSingleton121.Invoke(Browser), StringResourceReader.ReadString(1237));
+                IEnumerable<HtmlElement> candidates = System.Linq.Enumerable.Cast<HtmlElement>(elements);
+                if (MatchElement212 == null)
+                {
+                    MatchElement212 = new Func<HtmlElement, bool>(IsIdAcceptedOmicron);
+                }
+                IEnumerator<HtmlElement> enumerator = SharedHolder087.Invoke(System.Linq.Enumerable.Where<HtmlElement>(candidates, MatchElement212));
+                try
+                {
+                    while (SharedHolder1062.Invoke(enumerator))
+                    {
+                        HtmlElement element = ProtectedSingleton072.Invoke(enumerator);
+                        Object clickResult = ProtectedSingleton102.Invoke(element, StringResourceReader.ReadString(1248));
+                        break;
+                    }
+                }
+                finally
+                {
+                    if (enumerator != null)
+                    {
+                        ProtectedSingleton007.Invoke(enumerator);
+                    }
+                }
+                // UserName and pollTimer are handled whether or not any element matched. This
+                // stage therefore repeats only if the stored value leaves elementClicked false.
+                UserName = StringResourceReader.ReadString(7829);
+                elementClicked = ResourceBlobReader.ReadInt32(4172) != 0;
+                SharedHolder033.Invoke(pollTimer, ResourceBlobReader.ReadInt32(4176) != 0);
+                return;
+            }
+            // Entry stage. It sizes the group of records to enter, fills the skill rows of the
+            // page for each record, then runs ProtectedSingleton102 on two buttons. It relies on
+            // RetryCount and Results2 being unchanged since the earlier stages ran.
+            if (!IsDocumentReady)
+            {
+                // cachedMatcher starts as ElementPredicates.Default and is built from skillHolder
+                // only if that is null. In that case the single delegate reads
+                // skillHolder.ExpectedText on every call, so changing ExpectedText for each row
+                // retargets it without creating a new delegate.
+                Func<HtmlElement, bool> cachedMatcher = ElementPredicates.Default;
+                DocumentScraper.SkillValueHolder skillHolder = new DocumentScraper.SkillValueHolder();
+                // Group sizing. The walk starts at RetryCount, and PageIndex is advanced at the
+                // top of each pass, before either end check. As a result, the record where the
+                // walk stops is counted as well.
+                PageIndex = ResourceBlobReader.ReadInt32(4180);
+                int groupIndex = RetryCount;
+                while (groupIndex < SharedHolder039.Invoke(Results2))
+                {
+                    PageIndex += ResourceBlobReader.ReadInt32(4184);
+                    // Ends the walk at the end of Results2 before the next record is fetched.
+                    if (groupIndex + ResourceBlobReader.ReadInt32(4188) == SharedHolder039.Invoke(Results2))
+                    {
+                        break;
+                    }
+                    Functions.MainFunctions.Skillsresults currentResult = SharedHolder0672.Invoke(Results2, groupIndex);
+                    string currentItem = currentResult.ItemValue;
+                    Functions.MainFunctions.Skillsresults nextResult = SharedHolder0672.Invoke(Results2, groupIndex + ResourceBlobReader.ReadInt32(4192));
+                    // The walk also ends at the first pair of neighbouring records whose ItemValue
+                    // SharedHolder044 does not accept. For items A, A, B starting at RetryCount,
+                    // and a matcher that accepts equal items, the walk stops at the A-to-B step.
+                    if (!SharedHolder044.Call(currentItem, nextResult.ItemValue))
+                    {
+                        break;
+                    }
+                    groupIndex += ResourceBlobReader.ReadInt32(4196);
+                }
+                // The document and body are checked again after sizing. Below, the body is fetched
+                // again through SharedHolder1032 at every use rather than kept, so each lookup
+                // sees the browser's current body.
+                if (SharedHolder107.Call(ProtectedSingleton121.Invoke(Browser), DocumentHolder.Document) || SharedHolder068.Call(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), ElementHolder.Element))
+                {
+                    SharedHolder088.Call(this, (Functions.MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(4200));
+                    HasError = ResourceBlobReader.ReadInt32(4204) != 0;
+                    return;
+                }
+                IEnumerable<HtmlElement> links = System.Linq.Enumerable.Cast<HtmlElement>(ElementCollectionReader.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), StringResourceReader.ReadString(1237)));
+                if (MatchElement213 == null)
+                {
+                    MatchElement213 = new Func<HtmlElement, bool>(IsNameAcceptedEta);
+                }
+                // Enumerable.First throws InvalidOperationException when no link satisfies
+                // IsNameAcceptedEta. A missing link therefore ends the handler with an exception
+                // rather than a recorded error type.
+                HtmlElement element = System.Linq.Enumerable.First<HtmlElement>(links, MatchElement213);
+                if (SharedHolder034.Call(element, ElementHolder.Element))
+                {
+                    Object clickResult = ProtectedSingleton102.Invoke(element, StringResourceReader.ReadString(1248));
+                }
+                // row is an offset from RetryCount bounded by PageIndex from the walk above. The
+                // loop stops early when SharedHolder068 accepts the current body.
+                for (int row = ResourceBlobReader.ReadInt32(4208); row < PageIndex; row += ResourceBlobReader.ReadInt32(4220))
+                {
+                    if (SharedHolder068.Call(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), ElementHolder.Element))
+                    {
+                        break;
+                    }
+                    Functions.MainFunctions.Skillsresults rowResult = SharedHolder0672.Invoke(Results2, RetryCount + row);
+                    skillHolder.ExpectedText = rowResult.SkillValue;
+                    // A row is filled only when ProtectedSingleton029 accepts the body text for
+                    // its SkillValue, or else for ReplaceSecondChar of it. Otherwise the record is
+                    // skipped with nothing written, but the end-of-group step still marks it.
+                    if (!ProtectedSingleton029.Invoke(SharedHolder1072.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser))), skillHolder.ExpectedText))
+                    {
+                        skillHolder.ExpectedText = ReplaceSecondChar(skillHolder.ExpectedText);
+                        if (!ProtectedSingleton029.Invoke(SharedHolder1072.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser))), skillHolder.ExpectedText))
+                        {
+                            continue;
+                        }
+                    }
+                    // Cells come from the tag collection read at 7445. FirstOrDefault returns null
+                    // when cachedMatcher accepts none of them.
+                    IEnumerable<HtmlElement> cells = System.Linq.Enumerable.Cast<HtmlElement>(ElementCollectionReader.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), StringResourceReader.ReadString(7445)));
+                    if (cachedMatcher == null)
+                    {
+                        cachedMatcher = new Func<HtmlElement, bool>(skillHolder.MatchesText);
+                    }
+                    element = System.Linq.Enumerable.FirstOrDefault<HtmlElement>(cells, cachedMatcher);
+                    // The cell's fields are written only when SharedHolder068 does not accept the
+                    // cell against ElementHolder.Element.
+                    if (!SharedHolder068.Call(element, ElementHolder.Element))
+                    {
+                        // ParseModeCode turns the cell's attribute read at 7452 into a byte.
+                        // SubmitStep receives that byte together with the cell's SharedHolder1052
+                        // value and the record's Result.
+                        byte modeCode = ParseModeCode(ProtectedSingleton094.Invoke(element, StringResourceReader.ReadString(7452)));
+                        string elementId = SharedHolder1052.Invoke(element);
+                        Functions.MainFunctions.Skillsresults stepResult = SharedHolder0672.Invoke(Results2, RetryCount + row);
+                        SubmitStep(elementId, modeCode, stepResult.Result);
+                        // The note field id is built from the cell's SharedHolder1052 value.
+                        // ProtectedSingleton127 is given that value, a stored start, and its
+                        // ProtectedSingleton109 less a stored amount; SharedHolder018 then
+                        // combines the result with the string read at 7463.
+                        string noteId = SharedHolder018.Call(ProtectedSingleton127.Invoke(SharedHolder1052.Invoke(element), ResourceBlobReader.ReadInt32(4212), ProtectedSingleton109.Invoke(SharedHolder1052.Invoke(element)) - ResourceBlobReader.ReadInt32(4216)), StringResourceReader.ReadString(7463));
+                        HtmlElement noteField = ProtectedSingleton063.Invoke(ProtectedSingleton121.Invoke(Browser), noteId);
+                        if (SharedHolder034.Call(noteField, ElementHolder.Element))
+                        {
+                            string attributeName = StringResourceReader.ReadString(499);
+                            Functions.MainFunctions.Skillsresults noteResult = SharedHolder0672.Invoke(Results2, RetryCount + row);
+                            // A null Note is written as an empty string, so the note field is
+                            // always given a string value.
+                            SharedHolder059.Invoke(noteField, attributeName, noteResult.Note ?? string.Empty);
+                        }
+                    }
+                }
+                // Status text. An array holding RetryCount and the Results2 count between two
+                // stored strings goes through ScriptArgsEncoder to SharedHolder134.
+                Object[] statusArgs = ArrayFactory.Create(ResourceBlobReader.ReadInt32(4224));
+                statusArgs[ResourceBlobReader.ReadInt32(4228)] = StringResourceReader.ReadString(7492);
+                statusArgs[ResourceBlobReader.ReadInt32(4232)] = RetryCount;
+                statusArgs[ResourceBlobReader.ReadInt32(4236)] = StringResourceReader.ReadString(601);
+                statusArgs[ResourceBlobReader.ReadInt32(4240)] = SharedHolder039.Invoke(Results2);
+                SharedHolder134.Call(this, ScriptArgsEncoder.Call(statusArgs));
+                // The body is checked again before the buttons. An error here leaves
+                // IsDocumentReady unassigned, so the whole entry stage, including the row writes,
+                // repeats on a later event.
+                if (SharedHolder068.Call(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), ElementHolder.Element))
+                {
+                    SharedHolder088.Call(this, (Functions.MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(4244));
+                    HasError = ResourceBlobReader.ReadInt32(4248) != 0;
+                    return;
+                }
+                // The first button is the first element in the tag collection read at 7547 that
+                // IsNameAcceptedTheta accepts. ProtectedSingleton102 runs on at most one element.
+                IEnumerable<HtmlElement> saveButtons = System.Linq.Enumerable.Cast<HtmlElement>(ElementCollectionReader.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), StringResourceReader.ReadString(7547)));
+                if (MatchElement214 == null)
+                {
+                    MatchElement214 = new Func<HtmlElement, bool>(IsNameAcceptedTheta);
+                }
+                IEnumerator<HtmlElement> saveEnumerator = SharedHolder087.Invoke(System.Linq.Enumerable.Where<HtmlElement>(saveButtons, MatchElement214));
+                try
+                {
+                    while (SharedHolder1062.Invoke(saveEnumerator))
+                    {
+                        HtmlElement button = ProtectedSingleton072.Invoke(saveEnumerator);
+                        Object clickResult = ProtectedSingleton102.Invoke(button, StringResourceReader.ReadString(1248));
+                        break;
+                    }
+                }
+                finally
+                {
+                    if (saveEnumerator != null)
+                    {
+                        ProtectedSingleton007.Invoke(saveEnumerator);
+                    }
+                }
+                // The collection is fetched again rather than reused, so this search sees the body
+                // after the first button's ProtectedSingleton102 call. Here IsNameAcceptedIota
+                // picks the element.
+                IEnumerable<HtmlElement> confirmButtons = System.Linq.Enumerable.Cast<HtmlElement>(ElementCollectionReader.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), StringResourceReader.ReadString(7547)));
+                if (MatchElement215 == null)
+                {
+                    MatchElement215 = new Func<HtmlElement, bool>(IsNameAcceptedIota);
+                }
+                IEnumerator<HtmlElement> confirmEnumerator = SharedHolder087.Invoke(System.Linq.Enumerable.Where<HtmlElement>(confirmButtons, MatchElement215));
+                try
+                {
+                    while (SharedHolder1062.Invoke(confirmEnumerator))
+                    {
+                        HtmlElement button = ProtectedSingleton072.Invoke(confirmEnumerator);
+                        Object clickResult = ProtectedSingleton102.Invoke(button, StringResourceReader.ReadString(1248));
+                        break;
+                    }
+                }
+                finally
+                {
+                    if (confirmEnumerator != null)
+                    {
+                        ProtectedSingleton007.Invoke(confirmEnumerator);
+                    }
+                }
+                // Assigned even when neither button was found.
+                IsDocumentReady = ResourceBlobReader.ReadInt32(4252) != 0; 
+                return;
+            }
+            // End-of-group step, reached once every stage flag is set. Each record from RetryCount
+            // up to RetryCount plus PageIndex has Done assigned and is written back through
+            // SharedHolder0142 at its index, including rows skipped above.
+            for (int index = RetryCount ; index < RetryCount + PageIndex; index += ResourceBlobReader.ReadInt32(4260))
+            {
+                SkillResult = SharedHolder0672.Invoke(Results2, index);
+                SkillResult.Done = ResourceBlobReader.ReadInt32(4256) != 0;
+                SharedHolder0142.Invoke(Results2, index, SkillResult);
+            }
+            // RetryCount now points at the first record of the next group. For example, RetryCount
+            // 4 and PageIndex 3 give 7, and RetryCount minus PageIndex below gives back 4, the
+            // first record of the group just entered.
+            RetryCount += PageIndex;
+            if (RetryCount < SharedHolder039.Invoke(Results2))
+            {
+                Functions.MainFunctions.Skillsresults nextResult = SharedHolder0672.Invoke(Results2, RetryCount);
+                string nextItem = nextResult.ItemValue;
+                Functions.MainFunctions.Skillsresults previousResult = SharedHolder0672.Invoke(Results2, RetryCount - PageIndex);
+                // Compares the next group's ItemValue with that of the first record of the
+                // finished group. When SharedHolder021 accepts the pair, IsResultsLoaded is
+                // reassigned; otherwise it keeps its earlier value.
+                if (SharedHolder021.Call(nextItem, previousResult.ItemValue))
+                {
+                    IsResultsLoaded = ResourceBlobReader.ReadInt32(4264) != 0;
+                }
+                // These three flags are reassigned from stored values, and those values decide
+                // whether the entry, opening and student stages run again for the next group. The
+                // earlier page stages keep their flags.
+                IsDocumentReady = ResourceBlobReader.ReadInt32(4268) != 0;
+                elementClicked = ResourceBlobReader.ReadInt32(4272) != 0;
+                IsLoginPending = ResourceBlobReader.ReadInt32(4276) != 0;
+                // completionCallback receives this and DocumentCompletedHolder084.DocumentArgs,
+                // not the arguments of the current event.
+                ProtectedSingleton113.Invoke(completionCallback, this, DocumentCompletedHolder084.DocumentArgs);
+                return;
+            }
+            // No records remain. A final status text goes to SharedHolder134, HasError is assigned
+            // from a stored value, and no callback is invoked.
+            SharedHolder134.Call(this, StringResourceReader.ReadString(7558));
+            HasError = ResourceBlobReader.ReadInt32(4280) != 0;
+		}
+    }
+}

@@ -1,0 +1,125 @@
+/*
+ * Drives a multi-step browser job from the browser's DocumentCompleted event, doing one stage per
+ * page load and then returning. Flags on the instance decide which stage runs, in the order they
+ * are checked here, and each stage sets its flag so the next event moves on. A pollTimer check can
+ * hold off every stage after the second. Once every flag is set, the handler walks numbered row
+ * elements and copies four cells from each into CurrentStudent, then appends it to
+ * studentList.StudentsInfoExts.
+ */
+using Functions;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+
+namespace App.Automation
+{
+	public sealed partial class DocumentScraper : IDisposable
+	{
+		private void OnDocumentCompleted4(object sender, WebBrowserDocumentCompletedEventArgs e)
+		{
+			// Without a document or element collection, the handler returns with every flag
+			// unchanged, so the next completed event retries the same stage.
+			if (Browser.Document == null || Browser.Document.All == null)
+			{
+				return;
+			}
+			if (!IsSkillsLoaded)
+			{
+				SharedHolder134.ce783971f02b8bc8b4ac6b1d06d2706b4(this, StringResourceReader.ReadString(159));
+				HtmlDocument document = Browser.Document;
+				string tagName = StringResourceReader.ReadString(204);
+				// The argument array's size and slot positions come from stored integers, and the
+				// array is passed with the document and tag name to SharedHolder0692; the returned
+				// value is not used.
+				object[] db = ArrayFactory.c2fb8dc8f117d91a8a420d292bf2d45af(ResourceBlobReader.ReadInt32(1284));
+				db[ResourceBlobReader.ReadInt32(1288)] = StringResourceReader.ReadString(229);
+				db[ResourceBlobReader.ReadInt32(1292)] = StringResourceReader.ReadString(1852);
+				object v = SharedHolder0692.c4f2c9d7660b52b4e453c3c9319148aad(document, tagName, db);
+				IsSkillsLoaded = (ResourceBlobReader.ReadInt32(1296) != 0);
+				return;
+			}
+			if (!IsSubmitted)
+			{
+				HtmlDocument document2 = Browser.Document;
+				string tagName2 = StringResourceReader.ReadString(204);
+				object[] array = ArrayFactory.c2fb8dc8f117d91a8a420d292bf2d45af(ResourceBlobReader.ReadInt32(1300));
+				array[ResourceBlobReader.ReadInt32(1304)] = StringResourceReader.ReadString(4915);
+				// Unlike the first stage, the second argument slot here is set to an empty string.
+				array[ResourceBlobReader.ReadInt32(1308)] = string.Empty;
+				object obj = SharedHolder0692.c4f2c9d7660b52b4e453c3c9319148aad(document2, tagName2, array);
+				IsSubmitted = (ResourceBlobReader.ReadInt32(1312) != 0);
+				return;
+			}
+			// While this pollTimer check holds, the handler returns before the click and
+			// row-reading stages, leaving them for a later event.
+			if (ProtectedSingleton025.c4f2c9d7660b52b4e453c3c9319148aad(this.pollTimer))
+			{
+				return;
+			}
+			if (!elementClicked)
+			{
+				IEnumerable<HtmlElement> elements = ((System.Collections.IEnumerable)ElementCollectionReader.c4f2c9d7660b52b4e453c3c9319148aad(Browser.Document.All, StringResourceReader.ReadString(1237))).Cast<HtmlElement>();
+				// The matcher delegate is cached in a static field, so it is created once and
+				// reused on later events.
+				if (DocumentScraper.MatchElement096 == null)
+				{
+					DocumentScraper.MatchElement096 = new Func<HtmlElement, bool>(MatchTagKey04);
+				}
+				using (System.Collections.Generic.IEnumerator<HtmlElement> enumerator = SharedHolder087.c4f2c9d7660b52b4e453c3c9319148aad(elements.Where(DocumentScraper.MatchElement096)))
+				{
+					// Only the first matching element is acted on; with no match nothing is
+					// invoked, yet elementClicked is still set below, so this stage is not
+					// retried.
+					if (SharedHolder1062.c4f2c9d7660b52b4e453c3c9319148aad(enumerator))
+					{
+						HtmlElement htmlElement = ProtectedSingleton072.c4f2c9d7660b52b4e453c3c9319148aad(enumerator);
+						object obj2 = ProtectedSingleton102.c4f2c9d7660b52b4e453c3c9319148aad(htmlElement, StringResourceReader.ReadString(1248));
+					}
+				}
+				elementClicked = (ResourceBlobReader.ReadInt32(1316) != 0);
+				return;
+			}
+			if (!IsClassLoaded)
+			{
+				ProtectedSingleton117.c4f2c9d7660b52b4e453c3c9319148aad(Browser, StringResourceReader.ReadString(2267));
+				IsClassLoaded = (ResourceBlobReader.ReadInt32(1320) != 0);
+				return;
+			}
+			// num is the row index: each pass builds an element id from a stored prefix combined
+			// with num, and num moves by a stored step after each row.
+			int num = ResourceBlobReader.ReadInt32(1324);
+			SharedHolder134.ce783971f02b8bc8b4ac6b1d06d2706b4(this, ProtectedSingleton054.c4f2c9d7660b52b4e453c3c9319148aad(MainFunctions.Labels, StringResourceReader.ReadString(4994)));
+			while (true)
+			{
+				HtmlElement htmlElement2 = ProtectedSingleton063.c4f2c9d7660b52b4e453c3c9319148aad(Browser.Document, SharedHolder018.ce783971f02b8bc8b4ac6b1d06d2706b4(StringResourceReader.ReadString(2614), SharedHolder043.ce783971f02b8bc8b4ac6b1d06d2706b4(ref num, StringResourceReader.ReadString(1063))));
+				// Reading stops when the lookup returns ElementHolder.Element or the row has fewer
+				// children than a stored minimum, so a missing or short row ends the loop.
+				if (SharedHolder068.ce783971f02b8bc8b4ac6b1d06d2706b4(htmlElement2, ElementHolder.Element))
+				{
+					break;
+				}
+				if (ProtectedSingleton115.c4f2c9d7660b52b4e453c3c9319148aad(ProtectedSingleton101.c4f2c9d7660b52b4e453c3c9319148aad(htmlElement2)) < ResourceBlobReader.ReadInt32(1328))
+				{
+					break;
+				}
+				this.CurrentStudent.FirstNameAr = string.Empty;
+				this.CurrentStudent.IdentificationNumber = string.Empty;
+				this.CurrentStudent.ClassName = string.Empty;
+				this.CurrentStudent.Room = string.Empty;
+				// Each field takes the row's child at a stored index, passed through
+				// ProtectedSingleton128.
+				this.CurrentStudent.FirstNameAr = ProtectedSingleton128.c4f2c9d7660b52b4e453c3c9319148aad(SharedHolder0682.c4f2c9d7660b52b4e453c3c9319148aad(ProtectedSingleton101.c4f2c9d7660b52b4e453c3c9319148aad(htmlElement2), ResourceBlobReader.ReadInt32(1332)));
+				this.CurrentStudent.IdentificationNumber = ProtectedSingleton128.c4f2c9d7660b52b4e453c3c9319148aad(SharedHolder0682.c4f2c9d7660b52b4e453c3c9319148aad(ProtectedSingleton101.c4f2c9d7660b52b4e453c3c9319148aad(htmlElement2), ResourceBlobReader.ReadInt32(1336)));
+				this.CurrentStudent.ClassName = ProtectedSingleton128.c4f2c9d7660b52b4e453c3c9319148aad(SharedHolder0682.c4f2c9d7660b52b4e453c3c9319148aad(ProtectedSingleton101.c4f2c9d7660b52b4e453c3c9319148aad(htmlElement2), ResourceBlobReader.ReadInt32(1340)));
+				this.CurrentStudent.Room = ProtectedSingleton128.c4f2c9d7660b52b4e453c3c9319148aad(SharedHolder0682.c4f2c9d7660b52b4e453c3c9319148aad(ProtectedSingleton101.c4f2c9d7660b52b4e453c3c9319148aad(htmlElement2), ResourceBlobReader.ReadInt32(1344)));
+				SharedHolder037.c4f2c9d7660b52b4e453c3c9319148aad(this.studentList.StudentsInfoExts, this.CurrentStudent);
+				num += ResourceBlobReader.ReadInt32(1348);
+			}
+			// Runs once after the loop, whichever check ended it, and is followed by setting
+			// HasError from a stored value.
+			SharedHolder134.ce783971f02b8bc8b4ac6b1d06d2706b4(this, StringResourceReader.ReadString(1259));
+			this.HasError = (ResourceBlobReader.ReadInt32(1352) != 0);
+		}
+	}
+}

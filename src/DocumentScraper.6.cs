@@ -1,0 +1,118 @@
+/*
+ * Each public method here prepares state, subscribes OnDocumentCompleted10 to the browser's
+ * DocumentCompleted event, stores a completion callback and then navigates to pageUri, so the
+ * stored callback carries the work on once the page has loaded. BeginExport keeps the results and
+ * picks its callback from the current item's search type. ResetState starts with an empty
+ * PageStates dictionary, and RestoreFromFile first fills PageStates from a binary file.
+ */
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Windows.Forms;
+using Functions;
+
+namespace App.Automation
+{
+    public sealed partial class DocumentScraper : IDisposable
+    {
+        public void BeginExport(MainFunctions.Results results, bool isSorted = false)
+        {
+            // Returns without navigating when there are no result classes or the first class has
+            // no items, since the indexing below needs at least one of each.
+            if (results.ResultsInClasses.Length == 0 || results.ResultsInClasses[0].ItemResults.Length == 0)
+            {
+                this.HasError = false;
+                return;
+            }
+
+            MainFunctions.WriteDebug(this, StringResourceReader.ReadString(5746));
+
+            this.Results = results;
+            this.IsSorted = isSorted;
+            // When PointerSet is already true, the existing MainPos and ItemPos are used as they
+            // are.
+            if (!this.Results.PointerSet)
+            {
+                this.ApplyResultsMode(this.Results);
+            }
+
+            // The handler is attached before Navigate so that the load's completion event is not
+            // missed.
+            this.Browser.DocumentCompleted += new WebBrowserDocumentCompletedEventHandler(this.OnDocumentCompleted10);
+
+            // KeySearch items save as UserQueryWeb and continue in OnDocumentCompleted2, and every
+            // other search type saves as AddProVocabularyWeb and continues in
+            // OnDocumentCompleted6.
+            if (this.Results.ResultsInClasses[this.Results.MainPos].ItemResults[this.Results.ItemPos].ResultsBy == MainFunctions.SearchResultsBy.KeySearch)
+            {
+                this.Results.LastSave = MainFunctions.SaveResultsBy.UserQueryWeb;
+                this.completionCallback = new DocumentScraper.CompletionCallback(OnDocumentCompleted2);
+            }
+            else
+            {
+                this.Results.LastSave = MainFunctions.SaveResultsBy.AddProVocabularyWeb;
+                this.completionCallback = new DocumentScraper.CompletionCallback(OnDocumentCompleted6);
+            }
+
+            this.Browser.Navigate(this.pageUri);
+        }
+
+        public void ResetState()
+        {
+            this.PageStates = new Dictionary<string, bool>();
+            this.Browser.DocumentCompleted += new WebBrowserDocumentCompletedEventHandler(this.OnDocumentCompleted10);
+            this.completionCallback = new DocumentScraper.CompletionCallback(OnResetDocumentCompleted);
+            this.Browser.Navigate(this.pageUri);
+        }
+
+        public void RestoreFromFile()
+        {
+            // A missing file ends the call before PageStates or the browser is touched.
+            if (!File.Exists(@"res\dic\dic.bin"))
+            {
+                this.HasError = false;
+                return;
+            }
+
+            this.PageStates = new Dictionary<string, bool>();
+            bool loaded = true;
+            BinaryReader reader = null;
+            try
+            {
+                reader = new BinaryReader(new FileStream(@"res\dic\dic.bin", FileMode.Open, FileAccess.Read));
+                // The file holds a uint32 entry count, then that many string and boolean pairs, so
+                // a count of 2 reads two pairs. A duplicate key makes Add throw, which counts as a
+                // failed load.
+                uint count = reader.ReadUInt32();
+                for (int index = 0; index < count; index++)
+                {
+                    this.PageStates.Add(reader.ReadString(), reader.ReadBoolean());
+                }
+            }
+            catch
+            {
+                // On a read failure PageStates keeps any pairs already added, and navigation is
+                // skipped.
+                loaded = false;
+            }
+            finally
+            {
+                if (reader != null)
+                {
+                    reader.Close();
+                }
+            }
+
+            if (!loaded)
+            {
+                MainFunctions.WriteDebug(this, @"Error loading dictionary");
+                this.HasError = false;
+                return;
+            }
+
+            this.Browser.DocumentCompleted += new WebBrowserDocumentCompletedEventHandler(this.OnDocumentCompleted10);
+            this.completionCallback = new DocumentScraper.CompletionCallback(OnDocumentCompleted9);
+            this.Browser.Navigate(this.pageUri);
+        }
+    }
+}

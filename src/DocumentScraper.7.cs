@@ -1,0 +1,588 @@
+/*
+ * Runs one step of a multi-stage form-filling sequence each time the embedded browser finishes
+ * loading a page. OnDocumentCompleted6 checks a chain of instance flags in a fixed order, acts on
+ * the first stage whose flag is still false, assigns that flag from the resource blob and returns,
+ * so the next page load resumes at the following stage. The cursor Results.MainPos,
+ * Results.ItemPos and Results.StudentPos picks the current class, item and student, and the final
+ * block advances it. After advancing, the handler either calls completionCallback again directly
+ * or swaps it for OnDocumentCompleted2 when the item's ResultsBy differs from Results.LastSave.
+ * Failures go through SharedHolder088 with an error code and set HasError before returning.
+ */
+namespace App.Automation {
+    
+    
+    public sealed partial class DocumentScraper : System.IDisposable {
+        
+        /// <summary>
+        /// Each call handles at most one stage and then returns. Two exceptions fall through: after
+        /// the IsLoginPending stage finds no filter to apply, execution continues into the
+        /// elementClicked check in the same call, and after IsDocumentReady is set the next call
+        /// reaches the cursor-advance block at the end. Stage flags persist on the instance between
+        /// calls, so their order decides which stage runs on the next load.
+        /// </summary>
+        private void OnDocumentCompleted6(object sender, System.Windows.Forms.WebBrowserDocumentCompletedEventArgs e) {
+            // Reused as the loop cursor by several independent scans below, and set again before
+            // each use.
+            int index;
+            byte modeCode;
+            bool resultFlag;
+            string noteFieldId;
+            System.Windows.Forms.HtmlElement field;
+            // Cached predicate for choosing the student field. It is only rebuilt from matcher
+            // when it is null at the point of use.
+            System.Func<System.Windows.Forms.HtmlElement, bool> studentMatch = ElementPredicates.None;
+            // matcher carries Owner and a mutable Index. A predicate bound to its instance method
+            // sees whatever Index holds when Enumerable.First calls it, so one delegate serves
+            // every pass of the per-student loop.
+            DocumentScraper.StudentIndexMatcher matcher = new DocumentScraper.StudentIndexMatcher();
+            matcher.Owner = this;
+            
+            // Guard run before any stage: if the browser's document compares as
+            // DocumentHolder.Document, or the element taken from it compares as
+            // ElementHolder.Element, the page is treated as failed. The error code and HasError
+            // both come from the resource blob.
+            if (SharedHolder107.Call(ProtectedSingleton121.Invoke(Browser), DocumentHolder.Document) 
+                        || SharedHolder068.Call(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), ElementHolder.Element)) {
+                SharedHolder088.Call(this, (Functions.MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(2272));
+                this.HasError = ResourceBlobReader.ReadInt32(2276) != 0;
+                return;
+            }
+            // While the pollTimer check holds, this completion is ignored, and the stage flags
+            // stay as they were for the next load.
+            if (ProtectedSingleton025.Invoke(pollTimer)) {
+                return;
+            }
+            // First stage: shows a status text through SharedHolder134, then runs a page script
+            // through SharedHolder0692.
+            if (!this.IsSkillsLoaded) {
+                SharedHolder134.Call(this, StringResourceReader.ReadString(6890));
+                System.Windows.Forms.HtmlDocument document = ProtectedSingleton121.Invoke(Browser);
+                string scriptName = StringResourceReader.ReadString(204);
+                // Every stage that runs a script builds its arguments the same way: an array sized
+                // from the blob, with slots filled at blob-given positions. Only the string
+                // arguments differ between stages; the script name is always resource 204.
+                object[] scriptArgs = ArrayFactory.Create(ResourceBlobReader.ReadInt32(2280));
+                scriptArgs[ResourceBlobReader.ReadInt32(2284)] = StringResourceReader.ReadString(229);
+                scriptArgs[ResourceBlobReader.ReadInt32(2288)] = StringResourceReader.ReadString(5942);
+                SharedHolder0692.Invoke(document, scriptName, scriptArgs);
+                this.IsSkillsLoaded = ResourceBlobReader.ReadInt32(2292) != 0;
+                return;
+            }
+            // Second stage: the same script call with a different first argument and an empty
+            // second argument.
+            if (!this.IsSubmitted) {
+                System.Windows.Forms.HtmlDocument document = ProtectedSingleton121.Invoke(Browser);
+                string scriptName = StringResourceReader.ReadString(204);
+                object[] scriptArgs = ArrayFactory.Create(ResourceBlobReader.ReadInt32(2296));
+                scriptArgs[ResourceBlobReader.ReadInt32(2300)] = StringResourceReader.ReadString(6939);
+                scriptArgs[ResourceBlobReader.ReadInt32(2304)] = string.Empty;
+                SharedHolder0692.Invoke(document, scriptName, scriptArgs);
+                this.IsSubmitted = ResourceBlobReader.ReadInt32(2308) != 0;
+                return;
+            }
+            // Item stage: collects elements for tag resource 610 and keeps those accepted by
+            // MatchesScoreCell. The predicate is cached in MatchElement166 so it is allocated only
+            // once per instance.
+            if (!this.IsItemsLoaded) {
+                System.Collections.Generic.IEnumerable<System.Windows.Forms.HtmlElement> cells = System.Linq.Enumerable.Cast<System.Windows.Forms.HtmlElement>(ProtectedSingleton055.Invoke(ProtectedSingleton121.Invoke(Browser), StringResourceReader.ReadString(610)));
+                if (MatchElement166 == null) {
+                    MatchElement166 = new System.Func<System.Windows.Forms.HtmlElement, bool>(MatchesScoreCell);
+                }
+                // Only the first accepted element is acted on, because the loop body ends in
+                // break. When nothing matches, no value is written and no script runs, but
+                // IsItemsLoaded is still assigned below.
+                System.Collections.Generic.IEnumerator<System.Windows.Forms.HtmlElement> enumerator = SharedHolder087.Invoke(System.Linq.Enumerable.Where<System.Windows.Forms.HtmlElement>(cells, MatchElement166));
+                try {
+                    while (SharedHolder1062.Invoke(enumerator)) {
+                        System.Windows.Forms.HtmlElement element = ProtectedSingleton072.Invoke(enumerator);
+                        // Writes the current class's ClassValue, from ResultsInClasses at MainPos,
+                        // into the attribute named by resource 499.
+                        SharedHolder059.Invoke(element, StringResourceReader.ReadString(499), ProtectedSingleton120.Invoke(Results.ResultsInClasses, Results.MainPos).ClassValue);
+                        System.Windows.Forms.HtmlDocument document = ProtectedSingleton121.Invoke(Browser);
+                        string scriptName = StringResourceReader.ReadString(204);
+                        object[] scriptArgs = ArrayFactory.Create(ResourceBlobReader.ReadInt32(2312));
+                        scriptArgs[ResourceBlobReader.ReadInt32(2316)] = StringResourceReader.ReadString(5286);
+                        scriptArgs[ResourceBlobReader.ReadInt32(2320)] = string.Empty;
+                        SharedHolder0692.Invoke(document, scriptName, scriptArgs);
+                        break;
+                    }
+                }
+                finally {
+                    // Hands the enumerator to ProtectedSingleton007 in finally, so this also
+                    // happens when the loop body leaves early.
+                    if ((enumerator != null)) {
+                        ProtectedSingleton007.Invoke(enumerator);
+                    }
+                }
+                this.IsItemsLoaded = ResourceBlobReader.ReadInt32(2324) != 0;
+                return;
+            }
+            // Rooms stage: finds the first element accepted by MatchesTotalCell and selects, among
+            // its entries, the one whose text matches the Sections value looked up by the current
+            // class's ClassName.
+            if (!this.IsRoomsLoaded) {
+                System.Collections.Generic.IEnumerable<System.Windows.Forms.HtmlElement> cells = System.Linq.Enumerable.Cast<System.Windows.Forms.HtmlElement>(ProtectedSingleton055.Invoke(ProtectedSingleton121.Invoke(Browser), StringResourceReader.ReadString(610)));
+                if (MatchElement167 == null) {
+                    MatchElement167 = new System.Func<System.Windows.Forms.HtmlElement, bool>(MatchesTotalCell);
+                }
+                System.Collections.Generic.IEnumerator<System.Windows.Forms.HtmlElement> enumerator = SharedHolder087.Invoke(System.Linq.Enumerable.Where<System.Windows.Forms.HtmlElement>(cells, MatchElement167));
+                try {
+                    while (SharedHolder1062.Invoke(enumerator)) {
+                        System.Windows.Forms.HtmlElement element = ProtectedSingleton072.Invoke(enumerator);
+                        // When the count of the element's entries is not above the stored minimum,
+                        // an error is reported and the stage flag is left unchanged.
+                        if ((ProtectedSingleton115.Invoke(ProtectedSingleton101.Invoke(element)) <= ResourceBlobReader.ReadInt32(2328))) {
+                            SharedHolder088.Call(this, (Functions.MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(2332));
+                            this.HasError = ResourceBlobReader.ReadInt32(2336) != 0;
+                            return;
+                        }
+                        // Linear scan starting from a stored first position and stepping by a
+                        // stored increment. It stops at the first entry whose text SharedHolder044
+                        // matches against the section value.
+                        index = ResourceBlobReader.ReadInt32(2340);
+                        while ((index < ProtectedSingleton115.Invoke(ProtectedSingleton101.Invoke(element)))) {
+                            if (SharedHolder044.Call(ProtectedSingleton128.Invoke(SharedHolder0682.Invoke(ProtectedSingleton101.Invoke(element), index)), ProtectedSingleton104.Invoke(Results.Sections, ProtectedSingleton120.Invoke(Results.ResultsInClasses, Results.MainPos).ClassName))) {
+                                break;
+                            }
+                            index = (index + ResourceBlobReader.ReadInt32(2344));
+                        }
+                        // The scan ending with index equal to the count means no entry matched.
+                        // That case raises an error instead of writing a value.
+                        if ((ProtectedSingleton115.Invoke(ProtectedSingleton101.Invoke(element)) == index)) {
+                            SharedHolder088.Call(this, (Functions.MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(2348));
+                            this.HasError = ResourceBlobReader.ReadInt32(2352) != 0;
+                            return;
+                        }
+                        // Copies the matched entry's attribute value (resource 499) onto the
+                        // element itself, then runs the page script for this stage.
+                        SharedHolder059.Invoke(element, StringResourceReader.ReadString(499), ProtectedSingleton094.Invoke(SharedHolder0682.Invoke(ProtectedSingleton101.Invoke(element), index), StringResourceReader.ReadString(499)));
+                        System.Windows.Forms.HtmlDocument document = ProtectedSingleton121.Invoke(Browser);
+                        string scriptName = StringResourceReader.ReadString(204);
+                        object[] scriptArgs = ArrayFactory.Create(ResourceBlobReader.ReadInt32(2356));
+                        scriptArgs[ResourceBlobReader.ReadInt32(2360)] = StringResourceReader.ReadString(5383);
+                        scriptArgs[ResourceBlobReader.ReadInt32(2364)] = string.Empty;
+                        SharedHolder0692.Invoke(document, scriptName, scriptArgs);
+                        break;
+                    }
+                }
+                finally {
+                    if ((enumerator != null)) {
+                        ProtectedSingleton007.Invoke(enumerator);
+                    }
+                }
+                this.IsRoomsLoaded = ResourceBlobReader.ReadInt32(2368) != 0;
+                return;
+            }
+            // Results stage: writes ItemValue of the current item (class MainPos, item ItemPos)
+            // into the first element accepted by MatchesPercentText. This flag is also reset when
+            // ItemPos advances, so the stage runs again for every item.
+            if (!this.IsResultsLoaded) {
+                System.Collections.Generic.IEnumerable<System.Windows.Forms.HtmlElement> cells = System.Linq.Enumerable.Cast<System.Windows.Forms.HtmlElement>(ProtectedSingleton055.Invoke(ProtectedSingleton121.Invoke(Browser), StringResourceReader.ReadString(610)));
+                if (MatchElement168 == null) {
+                    MatchElement168 = new System.Func<System.Windows.Forms.HtmlElement, bool>(MatchesPercentText);
+                }
+                System.Collections.Generic.IEnumerator<System.Windows.Forms.HtmlElement> enumerator = SharedHolder087.Invoke(System.Linq.Enumerable.Where<System.Windows.Forms.HtmlElement>(cells, MatchElement168));
+                try {
+                    while (SharedHolder1062.Invoke(enumerator)) {
+                        System.Windows.Forms.HtmlElement element = ProtectedSingleton072.Invoke(enumerator);
+                        SharedHolder059.Invoke(element, StringResourceReader.ReadString(499), ProtectedSingleton024.Invoke(ProtectedSingleton120.Invoke(Results.ResultsInClasses, Results.MainPos).ItemResults, Results.ItemPos).ItemValue);
+                        System.Windows.Forms.HtmlDocument document = ProtectedSingleton121.Invoke(Browser);
+                        string scriptName = StringResourceReader.ReadString(204);
+                        object[] scriptArgs = ArrayFactory.Create(ResourceBlobReader.ReadInt32(2372));
+                        scriptArgs[ResourceBlobReader.ReadInt32(2376)] = StringResourceReader.ReadString(7026);
+                        scriptArgs[ResourceBlobReader.ReadInt32(2380)] = string.Empty;
+                        SharedHolder0692.Invoke(document, scriptName, scriptArgs);
+                        break;
+                    }
+                }
+                finally {
+                    if ((enumerator != null)) {
+                        ProtectedSingleton007.Invoke(enumerator);
+                    }
+                }
+                this.IsResultsLoaded = ResourceBlobReader.ReadInt32(2384) != 0;
+                return;
+            }
+            // Scope stage: fills the first element accepted by MatchesRatingText with a value
+            // built from Results.Period.
+            if (!this.IsScopeLoaded) {
+                System.Collections.Generic.IEnumerable<System.Windows.Forms.HtmlElement> cells = System.Linq.Enumerable.Cast<System.Windows.Forms.HtmlElement>(ProtectedSingleton055.Invoke(ProtectedSingleton121.Invoke(Browser), StringResourceReader.ReadString(610)));
+                if (MatchElement169 == null) {
+                    MatchElement169 = new System.Func<System.Windows.Forms.HtmlElement, bool>(MatchesRatingText);
+                }
+                System.Collections.Generic.IEnumerator<System.Windows.Forms.HtmlElement> enumerator = SharedHolder087.Invoke(System.Linq.Enumerable.Where<System.Windows.Forms.HtmlElement>(cells, MatchElement169));
+                try {
+                    while (SharedHolder1062.Invoke(enumerator)) {
+                        System.Windows.Forms.HtmlElement element = ProtectedSingleton072.Invoke(enumerator);
+                        string attributeName = StringResourceReader.ReadString(499);
+                        // period is Results.Period plus a stored offset. It is passed by ref to
+                        // SharedHolder065 together with PeriodSource.Call(), and the string it
+                        // returns becomes the written value.
+                        int period = Results.Period + ResourceBlobReader.ReadInt32(2388);
+                        SharedHolder059.Invoke(element, attributeName, SharedHolder065.Call(ref period, PeriodSource.Call()));
+                        System.Windows.Forms.HtmlDocument document = ProtectedSingleton121.Invoke(Browser);
+                        string scriptName = StringResourceReader.ReadString(204);
+                        object[] scriptArgs = ArrayFactory.Create(ResourceBlobReader.ReadInt32(2392));
+                        scriptArgs[ResourceBlobReader.ReadInt32(2396)] = StringResourceReader.ReadString(7093);
+                        scriptArgs[ResourceBlobReader.ReadInt32(2400)] = string.Empty;
+                        SharedHolder0692.Invoke(document, scriptName, scriptArgs);
+                        break;
+                    }
+                }
+                finally {
+                    if ((enumerator != null)) {
+                        ProtectedSingleton007.Invoke(enumerator);
+                    }
+                }
+                this.IsScopeLoaded = ResourceBlobReader.ReadInt32(2404) != 0;
+                return;
+            }
+            // Filter stage for the current student run. IsFiltered is first reset from the blob
+            // and is only assigned again when a matching skill option is found, so an element
+            // whose entries all fail to match leaves it at that reset value.
+            if (!this.IsLoginPending) {
+                this.IsFiltered = ResourceBlobReader.ReadInt32(2408) != 0;
+                System.Collections.Generic.IEnumerable<System.Windows.Forms.HtmlElement> cells = System.Linq.Enumerable.Cast<System.Windows.Forms.HtmlElement>(ProtectedSingleton055.Invoke(ProtectedSingleton121.Invoke(Browser), StringResourceReader.ReadString(610)));
+                if (MatchElement170 == null) {
+                    MatchElement170 = new System.Func<System.Windows.Forms.HtmlElement, bool>(MatchesCommentText);
+                }
+                System.Collections.Generic.IEnumerator<System.Windows.Forms.HtmlElement> enumerator = SharedHolder087.Invoke(System.Linq.Enumerable.Where<System.Windows.Forms.HtmlElement>(cells, MatchElement170));
+                try {
+                    while (SharedHolder1062.Invoke(enumerator)) {
+                        System.Windows.Forms.HtmlElement element = ProtectedSingleton072.Invoke(enumerator);
+                        // If the element already holds the current student's SkillId (by
+                        // ProtectedSingleton029), that SkillId is written back and the entry
+                        // search is skipped.
+                        if (ProtectedSingleton029.Invoke(ProtectedSingleton111.Invoke(element), ProtectedSingleton138.Invoke(ProtectedSingleton024.Invoke(ProtectedSingleton120.Invoke(Results.ResultsInClasses, Results.MainPos).ItemResults, Results.ItemPos).StudentResults, Results.StudentPos).SkillId)) {
+                            this.IsFiltered = ResourceBlobReader.ReadInt32(2412) != 0;
+                            SharedHolder059.Invoke(element, StringResourceReader.ReadString(499), ProtectedSingleton138.Invoke(ProtectedSingleton024.Invoke(ProtectedSingleton120.Invoke(Results.ResultsInClasses, Results.MainPos).ItemResults, Results.ItemPos).StudentResults, Results.StudentPos).SkillId);
+                            break;
+                        }
+                        // Otherwise searches the entries for one whose text, passed through
+                        // ParseFieldValue, matches the student's SkillName under SharedHolder044.
+                        index = ResourceBlobReader.ReadInt32(2416);
+                        while ((index < ProtectedSingleton115.Invoke(ProtectedSingleton101.Invoke(element)))) {
+                            if (SharedHolder044.Call(ParseFieldValue(ProtectedSingleton128.Invoke(SharedHolder0682.Invoke(ProtectedSingleton101.Invoke(element), index))), ProtectedSingleton138.Invoke(ProtectedSingleton024.Invoke(ProtectedSingleton120.Invoke(Results.ResultsInClasses, Results.MainPos).ItemResults, Results.ItemPos).StudentResults, Results.StudentPos).SkillName)) {
+                                break;
+                            }
+                            index = (index + ResourceBlobReader.ReadInt32(2420));
+                        }
+                        // The scan reached the end without a match, so it breaks with IsFiltered
+                        // unchanged.
+                        if ((index >= ProtectedSingleton115.Invoke(ProtectedSingleton101.Invoke(element)))) {
+                            break;
+                        }
+                        this.IsFiltered = ResourceBlobReader.ReadInt32(2424) != 0;
+                        // A match records the option's attribute value in
+                        // Results.UpdatedSkillsValues under the student's SkillId before copying
+                        // that value onto the element.
+                        SkillValueWriter.Invoke(Results.UpdatedSkillsValues, ProtectedSingleton138.Invoke(ProtectedSingleton024.Invoke(ProtectedSingleton120.Invoke(Results.ResultsInClasses, Results.MainPos).ItemResults, Results.ItemPos).StudentResults, Results.StudentPos).SkillId, ProtectedSingleton094.Invoke(SharedHolder0682.Invoke(ProtectedSingleton101.Invoke(element), index), StringResourceReader.ReadString(499)));
+                        SharedHolder059.Invoke(element, StringResourceReader.ReadString(499), ProtectedSingleton094.Invoke(SharedHolder0682.Invoke(ProtectedSingleton101.Invoke(element), index), StringResourceReader.ReadString(499)));
+                        break;
+                    }
+                }
+                finally {
+                    if ((enumerator != null)) {
+                        ProtectedSingleton007.Invoke(enumerator);
+                    }
+                }
+                // When a filter was applied the page script runs and this call ends; the next load
+                // goes through this same flag check again before continuing.
+                if (this.IsFiltered) {
+                    System.Windows.Forms.HtmlDocument document = ProtectedSingleton121.Invoke(Browser);
+                    string scriptName = StringResourceReader.ReadString(204);
+                    object[] scriptArgs = ArrayFactory.Create(ResourceBlobReader.ReadInt32(2428));
+                    scriptArgs[ResourceBlobReader.ReadInt32(2432)] = StringResourceReader.ReadString(7160);
+                    scriptArgs[ResourceBlobReader.ReadInt32(2436)] = string.Empty;
+                    SharedHolder0692.Invoke(document, scriptName, scriptArgs);
+                    this.IsLoginPending = ResourceBlobReader.ReadInt32(2440) != 0;
+                    return;
+                }
+                // No filter was needed, so the run of students for this page is measured here.
+                // PageIndex starts from a stored value and gains one stored step for each student
+                // visited from StudentPos. The loop stops when a next student exists and
+                // SharedHolder021 holds for the SkillIds of the current and next students, or when
+                // the list ends.
+                this.PageIndex = ResourceBlobReader.ReadInt32(2444);
+                index = Results.StudentPos;
+                while ((index < ListCountReader.Invoke(ProtectedSingleton024.Invoke(ProtectedSingleton120.Invoke(Results.ResultsInClasses, Results.MainPos).ItemResults, Results.ItemPos).StudentResults))) {
+                    this.PageIndex = (this.PageIndex + ResourceBlobReader.ReadInt32(2448));
+                    if (((((index + ResourceBlobReader.ReadInt32(2452))
+                                != ListCountReader.Invoke(ProtectedSingleton024.Invoke(ProtectedSingleton120.Invoke(Results.ResultsInClasses, Results.MainPos).ItemResults, Results.ItemPos).StudentResults))
+                                && SharedHolder021.Call(ProtectedSingleton138.Invoke(ProtectedSingleton024.Invoke(ProtectedSingleton120.Invoke(Results.ResultsInClasses, Results.MainPos).ItemResults, Results.ItemPos).StudentResults, index).SkillId, ProtectedSingleton138.Invoke(ProtectedSingleton024.Invoke(ProtectedSingleton120.Invoke(Results.ResultsInClasses, Results.MainPos).ItemResults, Results.ItemPos).StudentResults, (index + ResourceBlobReader.ReadInt32(2456))).SkillId)))) {
+                        break;
+                    }
+                    index = (index + ResourceBlobReader.ReadInt32(2460));
+                }
+                // Both later stage flags are assigned here and execution falls through, so the
+                // elementClicked check below runs in this same call.
+                this.elementClicked = ResourceBlobReader.ReadInt32(2464) != 0;
+                this.IsDocumentReady = ResourceBlobReader.ReadInt32(2468) != 0;
+            }
+            // Acts on the first element accepted by MatchesEmptyMarkerRow (tag resource 1237) with
+            // member resource 1248. It then assigns UserName and elementClicked and calls
+            // SharedHolder033 on pollTimer, so the pollTimer guard above can hold off the next
+            // completions.
+            if (!this.elementClicked) {
+                System.Collections.Generic.IEnumerable<System.Windows.Forms.HtmlElement> rows = System.Linq.Enumerable.Cast<System.Windows.Forms.HtmlElement>(ProtectedSingleton055.Invoke(ProtectedSingleton121.Invoke(Browser), StringResourceReader.ReadString(1237)));
+                if (MatchElement171 == null) {
+                    MatchElement171 = new System.Func<System.Windows.Forms.HtmlElement, bool>(MatchesEmptyMarkerRow);
+                }
+                System.Collections.Generic.IEnumerator<System.Windows.Forms.HtmlElement> enumerator = SharedHolder087.Invoke(System.Linq.Enumerable.Where<System.Windows.Forms.HtmlElement>(rows, MatchElement171));
+                try {
+                    while (SharedHolder1062.Invoke(enumerator)) {
+                        System.Windows.Forms.HtmlElement element = ProtectedSingleton072.Invoke(enumerator);
+                        ProtectedSingleton102.Invoke(element, StringResourceReader.ReadString(1248));
+                        break;
+                    }
+                }
+                finally {
+                    if ((enumerator != null)) {
+                        ProtectedSingleton007.Invoke(enumerator);
+                    }
+                }
+                this.UserName = StringResourceReader.ReadString(7227);
+                this.elementClicked = ResourceBlobReader.ReadInt32(2472) != 0;
+                SharedHolder033.Invoke(pollTimer, ResourceBlobReader.ReadInt32(2476) != 0);
+                return;
+            }
+            // Entry stage for the current run of students. It recomputes PageIndex with the same
+            // stopping rule as the filter stage. It also sets resultFlag when any student in the
+            // run has a Result different from the stored value.
+            if (!this.IsDocumentReady) {
+                this.PageIndex = ResourceBlobReader.ReadInt32(2480);
+                resultFlag = (byte)ResourceBlobReader.ReadInt32(2484) != 0;
+                index = Results.StudentPos;
+                while ((index < ListCountReader.Invoke(ProtectedSingleton024.Invoke(ProtectedSingleton120.Invoke(Results.ResultsInClasses, Results.MainPos).ItemResults, Results.ItemPos).StudentResults))) {
+                    this.PageIndex = (this.PageIndex + ResourceBlobReader.ReadInt32(2488));
+                    if ((ProtectedSingleton138.Invoke(ProtectedSingleton024.Invoke(ProtectedSingleton120.Invoke(Results.ResultsInClasses, Results.MainPos).ItemResults, Results.ItemPos).StudentResults, index).Result != ResourceBlobReader.ReadInt32(2492))) {
+                        resultFlag = (byte)ResourceBlobReader.ReadInt32(2496) != 0;
+                    }
+                    if ((((index + ResourceBlobReader.ReadInt32(2500))
+                                != ListCountReader.Invoke(ProtectedSingleton024.Invoke(ProtectedSingleton120.Invoke(Results.ResultsInClasses, Results.MainPos).ItemResults, Results.ItemPos).StudentResults))
+                                && SharedHolder021.Call(ProtectedSingleton138.Invoke(ProtectedSingleton024.Invoke(ProtectedSingleton120.Invoke(Results.ResultsInClasses, Results.MainPos).ItemResults, Results.ItemPos).StudentResults, index).SkillId, ProtectedSingleton138.Invoke(ProtectedSingleton024.Invoke(ProtectedSingleton120.Invoke(Results.ResultsInClasses, Results.MainPos).ItemResults, Results.ItemPos).StudentResults, (index + ResourceBlobReader.ReadInt32(2504))).SkillId))) {
+                        break;
+                    }
+                    index = (index + ResourceBlobReader.ReadInt32(2508));
+                }
+                // When the document element is present, a header accepted by
+                // MatchesNameOfHeaderField whose text matches resource 7328 is reported as an
+                // error. The loop stops at the first accepted header that does not match.
+                if (SharedHolder034.Call(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), ElementHolder.Element)) {
+                    System.Collections.Generic.IEnumerable<System.Windows.Forms.HtmlElement> headers = System.Linq.Enumerable.Cast<System.Windows.Forms.HtmlElement>(ElementCollectionReader.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), StringResourceReader.ReadString(3763)));
+                    if (MatchElement172 == null) {
+                        MatchElement172 = new System.Func<System.Windows.Forms.HtmlElement, bool>(MatchesNameOfHeaderField);
+                    }
+                    System.Collections.Generic.IEnumerator<System.Windows.Forms.HtmlElement> headerEnumerator = SharedHolder087.Invoke(System.Linq.Enumerable.Where<System.Windows.Forms.HtmlElement>(headers, MatchElement172));
+                    try {
+                        while (SharedHolder1062.Invoke(headerEnumerator)) {
+                            System.Windows.Forms.HtmlElement header = ProtectedSingleton072.Invoke(headerEnumerator);
+                            if (!SharedHolder044.Call(ProtectedSingleton128.Invoke(header), StringResourceReader.ReadString(7328))) {
+                                break;
+                            }
+                            SharedHolder088.Call(this, (Functions.MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(2512));
+                            this.HasError = ResourceBlobReader.ReadInt32(2516) != 0;
+                            return;
+                        }
+                    }
+                    finally {
+                        if ((headerEnumerator != null)) {
+                            ProtectedSingleton007.Invoke(headerEnumerator);
+                        }
+                    }
+                }
+                // Checks the page again before touching any fields, and reports an error if it
+                // failed.
+                if (SharedHolder068.Call(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), ElementHolder.Element)) {
+                    SharedHolder088.Call(this, (Functions.MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(2520));
+                    this.HasError = ResourceBlobReader.ReadInt32(2524) != 0;
+                    return;
+                }
+                // When IsSorted is set or some result differs, only the group field is acted on
+                // and per-student entry is skipped. Otherwise the group cell is acted on and each
+                // student in the run is filled in.
+                if ((this.IsSorted || resultFlag)) {
+                    System.Collections.Generic.IEnumerable<System.Windows.Forms.HtmlElement> groupFields = System.Linq.Enumerable.Cast<System.Windows.Forms.HtmlElement>(ElementCollectionReader.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), StringResourceReader.ReadString(1237)));
+                    if (MatchElement173 == null) {
+                        MatchElement173 = new System.Func<System.Windows.Forms.HtmlElement, bool>(MatchesNameOfGroupField);
+                    }
+                    // Enumerable.First throws InvalidOperationException when no element matches.
+                    // The check after it only compares the found element with
+                    // ElementHolder.Element.
+                    field = System.Linq.Enumerable.First<System.Windows.Forms.HtmlElement>(groupFields, MatchElement173);
+                    if (SharedHolder034.Call(field, ElementHolder.Element)) {
+                        ProtectedSingleton102.Invoke(field, StringResourceReader.ReadString(1248));
+                    }
+                }
+                else {
+                    System.Collections.Generic.IEnumerable<System.Windows.Forms.HtmlElement> groupCells = System.Linq.Enumerable.Cast<System.Windows.Forms.HtmlElement>(ElementCollectionReader.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), StringResourceReader.ReadString(1237)));
+                    if (MatchElement174 == null) {
+                        MatchElement174 = new System.Func<System.Windows.Forms.HtmlElement, bool>(MatchesNameOfGroupCell);
+                    }
+                    field = System.Linq.Enumerable.First<System.Windows.Forms.HtmlElement>(groupCells, MatchElement174);
+                    if (SharedHolder034.Call(field, ElementHolder.Element)) {
+                        ProtectedSingleton102.Invoke(field, StringResourceReader.ReadString(1248));
+                    }
+                    // matcher.Index walks the run from a stored start up to PageIndex. Student
+                    // StudentPos + matcher.Index supplies the values, and the same Index also
+                    // drives the field predicate.
+                    matcher.Index = ResourceBlobReader.ReadInt32(2528);
+                    while ((matcher.Index < this.PageIndex)) {
+                        // A student is only entered while the page still passes the check and its
+                        // document value matches the student's StudentId after ReplaceSecondChar.
+                        // Students that do not match are skipped, but Index still advances.
+                        if (!SharedHolder068.Call(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), ElementHolder.Element)) {
+                            if (ProtectedSingleton029.Invoke(SharedHolder1072.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser))), ReplaceSecondChar(ProtectedSingleton138.Invoke(ProtectedSingleton024.Invoke(ProtectedSingleton120.Invoke(Results.ResultsInClasses, Results.MainPos).ItemResults, Results.ItemPos).StudentResults, (Results.StudentPos + matcher.Index)).StudentId))) {
+                                System.Collections.Generic.IEnumerable<System.Windows.Forms.HtmlElement> studentFields = System.Linq.Enumerable.Cast<System.Windows.Forms.HtmlElement>(ElementCollectionReader.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), StringResourceReader.ReadString(7445)));
+                                if (studentMatch == null) {
+                                    studentMatch = new System.Func<System.Windows.Forms.HtmlElement, bool>(matcher.MatchesStudentIndex);
+                                }
+                                // Picks the student's field for tag resource 7445. The mode is
+                                // parsed from its attribute named by resource 7452.
+                                field = System.Linq.Enumerable.First<System.Windows.Forms.HtmlElement>(studentFields, studentMatch);
+                                modeCode = ParseModeCode(ProtectedSingleton094.Invoke(field, StringResourceReader.ReadString(7452)));
+                                // SubmitStep receives the value SharedHolder1052 reads from the
+                                // field, the parsed mode and the student's Result.
+                                SubmitStep(SharedHolder1052.Invoke(field), modeCode, ProtectedSingleton138.Invoke(ProtectedSingleton024.Invoke(ProtectedSingleton120.Invoke(Results.ResultsInClasses, Results.MainPos).ItemResults, Results.ItemPos).StudentResults, (Results.StudentPos + matcher.Index)).Result);
+                                // The note field's identifier is derived from the same value: a
+                                // part of it, cut using two stored offsets and its length, is
+                                // combined with resource 7463 by SharedHolder018.
+                                noteFieldId = SharedHolder018.Call(ProtectedSingleton127.Invoke(SharedHolder1052.Invoke(field), ResourceBlobReader.ReadInt32(2532), (ProtectedSingleton109.Invoke(SharedHolder1052.Invoke(field)) - ResourceBlobReader.ReadInt32(2536))), StringResourceReader.ReadString(7463));
+                                System.Windows.Forms.HtmlElement noteField = ProtectedSingleton063.Invoke(ProtectedSingleton121.Invoke(Browser), noteFieldId);
+                                if (SharedHolder034.Call(noteField, ElementHolder.Element)) {
+                                    // A missing Note is written as an empty string, so the field
+                                    // is always assigned when the note element exists.
+                                    SharedHolder059.Invoke(noteField, StringResourceReader.ReadString(499), (ProtectedSingleton138.Invoke(ProtectedSingleton024.Invoke(ProtectedSingleton120.Invoke(Results.ResultsInClasses, Results.MainPos).ItemResults, Results.ItemPos).StudentResults, (Results.StudentPos + matcher.Index)).Note ?? string.Empty));
+                                }
+                            }
+                        }
+                        matcher.Index = (matcher.Index + ResourceBlobReader.ReadInt32(2540));
+                    }
+                }
+                // Progress text built from a label, Results.Pos, a separator and Results.Count,
+                // encoded by ScriptArgsEncoder and shown through SharedHolder134.
+                object[] statusArgs = ArrayFactory.Create(ResourceBlobReader.ReadInt32(2544));
+                statusArgs[ResourceBlobReader.ReadInt32(2548)] = StringResourceReader.ReadString(7492);
+                statusArgs[ResourceBlobReader.ReadInt32(2552)] = Results.Pos;
+                statusArgs[ResourceBlobReader.ReadInt32(2556)] = StringResourceReader.ReadString(601);
+                statusArgs[ResourceBlobReader.ReadInt32(2560)] = Results.Count;
+                SharedHolder134.Call(this, ScriptArgsEncoder.Call(statusArgs));
+                // A failed page at this point raises an error before the remaining controls are
+                // acted on.
+                if (SharedHolder068.Call(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), ElementHolder.Element)) {
+                    SharedHolder088.Call(this, (Functions.MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(2564));
+                    this.HasError = ResourceBlobReader.ReadInt32(2568) != 0;
+                    return;
+                }
+                // Acts on the first element from tag resource 7547 accepted by
+                // MatchesNameOfAttendanceHeader, then on the first from the same tag accepted by
+                // MatchesNameOfPhoneField. Both use member resource 1248.
+                System.Collections.Generic.IEnumerable<System.Windows.Forms.HtmlElement> attendanceHeaders = System.Linq.Enumerable.Cast<System.Windows.Forms.HtmlElement>(ElementCollectionReader.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), StringResourceReader.ReadString(7547)));
+                if (MatchElement175 == null) {
+                    MatchElement175 = new System.Func<System.Windows.Forms.HtmlElement, bool>(MatchesNameOfAttendanceHeader);
+                }
+                System.Collections.Generic.IEnumerator<System.Windows.Forms.HtmlElement> attendanceEnumerator = SharedHolder087.Invoke(System.Linq.Enumerable.Where<System.Windows.Forms.HtmlElement>(attendanceHeaders, MatchElement175));
+                try {
+                    while (SharedHolder1062.Invoke(attendanceEnumerator)) {
+                        System.Windows.Forms.HtmlElement attendanceHeader = ProtectedSingleton072.Invoke(attendanceEnumerator);
+                        ProtectedSingleton102.Invoke(attendanceHeader, StringResourceReader.ReadString(1248));
+                        break;
+                    }
+                }
+                finally {
+                    if ((attendanceEnumerator != null)) {
+                        ProtectedSingleton007.Invoke(attendanceEnumerator);
+                    }
+                }
+                System.Collections.Generic.IEnumerable<System.Windows.Forms.HtmlElement> phoneFields = System.Linq.Enumerable.Cast<System.Windows.Forms.HtmlElement>(ElementCollectionReader.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), StringResourceReader.ReadString(7547)));
+                if (MatchElement176 == null) {
+                    MatchElement176 = new System.Func<System.Windows.Forms.HtmlElement, bool>(MatchesNameOfPhoneField);
+                }
+                System.Collections.Generic.IEnumerator<System.Windows.Forms.HtmlElement> phoneEnumerator = SharedHolder087.Invoke(System.Linq.Enumerable.Where<System.Windows.Forms.HtmlElement>(phoneFields, MatchElement176));
+                try {
+                    while (SharedHolder1062.Invoke(phoneEnumerator)) {
+                        System.Windows.Forms.HtmlElement phoneField = ProtectedSingleton072.Invoke(phoneEnumerator);
+                        ProtectedSingleton102.Invoke(phoneField, StringResourceReader.ReadString(1248));
+                        break;
+                    }
+                }
+                finally {
+                    if ((phoneEnumerator != null)) {
+                        ProtectedSingleton007.Invoke(phoneEnumerator);
+                    }
+                }
+                // Marks this run as entered; the next completion skips every stage and reaches the
+                // cursor advance below.
+                this.IsDocumentReady = ResourceBlobReader.ReadInt32(2572) != 0;
+                return;
+            }
+            // Advances the student cursor and the overall position by PageIndex, the size of the
+            // run just handled. StudentPos is a short, so the sum is cast back to that type.
+            Results.StudentPos += ((short)(this.PageIndex));
+            Results.Pos = (Results.Pos + this.PageIndex);
+            // Resets the three per-run flags, so the next student run starts at the filter stage
+            // and the class and item stages are not repeated.
+            this.IsDocumentReady = ResourceBlobReader.ReadInt32(2576) != 0;
+            this.elementClicked = ResourceBlobReader.ReadInt32(2580) != 0;
+            this.IsLoginPending = ResourceBlobReader.ReadInt32(2584) != 0;
+            // When students remain in this item, the handler is invoked directly with
+            // DocumentCompletedHolder084.DocumentArgs rather than waiting for a navigation.
+            if ((Results.StudentPos < ListCountReader.Invoke(ProtectedSingleton024.Invoke(ProtectedSingleton120.Invoke(Results.ResultsInClasses, Results.MainPos).ItemResults, Results.ItemPos).StudentResults))) {
+                ProtectedSingleton113.Invoke(completionCallback, this, DocumentCompletedHolder084.DocumentArgs);
+                return;
+            }
+            // Item finished: StudentPos is reset, IsResultsLoaded is reset so the next item gets
+            // its ItemValue written, and ItemPos moves on.
+            Results.StudentPos = ((short)(ResourceBlobReader.ReadInt32(2588)));
+            this.IsResultsLoaded = ResourceBlobReader.ReadInt32(2592) != 0;
+            Results.ItemPos = ((short)((Results.ItemPos + ResourceBlobReader.ReadInt32(2596))));
+            if ((Results.ItemPos < ProtectedSingleton009.Invoke(ProtectedSingleton120.Invoke(Results.ResultsInClasses, Results.MainPos).ItemResults))) {
+                // When the next item's ResultsBy differs from Results.LastSave, the handler chain
+                // is switched. The old delegate is detached from Browser, completionCallback is
+                // replaced with OnDocumentCompleted2 and attached, LoadFlags runs, and the new
+                // handler is invoked at once.
+                if ((ProtectedSingleton024.Invoke(ProtectedSingleton120.Invoke(Results.ResultsInClasses, Results.MainPos).ItemResults, Results.ItemPos).ResultsBy != Results.LastSave)) {
+                    Results.LastSave = ((Functions.MainFunctions.SaveResultsBy)(ResourceBlobReader.ReadInt32(2600)));
+                    // Removal works because a new handler built from the same Invoke method on the
+                    // same callback instance compares equal to the one that was attached.
+                    ProtectedSingleton033.Invoke(Browser, new System.Windows.Forms.WebBrowserDocumentCompletedEventHandler(completionCallback.Invoke));
+                    this.completionCallback = null;
+                    this.completionCallback = new DocumentScraper.CompletionCallback(this.OnDocumentCompleted2);
+                    ProtectedSingleton123.Invoke(Browser, new System.Windows.Forms.WebBrowserDocumentCompletedEventHandler(completionCallback.Invoke));
+                    this.LoadFlags();
+                    ProtectedSingleton113.Invoke(completionCallback, this, DocumentCompletedHolder084.DocumentArgs);
+                    return;
+                }
+                // Same save mode, so this handler keeps running for the next item.
+                ProtectedSingleton113.Invoke(completionCallback, this, DocumentCompletedHolder084.DocumentArgs);
+                return;
+            }
+            // Class finished: ItemPos is reset and MainPos advances. The ResultsBy check below
+            // then reads item ItemPos of the new class.
+            Results.ItemPos = ((short)(ResourceBlobReader.ReadInt32(2604)));
+            Results.MainPos = ((short)((Results.MainPos + ResourceBlobReader.ReadInt32(2608))));
+            if ((Results.MainPos < ProtectedSingleton041.Invoke(Results.ResultsInClasses))) {
+                if ((ProtectedSingleton024.Invoke(ProtectedSingleton120.Invoke(Results.ResultsInClasses, Results.MainPos).ItemResults, Results.ItemPos).ResultsBy != Results.LastSave)) {
+                    Results.LastSave = ((Functions.MainFunctions.SaveResultsBy)(ResourceBlobReader.ReadInt32(2612)));
+                    ProtectedSingleton033.Invoke(Browser, new System.Windows.Forms.WebBrowserDocumentCompletedEventHandler(completionCallback.Invoke));
+                    this.completionCallback = null;
+                    this.completionCallback = new DocumentScraper.CompletionCallback(this.OnDocumentCompleted2);
+                    ProtectedSingleton123.Invoke(Browser, new System.Windows.Forms.WebBrowserDocumentCompletedEventHandler(completionCallback.Invoke));
+                    this.LoadFlags();
+                    ProtectedSingleton113.Invoke(completionCallback, this, DocumentCompletedHolder084.DocumentArgs);
+                    return;
+                }
+                // Continuing with the same handler for the next class needs the item and rooms
+                // stages to run again, so both flags are reset before re-invoking.
+                this.IsRoomsLoaded = ResourceBlobReader.ReadInt32(2616) != 0;
+                this.IsItemsLoaded = ResourceBlobReader.ReadInt32(2620) != 0;
+                ProtectedSingleton113.Invoke(completionCallback, this, DocumentCompletedHolder084.DocumentArgs);
+                return;
+            }
+            // Every class has been processed: a final status text is shown and HasError is
+            // assigned from the blob, which ends the sequence.
+            SharedHolder134.Call(this, StringResourceReader.ReadString(7558));
+            this.HasError = ResourceBlobReader.ReadInt32(2624) != 0;
+        }
+    }
+}
