@@ -10,7 +10,7 @@ using System.Resources;
 using System.Runtime.CompilerServices;
 using System.Runtime.Versioning;
 using System.Windows.Forms;
-using Functions.MainFunctions;
+using static Functions.MainFunctions;
 
 namespace App.Automation
 {

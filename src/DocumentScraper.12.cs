@@ -97,13 +97,13 @@ namespace App.Automation
                 IsValid = ResourceBlobReader.ReadInt32(3692) != 0;
             }
 
-            // Only the first select accepted by IsIdAcceptedBeta gets the current record's
+            // Only the first select accepted by MatchesScoreLabel gets the current record's
             // ClassValue, because of the break. If no select is accepted, the flag is still
             // assigned and the stage counts as done without any error.
             if (!IsItemsLoaded)
             {
                 HtmlElementCollection selects = Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
-                foreach (HtmlElement select in selects.Cast<HtmlElement>().Where(IsIdAcceptedBeta))
+                foreach (HtmlElement select in selects.Cast<HtmlElement>().Where(MatchesScoreLabel))
                 {
                     select.SetAttribute(StringResourceReader.ReadString(499), Results2[RetryCount].ClassValue);
                     HtmlDocument doc = Browser.Document;
@@ -121,7 +121,7 @@ namespace App.Automation
             if (!IsRoomsLoaded)
             {
                 HtmlElementCollection selects = Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
-                foreach (HtmlElement select in selects.Cast<HtmlElement>().Where(IsIdAcceptedGamma))
+                foreach (HtmlElement select in selects.Cast<HtmlElement>().Where(MatchesTotalLabel))
                 {
                     // A select with too few child options is reported as an error before the
                     // option scan starts.
@@ -168,7 +168,7 @@ namespace App.Automation
             if (IsCaptchaShown && !IsClassLoaded)
             {
                 HtmlElementCollection selects = Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
-                foreach (HtmlElement select in selects.Cast<HtmlElement>().Where(IsIdAcceptedDelta))
+                foreach (HtmlElement select in selects.Cast<HtmlElement>().Where(MatchesElementCheck46))
                 {
                     select.SetAttribute(StringResourceReader.ReadString(499), Results2[RetryCount].RoomValue.ToString());
                     HtmlDocument doc = Browser.Document;
@@ -186,7 +186,7 @@ namespace App.Automation
             if (!IsResultsLoaded)
             {
                 HtmlElementCollection selects = Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
-                foreach (HtmlElement select in selects.Cast<HtmlElement>().Where(IsIdAcceptedEpsilon))
+                foreach (HtmlElement select in selects.Cast<HtmlElement>().Where(MatchesPercentLabel))
                 {
                     select.SetAttribute(StringResourceReader.ReadString(499), Results2[RetryCount].ItemValue);
                     HtmlDocument doc = Browser.Document;
@@ -206,7 +206,7 @@ namespace App.Automation
             if (!IsScopeLoaded)
             {
                 HtmlElementCollection selects = Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
-                foreach (HtmlElement select in selects.Cast<HtmlElement>().Where(IsIdAcceptedZeta))
+                foreach (HtmlElement select in selects.Cast<HtmlElement>().Where(MatchesRatingLabel))
                 {
                     int period = Results2[RetryCount].Period + ResourceBlobReader.ReadInt32(3788);
                     select.SetAttribute(StringResourceReader.ReadString(499), period.ToString(CultureInfo.InvariantCulture));
@@ -222,12 +222,12 @@ namespace App.Automation
                 return;
             }
 
-            // There is no break here, so every select accepted by IsIdAcceptedEta gets the
+            // There is no break here, so every select accepted by MatchesCommentText gets the
             // SkillValue, and the script is called once for each of them.
             if (!IsLoginPending)
             {
                 HtmlElementCollection selects = Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
-                foreach (HtmlElement select in selects.Cast<HtmlElement>().Where(IsIdAcceptedEta))
+                foreach (HtmlElement select in selects.Cast<HtmlElement>().Where(MatchesCommentText))
                 {
                     select.SetAttribute(StringResourceReader.ReadString(499), Results2[RetryCount].SkillValue);
                     HtmlDocument doc = Browser.Document;
@@ -246,7 +246,7 @@ namespace App.Automation
             if (!elementClicked)
             {
                 HtmlElementCollection inputs = Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(1237));
-                foreach (HtmlElement input in inputs.Cast<HtmlElement>().Where(IsIdAcceptedTheta))
+                foreach (HtmlElement input in inputs.Cast<HtmlElement>().Where(MatchesEmptyMarkerFooter))
                 {
                     input.InvokeMember(StringResourceReader.ReadString(1248));
                     break;
@@ -322,9 +322,9 @@ namespace App.Automation
                     HasError = ResourceBlobReader.ReadInt32(3892) != 0;
                     return;
                 }
-                // If no input is accepted by IsNameAcceptedDelta, this step is skipped without any
+                // If no input is accepted by MatchesNameOfGroupField, this step is skipped without any
                 // error.
-                s = Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(1237)).Cast<HtmlElement>().FirstOrDefault(IsNameAcceptedDelta);
+                s = Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(1237)).Cast<HtmlElement>().FirstOrDefault(MatchesNameOfGroupField);
                 if (s != null)
                 {
                     s.InvokeMember(StringResourceReader.ReadString(1248));
@@ -376,13 +376,13 @@ namespace App.Automation
                     return;
                 }
                 // The two button groups are invoked in a fixed order: the first button accepted by
-                // IsNameAcceptedEpsilon, then the first one accepted by IsNameAcceptedZeta.
-                foreach (HtmlElement button in Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(7547)).Cast<HtmlElement>().Where(IsNameAcceptedEpsilon))
+                // MatchesNameOfAttendanceHeader, then the first one accepted by MatchesNameOfPhoneField.
+                foreach (HtmlElement button in Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(7547)).Cast<HtmlElement>().Where(MatchesNameOfAttendanceHeader))
                 {
                     button.InvokeMember(StringResourceReader.ReadString(1248));
                     break;
                 }
-                foreach (HtmlElement button in Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(7547)).Cast<HtmlElement>().Where(IsNameAcceptedZeta))
+                foreach (HtmlElement button in Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(7547)).Cast<HtmlElement>().Where(MatchesNameOfPhoneField))
                 {
                     button.InvokeMember(StringResourceReader.ReadString(1248));
                     break;

@@ -97,7 +97,7 @@ namespace App.Automation
                 IsValid = ResourceBlobReader.ReadInt32(4040) != 0;
             }
             // Item stage. It scans the tag collection read at 610 and uses the first element that
-            // IsIdAcceptedIota accepts.
+            // MatchesScoreCell accepts.
             if (!IsItemsLoaded)
             {
                 HtmlElementCollection elements = ProtectedSingleton055.Invoke(ProtectedSingleton121.Invoke(Browser), StringResourceReader.ReadString(610));
@@ -107,7 +107,7 @@ namespace App.Automation
                 // way in its own field.
                 if (MatchElement206 == null)
                 {
-                    MatchElement206 = new Func<HtmlElement, bool>(IsIdAcceptedIota);
+                    MatchElement206 = new Func<HtmlElement, bool>(MatchesScoreCell);
                 }
                 // The body ends with break, so at most one field is written and the script runs at
                 // most once. If no element matches, nothing is written, but the flag is still
@@ -146,7 +146,7 @@ namespace App.Automation
                 IsItemsLoaded = ResourceBlobReader.ReadInt32(4056) != 0;
                 return;
             }
-            // Room stage. The first element that IsIdAcceptedKappa accepts is treated as a list.
+            // Room stage. The first element that MatchesTotalCell accepts is treated as a list.
             // Its options are searched for the one that matches the Headers lookup of the current
             // record's ClassValue.
             if (!IsRoomsLoaded)
@@ -155,7 +155,7 @@ namespace App.Automation
                 IEnumerable<HtmlElement> candidates = System.Linq.Enumerable.Cast<HtmlElement>(elements);
                 if (MatchElement207 == null)
                 {
-                    MatchElement207 = new Func<HtmlElement, bool>(IsIdAcceptedKappa);
+                    MatchElement207 = new Func<HtmlElement, bool>(MatchesTotalCell);
                 }
                 IEnumerator<HtmlElement> enumerator = SharedHolder087.Invoke(System.Linq.Enumerable.Where<HtmlElement>(candidates, MatchElement207));
                 try
@@ -219,7 +219,7 @@ namespace App.Automation
                 return;
             }
             // Class stage. It writes SharedHolder133 of the current record's RoomValue into the
-            // first element that IsIdAcceptedLambda accepts, then runs the script with the
+            // first element that MatchesElementCheck46 accepts, then runs the script with the
             // argument read at 11269.
             if (!IsClassLoaded)
             {
@@ -227,7 +227,7 @@ namespace App.Automation
                 IEnumerable<HtmlElement> candidates = System.Linq.Enumerable.Cast<HtmlElement>(elements);
                 if (MatchElement208 == null)
                 {
-                    MatchElement208 = new Func<HtmlElement, bool>(IsIdAcceptedLambda);
+                    MatchElement208 = new Func<HtmlElement, bool>(MatchesElementCheck46);
                 }
                 IEnumerator<HtmlElement> enumerator = SharedHolder087.Invoke(System.Linq.Enumerable.Where<HtmlElement>(candidates, MatchElement208));
                 try
@@ -267,7 +267,7 @@ namespace App.Automation
                 IEnumerable<HtmlElement> candidates = System.Linq.Enumerable.Cast<HtmlElement>(elements);
                 if (MatchElement209 == null)
                 {
-                    MatchElement209 = new Func<HtmlElement, bool>(IsIdAcceptedMu);
+                    MatchElement209 = new Func<HtmlElement, bool>(MatchesPercentText);
                 }
                 IEnumerator<HtmlElement> enumerator = SharedHolder087.Invoke(System.Linq.Enumerable.Where<HtmlElement>(candidates, MatchElement209));
                 try
@@ -306,7 +306,7 @@ namespace App.Automation
                 IEnumerable<HtmlElement> candidates = System.Linq.Enumerable.Cast<HtmlElement>(elements);
                 if (MatchElement210 == null)
                 {
-                    MatchElement210 = new Func<HtmlElement, bool>(IsIdAcceptedNu);
+                    MatchElement210 = new Func<HtmlElement, bool>(MatchesRatingText);
                 }
                 IEnumerator<HtmlElement> enumerator = SharedHolder087.Invoke(System.Linq.Enumerable.Where<HtmlElement>(candidates, MatchElement210));
                 try
@@ -341,7 +341,7 @@ namespace App.Automation
                 return;
             }
             // Student stage. Unlike the other stages this loop has no break, so every element that
-            // IsIdAcceptedXi accepts receives StudentId, and the script with the argument read at
+            // MatchesRecordCountText accepts receives StudentId, and the script with the argument read at
             // 7760 runs once per match.
             if (!IsLoginPending)
             {
@@ -349,7 +349,7 @@ namespace App.Automation
                 IEnumerable<HtmlElement> candidates = System.Linq.Enumerable.Cast<HtmlElement>(elements);
                 if (MatchElement211 == null)
                 {
-                    MatchElement211 = new Func<HtmlElement, bool>(IsIdAcceptedXi);
+                    MatchElement211 = new Func<HtmlElement, bool>(MatchesRecordCountText);
                 }
                 IEnumerator<HtmlElement> enumerator = SharedHolder087.Invoke(System.Linq.Enumerable.Where<HtmlElement>(candidates, MatchElement211));
                 try
@@ -380,7 +380,7 @@ namespace App.Automation
                 return;
             }
             // This stage takes the first element from the tag collection read at 1237 that
-            // IsIdAcceptedOmicron accepts, and runs ProtectedSingleton102 on it with the name read
+            // MatchesEmptyMarkerRow accepts, and runs ProtectedSingleton102 on it with the name read
             // at 1248.
             if (!elementClicked)
             {
@@ -388,7 +388,7 @@ namespace App.Automation
                 IEnumerable<HtmlElement> candidates = System.Linq.Enumerable.Cast<HtmlElement>(elements);
                 if (MatchElement212 == null)
                 {
-                    MatchElement212 = new Func<HtmlElement, bool>(IsIdAcceptedOmicron);
+                    MatchElement212 = new Func<HtmlElement, bool>(MatchesEmptyMarkerRow);
                 }
                 IEnumerator<HtmlElement> enumerator = SharedHolder087.Invoke(System.Linq.Enumerable.Where<HtmlElement>(candidates, MatchElement212));
                 try
@@ -462,10 +462,10 @@ namespace App.Automation
                 IEnumerable<HtmlElement> links = System.Linq.Enumerable.Cast<HtmlElement>(ElementCollectionReader.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), StringResourceReader.ReadString(1237)));
                 if (MatchElement213 == null)
                 {
-                    MatchElement213 = new Func<HtmlElement, bool>(IsNameAcceptedEta);
+                    MatchElement213 = new Func<HtmlElement, bool>(MatchesNameOfGroupCell);
                 }
                 // Enumerable.First throws InvalidOperationException when no link satisfies
-                // IsNameAcceptedEta. A missing link therefore ends the handler with an exception
+                // MatchesNameOfGroupCell. A missing link therefore ends the handler with an exception
                 // rather than a recorded error type.
                 HtmlElement element = System.Linq.Enumerable.First<HtmlElement>(links, MatchElement213);
                 if (SharedHolder034.Call(element, ElementHolder.Element))
@@ -546,11 +546,11 @@ namespace App.Automation
                     return;
                 }
                 // The first button is the first element in the tag collection read at 7547 that
-                // IsNameAcceptedTheta accepts. ProtectedSingleton102 runs on at most one element.
+                // MatchesNameOfAttendanceHeader accepts. ProtectedSingleton102 runs on at most one element.
                 IEnumerable<HtmlElement> saveButtons = System.Linq.Enumerable.Cast<HtmlElement>(ElementCollectionReader.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), StringResourceReader.ReadString(7547)));
                 if (MatchElement214 == null)
                 {
-                    MatchElement214 = new Func<HtmlElement, bool>(IsNameAcceptedTheta);
+                    MatchElement214 = new Func<HtmlElement, bool>(MatchesNameOfAttendanceHeader);
                 }
                 IEnumerator<HtmlElement> saveEnumerator = SharedHolder087.Invoke(System.Linq.Enumerable.Where<HtmlElement>(saveButtons, MatchElement214));
                 try
@@ -570,12 +570,12 @@ namespace App.Automation
                     }
                 }
                 // The collection is fetched again rather than reused, so this search sees the body
-                // after the first button's ProtectedSingleton102 call. Here IsNameAcceptedIota
+                // after the first button's ProtectedSingleton102 call. Here MatchesNameOfPhoneField
                 // picks the element.
                 IEnumerable<HtmlElement> confirmButtons = System.Linq.Enumerable.Cast<HtmlElement>(ElementCollectionReader.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), StringResourceReader.ReadString(7547)));
                 if (MatchElement215 == null)
                 {
-                    MatchElement215 = new Func<HtmlElement, bool>(IsNameAcceptedIota);
+                    MatchElement215 = new Func<HtmlElement, bool>(MatchesNameOfPhoneField);
                 }
                 IEnumerator<HtmlElement> confirmEnumerator = SharedHolder087.Invoke(System.Linq.Enumerable.Where<HtmlElement>(confirmButtons, MatchElement215));
                 try

@@ -77,9 +77,9 @@ namespace App.Automation
             {
                 if (DataSnapshot.Scopes.Count == 0)
                 {
-                    // Only the first element that passes IsIdAcceptedRho is read, because of the
+                    // Only the first element that passes IsScopeSubRow is read, because of the
                     // break after sorting.
-                    foreach (HtmlElement element in Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610)).Cast<HtmlElement>().Where(IsIdAcceptedRho))
+                    foreach (HtmlElement element in Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610)).Cast<HtmlElement>().Where(IsScopeSubRow))
                     {
                         // Each child from the stored start index, stepping by the stored
                         // increment, adds its inner text and its attribute (string 499) through
@@ -91,9 +91,9 @@ namespace App.Automation
                             DataSnapshot.Scopes.Add(Scope);
                         }
 
-                        // Sorts once, after the whole list is filled, ordering by GetScopeValue2
+                        // Sorts once, after the whole list is filled, ordering by GetScopeValue
                         // and replacing the list with a new sorted one.
-                        DataSnapshot.Scopes = DataSnapshot.Scopes.OrderBy(GetScopeValue2).ToList();
+                        DataSnapshot.Scopes = DataSnapshot.Scopes.OrderBy(GetScopeValue).ToList();
                         break;
                     }
 
@@ -107,7 +107,7 @@ namespace App.Automation
             // is empty. Later visits for other classes reuse the stored list.
             if (!IsItemsLoaded)
             {
-                foreach (HtmlElement element in Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610)).Cast<HtmlElement>().Where(IsIdAcceptedSigma))
+                foreach (HtmlElement element in Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610)).Cast<HtmlElement>().Where(IsNameCell))
                 {
                     if (DataSnapshot.ClassPos == 0 && DataSnapshot.Ditailses.Count == 0)
                     {
@@ -143,7 +143,7 @@ namespace App.Automation
             // current class name, then selects that child's value.
             if (!IsRoomsLoaded)
             {
-                foreach (HtmlElement element in Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610)).Cast<HtmlElement>().Where(IsIdAcceptedTau))
+                foreach (HtmlElement element in Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610)).Cast<HtmlElement>().Where(IsValueCell))
                 {
                     // If the element has no more children than the stored threshold, there is
                     // nothing to choose. The code reports an error and sets HasError before
@@ -191,7 +191,7 @@ namespace App.Automation
             // and that class's RoomsInfos is empty.
             if (!IsClassLoaded)
             {
-                foreach (HtmlElement element in Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610)).Cast<HtmlElement>().Where(IsIdAcceptedUpsilon))
+                foreach (HtmlElement element in Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610)).Cast<HtmlElement>().Where(IsTotalCell))
                 {
                     if (DataSnapshot.RoomPos == 0 && DataSnapshot.Ditailses[DataSnapshot.ClassPos].RoomsInfos.Count == 0)
                     {
@@ -258,7 +258,7 @@ namespace App.Automation
             // list is empty. The item at ItemPos is then selected and script 7026 runs.
             if (!IsResultsLoaded)
             {
-                foreach (HtmlElement element in Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610)).Cast<HtmlElement>().Where(IsIdAcceptedPhi))
+                foreach (HtmlElement element in Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610)).Cast<HtmlElement>().Where(IsCountCell))
                 {
                     if (DataSnapshot.ItemPos == 0 && DataSnapshot.Ditailses[DataSnapshot.ClassPos].Items.Count == 0)
                     {
@@ -377,9 +377,9 @@ namespace App.Automation
                         Skills.SkillName = string.Empty;
                         Skills.Period = DataSnapshot.PeriodPos;
                         ParseSkill(element.Children[index].InnerText, ref Skills);
-                        // Regex.Match returns an empty Value when the pattern (string 11607) does
-                        // not match the child's inner HTML.
-                        Skills.Require = Regex.Match(element.Children[index].InnerHtml, StringResourceReader.ReadString(11607)).Value;
+                        // Require is set when the pattern (string 11607) matches the child's inner
+                        // HTML.
+                        Skills.Require = Regex.Match(element.Children[index].InnerHtml, StringResourceReader.ReadString(11607)).Success;
                         Skills.SkillValue = element.Children[index].GetAttribute(StringResourceReader.ReadString(499));
                         // Tags each skill with the scope value that was selected for this pass.
                         Skills.SkillsScopeValue = LogLines[DataSnapshot.ScopePos];

@@ -436,7 +436,7 @@ namespace App.Automation
                         {
                             this.Skills.SkillName = string.Empty;
                             this.Skills.Period = this.DataSnapshot.PeriodPos;
-                            this.ParseSkill(ProtectedSingleton128.Invoke(SharedHolder0682.Invoke(ProtectedSingleton101.Invoke(levelRow), index)), ref this.Skills);
+                            ParseSkill(ProtectedSingleton128.Invoke(SharedHolder0682.Invoke(ProtectedSingleton101.Invoke(levelRow), index)), ref this.Skills);
                             // Require is the result of ProtectedSingleton029, which compares the
                             // child's derived value with string 11607.
                             this.Skills.Require = ProtectedSingleton029.Invoke(ProtectedSingleton141.Invoke(SharedHolder1072.Invoke(SharedHolder0682.Invoke(ProtectedSingleton101.Invoke(levelRow), index))), StringResourceReader.ReadString(11607));

@@ -487,7 +487,7 @@ namespace App.Automation
                             // Each skill is stamped with the current PeriodPos, so entries from
                             // different periods of the same item stay distinguishable.
                             this.Skills.Period = this.DataSnapshot.PeriodPos;
-                            this.ParseSkill(ProtectedSingleton128.Invoke(SharedHolder0682.Invoke(ProtectedSingleton101.Invoke(current7), n)), ref this.Skills);
+                            ParseSkill(ProtectedSingleton128.Invoke(SharedHolder0682.Invoke(ProtectedSingleton101.Invoke(current7), n)), ref this.Skills);
                             this.Skills.Require = ProtectedSingleton029.Invoke(ProtectedSingleton141.Invoke(SharedHolder1072.Invoke(SharedHolder0682.Invoke(ProtectedSingleton101.Invoke(current7), n))), StringResourceReader.ReadString(11607));
                             this.Skills.SkillValue = ProtectedSingleton094.Invoke(SharedHolder0682.Invoke(ProtectedSingleton101.Invoke(current7), n), StringResourceReader.ReadString(499));
                             MainFunctions.ItemsInfo itemInfo = SharedHolder032.Invoke(ProtectedSingleton143.Invoke(this.DataSnapshot.Ditailses, this.DataSnapshot.ClassPos).Items, this.DataSnapshot.ItemPos);

@@ -38,7 +38,7 @@ namespace App.Automation
             // arguments. The flag is never cleared in this handler, so this runs only once.
             if (!IsSkillsLoaded)
             {
-                Start(this, StringResourceReader.ReadString(159));
+                MainFunctions.ExportMessage(this, StringResourceReader.ReadString(159));
 
                 Browser.Document.InvokeScript(StringResourceReader.ReadString(204), new object[] { StringResourceReader.ReadString(229), StringResourceReader.ReadString(5942) });
 
@@ -123,7 +123,7 @@ namespace App.Automation
                 }
                 // Reports progress with the current class name. This runs even when no cell
                 // matched, in which case no script was invoked before the flag is set.
-                Start(this, StringResourceReader.ReadString(11538) + DataSnapshot.Ditailses[DataSnapshot.ClassPos].ClassName);
+                MainFunctions.ExportMessage(this, StringResourceReader.ReadString(11538) + DataSnapshot.Ditailses[DataSnapshot.ClassPos].ClassName);
                 IsItemsLoaded = true;
                 return;
             }
@@ -284,7 +284,7 @@ namespace App.Automation
                 // the period step.
                 if (isSkillFounded)
                 {
-                    Start(this, StringResourceReader.ReadString(11538) + DataSnapshot.Ditailses[DataSnapshot.ClassPos].ClassName
+                    MainFunctions.ExportMessage(this, StringResourceReader.ReadString(11538) + DataSnapshot.Ditailses[DataSnapshot.ClassPos].ClassName
                         + StringResourceReader.ReadString(11579) + DataSnapshot.Ditailses[DataSnapshot.ClassPos].Items[DataSnapshot.ItemPos].ItemName);
 
                     IsResultsLoaded = true;
@@ -507,7 +507,7 @@ namespace App.Automation
             if (!IsLoginPending)
                 return;
 
-            Start(this, StringResourceReader.ReadString(11628));
+            MainFunctions.ExportMessage(this, StringResourceReader.ReadString(11628));
             HasError = true;
         }
     }

@@ -476,8 +476,8 @@ namespace App.Automation
                             break;
                         }
                     }
-                    // Same rule, filling LastNameAr from the first IsFirstItemElement element.
-                    using (found = SharedHolder087.Invoke(Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(ElementCollectionReader.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), StringResourceReader.ReadString(0x4D5))), new Func<HtmlElement, bool>(IsFirstItemElement))))
+                    // Same rule, filling LastNameAr from the first MatchTagKey13 element.
+                    using (found = SharedHolder087.Invoke(Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(ElementCollectionReader.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), StringResourceReader.ReadString(0x4D5))), new Func<HtmlElement, bool>(MatchTagKey13))))
                     {
                         while (SharedHolder1062.Invoke(found))
                         {
@@ -496,7 +496,7 @@ namespace App.Automation
                     // guarded the same way.
                     if (!string.IsNullOrEmpty(CurrentStudent.FirstNameAr))
                     {
-                        using (found = SharedHolder087.Invoke(Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(ElementCollectionReader.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), StringResourceReader.ReadString(0x4D5))), new Func<HtmlElement, bool>(IsSecondItemElement))))
+                        using (found = SharedHolder087.Invoke(Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(ElementCollectionReader.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), StringResourceReader.ReadString(0x4D5))), new Func<HtmlElement, bool>(MatchTagKey14))))
                         {
                             while (SharedHolder1062.Invoke(found))
                             {
@@ -533,11 +533,11 @@ namespace App.Automation
                             }
                         }
                     }
-                    // FatherNameAr goes to the first IsThirdItemElement element, under the same
+                    // FatherNameAr goes to the first MatchTagKey15 element, under the same
                     // write rule and value choice as FirstNameAr.
                     if (!string.IsNullOrEmpty(CurrentStudent.FatherNameAr))
                     {
-                        using (found = SharedHolder087.Invoke(Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(ElementCollectionReader.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), StringResourceReader.ReadString(0x4D5))), new Func<HtmlElement, bool>(IsThirdItemElement))))
+                        using (found = SharedHolder087.Invoke(Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(ElementCollectionReader.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), StringResourceReader.ReadString(0x4D5))), new Func<HtmlElement, bool>(MatchTagKey15))))
                         {
                             while (SharedHolder1062.Invoke(found))
                             {
@@ -561,11 +561,11 @@ namespace App.Automation
                             }
                         }
                     }
-                    // GrandfatherNameAr goes to the first IsFourthItemElement element, under the
+                    // GrandfatherNameAr goes to the first MatchTagKey16 element, under the
                     // same write rule and value choice.
                     if (!string.IsNullOrEmpty(CurrentStudent.GrandfatherNameAr))
                     {
-                        using (found = SharedHolder087.Invoke(Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(ElementCollectionReader.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), StringResourceReader.ReadString(0x4D5))), new Func<HtmlElement, bool>(IsFourthItemElement))))
+                        using (found = SharedHolder087.Invoke(Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(ElementCollectionReader.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), StringResourceReader.ReadString(0x4D5))), new Func<HtmlElement, bool>(MatchTagKey16))))
                         {
                             while (SharedHolder1062.Invoke(found))
                             {
@@ -589,11 +589,11 @@ namespace App.Automation
                             }
                         }
                     }
-                    // LastNameAr goes to the first IsFifthItemElement element, under the same
+                    // LastNameAr goes to the first MatchTagKey17 element, under the same
                     // write rule and value choice.
                     if (!string.IsNullOrEmpty(CurrentStudent.LastNameAr))
                     {
-                        using (found = SharedHolder087.Invoke(Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(ElementCollectionReader.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), StringResourceReader.ReadString(0x4D5))), new Func<HtmlElement, bool>(IsFifthItemElement))))
+                        using (found = SharedHolder087.Invoke(Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(ElementCollectionReader.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), StringResourceReader.ReadString(0x4D5))), new Func<HtmlElement, bool>(MatchTagKey17))))
                         {
                             while (SharedHolder1062.Invoke(found))
                             {
@@ -626,7 +626,7 @@ namespace App.Automation
                 // first matching element and assigns its own flag.
                 if (!this.IsLoginPending)
                 {
-                    using (found = SharedHolder087.Invoke(Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(ElementCollectionReader.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), StringResourceReader.ReadString(0x4D5))), new Func<HtmlElement, bool>(IsSixthItemElement))))
+                    using (found = SharedHolder087.Invoke(Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(ElementCollectionReader.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), StringResourceReader.ReadString(0x4D5))), new Func<HtmlElement, bool>(MatchesStatusText))))
                     {
                         while (SharedHolder1062.Invoke(found))
                         {
@@ -641,7 +641,7 @@ namespace App.Automation
                 }
                 else if (!this.IsResultsLoaded)
                 {
-                    using (found = SharedHolder087.Invoke(Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(ElementCollectionReader.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), StringResourceReader.ReadString(0x4D5))), new Func<HtmlElement, bool>(IsStudentRowElement))))
+                    using (found = SharedHolder087.Invoke(Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(ElementCollectionReader.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), StringResourceReader.ReadString(0x4D5))), new Func<HtmlElement, bool>(MatchesRemarksText))))
                     {
                         while (SharedHolder1062.Invoke(found))
                         {
@@ -650,13 +650,13 @@ namespace App.Automation
                             break;
                         }
                     }
-                    // Assigned after the IsStudentRowElement action; the IsScopeLoaded stage is
+                    // Assigned after the MatchesRemarksText action; the IsScopeLoaded stage is
                     // next in the chain.
                     this.IsResultsLoaded = ResourceBlobReader.ReadInt32(0x1900) != 0;
                 }
                 else if (!this.IsScopeLoaded)
                 {
-                    using (found = SharedHolder087.Invoke(Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(ElementCollectionReader.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), StringResourceReader.ReadString(0x4D5))), new Func<HtmlElement, bool>(IsStudentNameElement))))
+                    using (found = SharedHolder087.Invoke(Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(ElementCollectionReader.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), StringResourceReader.ReadString(0x4D5))), new Func<HtmlElement, bool>(MatchesElementCheck47))))
                     {
                         while (SharedHolder1062.Invoke(found))
                         {
@@ -665,7 +665,7 @@ namespace App.Automation
                             break;
                         }
                     }
-                    // Assigned after the IsStudentNameElement action. The final branch then runs
+                    // Assigned after the MatchesElementCheck47 action. The final branch then runs
                     // on a later call, once all three chain flags hold.
                     this.IsScopeLoaded = ResourceBlobReader.ReadInt32(0x1904) != 0;
                 }

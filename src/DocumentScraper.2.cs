@@ -128,9 +128,9 @@ namespace App.Automation
                 SharedHolder134.Call(this, ScriptArgsEncoder.Call(statusArgs));
                 var fields = ElementCollectionReader.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), StringResourceReader.ReadString(610))
                     .Cast<HtmlElement>();
-                // Only the first field that passes IsCookieCandidate13757 receives the username.
+                // Only the first field that passes MatchesElementCheck47 receives the username.
                 // If none passes, nothing is written, but the browser action below still runs.
-                var fieldEnumerator = SharedHolder087.Invoke(fields.Where(IsCookieCandidate13757));
+                var fieldEnumerator = SharedHolder087.Invoke(fields.Where(MatchesElementCheck47));
                 try
                 {
                     if (SharedHolder1062.Invoke(fieldEnumerator))
@@ -201,13 +201,13 @@ namespace App.Automation
                     rowIndex += ResourceBlobReader.ReadInt32(272);
                 }
 
-                // After the rows are read, the first element that passes IsCacheCandidate13832
+                // After the rows are read, the first element that passes MatchesElementCheck47
                 // gets the stored action. When nothing matches, the step still completes.
                 if (SharedHolder034.Call(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), ElementHolder.Element))
                 {
                     var rows = ElementCollectionReader.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), StringResourceReader.ReadString(1237))
                         .Cast<HtmlElement>();
-                    var rowEnumerator = SharedHolder087.Invoke(rows.Where(IsCacheCandidate13832));
+                    var rowEnumerator = SharedHolder087.Invoke(rows.Where(MatchesElementCheck47));
                     try
                     {
                         if (SharedHolder1062.Invoke(rowEnumerator))
@@ -246,9 +246,9 @@ namespace App.Automation
                 IsFinished = ResourceBlobReader.ReadInt32(328) != 0;
                 IsVerbose = ResourceBlobReader.ReadInt32(332) != 0;
                 IsAutoRefresh = ResourceBlobReader.ReadInt32(336) != 0;
-                // completionCallback was bound to OnLoadingFinished in StartLoading. Calling it
-                // before StartLoading has run would fail, because the field is only assigned
-                // there.
+                // completionCallback was bound to OnBrowserDocumentCompleted in StartLoading.
+                // Calling it before StartLoading has run would fail, because the field is only
+                // assigned there.
                 ProtectedSingleton113.Invoke(completionCallback, this, DocumentCompletedHolder084.DocumentArgs);
             }
             else
@@ -269,7 +269,7 @@ namespace App.Automation
         {
             EmployeeList = employees;
             // The callback has to exist before the advance branch invokes it.
-            completionCallback = new CompletionCallback(OnLoadingFinished);
+            completionCallback = new CompletionCallback(OnBrowserDocumentCompleted);
             LoginUrl = StringResourceReader.ReadString(1314);
             LogoutUrl = StringResourceReader.ReadString(1588);
             // OnDocumentCompleted10 is attached before navigation starts, so the completion of the

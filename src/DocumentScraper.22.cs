@@ -10,7 +10,7 @@
 namespace App.Automation
 {
     using Functions;
-    using Functions.MainFunctions;
+    using static Functions.MainFunctions;
     using System;
     using System.Runtime.CompilerServices;
     using System.Windows.Forms;

@@ -136,7 +136,7 @@ namespace App.Automation
 				return;
 			}
 
-			MainFunctions.ShowStatus(this, string.Concat(MainFunctions.Labels[StringResourceReader.ReadString(4849)], AllStudents.ClassInfos[AllStudents.ClassPos].ClassName));
+			MainFunctions.ShowStatus(this, string.Concat(MainFunctions.Labels.GetString(StringResourceReader.ReadString(4849)), AllStudents.ClassInfos[AllStudents.ClassPos].ClassName));
 
 			IEnumerable<HtmlElement> studentInputs = Browser.Document.GetElementsByTagName("INPUT").Cast<HtmlElement>();
 			

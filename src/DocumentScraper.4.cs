@@ -59,7 +59,7 @@ namespace App.Automation
 			}
 			if (!elementClicked)
 			{
-				IEnumerable<HtmlElement> elements = ((System.Collections.IEnumerable)ElementCollectionReader.c4f2c9d7660b52b4e453c3c9319148aad(Browser.Document.All, StringResourceReader.ReadString(1237))).Cast<HtmlElement>();
+				IEnumerable<HtmlElement> elements = ((System.Collections.IEnumerable)ElementCollectionReader.c4f2c9d7660b52b4e453c3c9319148aad(Browser.Document.Body, StringResourceReader.ReadString(1237))).Cast<HtmlElement>();
 				// The matcher delegate is cached in a static field, so it is created once and
 				// reused on later events.
 				if (DocumentScraper.MatchElement096 == null)

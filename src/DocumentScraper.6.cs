@@ -19,7 +19,7 @@ namespace App.Automation
         {
             // Returns without navigating when there are no result classes or the first class has
             // no items, since the indexing below needs at least one of each.
-            if (results.ResultsInClasses.Length == 0 || results.ResultsInClasses[0].ItemResults.Length == 0)
+            if (results.ResultsInClasses.Count == 0 || results.ResultsInClasses[0].ItemResults.Count == 0)
             {
                 this.HasError = false;
                 return;
@@ -40,10 +40,10 @@ namespace App.Automation
             // missed.
             this.Browser.DocumentCompleted += new WebBrowserDocumentCompletedEventHandler(this.OnDocumentCompleted10);
 
-            // KeySearch items save as UserQueryWeb and continue in OnDocumentCompleted2, and every
-            // other search type saves as AddProVocabularyWeb and continues in
+            // UserQueryWeb items keep that save mode and continue in OnDocumentCompleted2, and
+            // every other item saves as AddProVocabularyWeb and continues in
             // OnDocumentCompleted6.
-            if (this.Results.ResultsInClasses[this.Results.MainPos].ItemResults[this.Results.ItemPos].ResultsBy == MainFunctions.SearchResultsBy.KeySearch)
+            if (this.Results.ResultsInClasses[this.Results.MainPos].ItemResults[this.Results.ItemPos].ResultsBy == MainFunctions.SaveResultsBy.UserQueryWeb)
             {
                 this.Results.LastSave = MainFunctions.SaveResultsBy.UserQueryWeb;
                 this.completionCallback = new DocumentScraper.CompletionCallback(OnDocumentCompleted2);

@@ -357,12 +357,12 @@ namespace App.Automation
 				}
 
 				// When IsSorted is set or allEmpty holds, only the button accepted by
-				// IsPrimaryNameAccepted is clicked and no fields are filled. Otherwise the button
-				// accepted by IsSecondaryNameAccepted is clicked, and then every counted row is
+				// MatchesNameOfGroupField is clicked and no fields are filled. Otherwise the button
+				// accepted by MatchesNameOfGroupCell is clicked, and then every counted row is
 				// filled.
 				if (IsSorted || allEmpty)
 				{
-					HtmlElement button = Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(1237)).Cast<HtmlElement>().FirstOrDefault(IsPrimaryNameAccepted);
+					HtmlElement button = Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(1237)).Cast<HtmlElement>().FirstOrDefault(MatchesNameOfGroupField);
 
 					if (button != null)
 					{
@@ -371,7 +371,7 @@ namespace App.Automation
 				}
 				else
 				{
-					HtmlElement button = Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(1237)).Cast<HtmlElement>().FirstOrDefault(IsSecondaryNameAccepted);
+					HtmlElement button = Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(1237)).Cast<HtmlElement>().FirstOrDefault(MatchesNameOfGroupCell);
 
 					if (button != null)
 					{
@@ -435,16 +435,16 @@ namespace App.Automation
 					return;
 				}
 
-				// The first element accepted by IsTertiaryNameAccepted is clicked, then the first
-				// accepted by IsQuaternaryNameAccepted. The second lookup runs only after the
+				// The first element accepted by MatchesNameOfAttendanceHeader is clicked, then the first
+				// accepted by MatchesNameOfPhoneField. The second lookup runs only after the
 				// first click.
-				foreach (HtmlElement saveButton in Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(7547)).Cast<HtmlElement>().Where(IsTertiaryNameAccepted))
+				foreach (HtmlElement saveButton in Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(7547)).Cast<HtmlElement>().Where(MatchesNameOfAttendanceHeader))
 				{
 					saveButton.InvokeMember(StringResourceReader.ReadString(1248));
 					break;
 				}
 
-				foreach (HtmlElement confirmButton in Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(7547)).Cast<HtmlElement>().Where(IsQuaternaryNameAccepted))
+				foreach (HtmlElement confirmButton in Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(7547)).Cast<HtmlElement>().Where(MatchesNameOfPhoneField))
 				{
 					confirmButton.InvokeMember(StringResourceReader.ReadString(1248));
 					break;
