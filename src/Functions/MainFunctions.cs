@@ -120,14 +120,16 @@ namespace Functions
             public string ItemName;
             public string ItemValue;
             public string RoomValue;
-            public List<SkillsInfo> Skills;
+            // Copies of an item share this list, so a skill added through a copy stays with the
+            // item.
+            public List<SkillsInfo> Skills = new List<SkillsInfo>();
+
+            public ItemsInfo()
+            {
+            }
 
             public void AddSkill(SkillsInfo skill)
             {
-                if (Skills == null)
-                {
-                    Skills = new List<SkillsInfo>();
-                }
                 Skills.Add(skill);
             }
         }

@@ -6,8 +6,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
-using System.Text;
-using System.Text.RegularExpressions;
 using HtmlAgilityPack;
 using Mono.WebBrowser.DOM;
 
@@ -243,7 +241,7 @@ namespace Mono.WebKit
             get
             {
                 HtmlNode title = Elements(Html, "title").FirstOrDefault();
-                return title == null ? string.Empty : Text.Of(title);
+                return title == null ? string.Empty : HtmlEntity.DeEntitize(title.InnerText);
             }
             set => throw Fail.NotSupported();
         }
@@ -415,7 +413,7 @@ namespace Mono.WebKit
 
         public string InnerText
         {
-            get => Text.Of(Html);
+            get => HtmlEntity.DeEntitize(Html.InnerText);
             set
             {
                 Html.RemoveAllChildren();
@@ -641,55 +639,6 @@ namespace Mono.WebKit
         public void RemoveAt(int index)
         {
             throw Fail.NotSupported();
-        }
-    }
-
-    // Text as a reader sees it: no script or style, runs of white space as one space,
-    // a line break around block elements and at <br>, lines joined with "\r\n".
-    internal static class Text
-    {
-        private static readonly HashSet<string> Blocks = new HashSet<string>
-        {
-            "address", "article", "aside", "blockquote", "caption", "center", "dd", "div", "dl", "dt",
-            "fieldset", "figcaption", "figure", "footer", "form", "h1", "h2", "h3", "h4", "h5", "h6",
-            "header", "hr", "li", "main", "nav", "ol", "p", "pre", "section", "table", "tr", "ul",
-        };
-
-        internal static string Of(HtmlNode node)
-        {
-            StringBuilder text = new StringBuilder();
-            Collect(node, text);
-            IEnumerable<string> lines = text.ToString().Split('\n')
-                .Select(line => Regex.Replace(line, " {2,}", " ").Trim(' '))
-                .Where(line => line.Length > 0);
-            return string.Join("\r\n", lines);
-        }
-
-        private static void Collect(HtmlNode node, StringBuilder text)
-        {
-            foreach (HtmlNode child in node.ChildNodes)
-            {
-                if (child.NodeType == HtmlNodeType.Text)
-                {
-                    string value = HtmlEntity.DeEntitize(((HtmlTextNode)child).Text);
-                    text.Append(Regex.Replace(value, "[ \t\r\n\f]+", " "));
-                }
-                else if (child.NodeType != HtmlNodeType.Element || child.Name == "script" || child.Name == "style" || child.Name == "head")
-                {
-                    continue;
-                }
-                else if (child.Name == "br")
-                {
-                    text.Append('\n');
-                }
-                else
-                {
-                    bool block = Blocks.Contains(child.Name);
-                    text.Append(block ? "\n" : string.Empty);
-                    Collect(child, text);
-                    text.Append(block ? "\n" : child.Name == "td" || child.Name == "th" || child.Name == "option" ? " " : string.Empty);
-                }
-            }
         }
     }
 }

@@ -12,7 +12,6 @@ using System;
 using System.IO;
 using System.Net;
 using System.Text;
-using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
 using Mono.WebBrowser;
@@ -25,7 +24,6 @@ namespace Mono.WebKit
         private const string Blank = "about:blank";
 
         private readonly Navigation navigation;
-        private readonly CookieContainer cookies = new CookieContainer();
         private SynchronizationContext context;
         private Document document;
         private int generation;
@@ -119,7 +117,7 @@ namespace Mono.WebKit
 
         public void Render(byte[] data)
         {
-            Show(Blank, Decode(data, null));
+            Show(Blank, Encoding.UTF8.GetString(data));
         }
 
         public void Render(string html)
@@ -233,34 +231,11 @@ namespace Mono.WebKit
             }
             if (uri.IsFile)
             {
-                return new Document(this, url, Decode(File.ReadAllBytes(uri.LocalPath), null));
+                return new Document(this, url, File.ReadAllText(uri.LocalPath));
             }
-            if (uri.Scheme != Uri.UriSchemeHttp && uri.Scheme != Uri.UriSchemeHttps)
+            using (WebClient client = new WebClient { Encoding = Encoding.UTF8 })
             {
-                throw new NotSupportedException("The scheme " + uri.Scheme + " is not supported.");
-            }
-
-            HttpWebRequest request = (HttpWebRequest)WebRequest.Create(uri);
-            request.CookieContainer = cookies;
-            request.UserAgent = "Mozilla/5.0 (compatible; mono-webkit stand-in)";
-            HttpWebResponse response;
-            try
-            {
-                response = (HttpWebResponse)request.GetResponse();
-            }
-            catch (WebException e) when (e.Response is HttpWebResponse)
-            {
-                // An error status still comes with a page to show, as in a browser.
-                response = (HttpWebResponse)e.Response;
-            }
-            using (response)
-            using (Stream stream = response.GetResponseStream())
-            using (MemoryStream buffer = new MemoryStream())
-            {
-                stream.CopyTo(buffer);
-                Match charset = Regex.Match(response.ContentType ?? string.Empty, @"charset\s*=\s*""?([\w.:-]+)", RegexOptions.IgnoreCase);
-                string html = Decode(buffer.ToArray(), charset.Success ? charset.Groups[1].Value : null);
-                return new Document(this, response.ResponseUri.AbsoluteUri, html);
+                return new Document(this, url, client.DownloadString(uri));
             }
         }
 
@@ -270,33 +245,6 @@ namespace Mono.WebKit
             return new Document(this, url, "<html><head><title>Navigation failed</title></head><body>" + message + "</body></html>");
         }
 
-        // The charset comes from the response, else a byte order mark, else a <meta>
-        // near the top of the page, else UTF-8.
-        private static string Decode(byte[] data, string charset)
-        {
-            if (charset == null)
-            {
-                string head = Encoding.ASCII.GetString(data, 0, Math.Min(data.Length, 2048));
-                Match meta = Regex.Match(head, @"<meta[^>]+charset\s*=\s*[""']?([\w.:-]+)", RegexOptions.IgnoreCase);
-                charset = meta.Success ? meta.Groups[1].Value : null;
-            }
-            Encoding encoding = new UTF8Encoding(false);
-            if (charset != null)
-            {
-                try
-                {
-                    encoding = Encoding.GetEncoding(charset);
-                }
-                catch (ArgumentException)
-                {
-                }
-            }
-            using (StreamReader reader = new StreamReader(new MemoryStream(data), encoding, true))
-            {
-                return reader.ReadToEnd();
-            }
-        }
-
         private static string Absolute(string url)
         {
             url = (url ?? string.Empty).Trim();
@@ -304,20 +252,8 @@ namespace Mono.WebKit
             {
                 return Blank;
             }
-            if (Path.IsPathRooted(url) && !url.Contains("://"))
-            {
-                return new Uri(Path.GetFullPath(url)).AbsoluteUri;
-            }
             Uri uri;
-            if (Uri.TryCreate(url, UriKind.Absolute, out uri))
-            {
-                return uri.AbsoluteUri;
-            }
-            if (File.Exists(url))
-            {
-                return new Uri(Path.GetFullPath(url)).AbsoluteUri;
-            }
-            return "http://" + url;
+            return Uri.TryCreate(url, UriKind.Absolute, out uri) ? uri.AbsoluteUri : new Uri(Path.GetFullPath(url)).AbsoluteUri;
         }
     }
 
