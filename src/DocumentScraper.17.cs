@@ -501,8 +501,8 @@ namespace App.Automation
             }
 
             // Every class is done. IsLoginPending is set from a blob value. If it is nonzero, a
-            // final message is reported through Start and HasError is set; otherwise the handler
-            // returns without either.
+            // final message is reported through ExportMessage and HasError is set; otherwise the
+            // handler returns without either.
             IsLoginPending = ResourceBlobReader.ReadInt32(5952) != 0;
             if (!IsLoginPending)
                 return;
