@@ -464,10 +464,9 @@ namespace App.Automation
                 {
                     MatchElement213 = new Func<HtmlElement, bool>(MatchesNameOfGroupCell);
                 }
-                // Enumerable.First throws InvalidOperationException when no link satisfies
-                // MatchesNameOfGroupCell. A missing link therefore ends the handler with an exception
-                // rather than a recorded error type.
-                HtmlElement element = System.Linq.Enumerable.First<HtmlElement>(links, MatchElement213);
+                // FirstOrDefault gives null when no link satisfies MatchesNameOfGroupCell, and the
+                // click below is then skipped.
+                HtmlElement element = System.Linq.Enumerable.FirstOrDefault<HtmlElement>(links, MatchElement213);
                 if (SharedHolder034.Call(element, ElementHolder.Element))
                 {
                     Object clickResult = ProtectedSingleton102.Invoke(element, StringResourceReader.ReadString(1248));

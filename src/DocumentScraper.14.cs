@@ -133,6 +133,15 @@ namespace App.Automation
                     break;
                 }
 
+                // Without a class selector on the first visit the class list stays empty, and the
+                // run stops with no_class_available.
+                if (DataSnapshot.Ditailses.Count == 0)
+                {
+                    UpdateProgress(MainFunctions.ErrorsTypes.no_class_available);
+                    HasError = true;
+                    return;
+                }
+
                 // The progress text is string 11538 followed by the current class name.
                 UpdateProgress(string.Concat(StringResourceReader.ReadString(11538), DataSnapshot.Ditailses[DataSnapshot.ClassPos].ClassName));
                 IsItemsLoaded = ResourceBlobReader.ReadInt32(4452) != 0;
@@ -269,6 +278,15 @@ namespace App.Automation
                             Items.ItemValue = element.Children[index].GetAttribute(StringResourceReader.ReadString(499));
                             DataSnapshot.Ditailses[DataSnapshot.ClassPos].Items.Add(Items);
                         }
+                    }
+
+                    // A class with no item to select stops the run with NoData, as an empty
+                    // subject list does.
+                    if (DataSnapshot.Ditailses[DataSnapshot.ClassPos].Items.Count == 0)
+                    {
+                        UpdateProgress(MainFunctions.ErrorsTypes.NoData);
+                        HasError = true;
+                        return;
                     }
 
                     MainFunctions.ItemsInfo item = DataSnapshot.Ditailses[DataSnapshot.ClassPos].Items[DataSnapshot.ItemPos];

@@ -172,7 +172,13 @@ namespace App.Automation
                     }
                 }
                 // The status message names the class at ClassPos. This lookup runs even when no
-                // cell matched, so Ditailses must already hold an entry at ClassPos.
+                // cell matched, so a class list left empty stops the run with no_class_available.
+                if (SharedHolder0522.Invoke(this.DataSnapshot.Ditailses) == 0)
+                {
+                    SharedHolder088.Call(this, MainFunctions.ErrorsTypes.no_class_available);
+                    this.HasError = true;
+                    return;
+                }
                 SharedHolder134.Call(this, SharedHolder018.Call(StringResourceReader.ReadString(11538), ProtectedSingleton143.Invoke(this.DataSnapshot.Ditailses, this.DataSnapshot.ClassPos).ClassName));
                 this.IsItemsLoaded = ResourceBlobReader.ReadInt32(4856) != 0;
                 return;
@@ -355,6 +361,14 @@ namespace App.Automation
                                 ProtectedSingleton044.Invoke(ProtectedSingleton143.Invoke(this.DataSnapshot.Ditailses, this.DataSnapshot.ClassPos).Items, this.Items);
                                 index += ResourceBlobReader.ReadInt32(4988);
                             }
+                        }
+                        // A class with no item to select stops the run with NoData, as an empty
+                        // subject list does.
+                        if (SharedHolder104.Invoke(ProtectedSingleton143.Invoke(this.DataSnapshot.Ditailses, this.DataSnapshot.ClassPos).Items) == 0)
+                        {
+                            SharedHolder088.Call(this, MainFunctions.ErrorsTypes.NoData);
+                            this.HasError = true;
+                            return;
                         }
                         // ItemPos indexes the current class's Items, so the write needs at least
                         // ItemPos + 1 items.

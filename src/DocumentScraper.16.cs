@@ -174,8 +174,14 @@ namespace App.Automation
                     }
                 }
                 // The progress message is built from the current class name and is posted even
-                // when no element matched. It therefore needs Ditailses to hold an entry at
-                // ClassPos.
+                // when no element matched, so a class list left empty stops the run with
+                // no_class_available.
+                if (SharedHolder0522.Invoke(this.DataSnapshot.Ditailses) == 0)
+                {
+                    SharedHolder088.Call(this, MainFunctions.ErrorsTypes.no_class_available);
+                    this.HasError = true;
+                    return;
+                }
                 SharedHolder134.Call(this, SharedHolder018.Call(StringResourceReader.ReadString(11538), ProtectedSingleton143.Invoke(this.DataSnapshot.Ditailses, this.DataSnapshot.ClassPos).ClassName));
                 this.IsItemsLoaded = ResourceBlobReader.ReadInt32(5176) != 0;
                 return;

@@ -122,7 +122,14 @@ namespace App.Automation
                     break;
                 }
                 // Reports progress with the current class name. This runs even when no cell
-                // matched, in which case no script was invoked before the flag is set.
+                // matched, in which case no script was invoked before the flag is set, and a class
+                // list left empty stops the run with no_class_available.
+                if (DataSnapshot.Ditailses.Count == 0)
+                {
+                    ErMessageBoxs(this, MainFunctions.ErrorsTypes.no_class_available);
+                    HasError = true;
+                    return;
+                }
                 MainFunctions.ExportMessage(this, StringResourceReader.ReadString(11538) + DataSnapshot.Ditailses[DataSnapshot.ClassPos].ClassName);
                 IsItemsLoaded = true;
                 return;
@@ -264,6 +271,15 @@ namespace App.Automation
                             DataSnapshot.Ditailses[DataSnapshot.ClassPos].Items.Add(Items);
                         }
                         elementClicked = true;
+                    }
+
+                    // A class with no item to select stops the run with NoData, as an empty
+                    // subject list does.
+                    if (DataSnapshot.Ditailses[DataSnapshot.ClassPos].Items.Count == 0)
+                    {
+                        ErMessageBoxs(this, MainFunctions.ErrorsTypes.NoData);
+                        HasError = true;
+                        return;
                     }
 
                     MainFunctions.ClassDitails currentClass = DataSnapshot.Ditailses[DataSnapshot.ClassPos];

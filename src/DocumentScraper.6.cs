@@ -91,8 +91,8 @@ namespace App.Automation
             }
             catch
             {
-                // On a read failure PageStates keeps any pairs already added, and navigation is
-                // skipped.
+                // On a read failure PageStates keeps any pairs already added, navigation is
+                // skipped and HasError is set.
                 loaded = false;
             }
             finally
@@ -106,7 +106,7 @@ namespace App.Automation
             if (!loaded)
             {
                 MainFunctions.WriteDebug(this, @"Error loading dictionary");
-                this.HasError = false;
+                this.HasError = true;
                 return;
             }
 

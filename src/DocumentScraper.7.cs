@@ -406,10 +406,9 @@ namespace App.Automation {
                     if (MatchElement173 == null) {
                         MatchElement173 = new System.Func<System.Windows.Forms.HtmlElement, bool>(MatchesNameOfGroupField);
                     }
-                    // Enumerable.First throws InvalidOperationException when no element matches.
-                    // The check after it only compares the found element with
-                    // ElementHolder.Element.
-                    field = System.Linq.Enumerable.First<System.Windows.Forms.HtmlElement>(groupFields, MatchElement173);
+                    // FirstOrDefault gives null when no element matches, and the check after it
+                    // then skips the click.
+                    field = System.Linq.Enumerable.FirstOrDefault<System.Windows.Forms.HtmlElement>(groupFields, MatchElement173);
                     if (SharedHolder034.Call(field, ElementHolder.Element)) {
                         ProtectedSingleton102.Invoke(field, StringResourceReader.ReadString(1248));
                     }
@@ -419,7 +418,7 @@ namespace App.Automation {
                     if (MatchElement174 == null) {
                         MatchElement174 = new System.Func<System.Windows.Forms.HtmlElement, bool>(MatchesNameOfGroupCell);
                     }
-                    field = System.Linq.Enumerable.First<System.Windows.Forms.HtmlElement>(groupCells, MatchElement174);
+                    field = System.Linq.Enumerable.FirstOrDefault<System.Windows.Forms.HtmlElement>(groupCells, MatchElement174);
                     if (SharedHolder034.Call(field, ElementHolder.Element)) {
                         ProtectedSingleton102.Invoke(field, StringResourceReader.ReadString(1248));
                     }
@@ -437,22 +436,25 @@ namespace App.Automation {
                                 if (studentMatch == null) {
                                     studentMatch = new System.Func<System.Windows.Forms.HtmlElement, bool>(matcher.MatchesStudentIndex);
                                 }
-                                // Picks the student's field for tag resource 7445. The mode is
-                                // parsed from its attribute named by resource 7452.
-                                field = System.Linq.Enumerable.First<System.Windows.Forms.HtmlElement>(studentFields, studentMatch);
-                                modeCode = ParseModeCode(ProtectedSingleton094.Invoke(field, StringResourceReader.ReadString(7452)));
-                                // SubmitStep receives the value SharedHolder1052 reads from the
-                                // field, the parsed mode and the student's Result.
-                                SubmitStep(SharedHolder1052.Invoke(field), modeCode, ProtectedSingleton138.Invoke(ProtectedSingleton024.Invoke(ProtectedSingleton120.Invoke(Results.ResultsInClasses, Results.MainPos).ItemResults, Results.ItemPos).StudentResults, (Results.StudentPos + matcher.Index)).Result);
-                                // The note field's identifier is derived from the same value: a
-                                // part of it, cut using two stored offsets and its length, is
-                                // combined with resource 7463 by SharedHolder018.
-                                noteFieldId = SharedHolder018.Call(ProtectedSingleton127.Invoke(SharedHolder1052.Invoke(field), ResourceBlobReader.ReadInt32(2532), (ProtectedSingleton109.Invoke(SharedHolder1052.Invoke(field)) - ResourceBlobReader.ReadInt32(2536))), StringResourceReader.ReadString(7463));
-                                System.Windows.Forms.HtmlElement noteField = ProtectedSingleton063.Invoke(ProtectedSingleton121.Invoke(Browser), noteFieldId);
-                                if (SharedHolder034.Call(noteField, ElementHolder.Element)) {
-                                    // A missing Note is written as an empty string, so the field
-                                    // is always assigned when the note element exists.
-                                    SharedHolder059.Invoke(noteField, StringResourceReader.ReadString(499), (ProtectedSingleton138.Invoke(ProtectedSingleton024.Invoke(ProtectedSingleton120.Invoke(Results.ResultsInClasses, Results.MainPos).ItemResults, Results.ItemPos).StudentResults, (Results.StudentPos + matcher.Index)).Note ?? string.Empty));
+                                // Picks the student's field for tag resource 7445, and skips a
+                                // student with no field. The mode is parsed from its attribute
+                                // named by resource 7452.
+                                field = System.Linq.Enumerable.FirstOrDefault<System.Windows.Forms.HtmlElement>(studentFields, studentMatch);
+                                if (SharedHolder034.Call(field, ElementHolder.Element)) {
+                                    modeCode = ParseModeCode(ProtectedSingleton094.Invoke(field, StringResourceReader.ReadString(7452)));
+                                    // SubmitStep receives the value SharedHolder1052 reads from the
+                                    // field, the parsed mode and the student's Result.
+                                    SubmitStep(SharedHolder1052.Invoke(field), modeCode, ProtectedSingleton138.Invoke(ProtectedSingleton024.Invoke(ProtectedSingleton120.Invoke(Results.ResultsInClasses, Results.MainPos).ItemResults, Results.ItemPos).StudentResults, (Results.StudentPos + matcher.Index)).Result);
+                                    // The note field's identifier is derived from the same value: a
+                                    // part of it, cut using two stored offsets and its length, is
+                                    // combined with resource 7463 by SharedHolder018.
+                                    noteFieldId = SharedHolder018.Call(ProtectedSingleton127.Invoke(SharedHolder1052.Invoke(field), ResourceBlobReader.ReadInt32(2532), (ProtectedSingleton109.Invoke(SharedHolder1052.Invoke(field)) - ResourceBlobReader.ReadInt32(2536))), StringResourceReader.ReadString(7463));
+                                    System.Windows.Forms.HtmlElement noteField = ProtectedSingleton063.Invoke(ProtectedSingleton121.Invoke(Browser), noteFieldId);
+                                    if (SharedHolder034.Call(noteField, ElementHolder.Element)) {
+                                        // A missing Note is written as an empty string, so the field
+                                        // is always assigned when the note element exists.
+                                        SharedHolder059.Invoke(noteField, StringResourceReader.ReadString(499), (ProtectedSingleton138.Invoke(ProtectedSingleton024.Invoke(ProtectedSingleton120.Invoke(Results.ResultsInClasses, Results.MainPos).ItemResults, Results.ItemPos).StudentResults, (Results.StudentPos + matcher.Index)).Note ?? string.Empty));
+                                    }
                                 }
                             }
                         }

@@ -245,9 +245,9 @@ namespace App.Automation
 						break;
 					}
 
-					// Outside Intellectual mode the match is a substring search over the whole
-					// select's HTML. The StudentId itself is then written as the select's value.
-					if (studentSelect.InnerHtml.Contains(StudentResults[Results.StudentPos].StudentId))
+					// Outside Intellectual mode an option whose value equals the StudentId is
+					// looked for. The StudentId itself is then written as the select's value.
+					if (studentSelect.Children.Cast<HtmlElement>().Any(option => option.GetAttribute(StringResourceReader.ReadString(499)) == StudentResults[Results.StudentPos].StudentId))
 					{
 						studentSelect.SetAttribute(StringResourceReader.ReadString(499), StudentResults[Results.StudentPos].StudentId);
 						object[] studentArgs = new object[ResourceBlobReader.ReadInt32(2828)];
@@ -263,7 +263,13 @@ namespace App.Automation
 				}
 
 				IsLoginPending = ResourceBlobReader.ReadInt32(2848) != 0;
-				return;
+
+				// A pupil with no option ran no script, so no page load follows. HasError2 then
+				// goes on to the page-skip path in this same call.
+				if (!HasError2)
+				{
+					return;
+				}
 			}
 
 			if (!elementClicked)
@@ -392,11 +398,17 @@ namespace App.Automation
 
 						if (Browser.Document.Body != null)
 						{
-							// The search over the body text comes first because Enumerable.First
-							// throws InvalidOperationException when no element matches.
+							// The body text is searched first. A row whose skill id is in the text
+							// but matches no field is skipped, as no field is there to fill.
 							if (Browser.Document.Body.InnerHtml.Contains(cursor.ExpectedValue))
 							{
-								HtmlElement field = Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(7445)).Cast<HtmlElement>().First(cursor.MatchesValue);
+								HtmlElement field = Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(7445)).Cast<HtmlElement>().FirstOrDefault(cursor.MatchesValue);
+
+								if (field == null)
+								{
+									continue;
+								}
+
 								// The field's attribute is parsed into a mode code. SubmitStep
 								// then receives the field id, that mode and the row's Result.
 								byte mode = ParseModeCode(field.GetAttribute(StringResourceReader.ReadString(7452)));
