@@ -18,36 +18,36 @@ namespace App.Automation
 	{
 		private string Translate(string text, string fromLanguage = "ar", string toLanguage = "en")
 		{
-			HeaderResetProxy.Invoke(ProtectedSingleton016.Invoke(this.Downloader));
+			this.Downloader.Headers.Clear();
 			string result = string.Empty;
 			try
 			{
-				ProtectedSingleton051.Invoke(ProtectedSingleton016.Invoke(this.Downloader), StringResourceReader.ReadString(3988), StringResourceReader.ReadString(4003));
+				this.Downloader.Headers.Add(StringResourceReader.ReadString(3988), StringResourceReader.ReadString(4003));
 				// The text and both language codes fill fixed slots among constant pieces of this
 				// array, which is then turned into the request address.
-				string[] item = StringArrayFactory.Invoke(ResourceBlobReader.ReadInt32(1040));
+				string[] item = new string[ResourceBlobReader.ReadInt32(1040)];
 				item[ResourceBlobReader.ReadInt32(1044)] = StringResourceReader.ReadString(4052);
 				item[ResourceBlobReader.ReadInt32(1048)] = text;
 				item[ResourceBlobReader.ReadInt32(1052)] = StringResourceReader.ReadString(4159);
 				item[ResourceBlobReader.ReadInt32(1056)] = fromLanguage;
 				item[ResourceBlobReader.ReadInt32(1060)] = StringResourceReader.ReadString(4180);
 				item[ResourceBlobReader.ReadInt32(1064)] = toLanguage;
-				string url = SharedHolder031.Invoke(item);
-				string input = PageDownloadProxy.Invoke(this.Downloader, url);
-				input = ProtectedSingleton135.Invoke(input, ProtectedSingleton001.Invoke(input, StringResourceReader.ReadString(4183), (StringComparison)ResourceBlobReader.ReadInt32(1068)) + ResourceBlobReader.ReadInt32(1072));
-				input = ProtectedSingleton066.Invoke(input, ProtectedSingleton001.Invoke(input, StringResourceReader.ReadString(4222), (StringComparison)ResourceBlobReader.ReadInt32(1076)) + ResourceBlobReader.ReadInt32(1080));
+				string url = string.Concat(item);
+				string input = this.Downloader.DownloadString(url);
+				input = input.Substring(input.IndexOf(StringResourceReader.ReadString(4183), (StringComparison)ResourceBlobReader.ReadInt32(1068)) + ResourceBlobReader.ReadInt32(1072));
+				input = input.Remove(input.IndexOf(StringResourceReader.ReadString(4222), (StringComparison)ResourceBlobReader.ReadInt32(1076)) + ResourceBlobReader.ReadInt32(1080));
 				// The loop runs once per NameRegex match in the trimmed page; each pass cuts one
 				// fragment out and moves input past it, so the next pass reads the following one.
-				int num = SharedHolder075.Invoke(ProtectedSingleton006.Invoke(this.NameRegex, input));
+				int num = this.NameRegex.Matches(input).Count;
 				int num2 = ResourceBlobReader.ReadInt32(1084);
 				string text2;
 				while (num2 < num)
 				{
-					text2 = ProtectedSingleton135.Invoke(input, ProtectedSingleton001.Invoke(input, StringResourceReader.ReadString(4251), (StringComparison)ResourceBlobReader.ReadInt32(1088)) + ResourceBlobReader.ReadInt32(1092));
-					text2 = ProtectedSingleton066.Invoke(text2, ProtectedSingleton001.Invoke(text2, StringResourceReader.ReadString(4262), (StringComparison)ResourceBlobReader.ReadInt32(1096)));
-					text2 = ProtectedSingleton135.Invoke(text2, ProtectedSingleton001.Invoke(text2, StringResourceReader.ReadString(4277), (StringComparison)ResourceBlobReader.ReadInt32(1100)) + ResourceBlobReader.ReadInt32(1104));
-					input = ProtectedSingleton135.Invoke(input, ProtectedSingleton001.Invoke(input, StringResourceReader.ReadString(4262), (StringComparison)ResourceBlobReader.ReadInt32(1108)) + ResourceBlobReader.ReadInt32(1112));
-					result = SharedHolder018.Invoke(result, text2);
+					text2 = input.Substring(input.IndexOf(StringResourceReader.ReadString(4251), (StringComparison)ResourceBlobReader.ReadInt32(1088)) + ResourceBlobReader.ReadInt32(1092));
+					text2 = text2.Remove(text2.IndexOf(StringResourceReader.ReadString(4262), (StringComparison)ResourceBlobReader.ReadInt32(1096)));
+					text2 = text2.Substring(text2.IndexOf(StringResourceReader.ReadString(4277), (StringComparison)ResourceBlobReader.ReadInt32(1100)) + ResourceBlobReader.ReadInt32(1104));
+					input = input.Substring(input.IndexOf(StringResourceReader.ReadString(4262), (StringComparison)ResourceBlobReader.ReadInt32(1108)) + ResourceBlobReader.ReadInt32(1112));
+					result = result + text2;
 					num2 += ResourceBlobReader.ReadInt32(1116);
 				}
 			}
@@ -65,9 +65,9 @@ namespace App.Automation
 			this.AllStudents = allStudents;
 			// The handler and callback are set before navigating so the first page load is already
 			// observed.
-			ProtectedSingleton123.Invoke(this.Browser, new WebBrowserDocumentCompletedEventHandler(this.OnDocumentCompleted10));
+			this.Browser.DocumentCompleted += new WebBrowserDocumentCompletedEventHandler(this.OnDocumentCompleted10);
 			this.completionCallback = new DocumentScraper.CompletionCallback(this.OnPageLoaded);
-			ProtectedSingleton108.Invoke(this.Browser, this.pageUri);
+			this.Browser.Navigate(this.pageUri);
 		}
 	}
 }

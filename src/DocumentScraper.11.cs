@@ -19,14 +19,14 @@ namespace App.Automation {
             if (MatchSkillResult == null) {
                 MatchSkillResult = new Predicate<Functions.MainFunctions.Skillsresults>(IsDone);
             }
-            SharedHolder0492.Invoke(allskills, MatchSkillResult);
+            allskills.RemoveAll(MatchSkillResult);
             IsCaptchaShown = showCaptcha;
             IsDownloading = download;
             Headers = headers;
             Results2 = allskills;
             HasError = ResourceBlobReader.ReadInt32(3636) != 0;
             RetryCount = ResourceBlobReader.ReadInt32(3640);
-            ProtectedSingleton123.Invoke(Browser, new WebBrowserDocumentCompletedEventHandler(OnDocumentCompleted10));
+            Browser.DocumentCompleted += new WebBrowserDocumentCompletedEventHandler(OnDocumentCompleted10);
             if (IsDownloading) {
                 if (SelectSkillText == null) {
                     SelectSkillText = new Func<Functions.MainFunctions.Skillsresults, string>(GetItemValue);
@@ -39,7 +39,7 @@ namespace App.Automation {
                 completionCallback = new CompletionCallback(OnDocumentCompleted7);
             }
             // Runs last so the handler and callback are in place before any page finishes loading.
-            ProtectedSingleton108.Invoke(Browser, pageUri);
+            Browser.Navigate(pageUri);
         }
     }
 }

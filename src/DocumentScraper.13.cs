@@ -11,6 +11,7 @@
  */
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
 using Functions;
@@ -30,9 +31,9 @@ namespace App.Automation
             // match for the current document or its SharedHolder1032 element, an error type is
             // recorded through SharedHolder088, HasError is assigned and nothing else happens on
             // this event.
-            if (SharedHolder107.Call(ProtectedSingleton121.Invoke(Browser), DocumentHolder.Document) || SharedHolder068.Call(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), ElementHolder.Element))
+            if (Browser.Document == null || Browser.Document.Body == null)
             {
-                SharedHolder088.Call(this, (Functions.MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(3992));
+                MainFunctions.ExportErrors(this, (Functions.MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(3992));
                 HasError = ResourceBlobReader.ReadInt32(3996) != 0;
                 return;
             }
@@ -41,17 +42,17 @@ namespace App.Automation
             // at 204, then assign the stage flag.
             if (!IsSkillsLoaded)
             {
-                SharedHolder134.Call(this, StringResourceReader.ReadString(6890));
-                HtmlDocument document = ProtectedSingleton121.Invoke(Browser);
+                MainFunctions.ExportMessage(this, StringResourceReader.ReadString(6890));
+                HtmlDocument document = Browser.Document;
                 string scriptName = StringResourceReader.ReadString(204);
                 // The array size and both slot indexes are read from the resource table, not fixed
                 // in code; the two assignments below fill whichever slots those stored indexes
                 // name.
-                Object[] scriptArgs = ArrayFactory.Create(ResourceBlobReader.ReadInt32(4000));
+                Object[] scriptArgs = new object[ResourceBlobReader.ReadInt32(4000)];
                 scriptArgs[ResourceBlobReader.ReadInt32(4004)] = StringResourceReader.ReadString(229);
                 scriptArgs[ResourceBlobReader.ReadInt32(4008)] = StringResourceReader.ReadString(5942);
                 // scriptResult is never read, so only the effect of the call matters here.
-                Object scriptResult = SharedHolder0692.Invoke(document, scriptName, scriptArgs);
+                Object scriptResult = document.InvokeScript(scriptName, scriptArgs);
                 // The flag is not forced to true. It takes whatever the stored value yields, and
                 // that value decides whether this stage repeats on the next event.
                 IsSkillsLoaded = ResourceBlobReader.ReadInt32(4012) != 0; 
@@ -61,12 +62,12 @@ namespace App.Automation
             // an empty string.
             if (!IsSubmitted)
             {
-                HtmlDocument document = ProtectedSingleton121.Invoke(Browser);
+                HtmlDocument document = Browser.Document;
                 string scriptName = StringResourceReader.ReadString(204);
-                Object[] scriptArgs = ArrayFactory.Create(ResourceBlobReader.ReadInt32(4016));
+                Object[] scriptArgs = new object[ResourceBlobReader.ReadInt32(4016)];
                 scriptArgs[ResourceBlobReader.ReadInt32(4020)] = StringResourceReader.ReadString(7659);
                 scriptArgs[ResourceBlobReader.ReadInt32(4024)] = string.Empty;
-                Object scriptResult = SharedHolder0692.Invoke(document, scriptName, scriptArgs);
+                Object scriptResult = document.InvokeScript(scriptName, scriptArgs);
                 IsSubmitted = ResourceBlobReader.ReadInt32(4028) != 0;
                 return;
             }
@@ -78,17 +79,17 @@ namespace App.Automation
                 // The text check below runs only when SharedHolder034 accepts the element found by
                 // the id read at 11117 and its ProtectedSingleton128 value is not null. This keeps
                 // a null text away from SharedHolder044.
-                HtmlElement errorElement = ProtectedSingleton063.Invoke(ProtectedSingleton121.Invoke(Browser), StringResourceReader.ReadString(11117));
-                if (SharedHolder034.Call(errorElement, ElementHolder.Element))
+                HtmlElement errorElement = Browser.Document.GetElementById(StringResourceReader.ReadString(11117));
+                if (errorElement != null)
                 {
-                    if (ProtectedSingleton128.Invoke(errorElement) != null)
+                    if (errorElement.InnerText != null)
                     {
                         // When this check matches, the error type is recorded, HasError is
                         // assigned and IsValid is left unassigned, so the check repeats on a later
                         // event.
-                        if (SharedHolder044.Call(ProtectedSingleton013.Invoke(ProtectedSingleton128.Invoke(errorElement)), StringResourceReader.ReadString(11194)))
+                        if (errorElement.InnerText.Trim() == StringResourceReader.ReadString(11194))
                         {
-                            SharedHolder088.Call(this, (Functions.MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(4032));
+                            MainFunctions.ExportErrors(this, (Functions.MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(4032));
                             HasError = ResourceBlobReader.ReadInt32(4036) != 0; 
                             return;
                         }
@@ -100,7 +101,7 @@ namespace App.Automation
             // MatchesScoreCell accepts.
             if (!IsItemsLoaded)
             {
-                HtmlElementCollection elements = ProtectedSingleton055.Invoke(ProtectedSingleton121.Invoke(Browser), StringResourceReader.ReadString(610));
+                HtmlElementCollection elements = Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
                 IEnumerable<HtmlElement> candidates = System.Linq.Enumerable.Cast<HtmlElement>(elements);
                 // The predicate delegate is created once and kept in MatchElement206, so later
                 // events reuse the same instance. Every other stage caches its predicate the same
@@ -112,24 +113,24 @@ namespace App.Automation
                 // The body ends with break, so at most one field is written and the script runs at
                 // most once. If no element matches, nothing is written, but the flag is still
                 // assigned below.
-                IEnumerator<HtmlElement> enumerator = SharedHolder087.Invoke(System.Linq.Enumerable.Where<HtmlElement>(candidates, MatchElement206));
+                IEnumerator<HtmlElement> enumerator = System.Linq.Enumerable.Where<HtmlElement>(candidates, MatchElement206).GetEnumerator();
                 try
                 {
-                    while (SharedHolder1062.Invoke(enumerator))
+                    while (enumerator.MoveNext())
                     {
-                        HtmlElement element = ProtectedSingleton072.Invoke(enumerator);
+                        HtmlElement element = enumerator.Current;
                         System.Windows.Forms.HtmlElement field = element;
                         string attributeName = StringResourceReader.ReadString(499);
                         // The current record is always Results2 at RetryCount. Its ClassValue is
                         // written to the attribute named by the string read at 499.
-                        Functions.MainFunctions.Skillsresults skillResult = SharedHolder0672.Invoke(Results2, RetryCount);
-                        SharedHolder059.Invoke(field, attributeName, skillResult.ClassValue);
-                        HtmlDocument document = ProtectedSingleton121.Invoke(Browser);
+                        Functions.MainFunctions.Skillsresults skillResult = Results2[RetryCount];
+                        field.SetAttribute(attributeName, skillResult.ClassValue);
+                        HtmlDocument document = Browser.Document;
                         string scriptName = StringResourceReader.ReadString(204);
-                        Object[] scriptArgs = ArrayFactory.Create(ResourceBlobReader.ReadInt32(4044));
+                        Object[] scriptArgs = new object[ResourceBlobReader.ReadInt32(4044)];
                         scriptArgs[ResourceBlobReader.ReadInt32(4048)] = StringResourceReader.ReadString(5286);
                         scriptArgs[ResourceBlobReader.ReadInt32(4052)] = string.Empty;
-                        Object scriptResult = SharedHolder0692.Invoke(document, scriptName, scriptArgs);
+                        Object scriptResult = document.InvokeScript(scriptName, scriptArgs);
                         break;
                     }
                 }
@@ -140,7 +141,7 @@ namespace App.Automation
                     // stage does on error.
                     if (enumerator != null)
                     {
-                        ProtectedSingleton007.Invoke(enumerator);
+                        enumerator.Dispose();
                     }
                 }
                 IsItemsLoaded = ResourceBlobReader.ReadInt32(4056) != 0;
@@ -151,24 +152,24 @@ namespace App.Automation
             // record's ClassValue.
             if (!IsRoomsLoaded)
             {
-                HtmlElementCollection elements = ProtectedSingleton055.Invoke(ProtectedSingleton121.Invoke(Browser), StringResourceReader.ReadString(610));
+                HtmlElementCollection elements = Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
                 IEnumerable<HtmlElement> candidates = System.Linq.Enumerable.Cast<HtmlElement>(elements);
                 if (MatchElement207 == null)
                 {
                     MatchElement207 = new Func<HtmlElement, bool>(MatchesTotalCell);
                 }
-                IEnumerator<HtmlElement> enumerator = SharedHolder087.Invoke(System.Linq.Enumerable.Where<HtmlElement>(candidates, MatchElement207));
+                IEnumerator<HtmlElement> enumerator = System.Linq.Enumerable.Where<HtmlElement>(candidates, MatchElement207).GetEnumerator();
                 try
                 {
-                    while (SharedHolder1062.Invoke(enumerator))
+                    while (enumerator.MoveNext())
                     {
-                        HtmlElement element = ProtectedSingleton072.Invoke(enumerator);
+                        HtmlElement element = enumerator.Current;
                         // A list whose ProtectedSingleton115 count is at or below the stored
                         // threshold is reported as an error before any option is examined. The
                         // return inside try still reaches the finally block.
-                        if (ProtectedSingleton115.Invoke(ProtectedSingleton101.Invoke(element)) <= ResourceBlobReader.ReadInt32(4060))
+                        if (element.Children.Count <= ResourceBlobReader.ReadInt32(4060))
                         {
-                            SharedHolder088.Call(this, (Functions.MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(4064));
+                            MainFunctions.ExportErrors(this, (Functions.MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(4064));
                             HasError = ResourceBlobReader.ReadInt32(4068) != 0;
                             return;
                         }
@@ -177,12 +178,12 @@ namespace App.Automation
                         // accepts against the Headers entry. Headers and the record are read again
                         // on every pass, although neither changes inside the loop.
                         int optionIndex = ResourceBlobReader.ReadInt32(4072);
-                        for (; optionIndex < ProtectedSingleton115.Invoke(ProtectedSingleton101.Invoke(element)); optionIndex += ResourceBlobReader.ReadInt32(4076))
+                        for (; optionIndex < element.Children.Count; optionIndex += ResourceBlobReader.ReadInt32(4076))
                         {
-                            string optionText = ProtectedSingleton128.Invoke(SharedHolder0682.Invoke(ProtectedSingleton101.Invoke(element), optionIndex));
+                            string optionText = element.Children[optionIndex].InnerText;
                             Dictionary<string, string> headers = Headers;
-                            Functions.MainFunctions.Skillsresults skillResult = SharedHolder0672.Invoke(Results2, RetryCount);
-                            if (SharedHolder044.Call(optionText, ProtectedSingleton104.Invoke(headers, skillResult.ClassValue)))
+                            Functions.MainFunctions.Skillsresults skillResult = Results2[RetryCount];
+                            if (optionText == headers[skillResult.ClassValue])
                             {
                                 break;
                             }
@@ -190,21 +191,21 @@ namespace App.Automation
                         // optionIndex equals the option count only when the search ran off the end
                         // without a break. That means no option matched, and an error is recorded
                         // instead of a selection.
-                        if (ProtectedSingleton115.Invoke(ProtectedSingleton101.Invoke(element)) == optionIndex)
+                        if (element.Children.Count == optionIndex)
                         {
-                            SharedHolder088.Call(this, (Functions.MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(4080));
+                            MainFunctions.ExportErrors(this, (Functions.MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(4080));
                             HasError = ResourceBlobReader.ReadInt32(4084) != 0;
                             return;
                         }
                         // The matched option's attribute, named by the string read at 499, is
                         // copied onto the list element itself.
-                        SharedHolder059.Invoke(element, StringResourceReader.ReadString(499), ProtectedSingleton094.Invoke(SharedHolder0682.Invoke(ProtectedSingleton101.Invoke(element), optionIndex), StringResourceReader.ReadString(499)));
-                        HtmlDocument document = ProtectedSingleton121.Invoke(Browser);
+                        element.SetAttribute(StringResourceReader.ReadString(499), element.Children[optionIndex].GetAttribute(StringResourceReader.ReadString(499)));
+                        HtmlDocument document = Browser.Document;
                         string scriptName = StringResourceReader.ReadString(204);
-                        Object[] scriptArgs = ArrayFactory.Create(ResourceBlobReader.ReadInt32(4088));
+                        Object[] scriptArgs = new object[ResourceBlobReader.ReadInt32(4088)];
                         scriptArgs[ResourceBlobReader.ReadInt32(4092)] = StringResourceReader.ReadString(5383);
                         scriptArgs[ResourceBlobReader.ReadInt32(4096)] = string.Empty;
-                        Object scriptResult = SharedHolder0692.Invoke(document, scriptName, scriptArgs);
+                        Object scriptResult = document.InvokeScript(scriptName, scriptArgs);
                         break;
                     }
                 }
@@ -212,7 +213,7 @@ namespace App.Automation
                 {
                     if (enumerator != null)
                     {
-                        ProtectedSingleton007.Invoke(enumerator);
+                        enumerator.Dispose();
                     }
                 }
                 IsRoomsLoaded = ResourceBlobReader.ReadInt32(4100) != 0;
@@ -223,28 +224,28 @@ namespace App.Automation
             // argument read at 11269.
             if (!IsClassLoaded)
             {
-                HtmlElementCollection elements = ProtectedSingleton055.Invoke(ProtectedSingleton121.Invoke(Browser), StringResourceReader.ReadString(610));
+                HtmlElementCollection elements = Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
                 IEnumerable<HtmlElement> candidates = System.Linq.Enumerable.Cast<HtmlElement>(elements);
                 if (MatchElement208 == null)
                 {
                     MatchElement208 = new Func<HtmlElement, bool>(MatchesElementCheck46);
                 }
-                IEnumerator<HtmlElement> enumerator = SharedHolder087.Invoke(System.Linq.Enumerable.Where<HtmlElement>(candidates, MatchElement208));
+                IEnumerator<HtmlElement> enumerator = System.Linq.Enumerable.Where<HtmlElement>(candidates, MatchElement208).GetEnumerator();
                 try
                 {
-                    while (SharedHolder1062.Invoke(enumerator))
+                    while (enumerator.MoveNext())
                     {
-                        HtmlElement element = ProtectedSingleton072.Invoke(enumerator);
+                        HtmlElement element = enumerator.Current;
                         System.Windows.Forms.HtmlElement field = element;
                         string attributeName = StringResourceReader.ReadString(499);
-                        Functions.MainFunctions.Skillsresults skillResult = SharedHolder0672.Invoke(Results2, RetryCount);
-                        SharedHolder059.Invoke(field, attributeName, SharedHolder133.Call(skillResult.RoomValue));
-                        HtmlDocument document = ProtectedSingleton121.Invoke(Browser);
+                        Functions.MainFunctions.Skillsresults skillResult = Results2[RetryCount];
+                        field.SetAttribute(attributeName, skillResult.RoomValue.ToString());
+                        HtmlDocument document = Browser.Document;
                         string scriptName = StringResourceReader.ReadString(204);
-                        Object[] scriptArgs = ArrayFactory.Create(ResourceBlobReader.ReadInt32(4104));
+                        Object[] scriptArgs = new object[ResourceBlobReader.ReadInt32(4104)];
                         scriptArgs[ResourceBlobReader.ReadInt32(4108)] = StringResourceReader.ReadString(11269);
                         scriptArgs[ResourceBlobReader.ReadInt32(4112)] = string.Empty;
-                        Object scriptResult = SharedHolder0692.Invoke(document, scriptName, scriptArgs);
+                        Object scriptResult = document.InvokeScript(scriptName, scriptArgs);
                         break;
                     }
                 }
@@ -252,7 +253,7 @@ namespace App.Automation
                 {
                     if (enumerator != null)
                     {
-                        ProtectedSingleton007.Invoke(enumerator);
+                        enumerator.Dispose();
                     }
                 }
                 IsClassLoaded = ResourceBlobReader.ReadInt32(4116) != 0;
@@ -263,28 +264,28 @@ namespace App.Automation
             // SharedHolder021 accepts the next and previous item values.
             if (!IsResultsLoaded)
             {
-                HtmlElementCollection elements = ProtectedSingleton055.Invoke(ProtectedSingleton121.Invoke(Browser), StringResourceReader.ReadString(610));
+                HtmlElementCollection elements = Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
                 IEnumerable<HtmlElement> candidates = System.Linq.Enumerable.Cast<HtmlElement>(elements);
                 if (MatchElement209 == null)
                 {
                     MatchElement209 = new Func<HtmlElement, bool>(MatchesPercentText);
                 }
-                IEnumerator<HtmlElement> enumerator = SharedHolder087.Invoke(System.Linq.Enumerable.Where<HtmlElement>(candidates, MatchElement209));
+                IEnumerator<HtmlElement> enumerator = System.Linq.Enumerable.Where<HtmlElement>(candidates, MatchElement209).GetEnumerator();
                 try
                 {
-                    while (SharedHolder1062.Invoke(enumerator))
+                    while (enumerator.MoveNext())
                     {
-                        HtmlElement element = ProtectedSingleton072.Invoke(enumerator);
+                        HtmlElement element = enumerator.Current;
                         System.Windows.Forms.HtmlElement field = element;
                         string attributeName = StringResourceReader.ReadString(499);
-                        Functions.MainFunctions.Skillsresults skillResult = SharedHolder0672.Invoke(Results2, RetryCount);
-                        SharedHolder059.Invoke(field, attributeName, skillResult.ItemValue);
-                        HtmlDocument document = ProtectedSingleton121.Invoke(Browser);
+                        Functions.MainFunctions.Skillsresults skillResult = Results2[RetryCount];
+                        field.SetAttribute(attributeName, skillResult.ItemValue);
+                        HtmlDocument document = Browser.Document;
                         string scriptName = StringResourceReader.ReadString(204);
-                        Object[] scriptArgs = ArrayFactory.Create(ResourceBlobReader.ReadInt32(4120));
+                        Object[] scriptArgs = new object[ResourceBlobReader.ReadInt32(4120)];
                         scriptArgs[ResourceBlobReader.ReadInt32(4124)] = StringResourceReader.ReadString(7026);
                         scriptArgs[ResourceBlobReader.ReadInt32(4128)] = string.Empty;
-                        Object scriptResult = SharedHolder0692.Invoke(document, scriptName, scriptArgs);
+                        Object scriptResult = document.InvokeScript(scriptName, scriptArgs);
                         break;
                     }
                 }
@@ -292,7 +293,7 @@ namespace App.Automation
                 {
                     if (enumerator != null)
                     {
-                        ProtectedSingleton007.Invoke(enumerator);
+                        enumerator.Dispose();
                     }
                 }
                 IsResultsLoaded = ResourceBlobReader.ReadInt32(4132) != 0;
@@ -302,31 +303,31 @@ namespace App.Automation
             // record's Period plus a stored offset and also PeriodSource.Call().
             if (!IsScopeLoaded)
             {
-                HtmlElementCollection elements = ProtectedSingleton055.Invoke(ProtectedSingleton121.Invoke(Browser), StringResourceReader.ReadString(610));
+                HtmlElementCollection elements = Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
                 IEnumerable<HtmlElement> candidates = System.Linq.Enumerable.Cast<HtmlElement>(elements);
                 if (MatchElement210 == null)
                 {
                     MatchElement210 = new Func<HtmlElement, bool>(MatchesRatingText);
                 }
-                IEnumerator<HtmlElement> enumerator = SharedHolder087.Invoke(System.Linq.Enumerable.Where<HtmlElement>(candidates, MatchElement210));
+                IEnumerator<HtmlElement> enumerator = System.Linq.Enumerable.Where<HtmlElement>(candidates, MatchElement210).GetEnumerator();
                 try
                 {
-                    while (SharedHolder1062.Invoke(enumerator))
+                    while (enumerator.MoveNext())
                     {
-                        HtmlElement element = ProtectedSingleton072.Invoke(enumerator);
+                        HtmlElement element = enumerator.Current;
                         System.Windows.Forms.HtmlElement field = element;
                         string attributeName = StringResourceReader.ReadString(499);
-                        Functions.MainFunctions.Skillsresults skillResult = SharedHolder0672.Invoke(Results2, RetryCount);
+                        Functions.MainFunctions.Skillsresults skillResult = Results2[RetryCount];
                         // period is a local int, so anything SharedHolder065 does to it through
                         // ref never reaches the record in Results2.
                         int period = skillResult.Period + ResourceBlobReader.ReadInt32(4136);
-                        SharedHolder059.Invoke(field, attributeName, SharedHolder065.Call(ref period, PeriodSource.Call()));
-                        HtmlDocument document = ProtectedSingleton121.Invoke(Browser);
+                        field.SetAttribute(attributeName, period.ToString(CultureInfo.InvariantCulture));
+                        HtmlDocument document = Browser.Document;
                         string scriptName = StringResourceReader.ReadString(204);
-                        Object[] scriptArgs = ArrayFactory.Create(ResourceBlobReader.ReadInt32(4140));
+                        Object[] scriptArgs = new object[ResourceBlobReader.ReadInt32(4140)];
                         scriptArgs[ResourceBlobReader.ReadInt32(4144)] = StringResourceReader.ReadString(7093);
                         scriptArgs[ResourceBlobReader.ReadInt32(4148)] = string.Empty;
-                        Object scriptResult = SharedHolder0692.Invoke(document, scriptName, scriptArgs);
+                        Object scriptResult = document.InvokeScript(scriptName, scriptArgs);
                         break;
                     }
                 }
@@ -334,7 +335,7 @@ namespace App.Automation
                 {
                     if (enumerator != null)
                     {
-                        ProtectedSingleton007.Invoke(enumerator);
+                        enumerator.Dispose();
                     }
                 }
                 IsScopeLoaded = ResourceBlobReader.ReadInt32(4152) != 0;
@@ -345,35 +346,35 @@ namespace App.Automation
             // 7760 runs once per match.
             if (!IsLoginPending)
             {
-                HtmlElementCollection elements = ProtectedSingleton055.Invoke(ProtectedSingleton121.Invoke(Browser), StringResourceReader.ReadString(610));
+                HtmlElementCollection elements = Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
                 IEnumerable<HtmlElement> candidates = System.Linq.Enumerable.Cast<HtmlElement>(elements);
                 if (MatchElement211 == null)
                 {
                     MatchElement211 = new Func<HtmlElement, bool>(MatchesRecordCountText);
                 }
-                IEnumerator<HtmlElement> enumerator = SharedHolder087.Invoke(System.Linq.Enumerable.Where<HtmlElement>(candidates, MatchElement211));
+                IEnumerator<HtmlElement> enumerator = System.Linq.Enumerable.Where<HtmlElement>(candidates, MatchElement211).GetEnumerator();
                 try
                 {
-                    while (SharedHolder1062.Invoke(enumerator))
+                    while (enumerator.MoveNext())
                     {
-                        HtmlElement element = ProtectedSingleton072.Invoke(enumerator);
+                        HtmlElement element = enumerator.Current;
                         System.Windows.Forms.HtmlElement field = element;
                         string attributeName = StringResourceReader.ReadString(499);
-                        Functions.MainFunctions.Skillsresults skillResult = SharedHolder0672.Invoke(Results2, RetryCount);
-                        SharedHolder059.Invoke(field, attributeName, skillResult.StudentId);
-                        HtmlDocument document = ProtectedSingleton121.Invoke(Browser);
+                        Functions.MainFunctions.Skillsresults skillResult = Results2[RetryCount];
+                        field.SetAttribute(attributeName, skillResult.StudentId);
+                        HtmlDocument document = Browser.Document;
                         string scriptName = StringResourceReader.ReadString(204);
-                        Object[] scriptArgs = ArrayFactory.Create(ResourceBlobReader.ReadInt32(4156));
+                        Object[] scriptArgs = new object[ResourceBlobReader.ReadInt32(4156)];
                         scriptArgs[ResourceBlobReader.ReadInt32(4160)] = StringResourceReader.ReadString(7760);
                         scriptArgs[ResourceBlobReader.ReadInt32(4164)] = string.Empty;
-                        Object scriptResult = SharedHolder0692.Invoke(document, scriptName, scriptArgs);
+                        Object scriptResult = document.InvokeScript(scriptName, scriptArgs);
                     }
                 }
                 finally
                 {
                     if (enumerator != null)
                     {
-                        ProtectedSingleton007.Invoke(enumerator);
+                        enumerator.Dispose();
                     }
                 }
                 IsLoginPending = ResourceBlobReader.ReadInt32(4168) != 0;
@@ -384,19 +385,19 @@ namespace App.Automation
             // at 1248.
             if (!elementClicked)
             {
-                HtmlElementCollection elements = ProtectedSingleton055.Invoke(ProtectedSingleton121.Invoke(Browser), StringResourceReader.ReadString(1237));
+                HtmlElementCollection elements = Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(1237));
                 IEnumerable<HtmlElement> candidates = System.Linq.Enumerable.Cast<HtmlElement>(elements);
                 if (MatchElement212 == null)
                 {
                     MatchElement212 = new Func<HtmlElement, bool>(MatchesEmptyMarkerRow);
                 }
-                IEnumerator<HtmlElement> enumerator = SharedHolder087.Invoke(System.Linq.Enumerable.Where<HtmlElement>(candidates, MatchElement212));
+                IEnumerator<HtmlElement> enumerator = System.Linq.Enumerable.Where<HtmlElement>(candidates, MatchElement212).GetEnumerator();
                 try
                 {
-                    while (SharedHolder1062.Invoke(enumerator))
+                    while (enumerator.MoveNext())
                     {
-                        HtmlElement element = ProtectedSingleton072.Invoke(enumerator);
-                        Object clickResult = ProtectedSingleton102.Invoke(element, StringResourceReader.ReadString(1248));
+                        HtmlElement element = enumerator.Current;
+                        Object clickResult = element.InvokeMember(StringResourceReader.ReadString(1248));
                         break;
                     }
                 }
@@ -404,14 +405,14 @@ namespace App.Automation
                 {
                     if (enumerator != null)
                     {
-                        ProtectedSingleton007.Invoke(enumerator);
+                        enumerator.Dispose();
                     }
                 }
                 // UserName and pollTimer are handled whether or not any element matched. This
                 // stage therefore repeats only if the stored value leaves elementClicked false.
                 UserName = StringResourceReader.ReadString(7829);
                 elementClicked = ResourceBlobReader.ReadInt32(4172) != 0;
-                SharedHolder033.Invoke(pollTimer, ResourceBlobReader.ReadInt32(4176) != 0);
+                pollTimer.Enabled = ResourceBlobReader.ReadInt32(4176) != 0;
                 return;
             }
             // Entry stage. It sizes the group of records to enter, fills the skill rows of the
@@ -423,28 +424,28 @@ namespace App.Automation
                 // only if that is null. In that case the single delegate reads
                 // skillHolder.ExpectedText on every call, so changing ExpectedText for each row
                 // retargets it without creating a new delegate.
-                Func<HtmlElement, bool> cachedMatcher = ElementPredicates.Default;
+                Func<HtmlElement, bool> cachedMatcher = null;
                 DocumentScraper.SkillValueHolder skillHolder = new DocumentScraper.SkillValueHolder();
                 // Group sizing. The walk starts at RetryCount, and PageIndex is advanced at the
                 // top of each pass, before either end check. As a result, the record where the
                 // walk stops is counted as well.
                 PageIndex = ResourceBlobReader.ReadInt32(4180);
                 int groupIndex = RetryCount;
-                while (groupIndex < SharedHolder039.Invoke(Results2))
+                while (groupIndex < Results2.Count)
                 {
                     PageIndex += ResourceBlobReader.ReadInt32(4184);
                     // Ends the walk at the end of Results2 before the next record is fetched.
-                    if (groupIndex + ResourceBlobReader.ReadInt32(4188) == SharedHolder039.Invoke(Results2))
+                    if (groupIndex + ResourceBlobReader.ReadInt32(4188) == Results2.Count)
                     {
                         break;
                     }
-                    Functions.MainFunctions.Skillsresults currentResult = SharedHolder0672.Invoke(Results2, groupIndex);
+                    Functions.MainFunctions.Skillsresults currentResult = Results2[groupIndex];
                     string currentItem = currentResult.ItemValue;
-                    Functions.MainFunctions.Skillsresults nextResult = SharedHolder0672.Invoke(Results2, groupIndex + ResourceBlobReader.ReadInt32(4192));
+                    Functions.MainFunctions.Skillsresults nextResult = Results2[groupIndex + ResourceBlobReader.ReadInt32(4192)];
                     // The walk also ends at the first pair of neighbouring records whose ItemValue
                     // SharedHolder044 does not accept. For items A, A, B starting at RetryCount,
                     // and a matcher that accepts equal items, the walk stops at the A-to-B step.
-                    if (!SharedHolder044.Call(currentItem, nextResult.ItemValue))
+                    if (!(currentItem == nextResult.ItemValue))
                     {
                         break;
                     }
@@ -453,13 +454,13 @@ namespace App.Automation
                 // The document and body are checked again after sizing. Below, the body is fetched
                 // again through SharedHolder1032 at every use rather than kept, so each lookup
                 // sees the browser's current body.
-                if (SharedHolder107.Call(ProtectedSingleton121.Invoke(Browser), DocumentHolder.Document) || SharedHolder068.Call(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), ElementHolder.Element))
+                if (Browser.Document == null || Browser.Document.Body == null)
                 {
-                    SharedHolder088.Call(this, (Functions.MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(4200));
+                    MainFunctions.ExportErrors(this, (Functions.MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(4200));
                     HasError = ResourceBlobReader.ReadInt32(4204) != 0;
                     return;
                 }
-                IEnumerable<HtmlElement> links = System.Linq.Enumerable.Cast<HtmlElement>(ElementCollectionReader.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), StringResourceReader.ReadString(1237)));
+                IEnumerable<HtmlElement> links = System.Linq.Enumerable.Cast<HtmlElement>(Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(1237)));
                 if (MatchElement213 == null)
                 {
                     MatchElement213 = new Func<HtmlElement, bool>(MatchesNameOfGroupCell);
@@ -467,34 +468,34 @@ namespace App.Automation
                 // FirstOrDefault gives null when no link satisfies MatchesNameOfGroupCell, and the
                 // click below is then skipped.
                 HtmlElement element = System.Linq.Enumerable.FirstOrDefault<HtmlElement>(links, MatchElement213);
-                if (SharedHolder034.Call(element, ElementHolder.Element))
+                if (element != null)
                 {
-                    Object clickResult = ProtectedSingleton102.Invoke(element, StringResourceReader.ReadString(1248));
+                    Object clickResult = element.InvokeMember(StringResourceReader.ReadString(1248));
                 }
                 // row is an offset from RetryCount bounded by PageIndex from the walk above. The
                 // loop stops early when SharedHolder068 accepts the current body.
                 for (int row = ResourceBlobReader.ReadInt32(4208); row < PageIndex; row += ResourceBlobReader.ReadInt32(4220))
                 {
-                    if (SharedHolder068.Call(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), ElementHolder.Element))
+                    if (Browser.Document.Body == null)
                     {
                         break;
                     }
-                    Functions.MainFunctions.Skillsresults rowResult = SharedHolder0672.Invoke(Results2, RetryCount + row);
+                    Functions.MainFunctions.Skillsresults rowResult = Results2[RetryCount + row];
                     skillHolder.ExpectedText = rowResult.SkillValue;
                     // A row is filled only when ProtectedSingleton029 accepts the body text for
                     // its SkillValue, or else for ReplaceSecondChar of it. Otherwise the record is
                     // skipped with nothing written, but the end-of-group step still marks it.
-                    if (!ProtectedSingleton029.Invoke(SharedHolder1072.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser))), skillHolder.ExpectedText))
+                    if (!Browser.Document.Body.InnerText.Contains(skillHolder.ExpectedText))
                     {
                         skillHolder.ExpectedText = ReplaceSecondChar(skillHolder.ExpectedText);
-                        if (!ProtectedSingleton029.Invoke(SharedHolder1072.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser))), skillHolder.ExpectedText))
+                        if (!Browser.Document.Body.InnerText.Contains(skillHolder.ExpectedText))
                         {
                             continue;
                         }
                     }
                     // Cells come from the tag collection read at 7445. FirstOrDefault returns null
                     // when cachedMatcher accepts none of them.
-                    IEnumerable<HtmlElement> cells = System.Linq.Enumerable.Cast<HtmlElement>(ElementCollectionReader.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), StringResourceReader.ReadString(7445)));
+                    IEnumerable<HtmlElement> cells = System.Linq.Enumerable.Cast<HtmlElement>(Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(7445)));
                     if (cachedMatcher == null)
                     {
                         cachedMatcher = new Func<HtmlElement, bool>(skillHolder.MatchesText);
@@ -502,62 +503,62 @@ namespace App.Automation
                     element = System.Linq.Enumerable.FirstOrDefault<HtmlElement>(cells, cachedMatcher);
                     // The cell's fields are written only when SharedHolder068 does not accept the
                     // cell against ElementHolder.Element.
-                    if (!SharedHolder068.Call(element, ElementHolder.Element))
+                    if (!(element == null))
                     {
                         // ParseModeCode turns the cell's attribute read at 7452 into a byte.
                         // SubmitStep receives that byte together with the cell's SharedHolder1052
                         // value and the record's Result.
-                        byte modeCode = ParseModeCode(ProtectedSingleton094.Invoke(element, StringResourceReader.ReadString(7452)));
-                        string elementId = SharedHolder1052.Invoke(element);
-                        Functions.MainFunctions.Skillsresults stepResult = SharedHolder0672.Invoke(Results2, RetryCount + row);
+                        byte modeCode = ParseModeCode(element.GetAttribute(StringResourceReader.ReadString(7452)));
+                        string elementId = element.Id;
+                        Functions.MainFunctions.Skillsresults stepResult = Results2[RetryCount + row];
                         SubmitStep(elementId, modeCode, stepResult.Result);
                         // The note field id is built from the cell's SharedHolder1052 value.
                         // ProtectedSingleton127 is given that value, a stored start, and its
                         // ProtectedSingleton109 less a stored amount; SharedHolder018 then
                         // combines the result with the string read at 7463.
-                        string noteId = SharedHolder018.Call(ProtectedSingleton127.Invoke(SharedHolder1052.Invoke(element), ResourceBlobReader.ReadInt32(4212), ProtectedSingleton109.Invoke(SharedHolder1052.Invoke(element)) - ResourceBlobReader.ReadInt32(4216)), StringResourceReader.ReadString(7463));
-                        HtmlElement noteField = ProtectedSingleton063.Invoke(ProtectedSingleton121.Invoke(Browser), noteId);
-                        if (SharedHolder034.Call(noteField, ElementHolder.Element))
+                        string noteId = element.Id.Substring(ResourceBlobReader.ReadInt32(4212), element.Id.Length - ResourceBlobReader.ReadInt32(4216)) + StringResourceReader.ReadString(7463);
+                        HtmlElement noteField = Browser.Document.GetElementById(noteId);
+                        if (noteField != null)
                         {
                             string attributeName = StringResourceReader.ReadString(499);
-                            Functions.MainFunctions.Skillsresults noteResult = SharedHolder0672.Invoke(Results2, RetryCount + row);
+                            Functions.MainFunctions.Skillsresults noteResult = Results2[RetryCount + row];
                             // A null Note is written as an empty string, so the note field is
                             // always given a string value.
-                            SharedHolder059.Invoke(noteField, attributeName, noteResult.Note ?? string.Empty);
+                            noteField.SetAttribute(attributeName, noteResult.Note ?? string.Empty);
                         }
                     }
                 }
                 // Status text. An array holding RetryCount and the Results2 count between two
                 // stored strings goes through ScriptArgsEncoder to SharedHolder134.
-                Object[] statusArgs = ArrayFactory.Create(ResourceBlobReader.ReadInt32(4224));
+                Object[] statusArgs = new object[ResourceBlobReader.ReadInt32(4224)];
                 statusArgs[ResourceBlobReader.ReadInt32(4228)] = StringResourceReader.ReadString(7492);
                 statusArgs[ResourceBlobReader.ReadInt32(4232)] = RetryCount;
                 statusArgs[ResourceBlobReader.ReadInt32(4236)] = StringResourceReader.ReadString(601);
-                statusArgs[ResourceBlobReader.ReadInt32(4240)] = SharedHolder039.Invoke(Results2);
-                SharedHolder134.Call(this, ScriptArgsEncoder.Call(statusArgs));
+                statusArgs[ResourceBlobReader.ReadInt32(4240)] = Results2.Count;
+                MainFunctions.ExportMessage(this, string.Concat(statusArgs));
                 // The body is checked again before the buttons. An error here leaves
                 // IsDocumentReady unassigned, so the whole entry stage, including the row writes,
                 // repeats on a later event.
-                if (SharedHolder068.Call(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), ElementHolder.Element))
+                if (Browser.Document.Body == null)
                 {
-                    SharedHolder088.Call(this, (Functions.MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(4244));
+                    MainFunctions.ExportErrors(this, (Functions.MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(4244));
                     HasError = ResourceBlobReader.ReadInt32(4248) != 0;
                     return;
                 }
                 // The first button is the first element in the tag collection read at 7547 that
                 // MatchesNameOfAttendanceHeader accepts. ProtectedSingleton102 runs on at most one element.
-                IEnumerable<HtmlElement> saveButtons = System.Linq.Enumerable.Cast<HtmlElement>(ElementCollectionReader.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), StringResourceReader.ReadString(7547)));
+                IEnumerable<HtmlElement> saveButtons = System.Linq.Enumerable.Cast<HtmlElement>(Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(7547)));
                 if (MatchElement214 == null)
                 {
                     MatchElement214 = new Func<HtmlElement, bool>(MatchesNameOfAttendanceHeader);
                 }
-                IEnumerator<HtmlElement> saveEnumerator = SharedHolder087.Invoke(System.Linq.Enumerable.Where<HtmlElement>(saveButtons, MatchElement214));
+                IEnumerator<HtmlElement> saveEnumerator = System.Linq.Enumerable.Where<HtmlElement>(saveButtons, MatchElement214).GetEnumerator();
                 try
                 {
-                    while (SharedHolder1062.Invoke(saveEnumerator))
+                    while (saveEnumerator.MoveNext())
                     {
-                        HtmlElement button = ProtectedSingleton072.Invoke(saveEnumerator);
-                        Object clickResult = ProtectedSingleton102.Invoke(button, StringResourceReader.ReadString(1248));
+                        HtmlElement button = saveEnumerator.Current;
+                        Object clickResult = button.InvokeMember(StringResourceReader.ReadString(1248));
                         break;
                     }
                 }
@@ -565,24 +566,24 @@ namespace App.Automation
                 {
                     if (saveEnumerator != null)
                     {
-                        ProtectedSingleton007.Invoke(saveEnumerator);
+                        saveEnumerator.Dispose();
                     }
                 }
                 // The collection is fetched again rather than reused, so this search sees the body
                 // after the first button's ProtectedSingleton102 call. Here MatchesNameOfPhoneField
                 // picks the element.
-                IEnumerable<HtmlElement> confirmButtons = System.Linq.Enumerable.Cast<HtmlElement>(ElementCollectionReader.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), StringResourceReader.ReadString(7547)));
+                IEnumerable<HtmlElement> confirmButtons = System.Linq.Enumerable.Cast<HtmlElement>(Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(7547)));
                 if (MatchElement215 == null)
                 {
                     MatchElement215 = new Func<HtmlElement, bool>(MatchesNameOfPhoneField);
                 }
-                IEnumerator<HtmlElement> confirmEnumerator = SharedHolder087.Invoke(System.Linq.Enumerable.Where<HtmlElement>(confirmButtons, MatchElement215));
+                IEnumerator<HtmlElement> confirmEnumerator = System.Linq.Enumerable.Where<HtmlElement>(confirmButtons, MatchElement215).GetEnumerator();
                 try
                 {
-                    while (SharedHolder1062.Invoke(confirmEnumerator))
+                    while (confirmEnumerator.MoveNext())
                     {
-                        HtmlElement button = ProtectedSingleton072.Invoke(confirmEnumerator);
-                        Object clickResult = ProtectedSingleton102.Invoke(button, StringResourceReader.ReadString(1248));
+                        HtmlElement button = confirmEnumerator.Current;
+                        Object clickResult = button.InvokeMember(StringResourceReader.ReadString(1248));
                         break;
                     }
                 }
@@ -590,7 +591,7 @@ namespace App.Automation
                 {
                     if (confirmEnumerator != null)
                     {
-                        ProtectedSingleton007.Invoke(confirmEnumerator);
+                        confirmEnumerator.Dispose();
                     }
                 }
                 // Assigned even when neither button was found.
@@ -602,23 +603,23 @@ namespace App.Automation
             // SharedHolder0142 at its index, including rows skipped above.
             for (int index = RetryCount ; index < RetryCount + PageIndex; index += ResourceBlobReader.ReadInt32(4260))
             {
-                SkillResult = SharedHolder0672.Invoke(Results2, index);
+                SkillResult = Results2[index];
                 SkillResult.Done = ResourceBlobReader.ReadInt32(4256) != 0;
-                SharedHolder0142.Invoke(Results2, index, SkillResult);
+                Results2[index] = SkillResult;
             }
             // RetryCount now points at the first record of the next group. For example, RetryCount
             // 4 and PageIndex 3 give 7, and RetryCount minus PageIndex below gives back 4, the
             // first record of the group just entered.
             RetryCount += PageIndex;
-            if (RetryCount < SharedHolder039.Invoke(Results2))
+            if (RetryCount < Results2.Count)
             {
-                Functions.MainFunctions.Skillsresults nextResult = SharedHolder0672.Invoke(Results2, RetryCount);
+                Functions.MainFunctions.Skillsresults nextResult = Results2[RetryCount];
                 string nextItem = nextResult.ItemValue;
-                Functions.MainFunctions.Skillsresults previousResult = SharedHolder0672.Invoke(Results2, RetryCount - PageIndex);
+                Functions.MainFunctions.Skillsresults previousResult = Results2[RetryCount - PageIndex];
                 // Compares the next group's ItemValue with that of the first record of the
                 // finished group. When SharedHolder021 accepts the pair, IsResultsLoaded is
                 // reassigned; otherwise it keeps its earlier value.
-                if (SharedHolder021.Call(nextItem, previousResult.ItemValue))
+                if (nextItem != previousResult.ItemValue)
                 {
                     IsResultsLoaded = ResourceBlobReader.ReadInt32(4264) != 0;
                 }
@@ -630,12 +631,12 @@ namespace App.Automation
                 IsLoginPending = ResourceBlobReader.ReadInt32(4276) != 0;
                 // completionCallback receives this and DocumentCompletedHolder084.DocumentArgs,
                 // not the arguments of the current event.
-                ProtectedSingleton113.Invoke(completionCallback, this, DocumentCompletedHolder084.DocumentArgs);
+                completionCallback(this, null);
                 return;
             }
             // No records remain. A final status text goes to SharedHolder134, HasError is assigned
             // from a stored value, and no callback is invoked.
-            SharedHolder134.Call(this, StringResourceReader.ReadString(7558));
+            MainFunctions.ExportMessage(this, StringResourceReader.ReadString(7558));
             HasError = ResourceBlobReader.ReadInt32(4280) != 0;
 		}
     }

@@ -12,6 +12,7 @@ namespace App.Automation
 {
     using System;
     using System.Collections.Generic;
+    using System.Globalization;
     using System.Linq;
     using System.Windows.Forms;
     using Functions;
@@ -30,9 +31,9 @@ namespace App.Automation
             // against DocumentHolder.Document, or SharedHolder068 matches the derived value
             // against ElementHolder.Element, the method reports an error through SharedHolder088,
             // assigns HasError and stops, leaving every stage flag untouched.
-            if (SharedHolder107.Call(ProtectedSingleton121.Invoke(this.Browser), DocumentHolder.Document) || SharedHolder068.Call(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(this.Browser)), ElementHolder.Element))
+            if (this.Browser.Document == null || this.Browser.Document.Body == null)
             {
-                SharedHolder088.Call(this, (MainFunctions.ErrorsTypes) ResourceBlobReader.ReadInt32(4784));
+                MainFunctions.ExportErrors(this, (MainFunctions.ErrorsTypes) ResourceBlobReader.ReadInt32(4784));
                 this.HasError = ResourceBlobReader.ReadInt32(4788) != 0;
                 return;
             }
@@ -41,15 +42,15 @@ namespace App.Automation
             // same pattern starts the page script in every later stage.
             if (!this.IsSkillsLoaded)
             {
-                SharedHolder134.Call(this, StringResourceReader.ReadString(159));
-                HtmlDocument document = ProtectedSingleton121.Invoke(this.Browser);
+                MainFunctions.ExportMessage(this, StringResourceReader.ReadString(159));
+                HtmlDocument document = this.Browser.Document;
                 string scriptName = StringResourceReader.ReadString(204);
                 // The array size and both slot indexes come from stored values, so the script
                 // arguments are placed exactly where those values say.
-                object[] scriptArgs = ArrayFactory.Create(ResourceBlobReader.ReadInt32(4792));
+                object[] scriptArgs = new object[ResourceBlobReader.ReadInt32(4792)];
                 scriptArgs[ResourceBlobReader.ReadInt32(4796)] = StringResourceReader.ReadString(229);
                 scriptArgs[ResourceBlobReader.ReadInt32(4800)] = StringResourceReader.ReadString(5942);
-                SharedHolder0692.Invoke(document, scriptName, scriptArgs);
+                document.InvokeScript(scriptName, scriptArgs);
                 // Returning straight after the script call leaves the rest of the work for the
                 // next document-completed event. The flag assignment here decides whether that
                 // event skips this stage.
@@ -60,12 +61,12 @@ namespace App.Automation
             // waits for the next page load.
             if (!this.IsSubmitted)
             {
-                HtmlDocument document = ProtectedSingleton121.Invoke(this.Browser);
+                HtmlDocument document = this.Browser.Document;
                 string scriptName = StringResourceReader.ReadString(204);
-                object[] scriptArgs = ArrayFactory.Create(ResourceBlobReader.ReadInt32(4808));
+                object[] scriptArgs = new object[ResourceBlobReader.ReadInt32(4808)];
                 scriptArgs[ResourceBlobReader.ReadInt32(4812)] = StringResourceReader.ReadString(6939);
                 scriptArgs[ResourceBlobReader.ReadInt32(4816)] = string.Empty;
-                SharedHolder0692.Invoke(document, scriptName, scriptArgs);
+                document.InvokeScript(scriptName, scriptArgs);
                 this.IsSubmitted = ResourceBlobReader.ReadInt32(4820) != 0;
                 return;
             }
@@ -75,31 +76,31 @@ namespace App.Automation
             {
                 // Scopes are read only while SharedHolder0362 reports zero for the Scopes list. A
                 // later pass with a filled list skips the read but still assigns IsCancelled.
-                if (SharedHolder0362.Invoke(this.DataSnapshot.Scopes) == 0)
+                if (this.DataSnapshot.Scopes.Count == 0)
                 {
-                    HtmlElementCollection scopeTables = ProtectedSingleton055.Invoke(ProtectedSingleton121.Invoke(this.Browser), StringResourceReader.ReadString(610));
+                    HtmlElementCollection scopeTables = this.Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
                     // Only the first table element that IsScopeSubRow accepts is used, because the
                     // loop body ends with break. The try/finally passes the enumerator to
                     // ProtectedSingleton007 even if reading throws.
-                    IEnumerator<HtmlElement> scopeRows = SharedHolder087.Invoke(Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(scopeTables), IsScopeSubRow));
+                    IEnumerator<HtmlElement> scopeRows = Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(scopeTables), IsScopeSubRow).GetEnumerator();
                     try
                     {
-                        while (SharedHolder1062.Invoke(scopeRows))
+                        while (scopeRows.MoveNext())
                         {
-                            HtmlElement scopeRow = ProtectedSingleton072.Invoke(scopeRows);
+                            HtmlElement scopeRow = scopeRows.Current;
                             int index = ResourceBlobReader.ReadInt32(4824);
                             // The loop walks the child collection that ProtectedSingleton101
                             // returns for the row. It starts at a stored index and steps by a
                             // stored amount while the index stays below the count from
                             // ProtectedSingleton115.
-                            while (index < ProtectedSingleton115.Invoke(ProtectedSingleton101.Invoke(scopeRow)))
+                            while (index < scopeRow.Children.Count)
                             {
-                                this.Scope.SkillsScopeName = ProtectedSingleton128.Invoke(SharedHolder0682.Invoke(ProtectedSingleton101.Invoke(scopeRow), index));
-                                this.Scope.SkillsScopeValue = ProtectedSingleton094.Invoke(SharedHolder0682.Invoke(ProtectedSingleton101.Invoke(scopeRow), index), StringResourceReader.ReadString(499));
+                                this.Scope.SkillsScopeName = scopeRow.Children[index].InnerText;
+                                this.Scope.SkillsScopeValue = scopeRow.Children[index].GetAttribute(StringResourceReader.ReadString(499));
                                 // The shared Scope field is refilled on every pass and then handed
                                 // to ListAppender, so each appended entry takes the name text and
                                 // the attribute named by string 499 from one child.
-                                ListAppender.Invoke(this.DataSnapshot.Scopes, this.Scope);
+                                this.DataSnapshot.Scopes.Add(this.Scope);
                                 index += ResourceBlobReader.ReadInt32(4828);
                             }
                             MainFunctions.AllData data = this.DataSnapshot;
@@ -115,7 +116,7 @@ namespace App.Automation
                     {
                         if (scopeRows != null)
                         {
-                            ProtectedSingleton007.Invoke(scopeRows);
+                            scopeRows.Dispose();
                         }
                     }
                     // The flag is assigned whether or not any scope row was found, so an empty
@@ -127,26 +128,26 @@ namespace App.Automation
             // selects the current class on the page, runs a script and reports the class name.
             if (!this.IsItemsLoaded)
             {
-                HtmlElementCollection classTables = ProtectedSingleton055.Invoke(ProtectedSingleton121.Invoke(this.Browser), StringResourceReader.ReadString(610));
-                IEnumerator<HtmlElement> classCells = SharedHolder087.Invoke(Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(classTables), IsNameCell));
+                HtmlElementCollection classTables = this.Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
+                IEnumerator<HtmlElement> classCells = Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(classTables), IsNameCell).GetEnumerator();
                 try
                 {
-                    while (SharedHolder1062.Invoke(classCells))
+                    while (classCells.MoveNext())
                     {
-                        HtmlElement classCell = ProtectedSingleton072.Invoke(classCells);
+                        HtmlElement classCell = classCells.Current;
                         // The class list is read only on the very first class pass, when ClassPos
                         // is zero and Ditailses is empty. Later passes reuse the stored list and
                         // index it by ClassPos.
-                        if ((this.DataSnapshot.ClassPos == 0) && (SharedHolder0522.Invoke(this.DataSnapshot.Ditailses) == 0))
+                        if ((this.DataSnapshot.ClassPos == 0) && (this.DataSnapshot.Ditailses.Count == 0))
                         {
                             int index = ResourceBlobReader.ReadInt32(4836);
-                            while (index < ProtectedSingleton115.Invoke(ProtectedSingleton101.Invoke(classCell)))
+                            while (index < classCell.Children.Count)
                             {
-                                MainFunctions.ClassDitails details = SharedHolder011.Call();
-                                details.ClassName = ProtectedSingleton128.Invoke(SharedHolder0682.Invoke(ProtectedSingleton101.Invoke(classCell), index));
-                                details.ClassValue = ProtectedSingleton094.Invoke(SharedHolder0682.Invoke(ProtectedSingleton101.Invoke(classCell), index), StringResourceReader.ReadString(499));
+                                MainFunctions.ClassDitails details = new MainFunctions.ClassDitails();
+                                details.ClassName = classCell.Children[index].InnerText;
+                                details.ClassValue = classCell.Children[index].GetAttribute(StringResourceReader.ReadString(499));
                                 this.ClassDetails = details;
-                                ProtectedSingleton058.Invoke(this.DataSnapshot.Ditailses, this.ClassDetails);
+                                this.DataSnapshot.Ditailses.Add(this.ClassDetails);
                                 index += ResourceBlobReader.ReadInt32(4840);
                             }
                         }
@@ -154,13 +155,13 @@ namespace App.Automation
                         // ClassValue of entry ClassPos, which is the same attribute the read above
                         // takes values from. ClassPos must therefore stay below the number of
                         // entries in Ditailses.
-                        SharedHolder059.Invoke(classCell, StringResourceReader.ReadString(499), ProtectedSingleton143.Invoke(this.DataSnapshot.Ditailses, this.DataSnapshot.ClassPos).ClassValue);
-                        HtmlDocument document = ProtectedSingleton121.Invoke(this.Browser);
+                        classCell.SetAttribute(StringResourceReader.ReadString(499), this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].ClassValue);
+                        HtmlDocument document = this.Browser.Document;
                         string scriptName = StringResourceReader.ReadString(204);
-                        object[] scriptArgs = ArrayFactory.Create(ResourceBlobReader.ReadInt32(4844));
+                        object[] scriptArgs = new object[ResourceBlobReader.ReadInt32(4844)];
                         scriptArgs[ResourceBlobReader.ReadInt32(4848)] = StringResourceReader.ReadString(5286);
                         scriptArgs[ResourceBlobReader.ReadInt32(4852)] = string.Empty;
-                        SharedHolder0692.Invoke(document, scriptName, scriptArgs);
+                        document.InvokeScript(scriptName, scriptArgs);
                         break;
                     }
                 }
@@ -168,18 +169,18 @@ namespace App.Automation
                 {
                     if (classCells != null)
                     {
-                        ProtectedSingleton007.Invoke(classCells);
+                        classCells.Dispose();
                     }
                 }
                 // The status message names the class at ClassPos. This lookup runs even when no
                 // cell matched, so a class list left empty stops the run with no_class_available.
-                if (SharedHolder0522.Invoke(this.DataSnapshot.Ditailses) == 0)
+                if (this.DataSnapshot.Ditailses.Count == 0)
                 {
-                    SharedHolder088.Call(this, MainFunctions.ErrorsTypes.no_class_available);
+                    MainFunctions.ExportErrors(this, MainFunctions.ErrorsTypes.no_class_available);
                     this.HasError = true;
                     return;
                 }
-                SharedHolder134.Call(this, SharedHolder018.Call(StringResourceReader.ReadString(11538), ProtectedSingleton143.Invoke(this.DataSnapshot.Ditailses, this.DataSnapshot.ClassPos).ClassName));
+                MainFunctions.ExportMessage(this, StringResourceReader.ReadString(11538) + this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].ClassName);
                 this.IsItemsLoaded = ResourceBlobReader.ReadInt32(4856) != 0;
                 return;
             }
@@ -188,19 +189,19 @@ namespace App.Automation
             // whose text matches it.
             if (!this.IsRoomsLoaded)
             {
-                HtmlElementCollection sectionTables = ProtectedSingleton055.Invoke(ProtectedSingleton121.Invoke(this.Browser), StringResourceReader.ReadString(610));
-                IEnumerator<HtmlElement> sectionCells = SharedHolder087.Invoke(Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(sectionTables), IsValueCell));
+                HtmlElementCollection sectionTables = this.Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
+                IEnumerator<HtmlElement> sectionCells = Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(sectionTables), IsValueCell).GetEnumerator();
                 try
                 {
-                    while (SharedHolder1062.Invoke(sectionCells))
+                    while (sectionCells.MoveNext())
                     {
-                        HtmlElement sectionCell = ProtectedSingleton072.Invoke(sectionCells);
+                        HtmlElement sectionCell = sectionCells.Current;
                         // If the cell has no more children than a stored minimum, this is treated
                         // as an error: it is reported through SharedHolder088, HasError is
                         // assigned, and the method returns before any script runs.
-                        if (ProtectedSingleton115.Invoke(ProtectedSingleton101.Invoke(sectionCell)) <= ResourceBlobReader.ReadInt32(4860))
+                        if (sectionCell.Children.Count <= ResourceBlobReader.ReadInt32(4860))
                         {
-                            SharedHolder088.Call(this, (MainFunctions.ErrorsTypes) ResourceBlobReader.ReadInt32(4864));
+                            MainFunctions.ExportErrors(this, (MainFunctions.ErrorsTypes) ResourceBlobReader.ReadInt32(4864));
                             this.HasError = ResourceBlobReader.ReadInt32(4868) != 0;
                             return;
                         }
@@ -208,9 +209,9 @@ namespace App.Automation
                         // The search stops at the first child whose text SharedHolder044 accepts
                         // against the Sections entry. If no child matches, the loop runs off the
                         // end.
-                        while (index < ProtectedSingleton115.Invoke(ProtectedSingleton101.Invoke(sectionCell)))
+                        while (index < sectionCell.Children.Count)
                         {
-                            if (SharedHolder044.Call(ProtectedSingleton128.Invoke(SharedHolder0682.Invoke(ProtectedSingleton101.Invoke(sectionCell), index)), ProtectedSingleton104.Invoke(this.DataSnapshot.Sections, ProtectedSingleton143.Invoke(this.DataSnapshot.Ditailses, this.DataSnapshot.ClassPos).ClassName)))
+                            if (sectionCell.Children[index].InnerText == this.DataSnapshot.Sections[this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].ClassName])
                             {
                                 break;
                             }
@@ -219,21 +220,21 @@ namespace App.Automation
                         // An index equal to the child count means the search ran to the end
                         // without a match. That is reported as an error, and nothing is written to
                         // the page.
-                        if (ProtectedSingleton115.Invoke(ProtectedSingleton101.Invoke(sectionCell)) == index)
+                        if (sectionCell.Children.Count == index)
                         {
-                            SharedHolder088.Call(this, (MainFunctions.ErrorsTypes) ResourceBlobReader.ReadInt32(4880));
+                            MainFunctions.ExportErrors(this, (MainFunctions.ErrorsTypes) ResourceBlobReader.ReadInt32(4880));
                             this.HasError = ResourceBlobReader.ReadInt32(4884) != 0;
                             return;
                         }
                         // The value attribute of the matching child is copied onto the cell
                         // itself, so the page script receives the selected section.
-                        SharedHolder059.Invoke(sectionCell, StringResourceReader.ReadString(499), ProtectedSingleton094.Invoke(SharedHolder0682.Invoke(ProtectedSingleton101.Invoke(sectionCell), index), StringResourceReader.ReadString(499)));
-                        HtmlDocument document = ProtectedSingleton121.Invoke(this.Browser);
+                        sectionCell.SetAttribute(StringResourceReader.ReadString(499), sectionCell.Children[index].GetAttribute(StringResourceReader.ReadString(499)));
+                        HtmlDocument document = this.Browser.Document;
                         string scriptName = StringResourceReader.ReadString(204);
-                        object[] scriptArgs = ArrayFactory.Create(ResourceBlobReader.ReadInt32(4888));
+                        object[] scriptArgs = new object[ResourceBlobReader.ReadInt32(4888)];
                         scriptArgs[ResourceBlobReader.ReadInt32(4892)] = StringResourceReader.ReadString(5383);
                         scriptArgs[ResourceBlobReader.ReadInt32(4896)] = string.Empty;
-                        SharedHolder0692.Invoke(document, scriptName, scriptArgs);
+                        document.InvokeScript(scriptName, scriptArgs);
                         break;
                     }
                 }
@@ -241,7 +242,7 @@ namespace App.Automation
                 {
                     if (sectionCells != null)
                     {
-                        ProtectedSingleton007.Invoke(sectionCells);
+                        sectionCells.Dispose();
                     }
                 }
                 this.IsRoomsLoaded = ResourceBlobReader.ReadInt32(4900) != 0;
@@ -252,41 +253,41 @@ namespace App.Automation
             // ends the class loop.
             if (!this.IsClassLoaded)
             {
-                HtmlElementCollection roomTables = ProtectedSingleton055.Invoke(ProtectedSingleton121.Invoke(this.Browser), StringResourceReader.ReadString(610));
-                IEnumerator<HtmlElement> roomCells = SharedHolder087.Invoke(Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(roomTables), IsTotalCell));
+                HtmlElementCollection roomTables = this.Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
+                IEnumerator<HtmlElement> roomCells = Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(roomTables), IsTotalCell).GetEnumerator();
                 try
                 {
-                    while (SharedHolder1062.Invoke(roomCells))
+                    while (roomCells.MoveNext())
                     {
-                        HtmlElement roomCell = ProtectedSingleton072.Invoke(roomCells);
+                        HtmlElement roomCell = roomCells.Current;
                         // Rooms for a class are read only when RoomPos is zero and that class's
                         // RoomsInfos list is empty. Each class keeps its own room list.
-                        if ((this.DataSnapshot.RoomPos == 0) && (ProtectedSingleton048.Invoke(ProtectedSingleton143.Invoke(this.DataSnapshot.Ditailses, this.DataSnapshot.ClassPos).RoomsInfos) == 0))
+                        if ((this.DataSnapshot.RoomPos == 0) && (this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].RoomsInfos.Count == 0))
                         {
                             int index = ResourceBlobReader.ReadInt32(4904);
-                            while (index < ProtectedSingleton115.Invoke(ProtectedSingleton101.Invoke(roomCell)))
+                            while (index < roomCell.Children.Count)
                             {
                                 // The shared Rooms field is passed by reference to SharedHolder027
                                 // before each fill. It is then appended to the current class's
                                 // RoomsInfos.
-                                SharedHolder027.Call(ref this.Rooms);
-                                this.Rooms.RoomName = ProtectedSingleton128.Invoke(SharedHolder0682.Invoke(ProtectedSingleton101.Invoke(roomCell), index));
-                                this.Rooms.RoomValue = ProtectedSingleton094.Invoke(SharedHolder0682.Invoke(ProtectedSingleton101.Invoke(roomCell), index), StringResourceReader.ReadString(499));
-                                ProtectedSingleton125.Invoke(ProtectedSingleton143.Invoke(this.DataSnapshot.Ditailses, this.DataSnapshot.ClassPos).RoomsInfos, this.Rooms);
+                                this.Rooms = new MainFunctions.RoomsInfo();
+                                this.Rooms.RoomName = roomCell.Children[index].InnerText;
+                                this.Rooms.RoomValue = roomCell.Children[index].GetAttribute(StringResourceReader.ReadString(499));
+                                this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].RoomsInfos.Add(this.Rooms);
                                 index += ResourceBlobReader.ReadInt32(4908);
                             }
                         }
                         // This branch is taken when the current class still has no rooms after the
                         // read. It skips the page write entirely, and every path through it ends
                         // with ProcessDocument and a return.
-                        if (ProtectedSingleton048.Invoke(ProtectedSingleton143.Invoke(this.DataSnapshot.Ditailses, this.DataSnapshot.ClassPos).RoomsInfos) == 0)
+                        if (this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].RoomsInfos.Count == 0)
                         {
                             // This branch handles the last class: ClassPos is at least the
                             // Ditailses count minus a stored amount. It reassigns seven stage
                             // flags and hands control to ProcessDocument with the stored
                             // DocumentCompletedHolder084 arguments instead of waiting for a page
                             // load.
-                            if (this.DataSnapshot.ClassPos >= (SharedHolder0522.Invoke(this.DataSnapshot.Ditailses) - ResourceBlobReader.ReadInt32(4912)))
+                            if (this.DataSnapshot.ClassPos >= (this.DataSnapshot.Ditailses.Count - ResourceBlobReader.ReadInt32(4912)))
                             {
                                 this.IsClassLoaded = ResourceBlobReader.ReadInt32(4940) != 0;
                                 this.IsResultsLoaded = ResourceBlobReader.ReadInt32(4944) != 0;
@@ -295,7 +296,7 @@ namespace App.Automation
                                 this.IsTimedOut = ResourceBlobReader.ReadInt32(4956) != 0;
                                 this.IsPaused = ResourceBlobReader.ReadInt32(4960) != 0;
                                 this.IsLoginPending = ResourceBlobReader.ReadInt32(4964) != 0;
-                                this.ProcessDocument(this, DocumentCompletedHolder084.DocumentArgs);
+                                this.ProcessDocument(this, null);
                                 return;
                             }
                             // For any other class, ClassPos moves forward and RoomPos and ItemPos
@@ -308,18 +309,18 @@ namespace App.Automation
                             this.IsItemsLoaded = ResourceBlobReader.ReadInt32(4928) != 0;
                             this.IsRoomsLoaded = ResourceBlobReader.ReadInt32(4932) != 0;
                             this.IsClassLoaded = ResourceBlobReader.ReadInt32(4936) != 0;
-                            this.ProcessDocument(this, DocumentCompletedHolder084.DocumentArgs);
+                            this.ProcessDocument(this, null);
                             return;
                         }
                         // The RoomValue at RoomPos is written onto the cell. RoomPos must
                         // therefore stay below the count of the current class's RoomsInfos.
-                        SharedHolder059.Invoke(roomCell, StringResourceReader.ReadString(499), ProtectedSingleton056.Invoke(ProtectedSingleton143.Invoke(this.DataSnapshot.Ditailses, this.DataSnapshot.ClassPos).RoomsInfos, this.DataSnapshot.RoomPos).RoomValue);
-                        HtmlDocument document = ProtectedSingleton121.Invoke(this.Browser);
+                        roomCell.SetAttribute(StringResourceReader.ReadString(499), this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].RoomsInfos[this.DataSnapshot.RoomPos].RoomValue);
+                        HtmlDocument document = this.Browser.Document;
                         string scriptName = StringResourceReader.ReadString(204);
-                        object[] scriptArgs = ArrayFactory.Create(ResourceBlobReader.ReadInt32(4968));
+                        object[] scriptArgs = new object[ResourceBlobReader.ReadInt32(4968)];
                         scriptArgs[ResourceBlobReader.ReadInt32(4972)] = StringResourceReader.ReadString(11269);
                         scriptArgs[ResourceBlobReader.ReadInt32(4976)] = string.Empty;
-                        SharedHolder0692.Invoke(document, scriptName, scriptArgs);
+                        document.InvokeScript(scriptName, scriptArgs);
                         break;
                     }
                 }
@@ -327,7 +328,7 @@ namespace App.Automation
                 {
                     if (roomCells != null)
                     {
-                        ProtectedSingleton007.Invoke(roomCells);
+                        roomCells.Dispose();
                     }
                 }
                 // This flag is reached only after the room write path or when no cell matched. The
@@ -340,45 +341,45 @@ namespace App.Automation
             // reported together.
             if (!this.IsResultsLoaded)
             {
-                HtmlElementCollection itemTables = ProtectedSingleton055.Invoke(ProtectedSingleton121.Invoke(this.Browser), StringResourceReader.ReadString(610));
-                IEnumerator<HtmlElement> itemCells = SharedHolder087.Invoke(Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(itemTables), IsCountCell));
+                HtmlElementCollection itemTables = this.Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
+                IEnumerator<HtmlElement> itemCells = Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(itemTables), IsCountCell).GetEnumerator();
                 try
                 {
-                    while (SharedHolder1062.Invoke(itemCells))
+                    while (itemCells.MoveNext())
                     {
-                        HtmlElement itemCell = ProtectedSingleton072.Invoke(itemCells);
+                        HtmlElement itemCell = itemCells.Current;
                         // The read runs only when ItemPos is zero and the current class's Items
                         // list is empty, so returning to the same class later does not add
                         // duplicate items.
-                        if ((this.DataSnapshot.ItemPos == 0) && (SharedHolder104.Invoke(ProtectedSingleton143.Invoke(this.DataSnapshot.Ditailses, this.DataSnapshot.ClassPos).Items) == 0))
+                        if ((this.DataSnapshot.ItemPos == 0) && (this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].Items.Count == 0))
                         {
                             int index = ResourceBlobReader.ReadInt32(4984);
-                            while (index < ProtectedSingleton115.Invoke(ProtectedSingleton101.Invoke(itemCell)))
+                            while (index < itemCell.Children.Count)
                             {
-                                SharedHolder110.Call(ref this.Items);
-                                this.Items.ItemName = ProtectedSingleton128.Invoke(SharedHolder0682.Invoke(ProtectedSingleton101.Invoke(itemCell), index));
-                                this.Items.ItemValue = ProtectedSingleton094.Invoke(SharedHolder0682.Invoke(ProtectedSingleton101.Invoke(itemCell), index), StringResourceReader.ReadString(499));
-                                ProtectedSingleton044.Invoke(ProtectedSingleton143.Invoke(this.DataSnapshot.Ditailses, this.DataSnapshot.ClassPos).Items, this.Items);
+                                this.Items = new MainFunctions.ItemsInfo();
+                                this.Items.ItemName = itemCell.Children[index].InnerText;
+                                this.Items.ItemValue = itemCell.Children[index].GetAttribute(StringResourceReader.ReadString(499));
+                                this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].Items.Add(this.Items);
                                 index += ResourceBlobReader.ReadInt32(4988);
                             }
                         }
                         // A class with no item to select stops the run with NoData, as an empty
                         // subject list does.
-                        if (SharedHolder104.Invoke(ProtectedSingleton143.Invoke(this.DataSnapshot.Ditailses, this.DataSnapshot.ClassPos).Items) == 0)
+                        if (this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].Items.Count == 0)
                         {
-                            SharedHolder088.Call(this, MainFunctions.ErrorsTypes.NoData);
+                            MainFunctions.ExportErrors(this, MainFunctions.ErrorsTypes.NoData);
                             this.HasError = true;
                             return;
                         }
                         // ItemPos indexes the current class's Items, so the write needs at least
                         // ItemPos + 1 items.
-                        SharedHolder059.Invoke(itemCell, StringResourceReader.ReadString(499), SharedHolder032.Invoke(ProtectedSingleton143.Invoke(this.DataSnapshot.Ditailses, this.DataSnapshot.ClassPos).Items, this.DataSnapshot.ItemPos).ItemValue);
-                        HtmlDocument document = ProtectedSingleton121.Invoke(this.Browser);
+                        itemCell.SetAttribute(StringResourceReader.ReadString(499), this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].Items[this.DataSnapshot.ItemPos].ItemValue);
+                        HtmlDocument document = this.Browser.Document;
                         string scriptName = StringResourceReader.ReadString(204);
-                        object[] scriptArgs = ArrayFactory.Create(ResourceBlobReader.ReadInt32(4992));
+                        object[] scriptArgs = new object[ResourceBlobReader.ReadInt32(4992)];
                         scriptArgs[ResourceBlobReader.ReadInt32(4996)] = StringResourceReader.ReadString(7026);
                         scriptArgs[ResourceBlobReader.ReadInt32(5000)] = string.Empty;
-                        SharedHolder0692.Invoke(document, scriptName, scriptArgs);
+                        document.InvokeScript(scriptName, scriptArgs);
                         break;
                     }
                 }
@@ -386,12 +387,12 @@ namespace App.Automation
                 {
                     if (itemCells != null)
                     {
-                        ProtectedSingleton007.Invoke(itemCells);
+                        itemCells.Dispose();
                     }
                 }
                 // The message joins fixed strings 11538 and 11579 with the class name and the item
                 // name taken at ClassPos and ItemPos.
-                SharedHolder134.Call(this, MessageBuilder.Call(StringResourceReader.ReadString(11538), ProtectedSingleton143.Invoke(this.DataSnapshot.Ditailses, this.DataSnapshot.ClassPos).ClassName, StringResourceReader.ReadString(11579), SharedHolder032.Invoke(ProtectedSingleton143.Invoke(this.DataSnapshot.Ditailses, this.DataSnapshot.ClassPos).Items, this.DataSnapshot.ItemPos).ItemName));
+                MainFunctions.ExportMessage(this, StringResourceReader.ReadString(11538) + this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].ClassName + StringResourceReader.ReadString(11579) + this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].Items[this.DataSnapshot.ItemPos].ItemName);
                 this.IsResultsLoaded = ResourceBlobReader.ReadInt32(5004) != 0;
                 return;
             }
@@ -400,23 +401,23 @@ namespace App.Automation
             // the result of PeriodSource.
             if (!this.IsScopeLoaded)
             {
-                HtmlElementCollection periodTables = ProtectedSingleton055.Invoke(ProtectedSingleton121.Invoke(this.Browser), StringResourceReader.ReadString(610));
-                IEnumerator<HtmlElement> periodRows = SharedHolder087.Invoke(Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(periodTables), IsPeriodRowAlt));
+                HtmlElementCollection periodTables = this.Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
+                IEnumerator<HtmlElement> periodRows = Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(periodTables), IsPeriodRowAlt).GetEnumerator();
                 try
                 {
-                    while (SharedHolder1062.Invoke(periodRows))
+                    while (periodRows.MoveNext())
                     {
-                        HtmlElement periodRow = ProtectedSingleton072.Invoke(periodRows);
+                        HtmlElement periodRow = periodRows.Current;
                         // A local copy of the position is passed by reference, so anything
                         // SharedHolder065 does to period does not change DataSnapshot.PeriodPos.
                         int period = this.DataSnapshot.PeriodPos + ResourceBlobReader.ReadInt32(5008);
-                        SharedHolder059.Invoke(periodRow, StringResourceReader.ReadString(499), SharedHolder065.Call(ref period, PeriodSource.Call()));
-                        HtmlDocument document = ProtectedSingleton121.Invoke(this.Browser);
+                        periodRow.SetAttribute(StringResourceReader.ReadString(499), period.ToString(CultureInfo.InvariantCulture));
+                        HtmlDocument document = this.Browser.Document;
                         string scriptName = StringResourceReader.ReadString(204);
-                        object[] scriptArgs = ArrayFactory.Create(ResourceBlobReader.ReadInt32(5012));
+                        object[] scriptArgs = new object[ResourceBlobReader.ReadInt32(5012)];
                         scriptArgs[ResourceBlobReader.ReadInt32(5016)] = StringResourceReader.ReadString(7093);
                         scriptArgs[ResourceBlobReader.ReadInt32(5020)] = string.Empty;
-                        SharedHolder0692.Invoke(document, scriptName, scriptArgs);
+                        document.InvokeScript(scriptName, scriptArgs);
                         break;
                     }
                 }
@@ -424,7 +425,7 @@ namespace App.Automation
                 {
                     if (periodRows != null)
                     {
-                        ProtectedSingleton007.Invoke(periodRows);
+                        periodRows.Dispose();
                     }
                 }
                 this.IsScopeLoaded = ResourceBlobReader.ReadInt32(5024) != 0;
@@ -434,31 +435,31 @@ namespace App.Automation
             // current item, then advances period, item or class and re-enters, or finishes.
             if (!this.IsLoginPending)
             {
-                HtmlElementCollection levelTables = ProtectedSingleton055.Invoke(ProtectedSingleton121.Invoke(this.Browser), StringResourceReader.ReadString(610));
-                IEnumerator<HtmlElement> levelRows = SharedHolder087.Invoke(Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(levelTables), IsLevelRowAlt));
+                HtmlElementCollection levelTables = this.Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
+                IEnumerator<HtmlElement> levelRows = Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(levelTables), IsLevelRowAlt).GetEnumerator();
                 try
                 {
-                    while (SharedHolder1062.Invoke(levelRows))
+                    while (levelRows.MoveNext())
                     {
-                        HtmlElement levelRow = ProtectedSingleton072.Invoke(levelRows);
+                        HtmlElement levelRow = levelRows.Current;
                         int index = ResourceBlobReader.ReadInt32(5028);
                         // For each child, the shared Skills field is cleared of its name and
                         // stamped with the current PeriodPos. ParseSkill then fills it from the
                         // child text, and Require and SkillValue are taken from the child's
                         // attributes.
-                        while (index < ProtectedSingleton115.Invoke(ProtectedSingleton101.Invoke(levelRow)))
+                        while (index < levelRow.Children.Count)
                         {
                             this.Skills.SkillName = string.Empty;
                             this.Skills.Period = this.DataSnapshot.PeriodPos;
-                            ParseSkill(ProtectedSingleton128.Invoke(SharedHolder0682.Invoke(ProtectedSingleton101.Invoke(levelRow), index)), ref this.Skills);
+                            ParseSkill(levelRow.Children[index].InnerText, ref this.Skills);
                             // Require is the result of ProtectedSingleton029, which compares the
                             // child's derived value with string 11607.
-                            this.Skills.Require = ProtectedSingleton029.Invoke(ProtectedSingleton141.Invoke(SharedHolder1072.Invoke(SharedHolder0682.Invoke(ProtectedSingleton101.Invoke(levelRow), index))), StringResourceReader.ReadString(11607));
-                            this.Skills.SkillValue = ProtectedSingleton094.Invoke(SharedHolder0682.Invoke(ProtectedSingleton101.Invoke(levelRow), index), StringResourceReader.ReadString(499));
-                            MainFunctions.ItemsInfo item = SharedHolder032.Invoke(ProtectedSingleton143.Invoke(this.DataSnapshot.Ditailses, this.DataSnapshot.ClassPos).Items, this.DataSnapshot.ItemPos);
+                            this.Skills.Require = ProtectedSingleton141.Invoke(levelRow.Children[index].InnerText).Contains(StringResourceReader.ReadString(11607));
+                            this.Skills.SkillValue = levelRow.Children[index].GetAttribute(StringResourceReader.ReadString(499));
+                            MainFunctions.ItemsInfo item = this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].Items[this.DataSnapshot.ItemPos];
                             // The item is fetched into a local variable and passed by reference to
                             // SharedHolder073 along with the filled Skills.
-                            SharedHolder073.Call(ref item, this.Skills);
+                            item.AddSkill(this.Skills);
                             index += ResourceBlobReader.ReadInt32(5032);
                         }
                         break;
@@ -468,7 +469,7 @@ namespace App.Automation
                 {
                     if (levelRows != null)
                     {
-                        ProtectedSingleton007.Invoke(levelRows);
+                        levelRows.Dispose();
                     }
                 }
                 // Both flags are assigned before any re-entry, so the next ScanPage call runs the
@@ -481,7 +482,7 @@ namespace App.Automation
                 {
                     MainFunctions.AllData periodData = this.DataSnapshot;
                     periodData.PeriodPos = (byte) (periodData.PeriodPos + ResourceBlobReader.ReadInt32(5048));
-                    this.ScanPage(this, DocumentCompletedHolder084.DocumentArgs);
+                    this.ScanPage(this, null);
                     return;
                 }
                 this.IsResultsLoaded = ResourceBlobReader.ReadInt32(5052) != 0;
@@ -489,17 +490,17 @@ namespace App.Automation
                 // Once periods are done, PeriodPos is reset. If more items remain after ItemPos,
                 // ItemPos advances and ScanPage re-enters with IsResultsLoaded reassigned, so the
                 // item stage runs again.
-                if ((SharedHolder104.Invoke(ProtectedSingleton143.Invoke(this.DataSnapshot.Ditailses, this.DataSnapshot.ClassPos).Items) - ResourceBlobReader.ReadInt32(5060)) > this.DataSnapshot.ItemPos)
+                if ((this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].Items.Count - ResourceBlobReader.ReadInt32(5060)) > this.DataSnapshot.ItemPos)
                 {
                     MainFunctions.AllData itemData = this.DataSnapshot;
                     itemData.ItemPos = (byte) (itemData.ItemPos + ResourceBlobReader.ReadInt32(5064));
-                    this.ScanPage(this, DocumentCompletedHolder084.DocumentArgs);
+                    this.ScanPage(this, null);
                     return;
                 }
                 // After the last item, the next class is chosen if one remains. ClassPos advances,
                 // RoomPos and ItemPos are reset, and the class-level flags are reassigned so the
                 // section and room stages repeat.
-                if (this.DataSnapshot.ClassPos < (SharedHolder0522.Invoke(this.DataSnapshot.Ditailses) - ResourceBlobReader.ReadInt32(5068)))
+                if (this.DataSnapshot.ClassPos < (this.DataSnapshot.Ditailses.Count - ResourceBlobReader.ReadInt32(5068)))
                 {
                     MainFunctions.AllData classData = this.DataSnapshot;
                     classData.ClassPos = (byte) (classData.ClassPos + ResourceBlobReader.ReadInt32(5072));
@@ -508,7 +509,7 @@ namespace App.Automation
                     this.IsItemsLoaded = ResourceBlobReader.ReadInt32(5084) != 0;
                     this.IsRoomsLoaded = ResourceBlobReader.ReadInt32(5088) != 0;
                     this.IsClassLoaded = ResourceBlobReader.ReadInt32(5092) != 0;
-                    this.ScanPage(this, DocumentCompletedHolder084.DocumentArgs);
+                    this.ScanPage(this, null);
                     return;
                 }
                 // This line is reached only after the last period, item and class. The final value
@@ -523,7 +524,7 @@ namespace App.Automation
             }
             // Fixed text 11628 is reported through SharedHolder134, and HasError is assigned from
             // a stored value.
-            SharedHolder134.Call(this, StringResourceReader.ReadString(11628));
+            MainFunctions.ExportMessage(this, StringResourceReader.ReadString(11628));
             this.HasError = ResourceBlobReader.ReadInt32(5100) != 0;
         }
     }

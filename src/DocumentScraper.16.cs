@@ -10,6 +10,7 @@
  */
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
 using Functions;
@@ -29,9 +30,9 @@ namespace App.Automation
             // Either check on the current document or its element ends the call. An error type
             // goes to SharedHolder088 and HasError is reassigned before any stage flag is looked
             // at.
-            if (SharedHolder107.Call(ProtectedSingleton121.Invoke(this.Browser), DocumentHolder.Document) || SharedHolder068.Call(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(this.Browser)), ElementHolder.Element))
+            if (this.Browser.Document == null || this.Browser.Document.Body == null)
             {
-                SharedHolder088.Call(this, (MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(5104));
+                MainFunctions.ExportErrors(this, (MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(5104));
                 this.HasError = ResourceBlobReader.ReadInt32(5108) != 0;
                 return;
             }
@@ -39,15 +40,15 @@ namespace App.Automation
             // with an argument array whose length and slot indexes come from ResourceBlobReader.
             if (!this.IsSkillsLoaded)
             {
-                SharedHolder134.Call(this, StringResourceReader.ReadString(159));
-                HtmlDocument document = ProtectedSingleton121.Invoke(this.Browser);
+                MainFunctions.ExportMessage(this, StringResourceReader.ReadString(159));
+                HtmlDocument document = this.Browser.Document;
                 // Every stage in this handler calls the same script name. The stages differ only
                 // in the strings placed in the argument array.
                 string scriptName = StringResourceReader.ReadString(204);
-                object[] array = ArrayFactory.Create(ResourceBlobReader.ReadInt32(5112));
+                object[] array = new object[ResourceBlobReader.ReadInt32(5112)];
                 array[ResourceBlobReader.ReadInt32(5116)] = StringResourceReader.ReadString(229);
                 array[ResourceBlobReader.ReadInt32(5120)] = StringResourceReader.ReadString(5942);
-                SharedHolder0692.Invoke(document, scriptName, array);
+                document.InvokeScript(scriptName, array);
                 this.IsSkillsLoaded = ResourceBlobReader.ReadInt32(5124) != 0;
                 return;
             }
@@ -55,12 +56,12 @@ namespace App.Automation
             // and no progress message is posted.
             if (!this.IsSubmitted)
             {
-                HtmlDocument document = ProtectedSingleton121.Invoke(this.Browser);
+                HtmlDocument document = this.Browser.Document;
                 string scriptName = StringResourceReader.ReadString(204);
-                object[] array2 = ArrayFactory.Create(ResourceBlobReader.ReadInt32(5128));
+                object[] array2 = new object[ResourceBlobReader.ReadInt32(5128)];
                 array2[ResourceBlobReader.ReadInt32(5132)] = StringResourceReader.ReadString(6939);
                 array2[ResourceBlobReader.ReadInt32(5136)] = string.Empty;
-                SharedHolder0692.Invoke(document, scriptName, array2);
+                document.InvokeScript(scriptName, array2);
                 this.IsSubmitted = ResourceBlobReader.ReadInt32(5140) != 0;
                 return;
             }
@@ -68,9 +69,9 @@ namespace App.Automation
             // once per DataSnapshot. The flag is reassigned even when no element matched.
             if (!this.IsCancelled)
             {
-                if (SharedHolder0362.Invoke(this.DataSnapshot.Scopes) == 0)
+                if (this.DataSnapshot.Scopes.Count == 0)
                 {
-                    HtmlElementCollection elementsByTagName = ProtectedSingleton055.Invoke(ProtectedSingleton121.Invoke(this.Browser), StringResourceReader.ReadString(610));
+                    HtmlElementCollection elementsByTagName = this.Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
                     IEnumerable<HtmlElement> source = Enumerable.Cast<HtmlElement>(elementsByTagName);
                     // The predicate delegate is created on first use and cached, so later loads
                     // reuse the same instance. The same caching is done for each stage's matcher
@@ -79,23 +80,23 @@ namespace App.Automation
                     {
                         MatchElement237 = new Func<HtmlElement, bool>(IsScopeRowAlt);
                     }
-                    IEnumerator<HtmlElement> enumerator = SharedHolder087.Invoke(Enumerable.Where<HtmlElement>(source, MatchElement237));
+                    IEnumerator<HtmlElement> enumerator = Enumerable.Where<HtmlElement>(source, MatchElement237).GetEnumerator();
                     // The try/finally disposes the enumerator the way a foreach would. Only the
                     // first matching element is used, because the code tests MoveNext with if
                     // rather than while.
                     try
                     {
-                        if (SharedHolder1062.Invoke(enumerator))
+                        if (enumerator.MoveNext())
                         {
-                            HtmlElement current = ProtectedSingleton072.Invoke(enumerator);
+                            HtmlElement current = enumerator.Current;
                             // The start index and step both come from ResourceBlobReader. Each
                             // child position in that range yields one scope name and value, which
                             // are written into the shared Scope field before it is appended.
-                            for (int i = ResourceBlobReader.ReadInt32(5144); i < ProtectedSingleton115.Invoke(ProtectedSingleton101.Invoke(current)); i += ResourceBlobReader.ReadInt32(5148))
+                            for (int i = ResourceBlobReader.ReadInt32(5144); i < current.Children.Count; i += ResourceBlobReader.ReadInt32(5148))
                             {
-                                this.Scope.SkillsScopeName = ProtectedSingleton128.Invoke(SharedHolder0682.Invoke(ProtectedSingleton101.Invoke(current), i));
-                                this.Scope.SkillsScopeValue = ProtectedSingleton094.Invoke(SharedHolder0682.Invoke(ProtectedSingleton101.Invoke(current), i), StringResourceReader.ReadString(499));
-                                ListAppender.Invoke(this.DataSnapshot.Scopes, this.Scope);
+                                this.Scope.SkillsScopeName = current.Children[i].InnerText;
+                                this.Scope.SkillsScopeValue = current.Children[i].GetAttribute(StringResourceReader.ReadString(499));
+                                this.DataSnapshot.Scopes.Add(this.Scope);
                             }
                             if (ScopeValue3 == null)
                             {
@@ -111,7 +112,7 @@ namespace App.Automation
                     {
                         if (enumerator != null)
                         {
-                            ProtectedSingleton007.Invoke(enumerator);
+                            enumerator.Dispose();
                         }
                     }
                     // This block has no return, so the same call continues into the class selector
@@ -123,66 +124,66 @@ namespace App.Automation
             // script.
             if (!this.IsItemsLoaded)
             {
-                HtmlElementCollection elementsByTagName2 = ProtectedSingleton055.Invoke(ProtectedSingleton121.Invoke(this.Browser), StringResourceReader.ReadString(610));
+                HtmlElementCollection elementsByTagName2 = this.Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
                 IEnumerable<HtmlElement> source2 = Enumerable.Cast<HtmlElement>(elementsByTagName2);
                 if (MatchElement238 == null)
                 {
                     MatchElement238 = new Func<HtmlElement, bool>(IsNameCellAlt);
                 }
-                IEnumerator<HtmlElement> enumerator2 = SharedHolder087.Invoke(Enumerable.Where<HtmlElement>(source2, MatchElement238));
+                IEnumerator<HtmlElement> enumerator2 = Enumerable.Where<HtmlElement>(source2, MatchElement238).GetEnumerator();
                 try
                 {
-                    if (SharedHolder1062.Invoke(enumerator2))
+                    if (enumerator2.MoveNext())
                     {
-                        HtmlElement current2 = ProtectedSingleton072.Invoke(enumerator2);
+                        HtmlElement current2 = enumerator2.Current;
                         // The class list is built only for the first class and only while it is
                         // empty. Later visits to this stage reuse the stored list and just select
                         // the entry at ClassPos.
                         if (this.DataSnapshot.ClassPos == 0)
                         {
-                            if (SharedHolder0522.Invoke(this.DataSnapshot.Ditailses) == 0)
+                            if (this.DataSnapshot.Ditailses.Count == 0)
                             {
-                                for (int j = ResourceBlobReader.ReadInt32(5156); j < ProtectedSingleton115.Invoke(ProtectedSingleton101.Invoke(current2)); j += ResourceBlobReader.ReadInt32(5160))
+                                for (int j = ResourceBlobReader.ReadInt32(5156); j < current2.Children.Count; j += ResourceBlobReader.ReadInt32(5160))
                                 {
                                     // Each child gets a fresh ClassDitails from SharedHolder011.
                                     // It is also stored in ClassDetails before being added, so
                                     // that field always holds the last class read.
-                                    MainFunctions.ClassDitails ditails = SharedHolder011.Call();
-                                    ditails.ClassName = ProtectedSingleton128.Invoke(SharedHolder0682.Invoke(ProtectedSingleton101.Invoke(current2), j));
-                                    ditails.ClassValue = ProtectedSingleton094.Invoke(SharedHolder0682.Invoke(ProtectedSingleton101.Invoke(current2), j), StringResourceReader.ReadString(499));
+                                    MainFunctions.ClassDitails ditails = new MainFunctions.ClassDitails();
+                                    ditails.ClassName = current2.Children[j].InnerText;
+                                    ditails.ClassValue = current2.Children[j].GetAttribute(StringResourceReader.ReadString(499));
                                     this.ClassDetails = ditails;
-                                    ProtectedSingleton058.Invoke(this.DataSnapshot.Ditailses, this.ClassDetails);
+                                    this.DataSnapshot.Ditailses.Add(this.ClassDetails);
                                 }
                             }
                         }
                         // Writes the stored ClassValue of the current class into the matched
                         // element's attribute named by string 499, then runs the script.
-                        SharedHolder059.Invoke(current2, StringResourceReader.ReadString(499), ProtectedSingleton143.Invoke(this.DataSnapshot.Ditailses, this.DataSnapshot.ClassPos).ClassValue);
-                        HtmlDocument document = ProtectedSingleton121.Invoke(this.Browser);
+                        current2.SetAttribute(StringResourceReader.ReadString(499), this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].ClassValue);
+                        HtmlDocument document = this.Browser.Document;
                         string scriptName = StringResourceReader.ReadString(204);
-                        object[] array3 = ArrayFactory.Create(ResourceBlobReader.ReadInt32(5164));
+                        object[] array3 = new object[ResourceBlobReader.ReadInt32(5164)];
                         array3[ResourceBlobReader.ReadInt32(5168)] = StringResourceReader.ReadString(5286);
                         array3[ResourceBlobReader.ReadInt32(5172)] = string.Empty;
-                        SharedHolder0692.Invoke(document, scriptName, array3);
+                        document.InvokeScript(scriptName, array3);
                     }
                 }
                 finally
                 {
                     if (enumerator2 != null)
                     {
-                        ProtectedSingleton007.Invoke(enumerator2);
+                        enumerator2.Dispose();
                     }
                 }
                 // The progress message is built from the current class name and is posted even
                 // when no element matched, so a class list left empty stops the run with
                 // no_class_available.
-                if (SharedHolder0522.Invoke(this.DataSnapshot.Ditailses) == 0)
+                if (this.DataSnapshot.Ditailses.Count == 0)
                 {
-                    SharedHolder088.Call(this, MainFunctions.ErrorsTypes.no_class_available);
+                    MainFunctions.ExportErrors(this, MainFunctions.ErrorsTypes.no_class_available);
                     this.HasError = true;
                     return;
                 }
-                SharedHolder134.Call(this, SharedHolder018.Call(StringResourceReader.ReadString(11538), ProtectedSingleton143.Invoke(this.DataSnapshot.Ditailses, this.DataSnapshot.ClassPos).ClassName));
+                MainFunctions.ExportMessage(this, StringResourceReader.ReadString(11538) + this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].ClassName);
                 this.IsItemsLoaded = ResourceBlobReader.ReadInt32(5176) != 0;
                 return;
             }
@@ -190,24 +191,24 @@ namespace App.Automation
             // current class name and selects that child's value.
             if (!this.IsRoomsLoaded)
             {
-                HtmlElementCollection elementsByTagName3 = ProtectedSingleton055.Invoke(ProtectedSingleton121.Invoke(this.Browser), StringResourceReader.ReadString(610));
+                HtmlElementCollection elementsByTagName3 = this.Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
                 IEnumerable<HtmlElement> source3 = Enumerable.Cast<HtmlElement>(elementsByTagName3);
                 if (MatchElement239 == null)
                 {
                     MatchElement239 = new Func<HtmlElement, bool>(IsValueCellAlt);
                 }
-                IEnumerator<HtmlElement> enumerator3 = SharedHolder087.Invoke(Enumerable.Where<HtmlElement>(source3, MatchElement239));
+                IEnumerator<HtmlElement> enumerator3 = Enumerable.Where<HtmlElement>(source3, MatchElement239).GetEnumerator();
                 try
                 {
-                    if (SharedHolder1062.Invoke(enumerator3))
+                    if (enumerator3.MoveNext())
                     {
-                        HtmlElement current3 = ProtectedSingleton072.Invoke(enumerator3);
+                        HtmlElement current3 = enumerator3.Current;
                         // If the element has no more children than a stored threshold, an error
                         // type is reported and the run stops here. The finally block still
                         // disposes the enumerator.
-                        if (ProtectedSingleton115.Invoke(ProtectedSingleton101.Invoke(current3)) <= ResourceBlobReader.ReadInt32(5180))
+                        if (current3.Children.Count <= ResourceBlobReader.ReadInt32(5180))
                         {
-                            SharedHolder088.Call(this, (MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(5184));
+                            MainFunctions.ExportErrors(this, (MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(5184));
                             this.HasError = ResourceBlobReader.ReadInt32(5188) != 0;
                             return;
                         }
@@ -215,9 +216,9 @@ namespace App.Automation
                         // and no match, k ends at 5, which equals the child count and triggers the
                         // not-found error below.
                         int k = ResourceBlobReader.ReadInt32(5192);
-                        while (k < ProtectedSingleton115.Invoke(ProtectedSingleton101.Invoke(current3)))
+                        while (k < current3.Children.Count)
                         {
-                            if (SharedHolder044.Call(ProtectedSingleton128.Invoke(SharedHolder0682.Invoke(ProtectedSingleton101.Invoke(current3), k)), ProtectedSingleton104.Invoke(this.DataSnapshot.Sections, ProtectedSingleton143.Invoke(this.DataSnapshot.Ditailses, this.DataSnapshot.ClassPos).ClassName)))
+                            if (current3.Children[k].InnerText == this.DataSnapshot.Sections[this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].ClassName])
                             {
                                 break;
                             }
@@ -225,28 +226,28 @@ namespace App.Automation
                         }
                         // When k equals the child count, the loop ran to the end without a break,
                         // so no child matched the section name.
-                        if (ProtectedSingleton115.Invoke(ProtectedSingleton101.Invoke(current3)) == k)
+                        if (current3.Children.Count == k)
                         {
-                            SharedHolder088.Call(this, (MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(5200));
+                            MainFunctions.ExportErrors(this, (MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(5200));
                             this.HasError = ResourceBlobReader.ReadInt32(5204) != 0;
                             return;
                         }
                         // Copies the matched child's attribute value onto the parent element, so
                         // the matched option becomes the element's value.
-                        SharedHolder059.Invoke(current3, StringResourceReader.ReadString(499), ProtectedSingleton094.Invoke(SharedHolder0682.Invoke(ProtectedSingleton101.Invoke(current3), k), StringResourceReader.ReadString(499)));
-                        HtmlDocument document = ProtectedSingleton121.Invoke(this.Browser);
+                        current3.SetAttribute(StringResourceReader.ReadString(499), current3.Children[k].GetAttribute(StringResourceReader.ReadString(499)));
+                        HtmlDocument document = this.Browser.Document;
                         string scriptName = StringResourceReader.ReadString(204);
-                        object[] array = ArrayFactory.Create(ResourceBlobReader.ReadInt32(5208));
+                        object[] array = new object[ResourceBlobReader.ReadInt32(5208)];
                         array[ResourceBlobReader.ReadInt32(5212)] = StringResourceReader.ReadString(5383);
                         array[ResourceBlobReader.ReadInt32(5216)] = string.Empty;
-                        SharedHolder0692.Invoke(document, scriptName, array);
+                        document.InvokeScript(scriptName, array);
                     }
                 }
                 finally
                 {
                     if (enumerator3 != null)
                     {
-                        ProtectedSingleton007.Invoke(enumerator3);
+                        enumerator3.Dispose();
                     }
                 }
                 this.IsRoomsLoaded = ResourceBlobReader.ReadInt32(5220) != 0;
@@ -256,42 +257,42 @@ namespace App.Automation
             // classes that have no rooms, and otherwise selects the room at RoomPos.
             if (!this.IsClassLoaded)
             {
-                HtmlElementCollection elementsByTagName4 = ProtectedSingleton055.Invoke(ProtectedSingleton121.Invoke(this.Browser), StringResourceReader.ReadString(610));
+                HtmlElementCollection elementsByTagName4 = this.Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
                 IEnumerable<HtmlElement> source4 = Enumerable.Cast<HtmlElement>(elementsByTagName4);
                 if (MatchElement240 == null)
                 {
                     MatchElement240 = new Func<HtmlElement, bool>(IsTotalCellAlt);
                 }
-                IEnumerator<HtmlElement> enumerator4 = SharedHolder087.Invoke(Enumerable.Where<HtmlElement>(source4, MatchElement240));
+                IEnumerator<HtmlElement> enumerator4 = Enumerable.Where<HtmlElement>(source4, MatchElement240).GetEnumerator();
                 try
                 {
-                    if (SharedHolder1062.Invoke(enumerator4))
+                    if (enumerator4.MoveNext())
                     {
-                        HtmlElement current4 = ProtectedSingleton072.Invoke(enumerator4);
+                        HtmlElement current4 = enumerator4.Current;
                         // Rooms are read only on the first room of a class and only while that
                         // class's RoomsInfos is empty. Each class keeps its own room list.
                         if (this.DataSnapshot.RoomPos == 0)
                         {
-                            if (ProtectedSingleton048.Invoke(ProtectedSingleton143.Invoke(this.DataSnapshot.Ditailses, this.DataSnapshot.ClassPos).RoomsInfos) == 0)
+                            if (this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].RoomsInfos.Count == 0)
                             {
-                                for (int l = ResourceBlobReader.ReadInt32(5224); l < ProtectedSingleton115.Invoke(ProtectedSingleton101.Invoke(current4)); l += ResourceBlobReader.ReadInt32(5228))
+                                for (int l = ResourceBlobReader.ReadInt32(5224); l < current4.Children.Count; l += ResourceBlobReader.ReadInt32(5228))
                                 {
-                                    SharedHolder027.Call(ref this.Rooms);
-                                    this.Rooms.RoomName = ProtectedSingleton128.Invoke(SharedHolder0682.Invoke(ProtectedSingleton101.Invoke(current4), l));
-                                    this.Rooms.RoomValue = ProtectedSingleton094.Invoke(SharedHolder0682.Invoke(ProtectedSingleton101.Invoke(current4), l), StringResourceReader.ReadString(499));
-                                    ProtectedSingleton125.Invoke(ProtectedSingleton143.Invoke(this.DataSnapshot.Ditailses, this.DataSnapshot.ClassPos).RoomsInfos, this.Rooms);
+                                    this.Rooms = new MainFunctions.RoomsInfo();
+                                    this.Rooms.RoomName = current4.Children[l].InnerText;
+                                    this.Rooms.RoomValue = current4.Children[l].GetAttribute(StringResourceReader.ReadString(499));
+                                    this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].RoomsInfos.Add(this.Rooms);
                                 }
                             }
                         }
                         // An empty room list at this point means the page offered no rooms for
                         // this class, so the class is skipped instead of selecting a room.
-                        if (ProtectedSingleton048.Invoke(ProtectedSingleton143.Invoke(this.DataSnapshot.Ditailses, this.DataSnapshot.ClassPos).RoomsInfos) == 0)
+                        if (this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].RoomsInfos.Count == 0)
                         {
                             // When another class can follow, ClassPos advances and the room and
                             // item positions are reassigned from stored values. The stage flags
                             // are reset so the class, room and room selector stages run again for
                             // the next class.
-                            if (this.DataSnapshot.ClassPos < SharedHolder0522.Invoke(this.DataSnapshot.Ditailses) - ResourceBlobReader.ReadInt32(5232))
+                            if (this.DataSnapshot.ClassPos < this.DataSnapshot.Ditailses.Count - ResourceBlobReader.ReadInt32(5232))
                             {
                                 // The sum is cast back to byte. In an unchecked context, 255 plus
                                 // 1 becomes 0, so more than 256 classes would wrap the position.
@@ -301,7 +302,7 @@ namespace App.Automation
                                 this.IsItemsLoaded = ResourceBlobReader.ReadInt32(5248) != 0;
                                 this.IsRoomsLoaded = ResourceBlobReader.ReadInt32(5252) != 0;
                                 this.IsClassLoaded = ResourceBlobReader.ReadInt32(5256) != 0;
-                                ProtectedSingleton113.Invoke(this.completionCallback, this, DocumentCompletedHolder084.DocumentArgs);
+                                this.completionCallback(this, null);
                                 return;
                             }
                             // The last class has no rooms, so all remaining stage flags are
@@ -313,25 +314,25 @@ namespace App.Automation
                             this.IsTimedOut = ResourceBlobReader.ReadInt32(5276) != 0;
                             this.IsPaused = ResourceBlobReader.ReadInt32(5280) != 0;
                             this.IsLoginPending = ResourceBlobReader.ReadInt32(5284) != 0;
-                            ProtectedSingleton113.Invoke(this.completionCallback, this, DocumentCompletedHolder084.DocumentArgs);
+                            this.completionCallback(this, null);
                             return;
                         }
                         // Selects the room at RoomPos by writing its RoomValue into the element's
                         // attribute, then runs the room script.
-                        SharedHolder059.Invoke(current4, StringResourceReader.ReadString(499), ProtectedSingleton056.Invoke(ProtectedSingleton143.Invoke(this.DataSnapshot.Ditailses, this.DataSnapshot.ClassPos).RoomsInfos, this.DataSnapshot.RoomPos).RoomValue);
-                        HtmlDocument document = ProtectedSingleton121.Invoke(this.Browser);
+                        current4.SetAttribute(StringResourceReader.ReadString(499), this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].RoomsInfos[this.DataSnapshot.RoomPos].RoomValue);
+                        HtmlDocument document = this.Browser.Document;
                         string scriptName = StringResourceReader.ReadString(204);
-                        object[] array2 = ArrayFactory.Create(ResourceBlobReader.ReadInt32(5288));
+                        object[] array2 = new object[ResourceBlobReader.ReadInt32(5288)];
                         array2[ResourceBlobReader.ReadInt32(5292)] = StringResourceReader.ReadString(11269);
                         array2[ResourceBlobReader.ReadInt32(5296)] = string.Empty;
-                        SharedHolder0692.Invoke(document, scriptName, array2);
+                        document.InvokeScript(scriptName, array2);
                     }
                 }
                 finally
                 {
                     if (enumerator4 != null)
                     {
-                        ProtectedSingleton007.Invoke(enumerator4);
+                        enumerator4.Dispose();
                     }
                 }
                 this.IsClassLoaded = ResourceBlobReader.ReadInt32(5300) != 0;
@@ -343,55 +344,55 @@ namespace App.Automation
             if (!this.IsResultsLoaded)
             {
                 bool flag = (byte)ResourceBlobReader.ReadInt32(5304) != 0;
-                HtmlElementCollection elementsByTagName5 = ProtectedSingleton055.Invoke(ProtectedSingleton121.Invoke(this.Browser), StringResourceReader.ReadString(610));
+                HtmlElementCollection elementsByTagName5 = this.Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
                 IEnumerable<HtmlElement> source5 = Enumerable.Cast<HtmlElement>(elementsByTagName5);
                 if (MatchElement241 == null)
                 {
                     MatchElement241 = new Func<HtmlElement, bool>(IsCountCellAlt);
                 }
-                IEnumerator<HtmlElement> enumerator5 = SharedHolder087.Invoke(Enumerable.Where<HtmlElement>(source5, MatchElement241));
+                IEnumerator<HtmlElement> enumerator5 = Enumerable.Where<HtmlElement>(source5, MatchElement241).GetEnumerator();
                 try
                 {
                     // Unlike the other stages, this one loops over every matching element. It
                     // breaks after the first element on which an item gets selected.
-                    while (SharedHolder1062.Invoke(enumerator5))
+                    while (enumerator5.MoveNext())
                     {
-                        HtmlElement current5 = ProtectedSingleton072.Invoke(enumerator5);
+                        HtmlElement current5 = enumerator5.Current;
                         // elementClicked makes sure the current room's items are appended only
                         // once. It is reassigned below, when every item of a room has been
                         // handled.
                         if (!this.elementClicked)
                         {
-                            for (int m = ResourceBlobReader.ReadInt32(5308); m < ProtectedSingleton115.Invoke(ProtectedSingleton101.Invoke(current5)); m += ResourceBlobReader.ReadInt32(5312))
+                            for (int m = ResourceBlobReader.ReadInt32(5308); m < current5.Children.Count; m += ResourceBlobReader.ReadInt32(5312))
                             {
-                                SharedHolder110.Call(ref this.Items);
-                                this.Items.ItemName = ProtectedSingleton128.Invoke(SharedHolder0682.Invoke(ProtectedSingleton101.Invoke(current5), m));
-                                this.Items.ItemValue = ProtectedSingleton094.Invoke(SharedHolder0682.Invoke(ProtectedSingleton101.Invoke(current5), m), StringResourceReader.ReadString(499));
+                                this.Items = new MainFunctions.ItemsInfo();
+                                this.Items.ItemName = current5.Children[m].InnerText;
+                                this.Items.ItemValue = current5.Children[m].GetAttribute(StringResourceReader.ReadString(499));
                                 // Each item is tagged with the current room's RoomValue. Items
                                 // from all rooms of a class are appended to the same Items list,
                                 // so ItemPos indexes into this combined list.
-                                MainFunctions.RoomsInfo roomInfo = ProtectedSingleton056.Invoke(ProtectedSingleton143.Invoke(this.DataSnapshot.Ditailses, this.DataSnapshot.ClassPos).RoomsInfos, this.DataSnapshot.RoomPos);
+                                MainFunctions.RoomsInfo roomInfo = this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].RoomsInfos[this.DataSnapshot.RoomPos];
                                 this.Items.RoomValue = roomInfo.RoomValue;
-                                ProtectedSingleton044.Invoke(ProtectedSingleton143.Invoke(this.DataSnapshot.Ditailses, this.DataSnapshot.ClassPos).Items, this.Items);
+                                this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].Items.Add(this.Items);
                             }
                             this.elementClicked = ResourceBlobReader.ReadInt32(5316) != 0;
                         }
                         try
                         {
-                            MainFunctions.ClassDitails currentClass = ProtectedSingleton143.Invoke(this.DataSnapshot.Ditailses, this.DataSnapshot.ClassPos);
-                            MainFunctions.ItemsInfo currentItem = SharedHolder032.Invoke(ProtectedSingleton143.Invoke(this.DataSnapshot.Ditailses, this.DataSnapshot.ClassPos).Items, this.DataSnapshot.ItemPos);
+                            MainFunctions.ClassDitails currentClass = this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos];
+                            MainFunctions.ItemsInfo currentItem = this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].Items[this.DataSnapshot.ItemPos];
                             // ProtectedSingleton079 decides from the current class and the item's
                             // value whether this item is selected now. When it returns false, the
                             // item's value is written to the element and the script runs.
-                            if (!ProtectedSingleton079.Invoke(currentClass, currentItem.ItemValue))
+                            if (!currentClass.Equals(currentItem.ItemValue))
                             {
-                                SharedHolder059.Invoke(current5, StringResourceReader.ReadString(499), SharedHolder032.Invoke(ProtectedSingleton143.Invoke(this.DataSnapshot.Ditailses, this.DataSnapshot.ClassPos).Items, this.DataSnapshot.ItemPos).ItemValue);
-                                HtmlDocument document = ProtectedSingleton121.Invoke(this.Browser);
+                                current5.SetAttribute(StringResourceReader.ReadString(499), this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].Items[this.DataSnapshot.ItemPos].ItemValue);
+                                HtmlDocument document = this.Browser.Document;
                                 string scriptName = StringResourceReader.ReadString(204);
-                                object[] array3 = ArrayFactory.Create(ResourceBlobReader.ReadInt32(5320));
+                                object[] array3 = new object[ResourceBlobReader.ReadInt32(5320)];
                                 array3[ResourceBlobReader.ReadInt32(5324)] = StringResourceReader.ReadString(7026);
                                 array3[ResourceBlobReader.ReadInt32(5328)] = string.Empty;
-                                SharedHolder0692.Invoke(document, scriptName, array3);
+                                document.InvokeScript(scriptName, array3);
                                 flag = (byte)ResourceBlobReader.ReadInt32(5332) != 0;
                                 break;
                             }
@@ -410,14 +411,14 @@ namespace App.Automation
                 {
                     if (enumerator5 != null)
                     {
-                        ProtectedSingleton007.Invoke(enumerator5);
+                        enumerator5.Dispose();
                     }
                 }
                 // When an item was selected, a progress message with the class and item names is
                 // posted and the call ends to wait for the next load.
                 if (flag)
                 {
-                    SharedHolder134.Call(this, MessageBuilder.Call(StringResourceReader.ReadString(11538), ProtectedSingleton143.Invoke(this.DataSnapshot.Ditailses, this.DataSnapshot.ClassPos).ClassName, StringResourceReader.ReadString(11579), SharedHolder032.Invoke(ProtectedSingleton143.Invoke(this.DataSnapshot.Ditailses, this.DataSnapshot.ClassPos).Items, this.DataSnapshot.ItemPos).ItemName));
+                    MainFunctions.ExportMessage(this, StringResourceReader.ReadString(11538) + this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].ClassName + StringResourceReader.ReadString(11579) + this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].Items[this.DataSnapshot.ItemPos].ItemName);
                     this.IsResultsLoaded = ResourceBlobReader.ReadInt32(5340) != 0;
                     return;
                 }
@@ -431,38 +432,38 @@ namespace App.Automation
             // runs the period script.
             if (!this.IsScopeLoaded)
             {
-                HtmlElementCollection elementsByTagName6 = ProtectedSingleton055.Invoke(ProtectedSingleton121.Invoke(this.Browser), StringResourceReader.ReadString(610));
+                HtmlElementCollection elementsByTagName6 = this.Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
                 IEnumerable<HtmlElement> source6 = Enumerable.Cast<HtmlElement>(elementsByTagName6);
                 if (MatchElement242 == null)
                 {
                     MatchElement242 = new Func<HtmlElement, bool>(IsPeriodCell);
                 }
-                IEnumerator<HtmlElement> enumerator6 = SharedHolder087.Invoke(Enumerable.Where<HtmlElement>(source6, MatchElement242));
+                IEnumerator<HtmlElement> enumerator6 = Enumerable.Where<HtmlElement>(source6, MatchElement242).GetEnumerator();
                 try
                 {
-                    if (SharedHolder1062.Invoke(enumerator6))
+                    if (enumerator6.MoveNext())
                     {
-                        HtmlElement current6 = ProtectedSingleton072.Invoke(enumerator6);
+                        HtmlElement current6 = enumerator6.Current;
                         HtmlElement htmlElement = current6;
                         string name = StringResourceReader.ReadString(499);
                         // PeriodPos is promoted to int before the stored offset is added. The sum
                         // is passed by ref together with PeriodSource.Call() to SharedHolder065,
                         // which produces the value that is written.
                         int num = this.DataSnapshot.PeriodPos + ResourceBlobReader.ReadInt32(5356);
-                        SharedHolder059.Invoke(htmlElement, name, SharedHolder065.Call(ref num, PeriodSource.Call()));
-                        HtmlDocument document = ProtectedSingleton121.Invoke(this.Browser);
+                        htmlElement.SetAttribute(name, num.ToString(CultureInfo.InvariantCulture));
+                        HtmlDocument document = this.Browser.Document;
                         string scriptName = StringResourceReader.ReadString(204);
-                        object[] array = ArrayFactory.Create(ResourceBlobReader.ReadInt32(5360));
+                        object[] array = new object[ResourceBlobReader.ReadInt32(5360)];
                         array[ResourceBlobReader.ReadInt32(5364)] = StringResourceReader.ReadString(7093);
                         array[ResourceBlobReader.ReadInt32(5368)] = string.Empty;
-                        SharedHolder0692.Invoke(document, scriptName, array);
+                        document.InvokeScript(scriptName, array);
                     }
                 }
                 finally
                 {
                     if (enumerator6 != null)
                     {
-                        ProtectedSingleton007.Invoke(enumerator6);
+                        enumerator6.Dispose();
                     }
                 }
                 this.IsScopeLoaded = ResourceBlobReader.ReadInt32(5372) != 0;
@@ -472,19 +473,19 @@ namespace App.Automation
             // entry for the current item and period.
             if (!this.IsLoginPending)
             {
-                HtmlElementCollection elementsByTagName7 = ProtectedSingleton055.Invoke(ProtectedSingleton121.Invoke(this.Browser), StringResourceReader.ReadString(610));
+                HtmlElementCollection elementsByTagName7 = this.Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
                 IEnumerable<HtmlElement> source7 = Enumerable.Cast<HtmlElement>(elementsByTagName7);
                 if (MatchElement243 == null)
                 {
                     MatchElement243 = new Func<HtmlElement, bool>(IsLevelCell);
                 }
-                IEnumerator<HtmlElement> enumerator7 = SharedHolder087.Invoke(Enumerable.Where<HtmlElement>(source7, MatchElement243));
+                IEnumerator<HtmlElement> enumerator7 = Enumerable.Where<HtmlElement>(source7, MatchElement243).GetEnumerator();
                 try
                 {
-                    if (SharedHolder1062.Invoke(enumerator7))
+                    if (enumerator7.MoveNext())
                     {
-                        HtmlElement current7 = ProtectedSingleton072.Invoke(enumerator7);
-                        for (int n = ResourceBlobReader.ReadInt32(5376); n < ProtectedSingleton115.Invoke(ProtectedSingleton101.Invoke(current7)); n += ResourceBlobReader.ReadInt32(5380))
+                        HtmlElement current7 = enumerator7.Current;
+                        for (int n = ResourceBlobReader.ReadInt32(5376); n < current7.Children.Count; n += ResourceBlobReader.ReadInt32(5380))
                         {
                             // The shared Skills field is reused for every child. Clearing
                             // SkillName first keeps a name from the previous child from carrying
@@ -493,13 +494,13 @@ namespace App.Automation
                             // Each skill is stamped with the current PeriodPos, so entries from
                             // different periods of the same item stay distinguishable.
                             this.Skills.Period = this.DataSnapshot.PeriodPos;
-                            ParseSkill(ProtectedSingleton128.Invoke(SharedHolder0682.Invoke(ProtectedSingleton101.Invoke(current7), n)), ref this.Skills);
-                            this.Skills.Require = ProtectedSingleton029.Invoke(ProtectedSingleton141.Invoke(SharedHolder1072.Invoke(SharedHolder0682.Invoke(ProtectedSingleton101.Invoke(current7), n))), StringResourceReader.ReadString(11607));
-                            this.Skills.SkillValue = ProtectedSingleton094.Invoke(SharedHolder0682.Invoke(ProtectedSingleton101.Invoke(current7), n), StringResourceReader.ReadString(499));
-                            MainFunctions.ItemsInfo itemInfo = SharedHolder032.Invoke(ProtectedSingleton143.Invoke(this.DataSnapshot.Ditailses, this.DataSnapshot.ClassPos).Items, this.DataSnapshot.ItemPos);
+                            ParseSkill(current7.Children[n].InnerText, ref this.Skills);
+                            this.Skills.Require = ProtectedSingleton141.Invoke(current7.Children[n].InnerText).Contains(StringResourceReader.ReadString(11607));
+                            this.Skills.SkillValue = current7.Children[n].GetAttribute(StringResourceReader.ReadString(499));
+                            MainFunctions.ItemsInfo itemInfo = this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].Items[this.DataSnapshot.ItemPos];
                             // The item at ItemPos is fetched into a local and passed by ref with
                             // the filled Skills to SharedHolder073.
-                            SharedHolder073.Call(ref itemInfo, this.Skills);
+                            itemInfo.AddSkill(this.Skills);
                         }
                     }
                 }
@@ -507,7 +508,7 @@ namespace App.Automation
                 {
                     if (enumerator7 != null)
                     {
-                        ProtectedSingleton007.Invoke(enumerator7);
+                        enumerator7.Dispose();
                     }
                 }
                 this.IsLoginPending = ResourceBlobReader.ReadInt32(5384) != 0;
@@ -520,7 +521,7 @@ namespace App.Automation
                 this.IsLoginPending = ResourceBlobReader.ReadInt32(5392) != 0;
                 this.IsScopeLoaded = ResourceBlobReader.ReadInt32(5396) != 0;
                 this.DataSnapshot.PeriodPos = (byte)(this.DataSnapshot.PeriodPos + ResourceBlobReader.ReadInt32(5400));
-                ProtectedSingleton113.Invoke(this.completionCallback, this, DocumentCompletedHolder084.DocumentArgs);
+                this.completionCallback(this, null);
                 return;
             }
             // All periods of the item are done, so the results flag is reassigned and PeriodPos is
@@ -530,12 +531,12 @@ namespace App.Automation
             // When items remain past ItemPos in the class's combined list, ItemPos advances and
             // the period and skill stages are re-armed. The room and class positions stay
             // unchanged.
-            if (SharedHolder104.Invoke(ProtectedSingleton143.Invoke(this.DataSnapshot.Ditailses, this.DataSnapshot.ClassPos).Items) - ResourceBlobReader.ReadInt32(5412) > this.DataSnapshot.ItemPos)
+            if (this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].Items.Count - ResourceBlobReader.ReadInt32(5412) > this.DataSnapshot.ItemPos)
             {
                 this.IsLoginPending = ResourceBlobReader.ReadInt32(5416) != 0;
                 this.IsScopeLoaded = ResourceBlobReader.ReadInt32(5420) != 0;
                 this.DataSnapshot.ItemPos = (byte)(this.DataSnapshot.ItemPos + ResourceBlobReader.ReadInt32(5424));
-                ProtectedSingleton113.Invoke(this.completionCallback, this, DocumentCompletedHolder084.DocumentArgs);
+                this.completionCallback(this, null);
                 return;
             }
             // Reassigning elementClicked lets the next room's items be appended the next time the
@@ -544,18 +545,18 @@ namespace App.Automation
             // When rooms remain, RoomPos advances and the room selector stage is re-armed. ItemPos
             // is not reset: the next room's items are appended to the same list, so ItemPos
             // continues into the newly added entries.
-            if (this.DataSnapshot.RoomPos < ProtectedSingleton048.Invoke(ProtectedSingleton143.Invoke(this.DataSnapshot.Ditailses, this.DataSnapshot.ClassPos).RoomsInfos) - ResourceBlobReader.ReadInt32(5432))
+            if (this.DataSnapshot.RoomPos < this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].RoomsInfos.Count - ResourceBlobReader.ReadInt32(5432))
             {
                 this.IsClassLoaded = ResourceBlobReader.ReadInt32(5436) != 0;
                 this.IsLoginPending = ResourceBlobReader.ReadInt32(5440) != 0;
                 this.IsScopeLoaded = ResourceBlobReader.ReadInt32(5444) != 0;
                 this.DataSnapshot.RoomPos = (byte)(this.DataSnapshot.RoomPos + ResourceBlobReader.ReadInt32(5448));
-                ProtectedSingleton113.Invoke(this.completionCallback, this, DocumentCompletedHolder084.DocumentArgs);
+                this.completionCallback(this, null);
                 return;
             }
             // When classes remain, ClassPos advances, the room and item positions are reassigned,
             // and every per-class stage is re-armed. This matches the no-rooms skip above.
-            if (this.DataSnapshot.ClassPos < SharedHolder0522.Invoke(this.DataSnapshot.Ditailses) - ResourceBlobReader.ReadInt32(5452))
+            if (this.DataSnapshot.ClassPos < this.DataSnapshot.Ditailses.Count - ResourceBlobReader.ReadInt32(5452))
             {
                 this.IsLoginPending = ResourceBlobReader.ReadInt32(5456) != 0;
                 this.IsScopeLoaded = ResourceBlobReader.ReadInt32(5460) != 0;
@@ -565,7 +566,7 @@ namespace App.Automation
                 this.IsItemsLoaded = ResourceBlobReader.ReadInt32(5476) != 0;
                 this.IsRoomsLoaded = ResourceBlobReader.ReadInt32(5480) != 0;
                 this.IsClassLoaded = ResourceBlobReader.ReadInt32(5484) != 0;
-                ProtectedSingleton113.Invoke(this.completionCallback, this, DocumentCompletedHolder084.DocumentArgs);
+                this.completionCallback(this, null);
                 return;
             }
             // With every position exhausted, the call returns quietly when IsLoginPending is
@@ -576,7 +577,7 @@ namespace App.Automation
             }
             // Posts the closing progress message and reassigns HasError. completionCallback is not
             // invoked, so the walk stops here.
-            SharedHolder134.Call(this, StringResourceReader.ReadString(11628));
+            MainFunctions.ExportMessage(this, StringResourceReader.ReadString(11628));
             this.HasError = ResourceBlobReader.ReadInt32(5488) != 0;
         }
     }

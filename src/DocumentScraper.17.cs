@@ -27,7 +27,7 @@ namespace App.Automation
             // Stops before any step when the loaded document is the one held in DocumentHolder, or
             // its body is the element held in ElementHolder. It reports not_valued_link and sets
             // HasError.
-            if (Browser.Document == DocumentHolder.Document || Browser.Document.Body == ElementHolder.Element)
+            if (Browser.Document == null || Browser.Document.Body == null)
             {
                 ErMessageBoxs(this, MainFunctions.ErrorsTypes.not_valued_link);
                 HasError = true;
@@ -221,7 +221,7 @@ namespace App.Automation
                             IsRoomsLoaded = false;
                             IsClassLoaded = false;
 
-                            completionCallback(this, DocumentCompletedHolder084.DocumentArgs);
+                            completionCallback(this, null);
                             return;
                         }
 
@@ -233,7 +233,7 @@ namespace App.Automation
                         IsPaused = ResourceBlobReader.ReadInt32(5668) != 0;
                         IsLoginPending = ResourceBlobReader.ReadInt32(5672) != 0;
 
-                        completionCallback(this, DocumentCompletedHolder084.DocumentArgs);
+                        completionCallback(this, null);
                         return;
                     }
 
@@ -445,7 +445,7 @@ namespace App.Automation
                     IsPaused = false;
                     IsLoginPending = false;
 
-                    completionCallback(this, DocumentCompletedHolder084.DocumentArgs);
+                    completionCallback(this, null);
                     return;
                 }
             }
@@ -465,7 +465,7 @@ namespace App.Automation
             {
                 DataSnapshot.PeriodPos += 1;
 
-                completionCallback(this, DocumentCompletedHolder084.DocumentArgs);
+                completionCallback(this, null);
                 return;
             }
 
@@ -478,7 +478,7 @@ namespace App.Automation
             {
                 DataSnapshot.ItemPos += 1;
 
-                completionCallback(this, DocumentCompletedHolder084.DocumentArgs);
+                completionCallback(this, null);
                 return;
             }
 
@@ -495,7 +495,7 @@ namespace App.Automation
                 DataSnapshot.ItemPos = 0;
                 DataSnapshot.RoomPos += 1;
 
-                completionCallback(this, DocumentCompletedHolder084.DocumentArgs);
+                completionCallback(this, null);
                 return;
             }
 
@@ -512,7 +512,7 @@ namespace App.Automation
                 IsRoomsLoaded = false;
                 IsClassLoaded = false;
 
-                completionCallback(this, DocumentCompletedHolder084.DocumentArgs);
+                completionCallback(this, null);
                 return;
             }
 

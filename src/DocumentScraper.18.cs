@@ -33,29 +33,29 @@ namespace App.Automation
             // the workflow whatever the flags hold. Either SharedHolder107 on the browser result
             // and DocumentHolder.Document, or SharedHolder068 on the document and
             // ElementHolder.Element, is enough to take this branch.
-            if (SharedHolder107.Call(ProtectedSingleton121.Invoke(Browser), DocumentHolder.Document) || SharedHolder068.Call(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), ElementHolder.Element))
+            if (Browser.Document == null || Browser.Document.Body == null)
             {
                 // The error kind is a MainFunctions.ErrorsTypes value cast from a stored integer
                 // and passed to SharedHolder088 with this instance, and no stage runs on this
                 // load.
-                SharedHolder088.Call(this, (MainFunctions.ErrorsTypes) ResourceBlobReader.ReadInt32(0x1820));
+                MainFunctions.ExportErrors(this, (MainFunctions.ErrorsTypes) ResourceBlobReader.ReadInt32(0x1820));
                 this.HasError = ResourceBlobReader.ReadInt32(0x1824) != 0;
             }
             else if (!this.IsSkillsLoaded)
             {
                 // SharedHolder134 gets this instance and a fixed string before the first browser
                 // script call.
-                SharedHolder134.Call(this, StringResourceReader.ReadString(0x9F));
+                MainFunctions.ExportMessage(this, StringResourceReader.ReadString(0x9F));
                 // Both the array length and the slot for each argument are read from
                 // ResourceBlobReader, so the argument order the script gets is set by those stored
                 // integers, not by the order of these assignments. Every script call below builds
                 // its array the same way.
-                object[] skillArgs = ArrayFactory.Create(ResourceBlobReader.ReadInt32(0x1828));
+                object[] skillArgs = new object[ResourceBlobReader.ReadInt32(0x1828)];
                 skillArgs[ResourceBlobReader.ReadInt32(0x182C)] = StringResourceReader.ReadString(0xE5);
                 skillArgs[ResourceBlobReader.ReadInt32(0x1830)] = StringResourceReader.ReadString(0x73C);
                 // Every script call in this handler goes through SharedHolder0692 with the browser
                 // and the same fixed name string; only the argument array differs.
-                SharedHolder0692.Invoke(ProtectedSingleton121.Invoke(Browser), StringResourceReader.ReadString(0xCC), skillArgs);
+                Browser.Document.InvokeScript(StringResourceReader.ReadString(0xCC), skillArgs);
                 // No page element is touched in this stage; it relies only on the script call, and
                 // the flag assigned here decides whether the next load goes to the following step.
                 this.IsSkillsLoaded = ResourceBlobReader.ReadInt32(0x1834) != 0;
@@ -64,15 +64,15 @@ namespace App.Automation
             {
                 // Same script call as the previous stage, with a different first argument and an
                 // empty second argument.
-                object[] submitArgs = ArrayFactory.Create(ResourceBlobReader.ReadInt32(0x1838));
+                object[] submitArgs = new object[ResourceBlobReader.ReadInt32(0x1838)];
                 submitArgs[ResourceBlobReader.ReadInt32(0x183C)] = StringResourceReader.ReadString(0x1333);
                 submitArgs[ResourceBlobReader.ReadInt32(0x1840)] = string.Empty;
-                SharedHolder0692.Invoke(ProtectedSingleton121.Invoke(Browser), StringResourceReader.ReadString(0xCC), submitArgs);
+                Browser.Document.InvokeScript(StringResourceReader.ReadString(0xCC), submitArgs);
                 // Assigned after the call is issued, so the following load is handled by the
                 // branches further down when this flag holds.
                 this.IsSubmitted = ResourceBlobReader.ReadInt32(0x1844) != 0;
             }
-            else if (!ProtectedSingleton025.Invoke(this.pollTimer))
+            else if (!this.pollTimer.Enabled)
             {
                 // Every lookup below reuses this variable. Each using block disposes the
                 // enumerator, and each while loop breaks after its first pass, so a lookup acts on
@@ -84,28 +84,28 @@ namespace App.Automation
                     // into the page and the page is posted back before any list is read. When it
                     // accepts the value, IsItemsLoaded is assigned and control falls through to
                     // the list stage in the same call.
-                    if (!SharedHolder035.Call(studentList.ClassValue))
+                    if (!string.IsNullOrEmpty(studentList.ClassValue))
                     {
                         // This lookup gets its collection from ProtectedSingleton055 on the
                         // browser, using a tag string. The later lookups read through
                         // ElementCollectionReader on the document instead.
-                        using (found = SharedHolder087.Invoke(Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(ProtectedSingleton055.Invoke(ProtectedSingleton121.Invoke(Browser), StringResourceReader.ReadString(0x262))), new Func<HtmlElement, bool>(IsSpacerRow))))
+                        using (found = Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(0x262))), new Func<HtmlElement, bool>(IsSpacerRow)).GetEnumerator())
                         {
-                            while (SharedHolder1062.Invoke(found))
+                            while (found.MoveNext())
                             {
-                                HtmlElement element = ProtectedSingleton072.Invoke(found);
+                                HtmlElement element = found.Current;
                                 // ClassValue is written through SharedHolder059 under the same key
                                 // string that every field write in this handler uses.
-                                SharedHolder059.Invoke(element, StringResourceReader.ReadString(0x1F3), studentList.ClassValue);
+                                element.SetAttribute(StringResourceReader.ReadString(0x1F3), studentList.ClassValue);
                                 break;
                             }
                         }
                         // Posts the page back after the class write, with an empty second argument
                         // as in the submit step.
-                        object[] classArgs = ArrayFactory.Create(ResourceBlobReader.ReadInt32(0x1848));
+                        object[] classArgs = new object[ResourceBlobReader.ReadInt32(0x1848)];
                         classArgs[ResourceBlobReader.ReadInt32(0x184C)] = StringResourceReader.ReadString(0x14A6);
                         classArgs[ResourceBlobReader.ReadInt32(0x1850)] = string.Empty;
-                        SharedHolder0692.Invoke(ProtectedSingleton121.Invoke(Browser), StringResourceReader.ReadString(0xCC), classArgs);
+                        Browser.Document.InvokeScript(StringResourceReader.ReadString(0xCC), classArgs);
                         this.IsItemsLoaded = ResourceBlobReader.ReadInt32(0x1854) != 0;
                         // Returns, so the list stage waits for the page that this script call
                         // produces.
@@ -120,17 +120,17 @@ namespace App.Automation
                     // If the document text lacks this marker string, the list is not showing yet.
                     // The first IsNoteRow element is acted on and the handler returns to wait for
                     // the load that follows.
-                    if (!ProtectedSingleton029.Invoke(ProtectedSingleton111.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser))), StringResourceReader.ReadString(0xA36)))
+                    if (!Browser.Document.Body.InnerHtml.Contains(StringResourceReader.ReadString(0xA36)))
                     {
-                        using (found = SharedHolder087.Invoke(Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(ElementCollectionReader.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), StringResourceReader.ReadString(0x4D5))), new Func<HtmlElement, bool>(IsNoteRow))))
+                        using (found = Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(0x4D5))), new Func<HtmlElement, bool>(IsNoteRow)).GetEnumerator())
                         {
-                            while (SharedHolder1062.Invoke(found))
+                            while (found.MoveNext())
                             {
-                                HtmlElement element = ProtectedSingleton072.Invoke(found);
+                                HtmlElement element = found.Current;
                                 // ProtectedSingleton102 gets the same action string in every
                                 // single-element action of this handler; only the element chosen
                                 // differs.
-                                ProtectedSingleton102.Invoke(element, StringResourceReader.ReadString(0x4E0));
+                                element.InvokeMember(StringResourceReader.ReadString(0x4E0));
                                 break;
                             }
                         }
@@ -140,23 +140,23 @@ namespace App.Automation
                     // searched for is MainPos placed between two fixed strings. If that text is
                     // absent and MainPos differs from a stored value, the browser has to be moved
                     // to the wanted page before any row is read.
-                    if (!ProtectedSingleton029.Invoke(ProtectedSingleton111.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser))), SharedHolder0102.Call(StringResourceReader.ReadString(0x19EF), (object) studentList.MainPos, StringResourceReader.ReadString(0x1A22))) && (studentList.MainPos != ResourceBlobReader.ReadInt32(0x185C)))
+                    if (!Browser.Document.Body.InnerHtml.Contains(StringResourceReader.ReadString(0x19EF) + studentList.MainPos + StringResourceReader.ReadString(0x1A22)) && (studentList.MainPos != ResourceBlobReader.ReadInt32(0x185C)))
                     {
                         // Direct case: the page text contains the string that SharedHolder0782
                         // builds from MainPos, and that same string becomes the second script
                         // argument.
-                        if (ProtectedSingleton029.Invoke(ProtectedSingleton111.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser))), SharedHolder0782.Call(StringResourceReader.ReadString(0x198F), (object) studentList.MainPos)))
+                        if (Browser.Document.Body.InnerHtml.Contains(StringResourceReader.ReadString(0x198F) + studentList.MainPos))
                         {
-                            object[] pageArgs = ArrayFactory.Create(ResourceBlobReader.ReadInt32(0x1860));
+                            object[] pageArgs = new object[ResourceBlobReader.ReadInt32(0x1860)];
                             pageArgs[ResourceBlobReader.ReadInt32(0x1864)] = StringResourceReader.ReadString(0x2EDC);
-                            pageArgs[ResourceBlobReader.ReadInt32(0x1868)] = SharedHolder0782.Call(StringResourceReader.ReadString(0x198F), (object) studentList.MainPos);
-                            SharedHolder0692.Invoke(ProtectedSingleton121.Invoke(Browser), StringResourceReader.ReadString(0xCC), pageArgs);
+                            pageArgs[ResourceBlobReader.ReadInt32(0x1868)] = StringResourceReader.ReadString(0x198F) + studentList.MainPos;
+                            Browser.Document.InvokeScript(StringResourceReader.ReadString(0xCC), pageArgs);
                             // UserName is set to the same text the page check above searches for,
                             // built from MainPos.
-                            this.UserName = SharedHolder0102.Call(StringResourceReader.ReadString(0x19EF), (object) studentList.MainPos, StringResourceReader.ReadString(0x1A22));
+                            this.UserName = StringResourceReader.ReadString(0x19EF) + studentList.MainPos + StringResourceReader.ReadString(0x1A22);
                             // pollTimer gets a stored flag right after navigation starts. The
                             // handler returns, and the rows are read on a later load.
-                            SharedHolder033.Invoke(this.pollTimer, ResourceBlobReader.ReadInt32(0x186C) != 0);
+                            this.pollTimer.Enabled = ResourceBlobReader.ReadInt32(0x186C) != 0;
                             return;
                         }
                         // Fallback when the page has no link for MainPos. The regex matches over
@@ -164,30 +164,30 @@ namespace App.Automation
                         // a stored offset becomes the page to jump to. For example, if there were
                         // 5 matches and that offset were 1, the entry at index 4, the last one,
                         // would be used.
-                        MatchCollection matches = SharedHolder098.Call(ProtectedSingleton111.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser))), StringResourceReader.ReadString(0x2F1D));
-                        string lastPage = ProtectedSingleton145.Invoke(MatchItemReader.Invoke(matches, SharedHolder075.Invoke(matches) - ResourceBlobReader.ReadInt32(0x1870)));
-                        object[] lastPageArgs = ArrayFactory.Create(ResourceBlobReader.ReadInt32(0x1874));
+                        MatchCollection matches = Regex.Matches(Browser.Document.Body.InnerHtml, StringResourceReader.ReadString(0x2F1D));
+                        string lastPage = matches[matches.Count - ResourceBlobReader.ReadInt32(0x1870)].Value;
+                        object[] lastPageArgs = new object[ResourceBlobReader.ReadInt32(0x1874)];
                         lastPageArgs[ResourceBlobReader.ReadInt32(0x1878)] = StringResourceReader.ReadString(0x2EDC);
                         // The chosen match text is passed whole as the second script argument, in
                         // the slot a stored index selects.
                         lastPageArgs[ResourceBlobReader.ReadInt32(0x187C)] = lastPage;
-                        SharedHolder0692.Invoke(ProtectedSingleton121.Invoke(Browser), StringResourceReader.ReadString(0xCC), lastPageArgs);
+                        Browser.Document.InvokeScript(StringResourceReader.ReadString(0xCC), lastPageArgs);
                         // UserName is rebuilt from a slice of lastPage. ProtectedSingleton127
                         // takes that slice with a stored start and a length of
                         // ProtectedSingleton109(lastPage) minus a stored amount, and the slice is
                         // placed between the same two strings used when UserName is built from
                         // MainPos.
-                        this.UserName = SharedHolder092.Call(StringResourceReader.ReadString(0x19EF), ProtectedSingleton127.Invoke(lastPage, ResourceBlobReader.ReadInt32(0x1880), ProtectedSingleton109.Invoke(lastPage) - ResourceBlobReader.ReadInt32(0x1884)), StringResourceReader.ReadString(0x1A22));
-                        SharedHolder033.Invoke(this.pollTimer, ResourceBlobReader.ReadInt32(0x1888) != 0);
+                        this.UserName = StringResourceReader.ReadString(0x19EF) + lastPage.Substring(ResourceBlobReader.ReadInt32(0x1880), lastPage.Length - ResourceBlobReader.ReadInt32(0x1884)) + StringResourceReader.ReadString(0x1A22);
+                        this.pollTimer.Enabled = ResourceBlobReader.ReadInt32(0x1888) != 0;
                         return;
                     }
                     // The wanted page is showing. A status built from a Labels entry and MainPos
                     // is reported, and then the rows are counted.
-                    SharedHolder134.Call(this, SharedHolder0782.Call(ProtectedSingleton054.Invoke(MainFunctions.Labels, StringResourceReader.ReadString(0x2F36)), (object) studentList.MainPos));
+                    MainFunctions.ExportMessage(this, MainFunctions.Labels.GetString(StringResourceReader.ReadString(0x2F36)) + studentList.MainPos);
                     // TotalPages is the number of regex matches over a different document text
                     // property, read through SharedHolder1072 rather than ProtectedSingleton111.
                     // It sets how many rows the loop below reads.
-                    this.TotalPages = SharedHolder075.Invoke(SharedHolder098.Call(SharedHolder1072.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser))), StringResourceReader.ReadString(0x2F79)));
+                    this.TotalPages = Regex.Matches(Browser.Document.Body.InnerText, StringResourceReader.ReadString(0x2F79)).Count;
                     // The start, the bound offset and the step all come from ResourceBlobReader.
                     // For example, if the start were 1, the bound offset 0 and the step 1, a
                     // TotalPages of 10 would give passes for indexes 1 to 9. Each pass reads one
@@ -199,23 +199,23 @@ namespace App.Automation
                         // index.
                         IndexMatcher matcher = new IndexMatcher();
                         matcher.Position = index;
-                        using (found = SharedHolder087.Invoke(Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(ElementCollectionReader.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), StringResourceReader.ReadString(0x2FE0))), new Func<HtmlElement, bool>(matcher.MatchesIndex))))
+                        using (found = Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(0x2FE0))), new Func<HtmlElement, bool>(matcher.MatchesIndex)).GetEnumerator())
                         {
-                            while (SharedHolder1062.Invoke(found))
+                            while (found.MoveNext())
                             {
-                                HtmlElement row = ProtectedSingleton072.Invoke(found);
+                                HtmlElement row = found.Current;
                                 // Two cells of the row, picked by stored indexes through
                                 // SharedHolder0682, go through ProtectedSingleton128 into
                                 // FirstNameAr and IdentificationNumber.
-                                CurrentStudent.FirstNameAr = ProtectedSingleton128.Invoke(SharedHolder0682.Invoke(ProtectedSingleton101.Invoke(row), ResourceBlobReader.ReadInt32(0x1890)));
-                                CurrentStudent.IdentificationNumber = ProtectedSingleton128.Invoke(SharedHolder0682.Invoke(ProtectedSingleton101.Invoke(row), ResourceBlobReader.ReadInt32(0x1894)));
+                                CurrentStudent.FirstNameAr = row.Children[ResourceBlobReader.ReadInt32(0x1890)].InnerText;
+                                CurrentStudent.IdentificationNumber = row.Children[ResourceBlobReader.ReadInt32(0x1894)].InnerText;
                                 break;
                             }
                         }
                         // This runs even when no row matched MatchesIndex. In that case
                         // CurrentStudent still holds the values from the previous pass, or
                         // whatever it held before the loop on the first pass.
-                        SharedHolder037.Invoke(studentList.StudentsInfoExts, CurrentStudent);
+                        studentList.StudentsInfoExts.Add(CurrentStudent);
                     }
                     MainFunctions.StudentsInfoExtList list1 = studentList;
                     // MainPos is advanced by a stored step before the next-page test, so that test
@@ -223,14 +223,14 @@ namespace App.Automation
                     list1.MainPos += (short) ResourceBlobReader.ReadInt32(0x18A0);
                     // If the page has a link for the new MainPos, the browser is sent there and
                     // the handler returns; collection resumes on the load that follows.
-                    if (ProtectedSingleton029.Invoke(ProtectedSingleton111.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser))), SharedHolder0782.Call(StringResourceReader.ReadString(0x198F), (object) studentList.MainPos)))
+                    if (Browser.Document.Body.InnerHtml.Contains(StringResourceReader.ReadString(0x198F) + studentList.MainPos))
                     {
-                        object[] nextPageArgs = ArrayFactory.Create(ResourceBlobReader.ReadInt32(0x18A4));
+                        object[] nextPageArgs = new object[ResourceBlobReader.ReadInt32(0x18A4)];
                         nextPageArgs[ResourceBlobReader.ReadInt32(0x18A8)] = StringResourceReader.ReadString(0x2EDC);
-                        nextPageArgs[ResourceBlobReader.ReadInt32(0x18AC)] = SharedHolder0782.Call(StringResourceReader.ReadString(0x198F), (object) studentList.MainPos);
-                        SharedHolder0692.Invoke(ProtectedSingleton121.Invoke(Browser), StringResourceReader.ReadString(0xCC), nextPageArgs);
-                        this.UserName = SharedHolder0102.Call(StringResourceReader.ReadString(0x19EF), (object) studentList.MainPos, StringResourceReader.ReadString(0x1A22));
-                        SharedHolder033.Invoke(this.pollTimer, ResourceBlobReader.ReadInt32(0x18B0) != 0);
+                        nextPageArgs[ResourceBlobReader.ReadInt32(0x18AC)] = StringResourceReader.ReadString(0x198F) + studentList.MainPos;
+                        Browser.Document.InvokeScript(StringResourceReader.ReadString(0xCC), nextPageArgs);
+                        this.UserName = StringResourceReader.ReadString(0x19EF) + studentList.MainPos + StringResourceReader.ReadString(0x1A22);
+                        this.pollTimer.Enabled = ResourceBlobReader.ReadInt32(0x18B0) != 0;
                         return;
                     }
                     // No further page link was found. IsErrorShown and MainOver, the two flags
@@ -249,35 +249,35 @@ namespace App.Automation
                     // current student's FirstNameAr, fixed separator strings, SubPos and the list
                     // count. They are passed through ScriptArgsEncoder.Call, and the result goes
                     // to SharedHolder134.
-                    object[] statusParts = ArrayFactory.Create(ResourceBlobReader.ReadInt32(0x18BC));
-                    statusParts[ResourceBlobReader.ReadInt32(0x18C0)] = ProtectedSingleton054.Invoke(MainFunctions.Labels, StringResourceReader.ReadString(0x2FE5));
-                    statusParts[ResourceBlobReader.ReadInt32(0x18C4)] = SharedHolder113.Invoke(studentList.StudentsInfoExts, (int) studentList.SubPos).FirstNameAr;
+                    object[] statusParts = new object[ResourceBlobReader.ReadInt32(0x18BC)];
+                    statusParts[ResourceBlobReader.ReadInt32(0x18C0)] = MainFunctions.Labels.GetString(StringResourceReader.ReadString(0x2FE5));
+                    statusParts[ResourceBlobReader.ReadInt32(0x18C4)] = studentList.StudentsInfoExts[(int) studentList.SubPos].FirstNameAr;
                     statusParts[ResourceBlobReader.ReadInt32(0x18C8)] = StringResourceReader.ReadString(0x301E);
                     statusParts[ResourceBlobReader.ReadInt32(0x18CC)] = (object) studentList.SubPos;
                     statusParts[ResourceBlobReader.ReadInt32(0x18D0)] = StringResourceReader.ReadString(0x259);
                     // The list count here is read through ProtectedSingleton035, the same call the
                     // final stage compares SubPos against.
-                    statusParts[ResourceBlobReader.ReadInt32(0x18D4)] = (object) ProtectedSingleton035.Invoke(studentList.StudentsInfoExts);
+                    statusParts[ResourceBlobReader.ReadInt32(0x18D4)] = (object) studentList.StudentsInfoExts.Count;
                     statusParts[ResourceBlobReader.ReadInt32(0x18D8)] = StringResourceReader.ReadString(0x3021);
-                    SharedHolder134.Call(this, ScriptArgsEncoder.Call(statusParts));
+                    MainFunctions.ExportMessage(this, string.Concat(statusParts));
                     // The student's IdentificationNumber is written into the first IsFooterRow
                     // element before the IsNoteRowB element is acted on, so the value is in place
                     // when that action runs.
-                    using (found = SharedHolder087.Invoke(Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(ElementCollectionReader.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), StringResourceReader.ReadString(0x4D5))), new Func<HtmlElement, bool>(IsFooterRow))))
+                    using (found = Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(0x4D5))), new Func<HtmlElement, bool>(IsFooterRow)).GetEnumerator())
                     {
-                        while (SharedHolder1062.Invoke(found))
+                        while (found.MoveNext())
                         {
-                            HtmlElement element = ProtectedSingleton072.Invoke(found);
-                            SharedHolder059.Invoke(element, StringResourceReader.ReadString(0x1F3), SharedHolder113.Invoke(studentList.StudentsInfoExts, (int) studentList.SubPos).IdentificationNumber);
+                            HtmlElement element = found.Current;
+                            element.SetAttribute(StringResourceReader.ReadString(0x1F3), studentList.StudentsInfoExts[(int) studentList.SubPos].IdentificationNumber);
                             break;
                         }
                     }
-                    using (found = SharedHolder087.Invoke(Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(ElementCollectionReader.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), StringResourceReader.ReadString(0x4D5))), new Func<HtmlElement, bool>(IsNoteRowB))))
+                    using (found = Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(0x4D5))), new Func<HtmlElement, bool>(IsNoteRowB)).GetEnumerator())
                     {
-                        while (SharedHolder1062.Invoke(found))
+                        while (found.MoveNext())
                         {
-                            HtmlElement element = ProtectedSingleton072.Invoke(found);
-                            ProtectedSingleton102.Invoke(element, StringResourceReader.ReadString(0x4E0));
+                            HtmlElement element = found.Current;
+                            element.InvokeMember(StringResourceReader.ReadString(0x4E0));
                             break;
                         }
                     }
@@ -290,12 +290,12 @@ namespace App.Automation
                 {
                     // This lookup reads its elements by a different tag string from the other
                     // lookups, and only the first IsLinkCell element is acted on.
-                    using (found = SharedHolder087.Invoke(Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(ElementCollectionReader.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), StringResourceReader.ReadString(0xB0C))), new Func<HtmlElement, bool>(IsLinkCell))))
+                    using (found = Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(0xB0C))), new Func<HtmlElement, bool>(IsLinkCell)).GetEnumerator())
                     {
-                        while (SharedHolder1062.Invoke(found))
+                        while (found.MoveNext())
                         {
-                            HtmlElement element = ProtectedSingleton072.Invoke(found);
-                            ProtectedSingleton102.Invoke(element, StringResourceReader.ReadString(0x4E0));
+                            HtmlElement element = found.Current;
+                            element.InvokeMember(StringResourceReader.ReadString(0x4E0));
                             break;
                         }
                     }
@@ -310,14 +310,14 @@ namespace App.Automation
                     // acted on and the handler returns. Otherwise the stage takes no page action:
                     // IsRoomsLoaded, IsPaused and IsLoginPending are assigned, SubPos is advanced,
                     // and control falls through to the IsPaused stage in the same call.
-                    if (ProtectedSingleton029.Invoke(ProtectedSingleton111.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser))), StringResourceReader.ReadString(0xE72)))
+                    if (Browser.Document.Body.InnerHtml.Contains(StringResourceReader.ReadString(0xE72)))
                     {
-                        using (found = SharedHolder087.Invoke(Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(ElementCollectionReader.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), StringResourceReader.ReadString(0x4D5))), new Func<HtmlElement, bool>(IsLinkCellB))))
+                        using (found = Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(0x4D5))), new Func<HtmlElement, bool>(IsLinkCellB)).GetEnumerator())
                         {
-                            while (SharedHolder1062.Invoke(found))
+                            while (found.MoveNext())
                             {
-                                HtmlElement element = ProtectedSingleton072.Invoke(found);
-                                ProtectedSingleton102.Invoke(element, StringResourceReader.ReadString(0x4E0));
+                                HtmlElement element = found.Current;
+                                element.InvokeMember(StringResourceReader.ReadString(0x4E0));
                                 break;
                             }
                         }
@@ -341,20 +341,20 @@ namespace App.Automation
                     // CurrentStudent is passed by reference to SharedHolder004 before any field is
                     // read from the page, so name fields skipped below keep whatever that call
                     // leaves.
-                    SharedHolder004.Call(ref CurrentStudent);
-                    using (found = SharedHolder087.Invoke(Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(ElementCollectionReader.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), StringResourceReader.ReadString(0x4D5))), new Func<HtmlElement, bool>(IsImageCell))))
+                    CurrentStudent = new MainFunctions.StudentsInfoExt();
+                    using (found = Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(0x4D5))), new Func<HtmlElement, bool>(IsImageCell)).GetEnumerator())
                     {
-                        while (SharedHolder1062.Invoke(found))
+                        while (found.MoveNext())
                         {
-                            HtmlElement element = ProtectedSingleton072.Invoke(found);
+                            HtmlElement element = found.Current;
                             // A default is written only when SharedHolder035 accepts the element's
                             // current value under the key string; any other value is left as it
                             // is. The four guarded defaults that follow use the same rule.
-                            if (!SharedHolder035.Call(ProtectedSingleton094.Invoke(element, StringResourceReader.ReadString(0x1F3))))
+                            if (!string.IsNullOrEmpty(element.GetAttribute(StringResourceReader.ReadString(0x1F3))))
                             {
                                 break;
                             }
-                            SharedHolder059.Invoke(element, StringResourceReader.ReadString(0x1F3), StringResourceReader.ReadString(0x3024));
+                            element.SetAttribute(StringResourceReader.ReadString(0x1F3), StringResourceReader.ReadString(0x3024));
                             break;
                         }
                     }
@@ -362,66 +362,66 @@ namespace App.Automation
                     // document text, so a field is touched only on pages that contain its marker.
                     // IsLinkCellC and IsLinkCellE get one default string, and IsLinkCellD and
                     // IsImageCellB get another.
-                    if (ProtectedSingleton029.Invoke(ProtectedSingleton111.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser))), StringResourceReader.ReadString(0x3039)))
+                    if (Browser.Document.Body.InnerHtml.Contains(StringResourceReader.ReadString(0x3039)))
                     {
-                        using (found = SharedHolder087.Invoke(Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(ElementCollectionReader.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), StringResourceReader.ReadString(0x4D5))), new Func<HtmlElement, bool>(IsLinkCellC))))
+                        using (found = Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(0x4D5))), new Func<HtmlElement, bool>(IsLinkCellC)).GetEnumerator())
                         {
-                            while (SharedHolder1062.Invoke(found))
+                            while (found.MoveNext())
                             {
-                                HtmlElement element = ProtectedSingleton072.Invoke(found);
-                                if (!SharedHolder035.Call(ProtectedSingleton094.Invoke(element, StringResourceReader.ReadString(0x1F3))))
+                                HtmlElement element = found.Current;
+                                if (!string.IsNullOrEmpty(element.GetAttribute(StringResourceReader.ReadString(0x1F3))))
                                 {
                                     break;
                                 }
-                                SharedHolder059.Invoke(element, StringResourceReader.ReadString(0x1F3), StringResourceReader.ReadString(0x311F));
+                                element.SetAttribute(StringResourceReader.ReadString(0x1F3), StringResourceReader.ReadString(0x311F));
                                 break;
                             }
                         }
                     }
-                    if (ProtectedSingleton029.Invoke(ProtectedSingleton111.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser))), StringResourceReader.ReadString(0x3134)))
+                    if (Browser.Document.Body.InnerHtml.Contains(StringResourceReader.ReadString(0x3134)))
                     {
-                        using (found = SharedHolder087.Invoke(Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(ElementCollectionReader.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), StringResourceReader.ReadString(0x4D5))), new Func<HtmlElement, bool>(IsLinkCellD))))
+                        using (found = Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(0x4D5))), new Func<HtmlElement, bool>(IsLinkCellD)).GetEnumerator())
                         {
-                            while (SharedHolder1062.Invoke(found))
+                            while (found.MoveNext())
                             {
-                                HtmlElement element = ProtectedSingleton072.Invoke(found);
-                                if (!SharedHolder035.Call(ProtectedSingleton094.Invoke(element, StringResourceReader.ReadString(0x1F3))))
+                                HtmlElement element = found.Current;
+                                if (!string.IsNullOrEmpty(element.GetAttribute(StringResourceReader.ReadString(0x1F3))))
                                 {
                                     break;
                                 }
-                                SharedHolder059.Invoke(element, StringResourceReader.ReadString(0x1F3), StringResourceReader.ReadString(0x31FC));
+                                element.SetAttribute(StringResourceReader.ReadString(0x1F3), StringResourceReader.ReadString(0x31FC));
                                 break;
                             }
                         }
                     }
-                    if (ProtectedSingleton029.Invoke(ProtectedSingleton111.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser))), StringResourceReader.ReadString(0x3211)))
+                    if (Browser.Document.Body.InnerHtml.Contains(StringResourceReader.ReadString(0x3211)))
                     {
-                        using (found = SharedHolder087.Invoke(Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(ElementCollectionReader.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), StringResourceReader.ReadString(0x4D5))), new Func<HtmlElement, bool>(IsLinkCellE))))
+                        using (found = Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(0x4D5))), new Func<HtmlElement, bool>(IsLinkCellE)).GetEnumerator())
                         {
-                            while (SharedHolder1062.Invoke(found))
+                            while (found.MoveNext())
                             {
-                                HtmlElement element = ProtectedSingleton072.Invoke(found);
-                                if (!SharedHolder035.Call(ProtectedSingleton094.Invoke(element, StringResourceReader.ReadString(0x1F3))))
+                                HtmlElement element = found.Current;
+                                if (!string.IsNullOrEmpty(element.GetAttribute(StringResourceReader.ReadString(0x1F3))))
                                 {
                                     break;
                                 }
-                                SharedHolder059.Invoke(element, StringResourceReader.ReadString(0x1F3), StringResourceReader.ReadString(0x311F));
+                                element.SetAttribute(StringResourceReader.ReadString(0x1F3), StringResourceReader.ReadString(0x311F));
                                 break;
                             }
                         }
                     }
-                    if (ProtectedSingleton029.Invoke(ProtectedSingleton111.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser))), StringResourceReader.ReadString(0xEBF)))
+                    if (Browser.Document.Body.InnerHtml.Contains(StringResourceReader.ReadString(0xEBF)))
                     {
-                        using (found = SharedHolder087.Invoke(Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(ElementCollectionReader.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), StringResourceReader.ReadString(0x4D5))), new Func<HtmlElement, bool>(IsImageCellB))))
+                        using (found = Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(0x4D5))), new Func<HtmlElement, bool>(IsImageCellB)).GetEnumerator())
                         {
-                            while (SharedHolder1062.Invoke(found))
+                            while (found.MoveNext())
                             {
-                                HtmlElement element = ProtectedSingleton072.Invoke(found);
-                                if (!SharedHolder035.Call(ProtectedSingleton094.Invoke(element, StringResourceReader.ReadString(0x1F3))))
+                                HtmlElement element = found.Current;
+                                if (!string.IsNullOrEmpty(element.GetAttribute(StringResourceReader.ReadString(0x1F3))))
                                 {
                                     break;
                                 }
-                                SharedHolder059.Invoke(element, StringResourceReader.ReadString(0x1F3), StringResourceReader.ReadString(0x31FC));
+                                element.SetAttribute(StringResourceReader.ReadString(0x1F3), StringResourceReader.ReadString(0x31FC));
                                 break;
                             }
                         }
@@ -430,63 +430,63 @@ namespace App.Automation
                     // value SharedHolder035 accepts is skipped. Any other value is read, passed
                     // through ProtectedSingleton013 and then SharedHolder047, and stored in the
                     // matching Ar field of CurrentStudent. This lookup fills FirstNameAr.
-                    using (found = SharedHolder087.Invoke(Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(ElementCollectionReader.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), StringResourceReader.ReadString(0x4D5))), new Func<HtmlElement, bool>(IsDividerCell))))
+                    using (found = Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(0x4D5))), new Func<HtmlElement, bool>(IsDividerCell)).GetEnumerator())
                     {
-                        while (SharedHolder1062.Invoke(found))
+                        while (found.MoveNext())
                         {
-                            HtmlElement element = ProtectedSingleton072.Invoke(found);
-                            if (SharedHolder035.Call(ProtectedSingleton094.Invoke(element, StringResourceReader.ReadString(0x1F3))))
+                            HtmlElement element = found.Current;
+                            if (string.IsNullOrEmpty(element.GetAttribute(StringResourceReader.ReadString(0x1F3))))
                             {
                                 break;
                             }
-                            CurrentStudent.FirstNameAr = ProtectedSingleton013.Invoke(ProtectedSingleton094.Invoke(element, StringResourceReader.ReadString(0x1F3)));
+                            CurrentStudent.FirstNameAr = element.GetAttribute(StringResourceReader.ReadString(0x1F3)).Trim();
                             CurrentStudent.FirstNameAr = SharedHolder047.Call(CurrentStudent.FirstNameAr);
                             break;
                         }
                     }
                     // Same read-and-clean rule as above, filling FatherNameAr from the first
                     // IsDividerCellB element.
-                    using (found = SharedHolder087.Invoke(Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(ElementCollectionReader.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), StringResourceReader.ReadString(0x4D5))), new Func<HtmlElement, bool>(IsDividerCellB))))
+                    using (found = Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(0x4D5))), new Func<HtmlElement, bool>(IsDividerCellB)).GetEnumerator())
                     {
-                        while (SharedHolder1062.Invoke(found))
+                        while (found.MoveNext())
                         {
-                            HtmlElement element = ProtectedSingleton072.Invoke(found);
-                            if (SharedHolder035.Call(ProtectedSingleton094.Invoke(element, StringResourceReader.ReadString(0x1F3))))
+                            HtmlElement element = found.Current;
+                            if (string.IsNullOrEmpty(element.GetAttribute(StringResourceReader.ReadString(0x1F3))))
                             {
                                 break;
                             }
-                            CurrentStudent.FatherNameAr = ProtectedSingleton013.Invoke(ProtectedSingleton094.Invoke(element, StringResourceReader.ReadString(0x1F3)));
+                            CurrentStudent.FatherNameAr = element.GetAttribute(StringResourceReader.ReadString(0x1F3)).Trim();
                             CurrentStudent.FatherNameAr = SharedHolder047.Call(CurrentStudent.FatherNameAr);
                             break;
                         }
                     }
                     // Same rule again, filling GrandfatherNameAr from the first IsDividerCellC
                     // element.
-                    using (found = SharedHolder087.Invoke(Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(ElementCollectionReader.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), StringResourceReader.ReadString(0x4D5))), new Func<HtmlElement, bool>(IsDividerCellC))))
+                    using (found = Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(0x4D5))), new Func<HtmlElement, bool>(IsDividerCellC)).GetEnumerator())
                     {
-                        while (SharedHolder1062.Invoke(found))
+                        while (found.MoveNext())
                         {
-                            HtmlElement element = ProtectedSingleton072.Invoke(found);
-                            if (SharedHolder035.Call(ProtectedSingleton094.Invoke(element, StringResourceReader.ReadString(0x1F3))))
+                            HtmlElement element = found.Current;
+                            if (string.IsNullOrEmpty(element.GetAttribute(StringResourceReader.ReadString(0x1F3))))
                             {
                                 break;
                             }
-                            CurrentStudent.GrandfatherNameAr = ProtectedSingleton013.Invoke(ProtectedSingleton094.Invoke(element, StringResourceReader.ReadString(0x1F3)));
+                            CurrentStudent.GrandfatherNameAr = element.GetAttribute(StringResourceReader.ReadString(0x1F3)).Trim();
                             CurrentStudent.GrandfatherNameAr = SharedHolder047.Call(CurrentStudent.GrandfatherNameAr);
                             break;
                         }
                     }
                     // Same rule, filling LastNameAr from the first MatchTagKey13 element.
-                    using (found = SharedHolder087.Invoke(Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(ElementCollectionReader.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), StringResourceReader.ReadString(0x4D5))), new Func<HtmlElement, bool>(MatchTagKey13))))
+                    using (found = Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(0x4D5))), new Func<HtmlElement, bool>(MatchTagKey13)).GetEnumerator())
                     {
-                        while (SharedHolder1062.Invoke(found))
+                        while (found.MoveNext())
                         {
-                            HtmlElement element = ProtectedSingleton072.Invoke(found);
-                            if (SharedHolder035.Call(ProtectedSingleton094.Invoke(element, StringResourceReader.ReadString(0x1F3))))
+                            HtmlElement element = found.Current;
+                            if (string.IsNullOrEmpty(element.GetAttribute(StringResourceReader.ReadString(0x1F3))))
                             {
                                 break;
                             }
-                            CurrentStudent.LastNameAr = ProtectedSingleton013.Invoke(ProtectedSingleton094.Invoke(element, StringResourceReader.ReadString(0x1F3)));
+                            CurrentStudent.LastNameAr = element.GetAttribute(StringResourceReader.ReadString(0x1F3)).Trim();
                             CurrentStudent.LastNameAr = SharedHolder047.Call(CurrentStudent.LastNameAr);
                             break;
                         }
@@ -496,11 +496,11 @@ namespace App.Automation
                     // guarded the same way.
                     if (!string.IsNullOrEmpty(CurrentStudent.FirstNameAr))
                     {
-                        using (found = SharedHolder087.Invoke(Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(ElementCollectionReader.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), StringResourceReader.ReadString(0x4D5))), new Func<HtmlElement, bool>(MatchTagKey14))))
+                        using (found = Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(0x4D5))), new Func<HtmlElement, bool>(MatchTagKey14)).GetEnumerator())
                         {
-                            while (SharedHolder1062.Invoke(found))
+                            while (found.MoveNext())
                             {
-                                HtmlElement element = ProtectedSingleton072.Invoke(found);
+                                HtmlElement element = found.Current;
                                 // Write rule for each target field. With TranslateAll set, the
                                 // field is always overwritten. Otherwise it is written when
                                 // SharedHolder035 accepts its current value, or when CountRegex
@@ -513,22 +513,22 @@ namespace App.Automation
                                     // otherwise is Translate called, with the name and two fixed
                                     // strings. This same choice repeats in every branch and for
                                     // every name field.
-                                    SharedHolder059.Invoke(element, StringResourceReader.ReadString(0x1F3), SharedHolder061.Invoke(Headers, CurrentStudent.FirstNameAr) ? ProtectedSingleton104.Invoke(Headers, CurrentStudent.FirstNameAr) : Translate(CurrentStudent.FirstNameAr, StringResourceReader.ReadString(0x3301), StringResourceReader.ReadString(0x3306)));
+                                    element.SetAttribute(StringResourceReader.ReadString(0x1F3), Headers.ContainsKey(CurrentStudent.FirstNameAr) ? Headers[CurrentStudent.FirstNameAr] : Translate(CurrentStudent.FirstNameAr, StringResourceReader.ReadString(0x3301), StringResourceReader.ReadString(0x3306)));
                                     break;
                                 }
-                                if (SharedHolder035.Call(ProtectedSingleton094.Invoke(element, StringResourceReader.ReadString(0x1F3))))
+                                if (string.IsNullOrEmpty(element.GetAttribute(StringResourceReader.ReadString(0x1F3))))
                                 {
-                                    SharedHolder059.Invoke(element, StringResourceReader.ReadString(0x1F3), SharedHolder061.Invoke(Headers, CurrentStudent.FirstNameAr) ? ProtectedSingleton104.Invoke(Headers, CurrentStudent.FirstNameAr) : Translate(CurrentStudent.FirstNameAr, StringResourceReader.ReadString(0x3301), StringResourceReader.ReadString(0x3306)));
+                                    element.SetAttribute(StringResourceReader.ReadString(0x1F3), Headers.ContainsKey(CurrentStudent.FirstNameAr) ? Headers[CurrentStudent.FirstNameAr] : Translate(CurrentStudent.FirstNameAr, StringResourceReader.ReadString(0x3301), StringResourceReader.ReadString(0x3306)));
                                     break;
                                 }
                                 // When the current value is neither accepted by SharedHolder035
                                 // nor matched by CountRegex, the loop breaks with no write, so
                                 // that value stays in the page.
-                                if (!SharedHolder109.Invoke(CountRegex, ProtectedSingleton094.Invoke(element, StringResourceReader.ReadString(0x1F3))))
+                                if (!CountRegex.IsMatch(element.GetAttribute(StringResourceReader.ReadString(0x1F3))))
                                 {
                                     break;
                                 }
-                                SharedHolder059.Invoke(element, StringResourceReader.ReadString(0x1F3), SharedHolder061.Invoke(Headers, CurrentStudent.FirstNameAr) ? ProtectedSingleton104.Invoke(Headers, CurrentStudent.FirstNameAr) : Translate(CurrentStudent.FirstNameAr, StringResourceReader.ReadString(0x3301), StringResourceReader.ReadString(0x3306)));
+                                element.SetAttribute(StringResourceReader.ReadString(0x1F3), Headers.ContainsKey(CurrentStudent.FirstNameAr) ? Headers[CurrentStudent.FirstNameAr] : Translate(CurrentStudent.FirstNameAr, StringResourceReader.ReadString(0x3301), StringResourceReader.ReadString(0x3306)));
                                 break;
                             }
                         }
@@ -537,26 +537,26 @@ namespace App.Automation
                     // write rule and value choice as FirstNameAr.
                     if (!string.IsNullOrEmpty(CurrentStudent.FatherNameAr))
                     {
-                        using (found = SharedHolder087.Invoke(Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(ElementCollectionReader.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), StringResourceReader.ReadString(0x4D5))), new Func<HtmlElement, bool>(MatchTagKey15))))
+                        using (found = Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(0x4D5))), new Func<HtmlElement, bool>(MatchTagKey15)).GetEnumerator())
                         {
-                            while (SharedHolder1062.Invoke(found))
+                            while (found.MoveNext())
                             {
-                                HtmlElement element = ProtectedSingleton072.Invoke(found);
+                                HtmlElement element = found.Current;
                                 if (studentList.TranslateAll)
                                 {
-                                    SharedHolder059.Invoke(element, StringResourceReader.ReadString(0x1F3), SharedHolder061.Invoke(Headers, CurrentStudent.FatherNameAr) ? ProtectedSingleton104.Invoke(Headers, CurrentStudent.FatherNameAr) : Translate(CurrentStudent.FatherNameAr, StringResourceReader.ReadString(0x3301), StringResourceReader.ReadString(0x3306)));
+                                    element.SetAttribute(StringResourceReader.ReadString(0x1F3), Headers.ContainsKey(CurrentStudent.FatherNameAr) ? Headers[CurrentStudent.FatherNameAr] : Translate(CurrentStudent.FatherNameAr, StringResourceReader.ReadString(0x3301), StringResourceReader.ReadString(0x3306)));
                                     break;
                                 }
-                                if (SharedHolder035.Call(ProtectedSingleton094.Invoke(element, StringResourceReader.ReadString(0x1F3))))
+                                if (string.IsNullOrEmpty(element.GetAttribute(StringResourceReader.ReadString(0x1F3))))
                                 {
-                                    SharedHolder059.Invoke(element, StringResourceReader.ReadString(0x1F3), SharedHolder061.Invoke(Headers, CurrentStudent.FatherNameAr) ? ProtectedSingleton104.Invoke(Headers, CurrentStudent.FatherNameAr) : Translate(CurrentStudent.FatherNameAr, StringResourceReader.ReadString(0x3301), StringResourceReader.ReadString(0x3306)));
+                                    element.SetAttribute(StringResourceReader.ReadString(0x1F3), Headers.ContainsKey(CurrentStudent.FatherNameAr) ? Headers[CurrentStudent.FatherNameAr] : Translate(CurrentStudent.FatherNameAr, StringResourceReader.ReadString(0x3301), StringResourceReader.ReadString(0x3306)));
                                     break;
                                 }
-                                if (!SharedHolder109.Invoke(CountRegex, ProtectedSingleton094.Invoke(element, StringResourceReader.ReadString(0x1F3))))
+                                if (!CountRegex.IsMatch(element.GetAttribute(StringResourceReader.ReadString(0x1F3))))
                                 {
                                     break;
                                 }
-                                SharedHolder059.Invoke(element, StringResourceReader.ReadString(0x1F3), SharedHolder061.Invoke(Headers, CurrentStudent.FatherNameAr) ? ProtectedSingleton104.Invoke(Headers, CurrentStudent.FatherNameAr) : Translate(CurrentStudent.FatherNameAr, StringResourceReader.ReadString(0x3301), StringResourceReader.ReadString(0x3306)));
+                                element.SetAttribute(StringResourceReader.ReadString(0x1F3), Headers.ContainsKey(CurrentStudent.FatherNameAr) ? Headers[CurrentStudent.FatherNameAr] : Translate(CurrentStudent.FatherNameAr, StringResourceReader.ReadString(0x3301), StringResourceReader.ReadString(0x3306)));
                                 break;
                             }
                         }
@@ -565,26 +565,26 @@ namespace App.Automation
                     // same write rule and value choice.
                     if (!string.IsNullOrEmpty(CurrentStudent.GrandfatherNameAr))
                     {
-                        using (found = SharedHolder087.Invoke(Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(ElementCollectionReader.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), StringResourceReader.ReadString(0x4D5))), new Func<HtmlElement, bool>(MatchTagKey16))))
+                        using (found = Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(0x4D5))), new Func<HtmlElement, bool>(MatchTagKey16)).GetEnumerator())
                         {
-                            while (SharedHolder1062.Invoke(found))
+                            while (found.MoveNext())
                             {
-                                HtmlElement element = ProtectedSingleton072.Invoke(found);
+                                HtmlElement element = found.Current;
                                 if (studentList.TranslateAll)
                                 {
-                                    SharedHolder059.Invoke(element, StringResourceReader.ReadString(0x1F3), SharedHolder061.Invoke(Headers, CurrentStudent.GrandfatherNameAr) ? ProtectedSingleton104.Invoke(Headers, CurrentStudent.GrandfatherNameAr) : Translate(CurrentStudent.GrandfatherNameAr, StringResourceReader.ReadString(0x3301), StringResourceReader.ReadString(0x3306)));
+                                    element.SetAttribute(StringResourceReader.ReadString(0x1F3), Headers.ContainsKey(CurrentStudent.GrandfatherNameAr) ? Headers[CurrentStudent.GrandfatherNameAr] : Translate(CurrentStudent.GrandfatherNameAr, StringResourceReader.ReadString(0x3301), StringResourceReader.ReadString(0x3306)));
                                     break;
                                 }
-                                if (SharedHolder035.Call(ProtectedSingleton094.Invoke(element, StringResourceReader.ReadString(0x1F3))))
+                                if (string.IsNullOrEmpty(element.GetAttribute(StringResourceReader.ReadString(0x1F3))))
                                 {
-                                    SharedHolder059.Invoke(element, StringResourceReader.ReadString(0x1F3), SharedHolder061.Invoke(Headers, CurrentStudent.GrandfatherNameAr) ? ProtectedSingleton104.Invoke(Headers, CurrentStudent.GrandfatherNameAr) : Translate(CurrentStudent.GrandfatherNameAr, StringResourceReader.ReadString(0x3301), StringResourceReader.ReadString(0x3306)));
+                                    element.SetAttribute(StringResourceReader.ReadString(0x1F3), Headers.ContainsKey(CurrentStudent.GrandfatherNameAr) ? Headers[CurrentStudent.GrandfatherNameAr] : Translate(CurrentStudent.GrandfatherNameAr, StringResourceReader.ReadString(0x3301), StringResourceReader.ReadString(0x3306)));
                                     break;
                                 }
-                                if (!SharedHolder109.Invoke(CountRegex, ProtectedSingleton094.Invoke(element, StringResourceReader.ReadString(0x1F3))))
+                                if (!CountRegex.IsMatch(element.GetAttribute(StringResourceReader.ReadString(0x1F3))))
                                 {
                                     break;
                                 }
-                                SharedHolder059.Invoke(element, StringResourceReader.ReadString(0x1F3), SharedHolder061.Invoke(Headers, CurrentStudent.GrandfatherNameAr) ? ProtectedSingleton104.Invoke(Headers, CurrentStudent.GrandfatherNameAr) : Translate(CurrentStudent.GrandfatherNameAr, StringResourceReader.ReadString(0x3301), StringResourceReader.ReadString(0x3306)));
+                                element.SetAttribute(StringResourceReader.ReadString(0x1F3), Headers.ContainsKey(CurrentStudent.GrandfatherNameAr) ? Headers[CurrentStudent.GrandfatherNameAr] : Translate(CurrentStudent.GrandfatherNameAr, StringResourceReader.ReadString(0x3301), StringResourceReader.ReadString(0x3306)));
                                 break;
                             }
                         }
@@ -593,26 +593,26 @@ namespace App.Automation
                     // write rule and value choice.
                     if (!string.IsNullOrEmpty(CurrentStudent.LastNameAr))
                     {
-                        using (found = SharedHolder087.Invoke(Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(ElementCollectionReader.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), StringResourceReader.ReadString(0x4D5))), new Func<HtmlElement, bool>(MatchTagKey17))))
+                        using (found = Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(0x4D5))), new Func<HtmlElement, bool>(MatchTagKey17)).GetEnumerator())
                         {
-                            while (SharedHolder1062.Invoke(found))
+                            while (found.MoveNext())
                             {
-                                HtmlElement element = ProtectedSingleton072.Invoke(found);
+                                HtmlElement element = found.Current;
                                 if (studentList.TranslateAll)
                                 {
-                                    SharedHolder059.Invoke(element, StringResourceReader.ReadString(0x1F3), SharedHolder061.Invoke(Headers, CurrentStudent.LastNameAr) ? ProtectedSingleton104.Invoke(Headers, CurrentStudent.LastNameAr) : Translate(CurrentStudent.LastNameAr, StringResourceReader.ReadString(0x3301), StringResourceReader.ReadString(0x3306)));
+                                    element.SetAttribute(StringResourceReader.ReadString(0x1F3), Headers.ContainsKey(CurrentStudent.LastNameAr) ? Headers[CurrentStudent.LastNameAr] : Translate(CurrentStudent.LastNameAr, StringResourceReader.ReadString(0x3301), StringResourceReader.ReadString(0x3306)));
                                     break;
                                 }
-                                if (SharedHolder035.Call(ProtectedSingleton094.Invoke(element, StringResourceReader.ReadString(0x1F3))))
+                                if (string.IsNullOrEmpty(element.GetAttribute(StringResourceReader.ReadString(0x1F3))))
                                 {
-                                    SharedHolder059.Invoke(element, StringResourceReader.ReadString(0x1F3), SharedHolder061.Invoke(Headers, CurrentStudent.LastNameAr) ? ProtectedSingleton104.Invoke(Headers, CurrentStudent.LastNameAr) : Translate(CurrentStudent.LastNameAr, StringResourceReader.ReadString(0x3301), StringResourceReader.ReadString(0x3306)));
+                                    element.SetAttribute(StringResourceReader.ReadString(0x1F3), Headers.ContainsKey(CurrentStudent.LastNameAr) ? Headers[CurrentStudent.LastNameAr] : Translate(CurrentStudent.LastNameAr, StringResourceReader.ReadString(0x3301), StringResourceReader.ReadString(0x3306)));
                                     break;
                                 }
-                                if (!SharedHolder109.Invoke(CountRegex, ProtectedSingleton094.Invoke(element, StringResourceReader.ReadString(0x1F3))))
+                                if (!CountRegex.IsMatch(element.GetAttribute(StringResourceReader.ReadString(0x1F3))))
                                 {
                                     break;
                                 }
-                                SharedHolder059.Invoke(element, StringResourceReader.ReadString(0x1F3), SharedHolder061.Invoke(Headers, CurrentStudent.LastNameAr) ? ProtectedSingleton104.Invoke(Headers, CurrentStudent.LastNameAr) : Translate(CurrentStudent.LastNameAr, StringResourceReader.ReadString(0x3301), StringResourceReader.ReadString(0x3306)));
+                                element.SetAttribute(StringResourceReader.ReadString(0x1F3), Headers.ContainsKey(CurrentStudent.LastNameAr) ? Headers[CurrentStudent.LastNameAr] : Translate(CurrentStudent.LastNameAr, StringResourceReader.ReadString(0x3301), StringResourceReader.ReadString(0x3306)));
                                 break;
                             }
                         }
@@ -626,12 +626,12 @@ namespace App.Automation
                 // first matching element and assigns its own flag.
                 if (!this.IsLoginPending)
                 {
-                    using (found = SharedHolder087.Invoke(Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(ElementCollectionReader.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), StringResourceReader.ReadString(0x4D5))), new Func<HtmlElement, bool>(MatchesStatusText))))
+                    using (found = Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(0x4D5))), new Func<HtmlElement, bool>(MatchesStatusText)).GetEnumerator())
                     {
-                        while (SharedHolder1062.Invoke(found))
+                        while (found.MoveNext())
                         {
-                            HtmlElement element = ProtectedSingleton072.Invoke(found);
-                            ProtectedSingleton102.Invoke(element, StringResourceReader.ReadString(0x4E0));
+                            HtmlElement element = found.Current;
+                            element.InvokeMember(StringResourceReader.ReadString(0x4E0));
                             break;
                         }
                     }
@@ -641,12 +641,12 @@ namespace App.Automation
                 }
                 else if (!this.IsResultsLoaded)
                 {
-                    using (found = SharedHolder087.Invoke(Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(ElementCollectionReader.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), StringResourceReader.ReadString(0x4D5))), new Func<HtmlElement, bool>(MatchesRemarksText))))
+                    using (found = Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(0x4D5))), new Func<HtmlElement, bool>(MatchesRemarksText)).GetEnumerator())
                     {
-                        while (SharedHolder1062.Invoke(found))
+                        while (found.MoveNext())
                         {
-                            HtmlElement element = ProtectedSingleton072.Invoke(found);
-                            ProtectedSingleton102.Invoke(element, StringResourceReader.ReadString(0x4E0));
+                            HtmlElement element = found.Current;
+                            element.InvokeMember(StringResourceReader.ReadString(0x4E0));
                             break;
                         }
                     }
@@ -656,12 +656,12 @@ namespace App.Automation
                 }
                 else if (!this.IsScopeLoaded)
                 {
-                    using (found = SharedHolder087.Invoke(Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(ElementCollectionReader.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), StringResourceReader.ReadString(0x4D5))), new Func<HtmlElement, bool>(MatchesElementCheck47))))
+                    using (found = Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(0x4D5))), new Func<HtmlElement, bool>(MatchesElementCheck47)).GetEnumerator())
                     {
-                        while (SharedHolder1062.Invoke(found))
+                        while (found.MoveNext())
                         {
-                            HtmlElement element = ProtectedSingleton072.Invoke(found);
-                            ProtectedSingleton102.Invoke(element, StringResourceReader.ReadString(0x4E0));
+                            HtmlElement element = found.Current;
+                            element.InvokeMember(StringResourceReader.ReadString(0x4E0));
                             break;
                         }
                     }
@@ -678,7 +678,7 @@ namespace App.Automation
                     // run.
                     MainFunctions.StudentsInfoExtList list3 = studentList;
                     list3.SubPos += (short) ResourceBlobReader.ReadInt32(0x1908);
-                    if (studentList.SubPos < ProtectedSingleton035.Invoke(studentList.StudentsInfoExts))
+                    if (studentList.SubPos < studentList.StudentsInfoExts.Count)
                     {
                         // The seven per-student flags are reassigned before completionCallback is
                         // invoked, so whatever the callback triggers sees the new flag values.
@@ -692,13 +692,13 @@ namespace App.Automation
                         // completionCallback, this instance and
                         // DocumentCompletedHolder084.DocumentArgs are passed to
                         // ProtectedSingleton113; no script call or element action is made here.
-                        ProtectedSingleton113.Invoke(this.completionCallback, this, DocumentCompletedHolder084.DocumentArgs);
+                        this.completionCallback(this, null);
                     }
                     else
                     {
                         // Every student has been processed. SharedHolder134 reports a fixed
                         // string, and HasError is assigned with no further page action.
-                        SharedHolder134.Call(this, StringResourceReader.ReadString(0x4EB));
+                        MainFunctions.ExportMessage(this, StringResourceReader.ReadString(0x4EB));
                         this.HasError = ResourceBlobReader.ReadInt32(0x1928) != 0;
                     }
                 }

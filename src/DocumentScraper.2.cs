@@ -10,6 +10,7 @@
  * completionCallback, which only it assigns.
  */
 using System;
+using System.Collections.Generic;
 using System.CodeDom.Compiler;
 using System.Media;
 using System.Windows.Forms;
@@ -26,45 +27,39 @@ namespace App.Automation
             // holder values. The same checks come back after the staff table is read, but there
             // they report an error instead of returning quietly.
             if (
-                SharedHolder107.Call(
-                    ProtectedSingleton121.Invoke(Browser),
-                    DocumentHolder.Document) ||
-                SharedHolder068.Call(
-                    SharedHolder1032.Invoke(
-                        ProtectedSingleton121.Invoke(Browser)),
-                    ElementHolder.Element))
+                Browser.Document == null ||
+                Browser.Document.Body == null)
             {
                 return;
             }
 
             // Nothing advances while this check on pollTimer holds. A page load that arrives
             // during that time is dropped, not queued.
-            if (ProtectedSingleton025.Invoke(pollTimer)) return;
+            if (pollTimer.Enabled) return;
             if (!IsSkillsLoaded)
             {
                 // Posts a status message before the sign-in script is invoked.
-                SharedHolder134.Call(this,
-                    StringResourceReader.ReadString(159));
+                MainFunctions.ExportMessage(this, StringResourceReader.ReadString(159));
                 // The array size and the slot indexes both come from the resource blob. The array
                 // must be large enough for every index written below, or the assignments throw.
-                var loginArgs = ArrayFactory.Create(ResourceBlobReader.ReadInt32(188));
+                var loginArgs = new object[ResourceBlobReader.ReadInt32(188)];
                 loginArgs[ResourceBlobReader.ReadInt32(192)] = StringResourceReader.ReadString(229);
                 loginArgs[ResourceBlobReader.ReadInt32(196)] = StringResourceReader.ReadString(262);
                 // The sign-in and submit steps pass the same stored script name and differ only in
                 // their arguments. The step returns straight after the call, so the page that the
                 // script loads is handled by the next event.
-                SharedHolder0692.Invoke(ProtectedSingleton121.Invoke(Browser), StringResourceReader.ReadString(204), loginArgs);
+                Browser.Document.InvokeScript(StringResourceReader.ReadString(204), loginArgs);
                 IsSkillsLoaded = ResourceBlobReader.ReadInt32(200) != 0;
                 return;
             }
 
             if (!IsSubmitted)
             {
-                var submitArgs = ArrayFactory.Create(ResourceBlobReader.ReadInt32(204));
+                var submitArgs = new object[ResourceBlobReader.ReadInt32(204)];
                 submitArgs[ResourceBlobReader.ReadInt32(208)] = StringResourceReader.ReadString(335);
                 // This slot is filled with an empty string rather than left null.
                 submitArgs[ResourceBlobReader.ReadInt32(212)] = string.Empty;
-                SharedHolder0692.Invoke(ProtectedSingleton121.Invoke(Browser), StringResourceReader.ReadString(204), submitArgs);
+                Browser.Document.InvokeScript(StringResourceReader.ReadString(204), submitArgs);
                 IsSubmitted = ResourceBlobReader.ReadInt32(216) != 0;
                 return;
             }
@@ -74,32 +69,24 @@ namespace App.Automation
             if (!IsItemsLoaded && !IsSorted)
             {
                 var table =
-                    ProtectedSingleton063.Invoke(
-                        ProtectedSingleton121.Invoke(Browser),
-                        StringResourceReader.ReadString(424));
+                    Browser.Document.GetElementById(StringResourceReader.ReadString(424));
                 // The start, step and upper bound all come from stored values. The bound is read
                 // again from the table's row collection on every pass, and nothing runs when the
                 // table check fails.
-                if (SharedHolder034.Call(table,
-                    ElementHolder.Element)) for (var i = ResourceBlobReader.ReadInt32(220); i < ProtectedSingleton115.Invoke(ProtectedSingleton101.Invoke(table)); i += ResourceBlobReader.ReadInt32(228))
+                if (table != null) for (var i = ResourceBlobReader.ReadInt32(220); i < table.Children.Count; i += ResourceBlobReader.ReadInt32(228))
                 {
-                    var employee = SharedHolder0472.Call();
+                    var employee = new MainFunctions.EmployeeInfoExt();
                     employee.FirstNameAr =
-                        ProtectedSingleton128.Invoke(
-                            SharedHolder0682.Invoke(
-                                ProtectedSingleton101.Invoke(table), i));
+                        table.Children[i].InnerText;
                     // The same stored key is used later to write this value back into the page
                     // field, so reading and writing stay paired.
                     employee.Username =
-                        ProtectedSingleton094.Invoke(
-                            SharedHolder0682.Invoke(
-                                ProtectedSingleton101.Invoke(table), i),
-                            StringResourceReader.ReadString(499));
+                        table.Children[i].GetAttribute(StringResourceReader.ReadString(499));
                     // CurrentEmployee is overwritten on every row, so it ends up holding the last
                     // row's entry. Count is raised once per row, separately from the list itself.
                     CurrentEmployee = employee;
                     EmployeeList.Count += (short) ResourceBlobReader.ReadInt32(224);
-                    ProtectedSingleton045.Invoke(EmployeeList.EmployeeInfoExts, CurrentEmployee);
+                    EmployeeList.EmployeeInfoExts.Add(CurrentEmployee);
                 }
 
                 IsSorted = ResourceBlobReader.ReadInt32(232) != 0;
@@ -107,10 +94,10 @@ namespace App.Automation
 
             // This runs on every event once the table has been read. An empty EmployeeList
             // therefore stops every later step with an error, not only the first one.
-            if (SharedHolder107.Call(ProtectedSingleton121.Invoke(Browser), DocumentHolder.Document) ||
-                SharedHolder068.Call(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), ElementHolder.Element) || ProtectedSingleton018.Invoke(EmployeeList.EmployeeInfoExts) == 0)
+            if (Browser.Document == null ||
+                Browser.Document.Body == null || EmployeeList.EmployeeInfoExts.Count == 0)
             {
-                SharedHolder088.Call(this, (MainFunctions.ErrorsTypes) ResourceBlobReader.ReadInt32(236));
+                MainFunctions.ExportErrors(this, (MainFunctions.ErrorsTypes) ResourceBlobReader.ReadInt32(236));
                 HasError = ResourceBlobReader.ReadInt32(240) != 0;
                 return;
             }
@@ -120,34 +107,34 @@ namespace App.Automation
             // entry.
             if (!elementClicked)
             {
-                var statusArgs = ArrayFactory.Create(ResourceBlobReader.ReadInt32(244));
+                var statusArgs = new object[ResourceBlobReader.ReadInt32(244)];
                 statusArgs[ResourceBlobReader.ReadInt32(248)] = StringResourceReader.ReadString(510);
                 statusArgs[ResourceBlobReader.ReadInt32(252)] = EmployeeList.Pos;
                 statusArgs[ResourceBlobReader.ReadInt32(256)] = StringResourceReader.ReadString(601);
                 statusArgs[ResourceBlobReader.ReadInt32(260)] = EmployeeList.Count;
-                SharedHolder134.Call(this, ScriptArgsEncoder.Call(statusArgs));
-                var fields = ElementCollectionReader.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), StringResourceReader.ReadString(610))
+                MainFunctions.ExportMessage(this, string.Concat(statusArgs));
+                var fields = Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(610))
                     .Cast<HtmlElement>();
                 // Only the first field that passes MatchesElementCheck47 receives the username.
                 // If none passes, nothing is written, but the browser action below still runs.
-                var fieldEnumerator = SharedHolder087.Invoke(fields.Where(MatchesElementCheck47));
+                var fieldEnumerator = fields.Where(MatchesElementCheck47).GetEnumerator();
                 try
                 {
-                    if (SharedHolder1062.Invoke(fieldEnumerator))
+                    if (fieldEnumerator.MoveNext())
                     {
-                        var field = ProtectedSingleton072.Invoke(fieldEnumerator);
-                        SharedHolder059.Invoke(field, StringResourceReader.ReadString(499), ProtectedSingleton083.Invoke(EmployeeList.EmployeeInfoExts, EmployeeList.SubPos).Username);
+                        var field = fieldEnumerator.Current;
+                        field.SetAttribute(StringResourceReader.ReadString(499), EmployeeList.EmployeeInfoExts[EmployeeList.SubPos].Username);
                     }
                 }
                 finally
                 {
                     // Disposes the enumerator on every exit, which matches what a foreach would
                     // do.
-                    if (fieldEnumerator != null) ProtectedSingleton007.Invoke(fieldEnumerator);
+                    if (fieldEnumerator != null) fieldEnumerator.Dispose();
                 }
                 // Once elementClicked is assigned, the step returns. The resulting page load is
                 // handled by the IsFinished branch.
-                ProtectedSingleton117.Invoke(Browser, StringResourceReader.ReadString(623));
+                Browser.Navigate(StringResourceReader.ReadString(623));
                 elementClicked = ResourceBlobReader.ReadInt32(264) != 0;
                 return;
             }
@@ -156,46 +143,34 @@ namespace App.Automation
             {
                 // Teachings is replaced with a fresh collection before rows are added. Revisiting
                 // an entry therefore does not duplicate its assignments.
-                ProtectedSingleton083.Invoke(EmployeeList.EmployeeInfoExts, EmployeeList.SubPos).Teachings = SharedHolder064.Call();
+                EmployeeList.EmployeeInfoExts[EmployeeList.SubPos].Teachings = new List<MainFunctions.Teaching>();
                 var rowIndex = ResourceBlobReader.ReadInt32(268);
                 // Each element id is built from a shared prefix, the formatted rowIndex and a
                 // per-column suffix. This loop condition uses its own suffix to test whether the
                 // row exists before any cell is read.
-                while (SharedHolder034.Call(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), ElementHolder.Element) && ProtectedSingleton029.Invoke(ProtectedSingleton111.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser))), SharedHolder092.Call(StringResourceReader.ReadString(925), SharedHolder043.Call(ref rowIndex, StringResourceReader.ReadString(1063)), StringResourceReader.ReadString(1198))))
+                while (Browser.Document.Body != null && Browser.Document.Body.InnerHtml.Contains(StringResourceReader.ReadString(925) + rowIndex.ToString(StringResourceReader.ReadString(1063)) + StringResourceReader.ReadString(1198)))
                 {
                     var cell =
-                        ProtectedSingleton063.Invoke(
-                            ProtectedSingleton121.Invoke(Browser),
-                            SharedHolder092.Call(StringResourceReader.ReadString(925),
-                                SharedHolder043.Call(ref rowIndex, StringResourceReader.ReadString(1063)), StringResourceReader.ReadString(1068)));
+                        Browser.Document.GetElementById(StringResourceReader.ReadString(925) + rowIndex.ToString(StringResourceReader.ReadString(1063)) + StringResourceReader.ReadString(1068));
                     // A missing cell, or a cell whose text is null, ends the whole scan. The
                     // partly read row is dropped, and later rows are never reached.
-                    if (SharedHolder068.Call(cell, ElementHolder.Element) || ProtectedSingleton128.Invoke(cell) == null) break;
-                    var firstColumn = ProtectedSingleton013.Invoke(ProtectedSingleton128.Invoke(cell));
+                    if (cell == null || cell.InnerText == null) break;
+                    var firstColumn = cell.InnerText.Trim();
                     cell =
-                        ProtectedSingleton063.Invoke(
-                            ProtectedSingleton121.Invoke(Browser),
-                            SharedHolder092.Call(StringResourceReader.ReadString(925),
-                                SharedHolder043.Call(ref rowIndex, StringResourceReader.ReadString(1063)), StringResourceReader.ReadString(1097)));
-                    if (SharedHolder068.Call(cell, ElementHolder.Element) || ProtectedSingleton128.Invoke(cell) == null) break;
-                    var secondColumn = ProtectedSingleton013.Invoke(ProtectedSingleton128.Invoke(cell));
+                        Browser.Document.GetElementById(StringResourceReader.ReadString(925) + rowIndex.ToString(StringResourceReader.ReadString(1063)) + StringResourceReader.ReadString(1097));
+                    if (cell == null || cell.InnerText == null) break;
+                    var secondColumn = cell.InnerText.Trim();
                     cell =
-                        ProtectedSingleton063.Invoke(
-                            ProtectedSingleton121.Invoke(Browser),
-                            SharedHolder092.Call(StringResourceReader.ReadString(925),
-                                SharedHolder043.Call(ref rowIndex, StringResourceReader.ReadString(1063)), StringResourceReader.ReadString(1134)));
-                    if (SharedHolder068.Call(cell, ElementHolder.Element) || ProtectedSingleton128.Invoke(cell) == null) break;
-                    var thirdColumn = ProtectedSingleton013.Invoke(ProtectedSingleton128.Invoke(cell));
+                        Browser.Document.GetElementById(StringResourceReader.ReadString(925) + rowIndex.ToString(StringResourceReader.ReadString(1063)) + StringResourceReader.ReadString(1134));
+                    if (cell == null || cell.InnerText == null) break;
+                    var thirdColumn = cell.InnerText.Trim();
                     cell =
-                        ProtectedSingleton063.Invoke(
-                            ProtectedSingleton121.Invoke(Browser),
-                            SharedHolder092.Call(StringResourceReader.ReadString(925),
-                                SharedHolder043.Call(ref rowIndex, StringResourceReader.ReadString(1063)), StringResourceReader.ReadString(1167)));
-                    if (SharedHolder068.Call(cell, ElementHolder.Element) || ProtectedSingleton128.Invoke(cell) == null) break;
-                    var fourthColumn = ProtectedSingleton013.Invoke(ProtectedSingleton128.Invoke(cell));
+                        Browser.Document.GetElementById(StringResourceReader.ReadString(925) + rowIndex.ToString(StringResourceReader.ReadString(1063)) + StringResourceReader.ReadString(1167));
+                    if (cell == null || cell.InnerText == null) break;
+                    var fourthColumn = cell.InnerText.Trim();
                     // The four column values are added to the current entry's Teachings as a
                     // single item.
-                    SharedHolder084.Invoke(ProtectedSingleton083.Invoke(EmployeeList.EmployeeInfoExts, EmployeeList.SubPos).Teachings, SharedHolder070.Call(firstColumn, secondColumn, thirdColumn, fourthColumn));
+                    EmployeeList.EmployeeInfoExts[EmployeeList.SubPos].Teachings.Add(new MainFunctions.Teaching(firstColumn, secondColumn, thirdColumn, fourthColumn));
                     // Moves rowIndex by the stored step, so the next pass builds ids for the
                     // following row.
                     rowIndex += ResourceBlobReader.ReadInt32(272);
@@ -203,29 +178,29 @@ namespace App.Automation
 
                 // After the rows are read, the first element that passes MatchesElementCheck47
                 // gets the stored action. When nothing matches, the step still completes.
-                if (SharedHolder034.Call(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), ElementHolder.Element))
+                if (Browser.Document.Body != null)
                 {
-                    var rows = ElementCollectionReader.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), StringResourceReader.ReadString(1237))
+                    var rows = Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(1237))
                         .Cast<HtmlElement>();
-                    var rowEnumerator = SharedHolder087.Invoke(rows.Where(MatchesElementCheck47));
+                    var rowEnumerator = rows.Where(MatchesElementCheck47).GetEnumerator();
                     try
                     {
-                        if (SharedHolder1062.Invoke(rowEnumerator))
+                        if (rowEnumerator.MoveNext())
                         {
-                            var row = ProtectedSingleton072.Invoke(rowEnumerator);
-                            ProtectedSingleton102.Invoke(row, StringResourceReader.ReadString(1248));
+                            var row = rowEnumerator.Current;
+                            row.InvokeMember(StringResourceReader.ReadString(1248));
                         }
                     }
                     finally
                     {
-                        if (rowEnumerator != null) ProtectedSingleton007.Invoke(rowEnumerator);
+                        if (rowEnumerator != null) rowEnumerator.Dispose();
                     }
                 }
                 // No return follows. The handler ends here, and the next event goes to the branch
                 // that advances to the next entry.
                 IsFinished = ResourceBlobReader.ReadInt32(276) != 0;
             }
-            else if (EmployeeList.SubPos < ProtectedSingleton018.Invoke(EmployeeList.EmployeeInfoExts) - ResourceBlobReader.ReadInt32(280) && EmployeeList.Count != 0)
+            else if (EmployeeList.SubPos < EmployeeList.EmployeeInfoExts.Count - ResourceBlobReader.ReadInt32(280) && EmployeeList.Count != 0)
             {
                 // Runs only when SubPos is below the list size minus a stored offset and Count is
                 // nonzero. Pos and SubPos move together, so the status text and the list index
@@ -249,13 +224,13 @@ namespace App.Automation
                 // completionCallback was bound to OnBrowserDocumentCompleted in StartLoading.
                 // Calling it before StartLoading has run would fail, because the field is only
                 // assigned there.
-                ProtectedSingleton113.Invoke(completionCallback, this, DocumentCompletedHolder084.DocumentArgs);
+                completionCallback(this, null);
             }
             else
             {
                 // Reached once no entries remain or Count is zero. It posts the final status and
                 // sets HasError from a stored value.
-                SharedHolder134.Call(this, StringResourceReader.ReadString(1259));
+                MainFunctions.ExportMessage(this, StringResourceReader.ReadString(1259));
                 HasError = ResourceBlobReader.ReadInt32(340) != 0;
             }
         }
@@ -274,8 +249,8 @@ namespace App.Automation
             LogoutUrl = StringResourceReader.ReadString(1588);
             // OnDocumentCompleted10 is attached before navigation starts, so the completion of the
             // first load is not missed.
-            ProtectedSingleton123.Invoke(Browser, new WebBrowserDocumentCompletedEventHandler(OnDocumentCompleted10));
-            ProtectedSingleton108.Invoke(Browser, pageUri);
+            Browser.DocumentCompleted += new WebBrowserDocumentCompletedEventHandler(OnDocumentCompleted10);
+            Browser.Navigate(pageUri);
         }
     }
 }

@@ -22,17 +22,17 @@ namespace App.Automation
             // The expected tag is looked up again from the resource on every call rather than
             // cached, so each evaluation costs one resource read. The comparison rule, including
             // case handling and null input, is whatever SharedHolder044.AreEqual applies.
-            return SharedHolder044.AreEqual(ProtectedSingleton038.ReadTagName(element), StringResourceReader.ReadString(28608));
+            return element.Name == StringResourceReader.ReadString(28608);
         }
 
         private static bool MatchTagKey02(HtmlElement element)
         {
-            return SharedHolder044.AreEqual(ProtectedSingleton038.ReadTagName(element), StringResourceReader.ReadString(28669));
+            return element.Name == StringResourceReader.ReadString(28669);
         }
 
         private static bool MatchTagKey03(HtmlElement element)
         {
-            return SharedHolder044.AreEqual(ProtectedSingleton038.ReadTagName(element), StringResourceReader.ReadString(28770));
+            return element.Name == StringResourceReader.ReadString(28770);
         }
 
         /// <summary>
@@ -44,12 +44,12 @@ namespace App.Automation
         {
             // Swapping the two arguments of AreEqual keeps the same pairing of element value and
             // expected value used throughout this part, with the element's value first.
-            return SharedHolder044.AreEqual(SharedHolder1052.ReadAttribute(element), StringResourceReader.ReadString(28879));
+            return element.Id == StringResourceReader.ReadString(28879);
         }
 
         private static bool MatchAttrKey02(HtmlElement element)
         {
-            return SharedHolder044.AreEqual(SharedHolder1052.ReadAttribute(element), StringResourceReader.ReadString(28984));
+            return element.Id == StringResourceReader.ReadString(28984);
         }
 
         /// <summary>
@@ -58,7 +58,7 @@ namespace App.Automation
         /// </summary>
         private static bool MatchTagKey04(HtmlElement element)
         {
-            return SharedHolder044.AreEqual(ProtectedSingleton038.ReadTagName(element), StringResourceReader.ReadString(13937));
+            return element.Name == StringResourceReader.ReadString(13937);
         }
 
         /// <summary>
@@ -66,20 +66,20 @@ namespace App.Automation
         /// </summary>
         private static bool MatchTagKey05(HtmlElement element)
         {
-            return SharedHolder044.AreEqual(ProtectedSingleton038.ReadTagName(element), StringResourceReader.ReadString(13937));
+            return element.Name == StringResourceReader.ReadString(13937);
         }
 
         private static bool MatchTagKey06(HtmlElement element)
         {
             // Key 29057 is read by this check alone.
-            return SharedHolder044.AreEqual(ProtectedSingleton038.ReadTagName(element), StringResourceReader.ReadString(29057));
+            return element.Name == StringResourceReader.ReadString(29057);
         }
 
         private static bool MatchTagKey07(HtmlElement element)
         {
             // Third check on key 13937; it agrees with MatchTagKey04 and MatchTagKey05 for every
             // element.
-            return SharedHolder044.AreEqual(ProtectedSingleton038.ReadTagName(element), StringResourceReader.ReadString(13937));
+            return element.Name == StringResourceReader.ReadString(13937);
         }
 
         /// <summary>
@@ -88,23 +88,23 @@ namespace App.Automation
         /// </summary>
         private static bool MatchAttrKey03(HtmlElement element)
         {
-            return SharedHolder044.AreEqual(SharedHolder1052.ReadAttribute(element), StringResourceReader.ReadString(14067));
+            return element.Id == StringResourceReader.ReadString(14067);
         }
 
         private static bool MatchAttrKey04(HtmlElement element)
         {
             // Key 3698 is one of the few low keys here; MatchAttrKey06 uses 3775, close by.
-            return SharedHolder044.AreEqual(SharedHolder1052.ReadAttribute(element), StringResourceReader.ReadString(3698));
+            return element.Id == StringResourceReader.ReadString(3698);
         }
 
         private static bool MatchTagKey08(HtmlElement element)
         {
-            return SharedHolder044.AreEqual(ProtectedSingleton038.ReadTagName(element), StringResourceReader.ReadString(19661));
+            return element.Name == StringResourceReader.ReadString(19661);
         }
 
         private static bool MatchTagKey09(HtmlElement element)
         {
-            return SharedHolder044.AreEqual(ProtectedSingleton038.ReadTagName(element), StringResourceReader.ReadString(19857));
+            return element.Name == StringResourceReader.ReadString(19857);
         }
 
         /// <summary>
@@ -114,17 +114,17 @@ namespace App.Automation
         /// </summary>
         private static bool MatchAttrKey05(HtmlElement element)
         {
-            return SharedHolder044.AreEqual(SharedHolder1052.ReadAttribute(element), StringResourceReader.ReadString(20057));
+            return element.Id == StringResourceReader.ReadString(20057);
         }
 
         private static bool MatchAttrKey06(HtmlElement element)
         {
-            return SharedHolder044.AreEqual(SharedHolder1052.ReadAttribute(element), StringResourceReader.ReadString(3775));
+            return element.Id == StringResourceReader.ReadString(3775);
         }
 
         private static bool MatchAttrKey07(HtmlElement element)
         {
-            return SharedHolder044.AreEqual(SharedHolder1052.ReadAttribute(element), StringResourceReader.ReadString(12596));
+            return element.Id == StringResourceReader.ReadString(12596);
         }
 
         /// <summary>
@@ -133,47 +133,47 @@ namespace App.Automation
         /// </summary>
         private static bool MatchTagKey10(HtmlElement element)
         {
-            return SharedHolder044.AreEqual(ProtectedSingleton038.ReadTagName(element), StringResourceReader.ReadString(20271));
+            return element.Name == StringResourceReader.ReadString(20271);
         }
 
         private static bool MatchTagKey11(HtmlElement element)
         {
-            return SharedHolder044.AreEqual(ProtectedSingleton038.ReadTagName(element), StringResourceReader.ReadString(20473));
+            return element.Name == StringResourceReader.ReadString(20473);
         }
 
         private static bool MatchTagKey12(HtmlElement element)
         {
-            return SharedHolder044.AreEqual(ProtectedSingleton038.ReadTagName(element), StringResourceReader.ReadString(20677));
+            return element.Name == StringResourceReader.ReadString(20677);
         }
 
         private static bool MatchTagKey13(HtmlElement element)
         {
-            return SharedHolder044.AreEqual(ProtectedSingleton038.ReadTagName(element), StringResourceReader.ReadString(20879));
+            return element.Name == StringResourceReader.ReadString(20879);
         }
 
         private static bool MatchTagKey14(HtmlElement element)
         {
-            return SharedHolder044.AreEqual(ProtectedSingleton038.ReadTagName(element), StringResourceReader.ReadString(21079));
+            return element.Name == StringResourceReader.ReadString(21079);
         }
 
         private static bool MatchTagKey15(HtmlElement element)
         {
-            return SharedHolder044.AreEqual(ProtectedSingleton038.ReadTagName(element), StringResourceReader.ReadString(21283));
+            return element.Name == StringResourceReader.ReadString(21283);
         }
 
         private static bool MatchTagKey16(HtmlElement element)
         {
-            return SharedHolder044.AreEqual(ProtectedSingleton038.ReadTagName(element), StringResourceReader.ReadString(21489));
+            return element.Name == StringResourceReader.ReadString(21489);
         }
 
         private static bool MatchTagKey17(HtmlElement element)
         {
-            return SharedHolder044.AreEqual(ProtectedSingleton038.ReadTagName(element), StringResourceReader.ReadString(21693));
+            return element.Name == StringResourceReader.ReadString(21693);
         }
 
         private static bool MatchTagKey18(HtmlElement element)
         {
-            return SharedHolder044.AreEqual(ProtectedSingleton038.ReadTagName(element), StringResourceReader.ReadString(21895));
+            return element.Name == StringResourceReader.ReadString(21895);
         }
 
         /// <summary>
@@ -182,7 +182,7 @@ namespace App.Automation
         /// </summary>
         private static bool MatchAttrKey08(HtmlElement element)
         {
-            return SharedHolder044.AreEqual(SharedHolder1052.ReadAttribute(element), StringResourceReader.ReadString(22081));
+            return element.Id == StringResourceReader.ReadString(22081);
         }
 
         /// <summary>
@@ -191,47 +191,47 @@ namespace App.Automation
         /// </summary>
         private static bool MatchTagKey19(HtmlElement element)
         {
-            return SharedHolder044.AreEqual(ProtectedSingleton038.ReadTagName(element), StringResourceReader.ReadString(22303));
+            return element.Name == StringResourceReader.ReadString(22303);
         }
 
         private static bool MatchTagKey20(HtmlElement element)
         {
-            return SharedHolder044.AreEqual(ProtectedSingleton038.ReadTagName(element), StringResourceReader.ReadString(22495));
+            return element.Name == StringResourceReader.ReadString(22495);
         }
 
         private static bool MatchTagKey21(HtmlElement element)
         {
-            return SharedHolder044.AreEqual(ProtectedSingleton038.ReadTagName(element), StringResourceReader.ReadString(22697));
+            return element.Name == StringResourceReader.ReadString(22697);
         }
 
         private static bool MatchTagKey22(HtmlElement element)
         {
-            return SharedHolder044.AreEqual(ProtectedSingleton038.ReadTagName(element), StringResourceReader.ReadString(22901));
+            return element.Name == StringResourceReader.ReadString(22901);
         }
 
         private static bool MatchTagKey23(HtmlElement element)
         {
-            return SharedHolder044.AreEqual(ProtectedSingleton038.ReadTagName(element), StringResourceReader.ReadString(23107));
+            return element.Name == StringResourceReader.ReadString(23107);
         }
 
         private static bool MatchTagKey24(HtmlElement element)
         {
-            return SharedHolder044.AreEqual(ProtectedSingleton038.ReadTagName(element), StringResourceReader.ReadString(23297));
+            return element.Name == StringResourceReader.ReadString(23297);
         }
 
         private static bool MatchTagKey25(HtmlElement element)
         {
-            return SharedHolder044.AreEqual(ProtectedSingleton038.ReadTagName(element), StringResourceReader.ReadString(23491));
+            return element.Name == StringResourceReader.ReadString(23491);
         }
 
         private static bool MatchTagKey26(HtmlElement element)
         {
-            return SharedHolder044.AreEqual(ProtectedSingleton038.ReadTagName(element), StringResourceReader.ReadString(23691));
+            return element.Name == StringResourceReader.ReadString(23691);
         }
 
         private static bool MatchTagKey27(HtmlElement element)
         {
-            return SharedHolder044.AreEqual(ProtectedSingleton038.ReadTagName(element), StringResourceReader.ReadString(23901));
+            return element.Name == StringResourceReader.ReadString(23901);
         }
 
         /// <summary>
@@ -240,7 +240,7 @@ namespace App.Automation
         /// </summary>
         private static bool MatchAttrKey09(HtmlElement element)
         {
-            return SharedHolder044.AreEqual(SharedHolder1052.ReadAttribute(element), StringResourceReader.ReadString(24105));
+            return element.Id == StringResourceReader.ReadString(24105);
         }
 
         /// <summary>
@@ -249,57 +249,57 @@ namespace App.Automation
         /// </summary>
         private static bool MatchTagKey28(HtmlElement element)
         {
-            return SharedHolder044.AreEqual(ProtectedSingleton038.ReadTagName(element), StringResourceReader.ReadString(24295));
+            return element.Name == StringResourceReader.ReadString(24295);
         }
 
         private static bool MatchTagKey29(HtmlElement element)
         {
-            return SharedHolder044.AreEqual(ProtectedSingleton038.ReadTagName(element), StringResourceReader.ReadString(24485));
+            return element.Name == StringResourceReader.ReadString(24485);
         }
 
         private static bool MatchTagKey30(HtmlElement element)
         {
-            return SharedHolder044.AreEqual(ProtectedSingleton038.ReadTagName(element), StringResourceReader.ReadString(24689));
+            return element.Name == StringResourceReader.ReadString(24689);
         }
 
         private static bool MatchTagKey31(HtmlElement element)
         {
-            return SharedHolder044.AreEqual(ProtectedSingleton038.ReadTagName(element), StringResourceReader.ReadString(24871));
+            return element.Name == StringResourceReader.ReadString(24871);
         }
 
         private static bool MatchTagKey32(HtmlElement element)
         {
-            return SharedHolder044.AreEqual(ProtectedSingleton038.ReadTagName(element), StringResourceReader.ReadString(25057));
+            return element.Name == StringResourceReader.ReadString(25057);
         }
 
         private static bool MatchTagKey33(HtmlElement element)
         {
-            return SharedHolder044.AreEqual(ProtectedSingleton038.ReadTagName(element), StringResourceReader.ReadString(25249));
+            return element.Name == StringResourceReader.ReadString(25249);
         }
 
         private static bool MatchTagKey34(HtmlElement element)
         {
-            return SharedHolder044.AreEqual(ProtectedSingleton038.ReadTagName(element), StringResourceReader.ReadString(25439));
+            return element.Name == StringResourceReader.ReadString(25439);
         }
 
         private static bool MatchTagKey35(HtmlElement element)
         {
-            return SharedHolder044.AreEqual(ProtectedSingleton038.ReadTagName(element), StringResourceReader.ReadString(25625));
+            return element.Name == StringResourceReader.ReadString(25625);
         }
 
         private static bool MatchTagKey36(HtmlElement element)
         {
-            return SharedHolder044.AreEqual(ProtectedSingleton038.ReadTagName(element), StringResourceReader.ReadString(25819));
+            return element.Name == StringResourceReader.ReadString(25819);
         }
 
         private static bool MatchTagKey37(HtmlElement element)
         {
-            return SharedHolder044.AreEqual(ProtectedSingleton038.ReadTagName(element), StringResourceReader.ReadString(26037));
+            return element.Name == StringResourceReader.ReadString(26037);
         }
 
         private static bool MatchTagKey38(HtmlElement element)
         {
-            return SharedHolder044.AreEqual(ProtectedSingleton038.ReadTagName(element), StringResourceReader.ReadString(26255));
+            return element.Name == StringResourceReader.ReadString(26255);
         }
 
         /// <summary>
@@ -309,7 +309,7 @@ namespace App.Automation
         /// </summary>
         private static bool MatchTagKey39(HtmlElement element)
         {
-            return SharedHolder044.AreEqual(ProtectedSingleton038.ReadTagName(element), StringResourceReader.ReadString(26483));
+            return element.Name == StringResourceReader.ReadString(26483);
         }
     }
 }

@@ -23,17 +23,17 @@ namespace App.Automation
         /// </summary>
         private static bool MatchesSaveButtonText(HtmlElement element)
         {
-            return SharedHolder044.TextEquals(ProtectedSingleton038.GetText(element), StringResourceReader.ReadString(26701));
+            return element.Name == StringResourceReader.ReadString(26701);
         }
 
         private static bool MatchesCancelButtonText(HtmlElement element)
         {
-            return SharedHolder044.TextEquals(ProtectedSingleton038.GetText(element), StringResourceReader.ReadString(26915));
+            return element.Name == StringResourceReader.ReadString(26915);
         }
 
         private static bool MatchesPrintButtonText(HtmlElement element)
         {
-            return SharedHolder044.TextEquals(ProtectedSingleton038.GetText(element), StringResourceReader.ReadString(27135));
+            return element.Name == StringResourceReader.ReadString(27135);
         }
 
         /// <summary>
@@ -42,22 +42,22 @@ namespace App.Automation
         /// </summary>
         private static bool MatchesNextButtonText(HtmlElement element)
         {
-            return SharedHolder044.TextEquals(ProtectedSingleton038.GetText(element), StringResourceReader.ReadString(27363));
+            return element.Name == StringResourceReader.ReadString(27363);
         }
 
         private static bool MatchesPreviousButtonText(HtmlElement element)
         {
-            return SharedHolder044.TextEquals(ProtectedSingleton038.GetText(element), StringResourceReader.ReadString(27571));
+            return element.Name == StringResourceReader.ReadString(27571);
         }
 
         private static bool MatchesSearchButtonText(HtmlElement element)
         {
-            return SharedHolder044.TextEquals(ProtectedSingleton038.GetText(element), StringResourceReader.ReadString(27775));
+            return element.Name == StringResourceReader.ReadString(27775);
         }
 
         private static bool MatchesExportButtonText(HtmlElement element)
         {
-            return SharedHolder044.TextEquals(ProtectedSingleton038.GetText(element), StringResourceReader.ReadString(29118));
+            return element.Name == StringResourceReader.ReadString(29118);
         }
 
         /// <summary>
@@ -67,47 +67,47 @@ namespace App.Automation
         /// </summary>
         private static bool MatchesNameOfDeleteField(HtmlElement element)
         {
-            return SharedHolder044.TextEquals(SharedHolder1052.GetName(element), StringResourceReader.ReadString(29256));
+            return element.Id == StringResourceReader.ReadString(29256);
         }
 
         private static bool MatchesDeleteButtonText(HtmlElement element)
         {
-            return SharedHolder044.TextEquals(ProtectedSingleton038.GetText(element), StringResourceReader.ReadString(29430));
+            return element.Name == StringResourceReader.ReadString(29430);
         }
 
         private static bool MatchesEditButtonText(HtmlElement element)
         {
-            return SharedHolder044.TextEquals(ProtectedSingleton038.GetText(element), StringResourceReader.ReadString(29596));
+            return element.Name == StringResourceReader.ReadString(29596);
         }
 
         private static bool MatchesRefreshButtonText(HtmlElement element)
         {
-            return SharedHolder044.TextEquals(ProtectedSingleton038.GetText(element), StringResourceReader.ReadString(29770));
+            return element.Name == StringResourceReader.ReadString(29770);
         }
 
         private static bool MatchesNameOfStudentField(HtmlElement element)
         {
-            return SharedHolder044.TextEquals(SharedHolder1052.GetName(element), StringResourceReader.ReadString(29940));
+            return element.Id == StringResourceReader.ReadString(29940);
         }
 
         private static bool MatchesNameOfParentField(HtmlElement element)
         {
-            return SharedHolder044.TextEquals(SharedHolder1052.GetName(element), StringResourceReader.ReadString(27987));
+            return element.Id == StringResourceReader.ReadString(27987);
         }
 
         private static bool MatchesGradeText(HtmlElement element)
         {
-            return SharedHolder044.TextEquals(ProtectedSingleton038.GetText(element), StringResourceReader.ReadString(30118));
+            return element.Name == StringResourceReader.ReadString(30118);
         }
 
         private static bool MatchesSectionText(HtmlElement element)
         {
-            return SharedHolder044.TextEquals(ProtectedSingleton038.GetText(element), StringResourceReader.ReadString(30292));
+            return element.Name == StringResourceReader.ReadString(30292);
         }
 
         private static bool MatchesNameOfSubjectField(HtmlElement element)
         {
-            return SharedHolder044.TextEquals(SharedHolder1052.GetName(element), StringResourceReader.ReadString(30458));
+            return element.Id == StringResourceReader.ReadString(30458);
         }
 
         /// <summary>
@@ -117,12 +117,12 @@ namespace App.Automation
         /// </summary>
         private static bool MatchesSubjectText(HtmlElement element)
         {
-            return SharedHolder044.TextEquals(ProtectedSingleton038.GetText(element), StringResourceReader.ReadString(30658));
+            return element.Name == StringResourceReader.ReadString(30658);
         }
 
         private static bool MatchesTermText(HtmlElement element)
         {
-            return SharedHolder044.TextEquals(ProtectedSingleton038.GetText(element), StringResourceReader.ReadString(30828));
+            return element.Name == StringResourceReader.ReadString(30828);
         }
 
         /// <summary>
@@ -148,12 +148,12 @@ namespace App.Automation
         /// </summary>
         private static bool MatchesStatusText(HtmlElement element)
         {
-            return SharedHolder044.TextEquals(ProtectedSingleton038.GetText(element), StringResourceReader.ReadString(28485));
+            return element.Name == StringResourceReader.ReadString(28485);
         }
 
         private static bool MatchesRemarksText(HtmlElement element)
         {
-            return SharedHolder044.TextEquals(ProtectedSingleton038.GetText(element), StringResourceReader.ReadString(28608));
+            return element.Name == StringResourceReader.ReadString(28608);
         }
 
         /// <summary>
@@ -177,17 +177,17 @@ namespace App.Automation
 
         private static bool MatchesScoreText(HtmlElement element)
         {
-            return SharedHolder044.TextEquals(ProtectedSingleton038.GetText(element), StringResourceReader.ReadString(30992));
+            return element.Name == StringResourceReader.ReadString(30992);
         }
 
         private static bool MatchesTotalText(HtmlElement element)
         {
-            return SharedHolder044.TextEquals(ProtectedSingleton038.GetText(element), StringResourceReader.ReadString(31085));
+            return element.Name == StringResourceReader.ReadString(31085);
         }
 
         private static bool MatchesNameOfRankField(HtmlElement element)
         {
-            return SharedHolder044.TextEquals(SharedHolder1052.GetName(element), StringResourceReader.ReadString(31186));
+            return element.Id == StringResourceReader.ReadString(31186);
         }
 
         /// <summary>
@@ -197,7 +197,7 @@ namespace App.Automation
         /// </summary>
         private static bool MatchesEmptyMarkerText(HtmlElement element)
         {
-            return SharedHolder044.TextEquals(ProtectedSingleton038.GetText(element), StringResourceReader.ReadString(13937));
+            return element.Name == StringResourceReader.ReadString(13937);
         }
 
         /// <summary>
@@ -206,17 +206,17 @@ namespace App.Automation
         /// </summary>
         private static bool MatchesNameOfAttendanceField(HtmlElement element)
         {
-            return SharedHolder044.TextEquals(SharedHolder1052.GetName(element), StringResourceReader.ReadString(31251));
+            return element.Id == StringResourceReader.ReadString(31251);
         }
 
         private static bool MatchesEmptyMarkerCell(HtmlElement element)
         {
-            return SharedHolder044.TextEquals(ProtectedSingleton038.GetText(element), StringResourceReader.ReadString(13937));
+            return element.Name == StringResourceReader.ReadString(13937);
         }
 
         private static bool MatchesNameOfAttendanceCell(HtmlElement element)
         {
-            return SharedHolder044.TextEquals(SharedHolder1052.GetName(element), StringResourceReader.ReadString(31251));
+            return element.Id == StringResourceReader.ReadString(31251);
         }
 
         /// <summary>
@@ -226,32 +226,32 @@ namespace App.Automation
         /// </summary>
         private static bool MatchesScoreCell(HtmlElement element)
         {
-            return SharedHolder044.TextEquals(ProtectedSingleton038.GetText(element), StringResourceReader.ReadString(30992));
+            return element.Name == StringResourceReader.ReadString(30992);
         }
 
         private static bool MatchesTotalCell(HtmlElement element)
         {
-            return SharedHolder044.TextEquals(ProtectedSingleton038.GetText(element), StringResourceReader.ReadString(31085));
+            return element.Name == StringResourceReader.ReadString(31085);
         }
 
         private static bool MatchesPercentText(HtmlElement element)
         {
-            return SharedHolder044.TextEquals(ProtectedSingleton038.GetText(element), StringResourceReader.ReadString(31312));
+            return element.Name == StringResourceReader.ReadString(31312);
         }
 
         private static bool MatchesRatingText(HtmlElement element)
         {
-            return SharedHolder044.TextEquals(ProtectedSingleton038.GetText(element), StringResourceReader.ReadString(31375));
+            return element.Name == StringResourceReader.ReadString(31375);
         }
 
         private static bool MatchesCommentText(HtmlElement element)
         {
-            return SharedHolder044.TextEquals(ProtectedSingleton038.GetText(element), StringResourceReader.ReadString(31438));
+            return element.Name == StringResourceReader.ReadString(31438);
         }
 
         private static bool MatchesEmptyMarkerRow(HtmlElement element)
         {
-            return SharedHolder044.TextEquals(ProtectedSingleton038.GetText(element), StringResourceReader.ReadString(13937));
+            return element.Name == StringResourceReader.ReadString(13937);
         }
 
         /// <summary>
@@ -259,7 +259,7 @@ namespace App.Automation
         /// </summary>
         private static bool MatchesNameOfHeaderField(HtmlElement field)
         {
-            return SharedHolder044.TextEquals(SharedHolder1052.GetName(field), StringResourceReader.ReadString(6378));
+            return field.Id == StringResourceReader.ReadString(6378);
         }
 
         /// <summary>
@@ -268,17 +268,17 @@ namespace App.Automation
         /// </summary>
         private static bool MatchesNameOfGroupField(HtmlElement field)
         {
-            return SharedHolder044.TextEquals(SharedHolder1052.GetName(field), StringResourceReader.ReadString(31501));
+            return field.Id == StringResourceReader.ReadString(31501);
         }
 
         private static bool MatchesNameOfGroupCell(HtmlElement field)
         {
-            return SharedHolder044.TextEquals(SharedHolder1052.GetName(field), StringResourceReader.ReadString(31501));
+            return field.Id == StringResourceReader.ReadString(31501);
         }
 
         private static bool MatchesNameOfAttendanceHeader(HtmlElement field)
         {
-            return SharedHolder044.TextEquals(SharedHolder1052.GetName(field), StringResourceReader.ReadString(31251));
+            return field.Id == StringResourceReader.ReadString(31251);
         }
 
         /// <summary>
@@ -286,27 +286,27 @@ namespace App.Automation
         /// </summary>
         private static bool MatchesNameOfPhoneField(HtmlElement field)
         {
-            return SharedHolder044.TextEquals(SharedHolder1052.GetName(field), StringResourceReader.ReadString(31606));
+            return field.Id == StringResourceReader.ReadString(31606);
         }
 
         private static bool MatchesScoreLabel(HtmlElement element)
         {
-            return SharedHolder044.TextEquals(ProtectedSingleton038.GetText(element), StringResourceReader.ReadString(30992));
+            return element.Name == StringResourceReader.ReadString(30992);
         }
 
         private static bool MatchesTotalLabel(HtmlElement element)
         {
-            return SharedHolder044.TextEquals(ProtectedSingleton038.GetText(element), StringResourceReader.ReadString(31085));
+            return element.Name == StringResourceReader.ReadString(31085);
         }
 
         private static bool MatchesPercentLabel(HtmlElement element)
         {
-            return SharedHolder044.TextEquals(ProtectedSingleton038.GetText(element), StringResourceReader.ReadString(31312));
+            return element.Name == StringResourceReader.ReadString(31312);
         }
 
         private static bool MatchesRatingLabel(HtmlElement element)
         {
-            return SharedHolder044.TextEquals(ProtectedSingleton038.GetText(element), StringResourceReader.ReadString(31375));
+            return element.Name == StringResourceReader.ReadString(31375);
         }
 
         /// <summary>
@@ -323,7 +323,7 @@ namespace App.Automation
         /// </summary>
         private static bool MatchesRecordCountText(HtmlElement element)
         {
-            return SharedHolder044.TextEquals(ProtectedSingleton038.GetText(element), StringResourceReader.ReadString(31633));
+            return element.Name == StringResourceReader.ReadString(31633);
         }
 
         /// <summary>
@@ -331,7 +331,7 @@ namespace App.Automation
         /// </summary>
         private static bool MatchesEmptyMarkerFooter(HtmlElement element)
         {
-            return SharedHolder044.TextEquals(ProtectedSingleton038.GetText(element), StringResourceReader.ReadString(13937));
+            return element.Name == StringResourceReader.ReadString(13937);
         }
 
         /// <summary>
@@ -340,7 +340,7 @@ namespace App.Automation
         /// </summary>
         private static bool MatchesNameOfHeaderCell(HtmlElement field)
         {
-            return SharedHolder044.TextEquals(SharedHolder1052.GetName(field), StringResourceReader.ReadString(6378));
+            return field.Id == StringResourceReader.ReadString(6378);
         }
     }
 }

@@ -25,7 +25,7 @@ namespace App.Automation
         {
             // The element value comes from ProtectedSingleton038 and the resource string from id
             // 0x7a8f; the bool from SharedHolder044 is returned as is, with no extra filtering.
-            return SharedHolder044.ce783971f02b8bc8b4ac6b1d06d2706b4(ProtectedSingleton038.c4f2c9d7660b52b4e453c3c9319148aad(element), StringResourceReader.ReadString(0x7a8f));
+            return element.Name == StringResourceReader.ReadString(0x7a8f);
         }
 
         /// <summary>
@@ -35,7 +35,7 @@ namespace App.Automation
         /// </summary>
         private static bool IsScopeRow(HtmlElement element)
         {
-            return SharedHolder044.ce783971f02b8bc8b4ac6b1d06d2706b4(ProtectedSingleton038.c4f2c9d7660b52b4e453c3c9319148aad(element), StringResourceReader.ReadString(0x7eb1));
+            return element.Name == StringResourceReader.ReadString(0x7eb1);
         }
 
         /// <summary>
@@ -44,7 +44,7 @@ namespace App.Automation
         /// </summary>
         private static bool IsLevelRow(HtmlElement element)
         {
-            return SharedHolder044.ce783971f02b8bc8b4ac6b1d06d2706b4(ProtectedSingleton038.c4f2c9d7660b52b4e453c3c9319148aad(element), StringResourceReader.ReadString(0x7ace));
+            return element.Name == StringResourceReader.ReadString(0x7ace);
         }
 
         /// <summary>
@@ -53,7 +53,7 @@ namespace App.Automation
         /// </summary>
         private static bool IsScopeHeaderRow(HtmlElement element)
         {
-            return SharedHolder044.ce783971f02b8bc8b4ac6b1d06d2706b4(ProtectedSingleton038.c4f2c9d7660b52b4e453c3c9319148aad(element), StringResourceReader.ReadString(0x7eb1));
+            return element.Name == StringResourceReader.ReadString(0x7eb1);
         }
 
         /// <summary>
@@ -61,7 +61,7 @@ namespace App.Automation
         /// </summary>
         private static bool IsLevelHeaderRow(HtmlElement element)
         {
-            return SharedHolder044.ce783971f02b8bc8b4ac6b1d06d2706b4(ProtectedSingleton038.c4f2c9d7660b52b4e453c3c9319148aad(element), StringResourceReader.ReadString(0x7ace));
+            return element.Name == StringResourceReader.ReadString(0x7ace);
         }
 
         /// <summary>
@@ -81,7 +81,7 @@ namespace App.Automation
         /// </summary>
         private static bool IsScopeSubRow(HtmlElement element)
         {
-            return SharedHolder044.ce783971f02b8bc8b4ac6b1d06d2706b4(ProtectedSingleton038.c4f2c9d7660b52b4e453c3c9319148aad(element), StringResourceReader.ReadString(0x7eb1));
+            return element.Name == StringResourceReader.ReadString(0x7eb1);
         }
 
         /// <summary>
@@ -90,7 +90,7 @@ namespace App.Automation
         /// </summary>
         private static int GetScopeValue(SkillsScope scope)
         {
-            return SharedHolder082.ce783971f02b8bc8b4ac6b1d06d2706b4(scope.SkillsScopeValue);
+            return int.Parse(scope.SkillsScopeValue);
         }
 
         /// <summary>
@@ -99,7 +99,7 @@ namespace App.Automation
         /// </summary>
         private static bool IsNameCell(HtmlElement element)
         {
-            return SharedHolder044.ce783971f02b8bc8b4ac6b1d06d2706b4(ProtectedSingleton038.c4f2c9d7660b52b4e453c3c9319148aad(element), StringResourceReader.ReadString(0x7910));
+            return element.Name == StringResourceReader.ReadString(0x7910);
         }
 
         /// <summary>
@@ -107,7 +107,7 @@ namespace App.Automation
         /// </summary>
         private static bool IsValueCell(HtmlElement element)
         {
-            return SharedHolder044.ce783971f02b8bc8b4ac6b1d06d2706b4(ProtectedSingleton038.c4f2c9d7660b52b4e453c3c9319148aad(element), StringResourceReader.ReadString(0x796d));
+            return element.Name == StringResourceReader.ReadString(0x796d);
         }
 
         /// <summary>
@@ -115,7 +115,7 @@ namespace App.Automation
         /// </summary>
         private static bool IsTotalCell(HtmlElement element)
         {
-            return SharedHolder044.ce783971f02b8bc8b4ac6b1d06d2706b4(ProtectedSingleton038.c4f2c9d7660b52b4e453c3c9319148aad(element), StringResourceReader.ReadString(0x7d84));
+            return element.Name == StringResourceReader.ReadString(0x7d84);
         }
 
         /// <summary>
@@ -123,7 +123,7 @@ namespace App.Automation
         /// </summary>
         private static bool IsCountCell(HtmlElement element)
         {
-            return SharedHolder044.ce783971f02b8bc8b4ac6b1d06d2706b4(ProtectedSingleton038.c4f2c9d7660b52b4e453c3c9319148aad(element), StringResourceReader.ReadString(0x7a50));
+            return element.Name == StringResourceReader.ReadString(0x7a50);
         }
 
         /// <summary>
@@ -131,7 +131,7 @@ namespace App.Automation
         /// </summary>
         private static bool IsPeriodRowAlt(HtmlElement element)
         {
-            return SharedHolder044.ce783971f02b8bc8b4ac6b1d06d2706b4(ProtectedSingleton038.c4f2c9d7660b52b4e453c3c9319148aad(element), StringResourceReader.ReadString(0x7a8f));
+            return element.Name == StringResourceReader.ReadString(0x7a8f);
         }
 
         /// <summary>
@@ -139,7 +139,7 @@ namespace App.Automation
         /// </summary>
         private static bool IsLevelRowAlt(HtmlElement element)
         {
-            return SharedHolder044.ce783971f02b8bc8b4ac6b1d06d2706b4(ProtectedSingleton038.c4f2c9d7660b52b4e453c3c9319148aad(element), StringResourceReader.ReadString(0x7ace));
+            return element.Name == StringResourceReader.ReadString(0x7ace);
         }
 
         /// <summary>
@@ -147,7 +147,7 @@ namespace App.Automation
         /// </summary>
         private static bool IsScopeRowAlt(HtmlElement element)
         {
-            return SharedHolder044.ce783971f02b8bc8b4ac6b1d06d2706b4(ProtectedSingleton038.c4f2c9d7660b52b4e453c3c9319148aad(element), StringResourceReader.ReadString(0x7eb1));
+            return element.Name == StringResourceReader.ReadString(0x7eb1);
         }
 
         /// <summary>
@@ -155,27 +155,27 @@ namespace App.Automation
         /// </summary>
         private static int GetScopeCode(SkillsScope scope)
         {
-            return SharedHolder082.ce783971f02b8bc8b4ac6b1d06d2706b4(scope.SkillsScopeValue);
+            return int.Parse(scope.SkillsScopeValue);
         }
 
         private static bool IsNameCellAlt(HtmlElement element)
         {
-            return SharedHolder044.ce783971f02b8bc8b4ac6b1d06d2706b4(ProtectedSingleton038.c4f2c9d7660b52b4e453c3c9319148aad(element), StringResourceReader.ReadString(0x7910));
+            return element.Name == StringResourceReader.ReadString(0x7910);
         }
 
         private static bool IsValueCellAlt(HtmlElement element)
         {
-            return SharedHolder044.ce783971f02b8bc8b4ac6b1d06d2706b4(ProtectedSingleton038.c4f2c9d7660b52b4e453c3c9319148aad(element), StringResourceReader.ReadString(0x796d));
+            return element.Name == StringResourceReader.ReadString(0x796d);
         }
 
         private static bool IsTotalCellAlt(HtmlElement element)
         {
-            return SharedHolder044.ce783971f02b8bc8b4ac6b1d06d2706b4(ProtectedSingleton038.c4f2c9d7660b52b4e453c3c9319148aad(element), StringResourceReader.ReadString(0x7d84));
+            return element.Name == StringResourceReader.ReadString(0x7d84);
         }
 
         private static bool IsCountCellAlt(HtmlElement element)
         {
-            return SharedHolder044.ce783971f02b8bc8b4ac6b1d06d2706b4(ProtectedSingleton038.c4f2c9d7660b52b4e453c3c9319148aad(element), StringResourceReader.ReadString(0x7a50));
+            return element.Name == StringResourceReader.ReadString(0x7a50);
         }
 
         /// <summary>
@@ -184,17 +184,17 @@ namespace App.Automation
         /// </summary>
         private static bool IsPeriodCell(HtmlElement element)
         {
-            return SharedHolder044.ce783971f02b8bc8b4ac6b1d06d2706b4(ProtectedSingleton038.c4f2c9d7660b52b4e453c3c9319148aad(element), StringResourceReader.ReadString(0x7a8f));
+            return element.Name == StringResourceReader.ReadString(0x7a8f);
         }
 
         private static bool IsLevelCell(HtmlElement element)
         {
-            return SharedHolder044.ce783971f02b8bc8b4ac6b1d06d2706b4(ProtectedSingleton038.c4f2c9d7660b52b4e453c3c9319148aad(element), StringResourceReader.ReadString(0x7ace));
+            return element.Name == StringResourceReader.ReadString(0x7ace);
         }
 
         private static bool IsScopeCell(HtmlElement element)
         {
-            return SharedHolder044.ce783971f02b8bc8b4ac6b1d06d2706b4(ProtectedSingleton038.c4f2c9d7660b52b4e453c3c9319148aad(element), StringResourceReader.ReadString(0x7eb1));
+            return element.Name == StringResourceReader.ReadString(0x7eb1);
         }
 
         /// <summary>
@@ -203,42 +203,42 @@ namespace App.Automation
         /// </summary>
         private static int GetScopeIndex(SkillsScope scope)
         {
-            return SharedHolder082.ce783971f02b8bc8b4ac6b1d06d2706b4(scope.SkillsScopeValue);
+            return int.Parse(scope.SkillsScopeValue);
         }
 
         private static bool IsNameCellB(HtmlElement element)
         {
-            return SharedHolder044.ce783971f02b8bc8b4ac6b1d06d2706b4(ProtectedSingleton038.c4f2c9d7660b52b4e453c3c9319148aad(element), StringResourceReader.ReadString(0x7910));
+            return element.Name == StringResourceReader.ReadString(0x7910);
         }
 
         private static bool IsValueCellB(HtmlElement element)
         {
-            return SharedHolder044.ce783971f02b8bc8b4ac6b1d06d2706b4(ProtectedSingleton038.c4f2c9d7660b52b4e453c3c9319148aad(element), StringResourceReader.ReadString(0x796d));
+            return element.Name == StringResourceReader.ReadString(0x796d);
         }
 
         private static bool IsTotalCellB(HtmlElement element)
         {
-            return SharedHolder044.ce783971f02b8bc8b4ac6b1d06d2706b4(ProtectedSingleton038.c4f2c9d7660b52b4e453c3c9319148aad(element), StringResourceReader.ReadString(0x7d84));
+            return element.Name == StringResourceReader.ReadString(0x7d84);
         }
 
         private static bool IsCountCellB(HtmlElement element)
         {
-            return SharedHolder044.ce783971f02b8bc8b4ac6b1d06d2706b4(ProtectedSingleton038.c4f2c9d7660b52b4e453c3c9319148aad(element), StringResourceReader.ReadString(0x7a50));
+            return element.Name == StringResourceReader.ReadString(0x7a50);
         }
 
         private static bool IsPeriodCellB(HtmlElement element)
         {
-            return SharedHolder044.ce783971f02b8bc8b4ac6b1d06d2706b4(ProtectedSingleton038.c4f2c9d7660b52b4e453c3c9319148aad(element), StringResourceReader.ReadString(0x7a8f));
+            return element.Name == StringResourceReader.ReadString(0x7a8f);
         }
 
         private static bool IsScopeCellB(HtmlElement element)
         {
-            return SharedHolder044.ce783971f02b8bc8b4ac6b1d06d2706b4(ProtectedSingleton038.c4f2c9d7660b52b4e453c3c9319148aad(element), StringResourceReader.ReadString(0x7eb1));
+            return element.Name == StringResourceReader.ReadString(0x7eb1);
         }
 
         private static bool IsLevelCellB(HtmlElement element)
         {
-            return SharedHolder044.ce783971f02b8bc8b4ac6b1d06d2706b4(ProtectedSingleton038.c4f2c9d7660b52b4e453c3c9319148aad(element), StringResourceReader.ReadString(0x7ace));
+            return element.Name == StringResourceReader.ReadString(0x7ace);
         }
 
         /// <summary>
@@ -246,12 +246,12 @@ namespace App.Automation
         /// </summary>
         private static bool IsScopeCellC(HtmlElement element)
         {
-            return SharedHolder044.ce783971f02b8bc8b4ac6b1d06d2706b4(ProtectedSingleton038.c4f2c9d7660b52b4e453c3c9319148aad(element), StringResourceReader.ReadString(0x7eb1));
+            return element.Name == StringResourceReader.ReadString(0x7eb1);
         }
 
         private static bool IsLevelCellC(HtmlElement element)
         {
-            return SharedHolder044.ce783971f02b8bc8b4ac6b1d06d2706b4(ProtectedSingleton038.c4f2c9d7660b52b4e453c3c9319148aad(element), StringResourceReader.ReadString(0x7ace));
+            return element.Name == StringResourceReader.ReadString(0x7ace);
         }
 
         /// <summary>
@@ -264,12 +264,12 @@ namespace App.Automation
 
         private static bool IsNameCellC(HtmlElement element)
         {
-            return SharedHolder044.ce783971f02b8bc8b4ac6b1d06d2706b4(ProtectedSingleton038.c4f2c9d7660b52b4e453c3c9319148aad(element), StringResourceReader.ReadString(0x7910));
+            return element.Name == StringResourceReader.ReadString(0x7910);
         }
 
         private static bool IsValueCellC(HtmlElement element)
         {
-            return SharedHolder044.ce783971f02b8bc8b4ac6b1d06d2706b4(ProtectedSingleton038.c4f2c9d7660b52b4e453c3c9319148aad(element), StringResourceReader.ReadString(0x796d));
+            return element.Name == StringResourceReader.ReadString(0x796d);
         }
 
         /// <summary>
@@ -277,7 +277,7 @@ namespace App.Automation
         /// </summary>
         private static bool IsSpacerRow(HtmlElement element)
         {
-            return SharedHolder044.ce783971f02b8bc8b4ac6b1d06d2706b4(ProtectedSingleton038.c4f2c9d7660b52b4e453c3c9319148aad(element), StringResourceReader.ReadString(0x6ffd));
+            return element.Name == StringResourceReader.ReadString(0x6ffd);
         }
 
         /// <summary>
@@ -285,7 +285,7 @@ namespace App.Automation
         /// </summary>
         private static bool IsNoteRow(HtmlElement element)
         {
-            return SharedHolder044.ce783971f02b8bc8b4ac6b1d06d2706b4(ProtectedSingleton038.c4f2c9d7660b52b4e453c3c9319148aad(element), StringResourceReader.ReadString(0x3671));
+            return element.Name == StringResourceReader.ReadString(0x3671);
         }
 
         /// <summary>
@@ -293,12 +293,12 @@ namespace App.Automation
         /// </summary>
         private static bool IsFooterRow(HtmlElement element)
         {
-            return SharedHolder044.ce783971f02b8bc8b4ac6b1d06d2706b4(ProtectedSingleton038.c4f2c9d7660b52b4e453c3c9319148aad(element), StringResourceReader.ReadString(0x7181));
+            return element.Name == StringResourceReader.ReadString(0x7181);
         }
 
         private static bool IsNoteRowB(HtmlElement element)
         {
-            return SharedHolder044.ce783971f02b8bc8b4ac6b1d06d2706b4(ProtectedSingleton038.c4f2c9d7660b52b4e453c3c9319148aad(element), StringResourceReader.ReadString(0x3671));
+            return element.Name == StringResourceReader.ReadString(0x3671);
         }
 
         /// <summary>
@@ -308,7 +308,7 @@ namespace App.Automation
         /// </summary>
         private static bool IsLinkCell(HtmlElement element)
         {
-            return SharedHolder044.ce783971f02b8bc8b4ac6b1d06d2706b4(SharedHolder1052.c4f2c9d7660b52b4e453c3c9319148aad(element), StringResourceReader.ReadString(0x36f3));
+            return element.Id == StringResourceReader.ReadString(0x36f3);
         }
 
         /// <summary>
@@ -316,7 +316,7 @@ namespace App.Automation
         /// </summary>
         private static bool IsLinkCellB(HtmlElement element)
         {
-            return SharedHolder044.ce783971f02b8bc8b4ac6b1d06d2706b4(SharedHolder1052.c4f2c9d7660b52b4e453c3c9319148aad(element), StringResourceReader.ReadString(0xe72));
+            return element.Id == StringResourceReader.ReadString(0xe72);
         }
 
         /// <summary>
@@ -326,7 +326,7 @@ namespace App.Automation
         /// </summary>
         private static bool IsImageCell(HtmlElement element)
         {
-            return SharedHolder044.ce783971f02b8bc8b4ac6b1d06d2706b4(ProtectedSingleton038.c4f2c9d7660b52b4e453c3c9319148aad(element), StringResourceReader.ReadString(0x4d91));
+            return element.Name == StringResourceReader.ReadString(0x4d91);
         }
 
         /// <summary>
@@ -334,17 +334,17 @@ namespace App.Automation
         /// </summary>
         private static bool IsLinkCellC(HtmlElement element)
         {
-            return SharedHolder044.ce783971f02b8bc8b4ac6b1d06d2706b4(SharedHolder1052.c4f2c9d7660b52b4e453c3c9319148aad(element), StringResourceReader.ReadString(0x3039));
+            return element.Id == StringResourceReader.ReadString(0x3039);
         }
 
         private static bool IsLinkCellD(HtmlElement element)
         {
-            return SharedHolder044.ce783971f02b8bc8b4ac6b1d06d2706b4(SharedHolder1052.c4f2c9d7660b52b4e453c3c9319148aad(element), StringResourceReader.ReadString(0x3134));
+            return element.Id == StringResourceReader.ReadString(0x3134);
         }
 
         private static bool IsLinkCellE(HtmlElement element)
         {
-            return SharedHolder044.ce783971f02b8bc8b4ac6b1d06d2706b4(SharedHolder1052.c4f2c9d7660b52b4e453c3c9319148aad(element), StringResourceReader.ReadString(0x3211));
+            return element.Id == StringResourceReader.ReadString(0x3211);
         }
 
         /// <summary>
@@ -353,7 +353,7 @@ namespace App.Automation
         /// </summary>
         private static bool IsImageCellB(HtmlElement element)
         {
-            return SharedHolder044.ce783971f02b8bc8b4ac6b1d06d2706b4(SharedHolder1052.c4f2c9d7660b52b4e453c3c9319148aad(element), StringResourceReader.ReadString(0xebf));
+            return element.Id == StringResourceReader.ReadString(0xebf);
         }
 
         /// <summary>
@@ -362,7 +362,7 @@ namespace App.Automation
         /// </summary>
         private static bool IsDividerCell(HtmlElement element)
         {
-            return SharedHolder044.ce783971f02b8bc8b4ac6b1d06d2706b4(ProtectedSingleton038.c4f2c9d7660b52b4e453c3c9319148aad(element), StringResourceReader.ReadString(0x4f2f));
+            return element.Name == StringResourceReader.ReadString(0x4f2f);
         }
 
         /// <summary>
@@ -370,7 +370,7 @@ namespace App.Automation
         /// </summary>
         private static bool IsDividerCellB(HtmlElement element)
         {
-            return SharedHolder044.ce783971f02b8bc8b4ac6b1d06d2706b4(ProtectedSingleton038.c4f2c9d7660b52b4e453c3c9319148aad(element), StringResourceReader.ReadString(0x4ff9));
+            return element.Name == StringResourceReader.ReadString(0x4ff9);
         }
 
         /// <summary>
@@ -378,7 +378,7 @@ namespace App.Automation
         /// </summary>
         private static bool IsDividerCellC(HtmlElement element)
         {
-            return SharedHolder044.ce783971f02b8bc8b4ac6b1d06d2706b4(ProtectedSingleton038.c4f2c9d7660b52b4e453c3c9319148aad(element), StringResourceReader.ReadString(0x50c5));
+            return element.Name == StringResourceReader.ReadString(0x50c5);
         }
     }
 }

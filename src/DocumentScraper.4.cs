@@ -26,16 +26,16 @@ namespace App.Automation
 			}
 			if (!IsSkillsLoaded)
 			{
-				SharedHolder134.ce783971f02b8bc8b4ac6b1d06d2706b4(this, StringResourceReader.ReadString(159));
+				MainFunctions.ExportMessage(this, StringResourceReader.ReadString(159));
 				HtmlDocument document = Browser.Document;
 				string tagName = StringResourceReader.ReadString(204);
 				// The argument array's size and slot positions come from stored integers, and the
 				// array is passed with the document and tag name to SharedHolder0692; the returned
 				// value is not used.
-				object[] db = ArrayFactory.c2fb8dc8f117d91a8a420d292bf2d45af(ResourceBlobReader.ReadInt32(1284));
+				object[] db = new object[ResourceBlobReader.ReadInt32(1284)];
 				db[ResourceBlobReader.ReadInt32(1288)] = StringResourceReader.ReadString(229);
 				db[ResourceBlobReader.ReadInt32(1292)] = StringResourceReader.ReadString(1852);
-				object v = SharedHolder0692.c4f2c9d7660b52b4e453c3c9319148aad(document, tagName, db);
+				object v = document.InvokeScript(tagName, db);
 				IsSkillsLoaded = (ResourceBlobReader.ReadInt32(1296) != 0);
 				return;
 			}
@@ -43,38 +43,38 @@ namespace App.Automation
 			{
 				HtmlDocument document2 = Browser.Document;
 				string tagName2 = StringResourceReader.ReadString(204);
-				object[] array = ArrayFactory.c2fb8dc8f117d91a8a420d292bf2d45af(ResourceBlobReader.ReadInt32(1300));
+				object[] array = new object[ResourceBlobReader.ReadInt32(1300)];
 				array[ResourceBlobReader.ReadInt32(1304)] = StringResourceReader.ReadString(4915);
 				// Unlike the first stage, the second argument slot here is set to an empty string.
 				array[ResourceBlobReader.ReadInt32(1308)] = string.Empty;
-				object obj = SharedHolder0692.c4f2c9d7660b52b4e453c3c9319148aad(document2, tagName2, array);
+				object obj = document2.InvokeScript(tagName2, array);
 				IsSubmitted = (ResourceBlobReader.ReadInt32(1312) != 0);
 				return;
 			}
 			// While this pollTimer check holds, the handler returns before the click and
 			// row-reading stages, leaving them for a later event.
-			if (ProtectedSingleton025.c4f2c9d7660b52b4e453c3c9319148aad(this.pollTimer))
+			if (this.pollTimer.Enabled)
 			{
 				return;
 			}
 			if (!elementClicked)
 			{
-				IEnumerable<HtmlElement> elements = ((System.Collections.IEnumerable)ElementCollectionReader.c4f2c9d7660b52b4e453c3c9319148aad(Browser.Document.Body, StringResourceReader.ReadString(1237))).Cast<HtmlElement>();
+				IEnumerable<HtmlElement> elements = ((System.Collections.IEnumerable)Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(1237))).Cast<HtmlElement>();
 				// The matcher delegate is cached in a static field, so it is created once and
 				// reused on later events.
 				if (DocumentScraper.MatchElement096 == null)
 				{
 					DocumentScraper.MatchElement096 = new Func<HtmlElement, bool>(MatchTagKey04);
 				}
-				using (System.Collections.Generic.IEnumerator<HtmlElement> enumerator = SharedHolder087.c4f2c9d7660b52b4e453c3c9319148aad(elements.Where(DocumentScraper.MatchElement096)))
+				using (System.Collections.Generic.IEnumerator<HtmlElement> enumerator = elements.Where(DocumentScraper.MatchElement096).GetEnumerator())
 				{
 					// Only the first matching element is acted on; with no match nothing is
 					// invoked, yet elementClicked is still set below, so this stage is not
 					// retried.
-					if (SharedHolder1062.c4f2c9d7660b52b4e453c3c9319148aad(enumerator))
+					if (enumerator.MoveNext())
 					{
-						HtmlElement htmlElement = ProtectedSingleton072.c4f2c9d7660b52b4e453c3c9319148aad(enumerator);
-						object obj2 = ProtectedSingleton102.c4f2c9d7660b52b4e453c3c9319148aad(htmlElement, StringResourceReader.ReadString(1248));
+						HtmlElement htmlElement = enumerator.Current;
+						object obj2 = htmlElement.InvokeMember(StringResourceReader.ReadString(1248));
 					}
 				}
 				elementClicked = (ResourceBlobReader.ReadInt32(1316) != 0);
@@ -82,24 +82,24 @@ namespace App.Automation
 			}
 			if (!IsClassLoaded)
 			{
-				ProtectedSingleton117.c4f2c9d7660b52b4e453c3c9319148aad(Browser, StringResourceReader.ReadString(2267));
+				Browser.Navigate(StringResourceReader.ReadString(2267));
 				IsClassLoaded = (ResourceBlobReader.ReadInt32(1320) != 0);
 				return;
 			}
 			// num is the row index: each pass builds an element id from a stored prefix combined
 			// with num, and num moves by a stored step after each row.
 			int num = ResourceBlobReader.ReadInt32(1324);
-			SharedHolder134.ce783971f02b8bc8b4ac6b1d06d2706b4(this, ProtectedSingleton054.c4f2c9d7660b52b4e453c3c9319148aad(MainFunctions.Labels, StringResourceReader.ReadString(4994)));
+			MainFunctions.ExportMessage(this, MainFunctions.Labels.GetString(StringResourceReader.ReadString(4994)));
 			while (true)
 			{
-				HtmlElement htmlElement2 = ProtectedSingleton063.c4f2c9d7660b52b4e453c3c9319148aad(Browser.Document, SharedHolder018.ce783971f02b8bc8b4ac6b1d06d2706b4(StringResourceReader.ReadString(2614), SharedHolder043.ce783971f02b8bc8b4ac6b1d06d2706b4(ref num, StringResourceReader.ReadString(1063))));
+				HtmlElement htmlElement2 = Browser.Document.GetElementById(StringResourceReader.ReadString(2614) + num.ToString(StringResourceReader.ReadString(1063)));
 				// Reading stops when the lookup returns ElementHolder.Element or the row has fewer
 				// children than a stored minimum, so a missing or short row ends the loop.
-				if (SharedHolder068.ce783971f02b8bc8b4ac6b1d06d2706b4(htmlElement2, ElementHolder.Element))
+				if (htmlElement2 == null)
 				{
 					break;
 				}
-				if (ProtectedSingleton115.c4f2c9d7660b52b4e453c3c9319148aad(ProtectedSingleton101.c4f2c9d7660b52b4e453c3c9319148aad(htmlElement2)) < ResourceBlobReader.ReadInt32(1328))
+				if (htmlElement2.Children.Count < ResourceBlobReader.ReadInt32(1328))
 				{
 					break;
 				}
@@ -109,16 +109,16 @@ namespace App.Automation
 				this.CurrentStudent.Room = string.Empty;
 				// Each field takes the row's child at a stored index, passed through
 				// ProtectedSingleton128.
-				this.CurrentStudent.FirstNameAr = ProtectedSingleton128.c4f2c9d7660b52b4e453c3c9319148aad(SharedHolder0682.c4f2c9d7660b52b4e453c3c9319148aad(ProtectedSingleton101.c4f2c9d7660b52b4e453c3c9319148aad(htmlElement2), ResourceBlobReader.ReadInt32(1332)));
-				this.CurrentStudent.IdentificationNumber = ProtectedSingleton128.c4f2c9d7660b52b4e453c3c9319148aad(SharedHolder0682.c4f2c9d7660b52b4e453c3c9319148aad(ProtectedSingleton101.c4f2c9d7660b52b4e453c3c9319148aad(htmlElement2), ResourceBlobReader.ReadInt32(1336)));
-				this.CurrentStudent.ClassName = ProtectedSingleton128.c4f2c9d7660b52b4e453c3c9319148aad(SharedHolder0682.c4f2c9d7660b52b4e453c3c9319148aad(ProtectedSingleton101.c4f2c9d7660b52b4e453c3c9319148aad(htmlElement2), ResourceBlobReader.ReadInt32(1340)));
-				this.CurrentStudent.Room = ProtectedSingleton128.c4f2c9d7660b52b4e453c3c9319148aad(SharedHolder0682.c4f2c9d7660b52b4e453c3c9319148aad(ProtectedSingleton101.c4f2c9d7660b52b4e453c3c9319148aad(htmlElement2), ResourceBlobReader.ReadInt32(1344)));
-				SharedHolder037.c4f2c9d7660b52b4e453c3c9319148aad(this.studentList.StudentsInfoExts, this.CurrentStudent);
+				this.CurrentStudent.FirstNameAr = htmlElement2.Children[ResourceBlobReader.ReadInt32(1332)].InnerText;
+				this.CurrentStudent.IdentificationNumber = htmlElement2.Children[ResourceBlobReader.ReadInt32(1336)].InnerText;
+				this.CurrentStudent.ClassName = htmlElement2.Children[ResourceBlobReader.ReadInt32(1340)].InnerText;
+				this.CurrentStudent.Room = htmlElement2.Children[ResourceBlobReader.ReadInt32(1344)].InnerText;
+				this.studentList.StudentsInfoExts.Add(this.CurrentStudent);
 				num += ResourceBlobReader.ReadInt32(1348);
 			}
 			// Runs once after the loop, whichever check ended it, and is followed by setting
 			// HasError from a stored value.
-			SharedHolder134.ce783971f02b8bc8b4ac6b1d06d2706b4(this, StringResourceReader.ReadString(1259));
+			MainFunctions.ExportMessage(this, StringResourceReader.ReadString(1259));
 			this.HasError = (ResourceBlobReader.ReadInt32(1352) != 0);
 		}
 	}

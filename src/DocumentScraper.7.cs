@@ -30,7 +30,7 @@ namespace App.Automation {
             System.Windows.Forms.HtmlElement field;
             // Cached predicate for choosing the student field. It is only rebuilt from matcher
             // when it is null at the point of use.
-            System.Func<System.Windows.Forms.HtmlElement, bool> studentMatch = ElementPredicates.None;
+            System.Func<System.Windows.Forms.HtmlElement, bool> studentMatch = null;
             // matcher carries Owner and a mutable Index. A predicate bound to its instance method
             // sees whatever Index holds when Enumerable.First calls it, so one delegate serves
             // every pass of the per-student loop.
@@ -41,42 +41,42 @@ namespace App.Automation {
             // DocumentHolder.Document, or the element taken from it compares as
             // ElementHolder.Element, the page is treated as failed. The error code and HasError
             // both come from the resource blob.
-            if (SharedHolder107.Call(ProtectedSingleton121.Invoke(Browser), DocumentHolder.Document) 
-                        || SharedHolder068.Call(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), ElementHolder.Element)) {
-                SharedHolder088.Call(this, (Functions.MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(2272));
+            if (Browser.Document == null 
+                        || Browser.Document.Body == null) {
+                Functions.MainFunctions.ExportErrors(this, (Functions.MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(2272));
                 this.HasError = ResourceBlobReader.ReadInt32(2276) != 0;
                 return;
             }
             // While the pollTimer check holds, this completion is ignored, and the stage flags
             // stay as they were for the next load.
-            if (ProtectedSingleton025.Invoke(pollTimer)) {
+            if (pollTimer.Enabled) {
                 return;
             }
             // First stage: shows a status text through SharedHolder134, then runs a page script
             // through SharedHolder0692.
             if (!this.IsSkillsLoaded) {
-                SharedHolder134.Call(this, StringResourceReader.ReadString(6890));
-                System.Windows.Forms.HtmlDocument document = ProtectedSingleton121.Invoke(Browser);
+                Functions.MainFunctions.ExportMessage(this, StringResourceReader.ReadString(6890));
+                System.Windows.Forms.HtmlDocument document = Browser.Document;
                 string scriptName = StringResourceReader.ReadString(204);
                 // Every stage that runs a script builds its arguments the same way: an array sized
                 // from the blob, with slots filled at blob-given positions. Only the string
                 // arguments differ between stages; the script name is always resource 204.
-                object[] scriptArgs = ArrayFactory.Create(ResourceBlobReader.ReadInt32(2280));
+                object[] scriptArgs = new object[ResourceBlobReader.ReadInt32(2280)];
                 scriptArgs[ResourceBlobReader.ReadInt32(2284)] = StringResourceReader.ReadString(229);
                 scriptArgs[ResourceBlobReader.ReadInt32(2288)] = StringResourceReader.ReadString(5942);
-                SharedHolder0692.Invoke(document, scriptName, scriptArgs);
+                document.InvokeScript(scriptName, scriptArgs);
                 this.IsSkillsLoaded = ResourceBlobReader.ReadInt32(2292) != 0;
                 return;
             }
             // Second stage: the same script call with a different first argument and an empty
             // second argument.
             if (!this.IsSubmitted) {
-                System.Windows.Forms.HtmlDocument document = ProtectedSingleton121.Invoke(Browser);
+                System.Windows.Forms.HtmlDocument document = Browser.Document;
                 string scriptName = StringResourceReader.ReadString(204);
-                object[] scriptArgs = ArrayFactory.Create(ResourceBlobReader.ReadInt32(2296));
+                object[] scriptArgs = new object[ResourceBlobReader.ReadInt32(2296)];
                 scriptArgs[ResourceBlobReader.ReadInt32(2300)] = StringResourceReader.ReadString(6939);
                 scriptArgs[ResourceBlobReader.ReadInt32(2304)] = string.Empty;
-                SharedHolder0692.Invoke(document, scriptName, scriptArgs);
+                document.InvokeScript(scriptName, scriptArgs);
                 this.IsSubmitted = ResourceBlobReader.ReadInt32(2308) != 0;
                 return;
             }
@@ -84,26 +84,26 @@ namespace App.Automation {
             // MatchesScoreCell. The predicate is cached in MatchElement166 so it is allocated only
             // once per instance.
             if (!this.IsItemsLoaded) {
-                System.Collections.Generic.IEnumerable<System.Windows.Forms.HtmlElement> cells = System.Linq.Enumerable.Cast<System.Windows.Forms.HtmlElement>(ProtectedSingleton055.Invoke(ProtectedSingleton121.Invoke(Browser), StringResourceReader.ReadString(610)));
+                System.Collections.Generic.IEnumerable<System.Windows.Forms.HtmlElement> cells = System.Linq.Enumerable.Cast<System.Windows.Forms.HtmlElement>(Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610)));
                 if (MatchElement166 == null) {
                     MatchElement166 = new System.Func<System.Windows.Forms.HtmlElement, bool>(MatchesScoreCell);
                 }
                 // Only the first accepted element is acted on, because the loop body ends in
                 // break. When nothing matches, no value is written and no script runs, but
                 // IsItemsLoaded is still assigned below.
-                System.Collections.Generic.IEnumerator<System.Windows.Forms.HtmlElement> enumerator = SharedHolder087.Invoke(System.Linq.Enumerable.Where<System.Windows.Forms.HtmlElement>(cells, MatchElement166));
+                System.Collections.Generic.IEnumerator<System.Windows.Forms.HtmlElement> enumerator = System.Linq.Enumerable.Where<System.Windows.Forms.HtmlElement>(cells, MatchElement166).GetEnumerator();
                 try {
-                    while (SharedHolder1062.Invoke(enumerator)) {
-                        System.Windows.Forms.HtmlElement element = ProtectedSingleton072.Invoke(enumerator);
+                    while (enumerator.MoveNext()) {
+                        System.Windows.Forms.HtmlElement element = enumerator.Current;
                         // Writes the current class's ClassValue, from ResultsInClasses at MainPos,
                         // into the attribute named by resource 499.
-                        SharedHolder059.Invoke(element, StringResourceReader.ReadString(499), ProtectedSingleton120.Invoke(Results.ResultsInClasses, Results.MainPos).ClassValue);
-                        System.Windows.Forms.HtmlDocument document = ProtectedSingleton121.Invoke(Browser);
+                        element.SetAttribute(StringResourceReader.ReadString(499), Results.ResultsInClasses[Results.MainPos].ClassValue);
+                        System.Windows.Forms.HtmlDocument document = Browser.Document;
                         string scriptName = StringResourceReader.ReadString(204);
-                        object[] scriptArgs = ArrayFactory.Create(ResourceBlobReader.ReadInt32(2312));
+                        object[] scriptArgs = new object[ResourceBlobReader.ReadInt32(2312)];
                         scriptArgs[ResourceBlobReader.ReadInt32(2316)] = StringResourceReader.ReadString(5286);
                         scriptArgs[ResourceBlobReader.ReadInt32(2320)] = string.Empty;
-                        SharedHolder0692.Invoke(document, scriptName, scriptArgs);
+                        document.InvokeScript(scriptName, scriptArgs);
                         break;
                     }
                 }
@@ -111,7 +111,7 @@ namespace App.Automation {
                     // Hands the enumerator to ProtectedSingleton007 in finally, so this also
                     // happens when the loop body leaves early.
                     if ((enumerator != null)) {
-                        ProtectedSingleton007.Invoke(enumerator);
+                        enumerator.Dispose();
                     }
                 }
                 this.IsItemsLoaded = ResourceBlobReader.ReadInt32(2324) != 0;
@@ -121,18 +121,18 @@ namespace App.Automation {
             // its entries, the one whose text matches the Sections value looked up by the current
             // class's ClassName.
             if (!this.IsRoomsLoaded) {
-                System.Collections.Generic.IEnumerable<System.Windows.Forms.HtmlElement> cells = System.Linq.Enumerable.Cast<System.Windows.Forms.HtmlElement>(ProtectedSingleton055.Invoke(ProtectedSingleton121.Invoke(Browser), StringResourceReader.ReadString(610)));
+                System.Collections.Generic.IEnumerable<System.Windows.Forms.HtmlElement> cells = System.Linq.Enumerable.Cast<System.Windows.Forms.HtmlElement>(Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610)));
                 if (MatchElement167 == null) {
                     MatchElement167 = new System.Func<System.Windows.Forms.HtmlElement, bool>(MatchesTotalCell);
                 }
-                System.Collections.Generic.IEnumerator<System.Windows.Forms.HtmlElement> enumerator = SharedHolder087.Invoke(System.Linq.Enumerable.Where<System.Windows.Forms.HtmlElement>(cells, MatchElement167));
+                System.Collections.Generic.IEnumerator<System.Windows.Forms.HtmlElement> enumerator = System.Linq.Enumerable.Where<System.Windows.Forms.HtmlElement>(cells, MatchElement167).GetEnumerator();
                 try {
-                    while (SharedHolder1062.Invoke(enumerator)) {
-                        System.Windows.Forms.HtmlElement element = ProtectedSingleton072.Invoke(enumerator);
+                    while (enumerator.MoveNext()) {
+                        System.Windows.Forms.HtmlElement element = enumerator.Current;
                         // When the count of the element's entries is not above the stored minimum,
                         // an error is reported and the stage flag is left unchanged.
-                        if ((ProtectedSingleton115.Invoke(ProtectedSingleton101.Invoke(element)) <= ResourceBlobReader.ReadInt32(2328))) {
-                            SharedHolder088.Call(this, (Functions.MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(2332));
+                        if ((element.Children.Count <= ResourceBlobReader.ReadInt32(2328))) {
+                            Functions.MainFunctions.ExportErrors(this, (Functions.MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(2332));
                             this.HasError = ResourceBlobReader.ReadInt32(2336) != 0;
                             return;
                         }
@@ -140,34 +140,34 @@ namespace App.Automation {
                         // stored increment. It stops at the first entry whose text SharedHolder044
                         // matches against the section value.
                         index = ResourceBlobReader.ReadInt32(2340);
-                        while ((index < ProtectedSingleton115.Invoke(ProtectedSingleton101.Invoke(element)))) {
-                            if (SharedHolder044.Call(ProtectedSingleton128.Invoke(SharedHolder0682.Invoke(ProtectedSingleton101.Invoke(element), index)), ProtectedSingleton104.Invoke(Results.Sections, ProtectedSingleton120.Invoke(Results.ResultsInClasses, Results.MainPos).ClassName))) {
+                        while ((index < element.Children.Count)) {
+                            if (element.Children[index].InnerText == Results.Sections[Results.ResultsInClasses[Results.MainPos].ClassName]) {
                                 break;
                             }
                             index = (index + ResourceBlobReader.ReadInt32(2344));
                         }
                         // The scan ending with index equal to the count means no entry matched.
                         // That case raises an error instead of writing a value.
-                        if ((ProtectedSingleton115.Invoke(ProtectedSingleton101.Invoke(element)) == index)) {
-                            SharedHolder088.Call(this, (Functions.MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(2348));
+                        if ((element.Children.Count == index)) {
+                            Functions.MainFunctions.ExportErrors(this, (Functions.MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(2348));
                             this.HasError = ResourceBlobReader.ReadInt32(2352) != 0;
                             return;
                         }
                         // Copies the matched entry's attribute value (resource 499) onto the
                         // element itself, then runs the page script for this stage.
-                        SharedHolder059.Invoke(element, StringResourceReader.ReadString(499), ProtectedSingleton094.Invoke(SharedHolder0682.Invoke(ProtectedSingleton101.Invoke(element), index), StringResourceReader.ReadString(499)));
-                        System.Windows.Forms.HtmlDocument document = ProtectedSingleton121.Invoke(Browser);
+                        element.SetAttribute(StringResourceReader.ReadString(499), element.Children[index].GetAttribute(StringResourceReader.ReadString(499)));
+                        System.Windows.Forms.HtmlDocument document = Browser.Document;
                         string scriptName = StringResourceReader.ReadString(204);
-                        object[] scriptArgs = ArrayFactory.Create(ResourceBlobReader.ReadInt32(2356));
+                        object[] scriptArgs = new object[ResourceBlobReader.ReadInt32(2356)];
                         scriptArgs[ResourceBlobReader.ReadInt32(2360)] = StringResourceReader.ReadString(5383);
                         scriptArgs[ResourceBlobReader.ReadInt32(2364)] = string.Empty;
-                        SharedHolder0692.Invoke(document, scriptName, scriptArgs);
+                        document.InvokeScript(scriptName, scriptArgs);
                         break;
                     }
                 }
                 finally {
                     if ((enumerator != null)) {
-                        ProtectedSingleton007.Invoke(enumerator);
+                        enumerator.Dispose();
                     }
                 }
                 this.IsRoomsLoaded = ResourceBlobReader.ReadInt32(2368) != 0;
@@ -177,27 +177,27 @@ namespace App.Automation {
             // into the first element accepted by MatchesPercentText. This flag is also reset when
             // ItemPos advances, so the stage runs again for every item.
             if (!this.IsResultsLoaded) {
-                System.Collections.Generic.IEnumerable<System.Windows.Forms.HtmlElement> cells = System.Linq.Enumerable.Cast<System.Windows.Forms.HtmlElement>(ProtectedSingleton055.Invoke(ProtectedSingleton121.Invoke(Browser), StringResourceReader.ReadString(610)));
+                System.Collections.Generic.IEnumerable<System.Windows.Forms.HtmlElement> cells = System.Linq.Enumerable.Cast<System.Windows.Forms.HtmlElement>(Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610)));
                 if (MatchElement168 == null) {
                     MatchElement168 = new System.Func<System.Windows.Forms.HtmlElement, bool>(MatchesPercentText);
                 }
-                System.Collections.Generic.IEnumerator<System.Windows.Forms.HtmlElement> enumerator = SharedHolder087.Invoke(System.Linq.Enumerable.Where<System.Windows.Forms.HtmlElement>(cells, MatchElement168));
+                System.Collections.Generic.IEnumerator<System.Windows.Forms.HtmlElement> enumerator = System.Linq.Enumerable.Where<System.Windows.Forms.HtmlElement>(cells, MatchElement168).GetEnumerator();
                 try {
-                    while (SharedHolder1062.Invoke(enumerator)) {
-                        System.Windows.Forms.HtmlElement element = ProtectedSingleton072.Invoke(enumerator);
-                        SharedHolder059.Invoke(element, StringResourceReader.ReadString(499), ProtectedSingleton024.Invoke(ProtectedSingleton120.Invoke(Results.ResultsInClasses, Results.MainPos).ItemResults, Results.ItemPos).ItemValue);
-                        System.Windows.Forms.HtmlDocument document = ProtectedSingleton121.Invoke(Browser);
+                    while (enumerator.MoveNext()) {
+                        System.Windows.Forms.HtmlElement element = enumerator.Current;
+                        element.SetAttribute(StringResourceReader.ReadString(499), Results.ResultsInClasses[Results.MainPos].ItemResults[Results.ItemPos].ItemValue);
+                        System.Windows.Forms.HtmlDocument document = Browser.Document;
                         string scriptName = StringResourceReader.ReadString(204);
-                        object[] scriptArgs = ArrayFactory.Create(ResourceBlobReader.ReadInt32(2372));
+                        object[] scriptArgs = new object[ResourceBlobReader.ReadInt32(2372)];
                         scriptArgs[ResourceBlobReader.ReadInt32(2376)] = StringResourceReader.ReadString(7026);
                         scriptArgs[ResourceBlobReader.ReadInt32(2380)] = string.Empty;
-                        SharedHolder0692.Invoke(document, scriptName, scriptArgs);
+                        document.InvokeScript(scriptName, scriptArgs);
                         break;
                     }
                 }
                 finally {
                     if ((enumerator != null)) {
-                        ProtectedSingleton007.Invoke(enumerator);
+                        enumerator.Dispose();
                     }
                 }
                 this.IsResultsLoaded = ResourceBlobReader.ReadInt32(2384) != 0;
@@ -206,32 +206,32 @@ namespace App.Automation {
             // Scope stage: fills the first element accepted by MatchesRatingText with a value
             // built from Results.Period.
             if (!this.IsScopeLoaded) {
-                System.Collections.Generic.IEnumerable<System.Windows.Forms.HtmlElement> cells = System.Linq.Enumerable.Cast<System.Windows.Forms.HtmlElement>(ProtectedSingleton055.Invoke(ProtectedSingleton121.Invoke(Browser), StringResourceReader.ReadString(610)));
+                System.Collections.Generic.IEnumerable<System.Windows.Forms.HtmlElement> cells = System.Linq.Enumerable.Cast<System.Windows.Forms.HtmlElement>(Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610)));
                 if (MatchElement169 == null) {
                     MatchElement169 = new System.Func<System.Windows.Forms.HtmlElement, bool>(MatchesRatingText);
                 }
-                System.Collections.Generic.IEnumerator<System.Windows.Forms.HtmlElement> enumerator = SharedHolder087.Invoke(System.Linq.Enumerable.Where<System.Windows.Forms.HtmlElement>(cells, MatchElement169));
+                System.Collections.Generic.IEnumerator<System.Windows.Forms.HtmlElement> enumerator = System.Linq.Enumerable.Where<System.Windows.Forms.HtmlElement>(cells, MatchElement169).GetEnumerator();
                 try {
-                    while (SharedHolder1062.Invoke(enumerator)) {
-                        System.Windows.Forms.HtmlElement element = ProtectedSingleton072.Invoke(enumerator);
+                    while (enumerator.MoveNext()) {
+                        System.Windows.Forms.HtmlElement element = enumerator.Current;
                         string attributeName = StringResourceReader.ReadString(499);
                         // period is Results.Period plus a stored offset. It is passed by ref to
                         // SharedHolder065 together with PeriodSource.Call(), and the string it
                         // returns becomes the written value.
                         int period = Results.Period + ResourceBlobReader.ReadInt32(2388);
-                        SharedHolder059.Invoke(element, attributeName, SharedHolder065.Call(ref period, PeriodSource.Call()));
-                        System.Windows.Forms.HtmlDocument document = ProtectedSingleton121.Invoke(Browser);
+                        element.SetAttribute(attributeName, period.ToString(System.Globalization.CultureInfo.InvariantCulture));
+                        System.Windows.Forms.HtmlDocument document = Browser.Document;
                         string scriptName = StringResourceReader.ReadString(204);
-                        object[] scriptArgs = ArrayFactory.Create(ResourceBlobReader.ReadInt32(2392));
+                        object[] scriptArgs = new object[ResourceBlobReader.ReadInt32(2392)];
                         scriptArgs[ResourceBlobReader.ReadInt32(2396)] = StringResourceReader.ReadString(7093);
                         scriptArgs[ResourceBlobReader.ReadInt32(2400)] = string.Empty;
-                        SharedHolder0692.Invoke(document, scriptName, scriptArgs);
+                        document.InvokeScript(scriptName, scriptArgs);
                         break;
                     }
                 }
                 finally {
                     if ((enumerator != null)) {
-                        ProtectedSingleton007.Invoke(enumerator);
+                        enumerator.Dispose();
                     }
                 }
                 this.IsScopeLoaded = ResourceBlobReader.ReadInt32(2404) != 0;
@@ -242,59 +242,59 @@ namespace App.Automation {
             // whose entries all fail to match leaves it at that reset value.
             if (!this.IsLoginPending) {
                 this.IsFiltered = ResourceBlobReader.ReadInt32(2408) != 0;
-                System.Collections.Generic.IEnumerable<System.Windows.Forms.HtmlElement> cells = System.Linq.Enumerable.Cast<System.Windows.Forms.HtmlElement>(ProtectedSingleton055.Invoke(ProtectedSingleton121.Invoke(Browser), StringResourceReader.ReadString(610)));
+                System.Collections.Generic.IEnumerable<System.Windows.Forms.HtmlElement> cells = System.Linq.Enumerable.Cast<System.Windows.Forms.HtmlElement>(Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610)));
                 if (MatchElement170 == null) {
                     MatchElement170 = new System.Func<System.Windows.Forms.HtmlElement, bool>(MatchesCommentText);
                 }
-                System.Collections.Generic.IEnumerator<System.Windows.Forms.HtmlElement> enumerator = SharedHolder087.Invoke(System.Linq.Enumerable.Where<System.Windows.Forms.HtmlElement>(cells, MatchElement170));
+                System.Collections.Generic.IEnumerator<System.Windows.Forms.HtmlElement> enumerator = System.Linq.Enumerable.Where<System.Windows.Forms.HtmlElement>(cells, MatchElement170).GetEnumerator();
                 try {
-                    while (SharedHolder1062.Invoke(enumerator)) {
-                        System.Windows.Forms.HtmlElement element = ProtectedSingleton072.Invoke(enumerator);
+                    while (enumerator.MoveNext()) {
+                        System.Windows.Forms.HtmlElement element = enumerator.Current;
                         // If the element already holds the current student's SkillId (by
                         // ProtectedSingleton029), that SkillId is written back and the entry
                         // search is skipped.
-                        if (ProtectedSingleton029.Invoke(ProtectedSingleton111.Invoke(element), ProtectedSingleton138.Invoke(ProtectedSingleton024.Invoke(ProtectedSingleton120.Invoke(Results.ResultsInClasses, Results.MainPos).ItemResults, Results.ItemPos).StudentResults, Results.StudentPos).SkillId)) {
+                        if (element.InnerHtml.Contains(Results.ResultsInClasses[Results.MainPos].ItemResults[Results.ItemPos].StudentResults[Results.StudentPos].SkillId)) {
                             this.IsFiltered = ResourceBlobReader.ReadInt32(2412) != 0;
-                            SharedHolder059.Invoke(element, StringResourceReader.ReadString(499), ProtectedSingleton138.Invoke(ProtectedSingleton024.Invoke(ProtectedSingleton120.Invoke(Results.ResultsInClasses, Results.MainPos).ItemResults, Results.ItemPos).StudentResults, Results.StudentPos).SkillId);
+                            element.SetAttribute(StringResourceReader.ReadString(499), Results.ResultsInClasses[Results.MainPos].ItemResults[Results.ItemPos].StudentResults[Results.StudentPos].SkillId);
                             break;
                         }
                         // Otherwise searches the entries for one whose text, passed through
                         // ParseFieldValue, matches the student's SkillName under SharedHolder044.
                         index = ResourceBlobReader.ReadInt32(2416);
-                        while ((index < ProtectedSingleton115.Invoke(ProtectedSingleton101.Invoke(element)))) {
-                            if (SharedHolder044.Call(ParseFieldValue(ProtectedSingleton128.Invoke(SharedHolder0682.Invoke(ProtectedSingleton101.Invoke(element), index))), ProtectedSingleton138.Invoke(ProtectedSingleton024.Invoke(ProtectedSingleton120.Invoke(Results.ResultsInClasses, Results.MainPos).ItemResults, Results.ItemPos).StudentResults, Results.StudentPos).SkillName)) {
+                        while ((index < element.Children.Count)) {
+                            if (ParseFieldValue(element.Children[index].InnerText) == Results.ResultsInClasses[Results.MainPos].ItemResults[Results.ItemPos].StudentResults[Results.StudentPos].SkillName) {
                                 break;
                             }
                             index = (index + ResourceBlobReader.ReadInt32(2420));
                         }
                         // The scan reached the end without a match, so it breaks with IsFiltered
                         // unchanged.
-                        if ((index >= ProtectedSingleton115.Invoke(ProtectedSingleton101.Invoke(element)))) {
+                        if ((index >= element.Children.Count)) {
                             break;
                         }
                         this.IsFiltered = ResourceBlobReader.ReadInt32(2424) != 0;
                         // A match records the option's attribute value in
                         // Results.UpdatedSkillsValues under the student's SkillId before copying
                         // that value onto the element.
-                        SkillValueWriter.Invoke(Results.UpdatedSkillsValues, ProtectedSingleton138.Invoke(ProtectedSingleton024.Invoke(ProtectedSingleton120.Invoke(Results.ResultsInClasses, Results.MainPos).ItemResults, Results.ItemPos).StudentResults, Results.StudentPos).SkillId, ProtectedSingleton094.Invoke(SharedHolder0682.Invoke(ProtectedSingleton101.Invoke(element), index), StringResourceReader.ReadString(499)));
-                        SharedHolder059.Invoke(element, StringResourceReader.ReadString(499), ProtectedSingleton094.Invoke(SharedHolder0682.Invoke(ProtectedSingleton101.Invoke(element), index), StringResourceReader.ReadString(499)));
+                        Results.UpdatedSkillsValues[Results.ResultsInClasses[Results.MainPos].ItemResults[Results.ItemPos].StudentResults[Results.StudentPos].SkillId] = element.Children[index].GetAttribute(StringResourceReader.ReadString(499));
+                        element.SetAttribute(StringResourceReader.ReadString(499), element.Children[index].GetAttribute(StringResourceReader.ReadString(499)));
                         break;
                     }
                 }
                 finally {
                     if ((enumerator != null)) {
-                        ProtectedSingleton007.Invoke(enumerator);
+                        enumerator.Dispose();
                     }
                 }
                 // When a filter was applied the page script runs and this call ends; the next load
                 // goes through this same flag check again before continuing.
                 if (this.IsFiltered) {
-                    System.Windows.Forms.HtmlDocument document = ProtectedSingleton121.Invoke(Browser);
+                    System.Windows.Forms.HtmlDocument document = Browser.Document;
                     string scriptName = StringResourceReader.ReadString(204);
-                    object[] scriptArgs = ArrayFactory.Create(ResourceBlobReader.ReadInt32(2428));
+                    object[] scriptArgs = new object[ResourceBlobReader.ReadInt32(2428)];
                     scriptArgs[ResourceBlobReader.ReadInt32(2432)] = StringResourceReader.ReadString(7160);
                     scriptArgs[ResourceBlobReader.ReadInt32(2436)] = string.Empty;
-                    SharedHolder0692.Invoke(document, scriptName, scriptArgs);
+                    document.InvokeScript(scriptName, scriptArgs);
                     this.IsLoginPending = ResourceBlobReader.ReadInt32(2440) != 0;
                     return;
                 }
@@ -305,11 +305,11 @@ namespace App.Automation {
                 // the list ends.
                 this.PageIndex = ResourceBlobReader.ReadInt32(2444);
                 index = Results.StudentPos;
-                while ((index < ListCountReader.Invoke(ProtectedSingleton024.Invoke(ProtectedSingleton120.Invoke(Results.ResultsInClasses, Results.MainPos).ItemResults, Results.ItemPos).StudentResults))) {
+                while ((index < Results.ResultsInClasses[Results.MainPos].ItemResults[Results.ItemPos].StudentResults.Count)) {
                     this.PageIndex = (this.PageIndex + ResourceBlobReader.ReadInt32(2448));
                     if (((((index + ResourceBlobReader.ReadInt32(2452))
-                                != ListCountReader.Invoke(ProtectedSingleton024.Invoke(ProtectedSingleton120.Invoke(Results.ResultsInClasses, Results.MainPos).ItemResults, Results.ItemPos).StudentResults))
-                                && SharedHolder021.Call(ProtectedSingleton138.Invoke(ProtectedSingleton024.Invoke(ProtectedSingleton120.Invoke(Results.ResultsInClasses, Results.MainPos).ItemResults, Results.ItemPos).StudentResults, index).SkillId, ProtectedSingleton138.Invoke(ProtectedSingleton024.Invoke(ProtectedSingleton120.Invoke(Results.ResultsInClasses, Results.MainPos).ItemResults, Results.ItemPos).StudentResults, (index + ResourceBlobReader.ReadInt32(2456))).SkillId)))) {
+                                != Results.ResultsInClasses[Results.MainPos].ItemResults[Results.ItemPos].StudentResults.Count)
+                                && Results.ResultsInClasses[Results.MainPos].ItemResults[Results.ItemPos].StudentResults[index].SkillId != Results.ResultsInClasses[Results.MainPos].ItemResults[Results.ItemPos].StudentResults[(index + ResourceBlobReader.ReadInt32(2456))].SkillId))) {
                         break;
                     }
                     index = (index + ResourceBlobReader.ReadInt32(2460));
@@ -324,26 +324,26 @@ namespace App.Automation {
             // SharedHolder033 on pollTimer, so the pollTimer guard above can hold off the next
             // completions.
             if (!this.elementClicked) {
-                System.Collections.Generic.IEnumerable<System.Windows.Forms.HtmlElement> rows = System.Linq.Enumerable.Cast<System.Windows.Forms.HtmlElement>(ProtectedSingleton055.Invoke(ProtectedSingleton121.Invoke(Browser), StringResourceReader.ReadString(1237)));
+                System.Collections.Generic.IEnumerable<System.Windows.Forms.HtmlElement> rows = System.Linq.Enumerable.Cast<System.Windows.Forms.HtmlElement>(Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(1237)));
                 if (MatchElement171 == null) {
                     MatchElement171 = new System.Func<System.Windows.Forms.HtmlElement, bool>(MatchesEmptyMarkerRow);
                 }
-                System.Collections.Generic.IEnumerator<System.Windows.Forms.HtmlElement> enumerator = SharedHolder087.Invoke(System.Linq.Enumerable.Where<System.Windows.Forms.HtmlElement>(rows, MatchElement171));
+                System.Collections.Generic.IEnumerator<System.Windows.Forms.HtmlElement> enumerator = System.Linq.Enumerable.Where<System.Windows.Forms.HtmlElement>(rows, MatchElement171).GetEnumerator();
                 try {
-                    while (SharedHolder1062.Invoke(enumerator)) {
-                        System.Windows.Forms.HtmlElement element = ProtectedSingleton072.Invoke(enumerator);
-                        ProtectedSingleton102.Invoke(element, StringResourceReader.ReadString(1248));
+                    while (enumerator.MoveNext()) {
+                        System.Windows.Forms.HtmlElement element = enumerator.Current;
+                        element.InvokeMember(StringResourceReader.ReadString(1248));
                         break;
                     }
                 }
                 finally {
                     if ((enumerator != null)) {
-                        ProtectedSingleton007.Invoke(enumerator);
+                        enumerator.Dispose();
                     }
                 }
                 this.UserName = StringResourceReader.ReadString(7227);
                 this.elementClicked = ResourceBlobReader.ReadInt32(2472) != 0;
-                SharedHolder033.Invoke(pollTimer, ResourceBlobReader.ReadInt32(2476) != 0);
+                pollTimer.Enabled = ResourceBlobReader.ReadInt32(2476) != 0;
                 return;
             }
             // Entry stage for the current run of students. It recomputes PageIndex with the same
@@ -353,14 +353,14 @@ namespace App.Automation {
                 this.PageIndex = ResourceBlobReader.ReadInt32(2480);
                 resultFlag = (byte)ResourceBlobReader.ReadInt32(2484) != 0;
                 index = Results.StudentPos;
-                while ((index < ListCountReader.Invoke(ProtectedSingleton024.Invoke(ProtectedSingleton120.Invoke(Results.ResultsInClasses, Results.MainPos).ItemResults, Results.ItemPos).StudentResults))) {
+                while ((index < Results.ResultsInClasses[Results.MainPos].ItemResults[Results.ItemPos].StudentResults.Count)) {
                     this.PageIndex = (this.PageIndex + ResourceBlobReader.ReadInt32(2488));
-                    if ((ProtectedSingleton138.Invoke(ProtectedSingleton024.Invoke(ProtectedSingleton120.Invoke(Results.ResultsInClasses, Results.MainPos).ItemResults, Results.ItemPos).StudentResults, index).Result != ResourceBlobReader.ReadInt32(2492))) {
+                    if ((Results.ResultsInClasses[Results.MainPos].ItemResults[Results.ItemPos].StudentResults[index].Result != ResourceBlobReader.ReadInt32(2492))) {
                         resultFlag = (byte)ResourceBlobReader.ReadInt32(2496) != 0;
                     }
                     if ((((index + ResourceBlobReader.ReadInt32(2500))
-                                != ListCountReader.Invoke(ProtectedSingleton024.Invoke(ProtectedSingleton120.Invoke(Results.ResultsInClasses, Results.MainPos).ItemResults, Results.ItemPos).StudentResults))
-                                && SharedHolder021.Call(ProtectedSingleton138.Invoke(ProtectedSingleton024.Invoke(ProtectedSingleton120.Invoke(Results.ResultsInClasses, Results.MainPos).ItemResults, Results.ItemPos).StudentResults, index).SkillId, ProtectedSingleton138.Invoke(ProtectedSingleton024.Invoke(ProtectedSingleton120.Invoke(Results.ResultsInClasses, Results.MainPos).ItemResults, Results.ItemPos).StudentResults, (index + ResourceBlobReader.ReadInt32(2504))).SkillId))) {
+                                != Results.ResultsInClasses[Results.MainPos].ItemResults[Results.ItemPos].StudentResults.Count)
+                                && Results.ResultsInClasses[Results.MainPos].ItemResults[Results.ItemPos].StudentResults[index].SkillId != Results.ResultsInClasses[Results.MainPos].ItemResults[Results.ItemPos].StudentResults[(index + ResourceBlobReader.ReadInt32(2504))].SkillId)) {
                         break;
                     }
                     index = (index + ResourceBlobReader.ReadInt32(2508));
@@ -368,33 +368,33 @@ namespace App.Automation {
                 // When the document element is present, a header accepted by
                 // MatchesNameOfHeaderField whose text matches resource 7328 is reported as an
                 // error. The loop stops at the first accepted header that does not match.
-                if (SharedHolder034.Call(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), ElementHolder.Element)) {
-                    System.Collections.Generic.IEnumerable<System.Windows.Forms.HtmlElement> headers = System.Linq.Enumerable.Cast<System.Windows.Forms.HtmlElement>(ElementCollectionReader.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), StringResourceReader.ReadString(3763)));
+                if (Browser.Document.Body != null) {
+                    System.Collections.Generic.IEnumerable<System.Windows.Forms.HtmlElement> headers = System.Linq.Enumerable.Cast<System.Windows.Forms.HtmlElement>(Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(3763)));
                     if (MatchElement172 == null) {
                         MatchElement172 = new System.Func<System.Windows.Forms.HtmlElement, bool>(MatchesNameOfHeaderField);
                     }
-                    System.Collections.Generic.IEnumerator<System.Windows.Forms.HtmlElement> headerEnumerator = SharedHolder087.Invoke(System.Linq.Enumerable.Where<System.Windows.Forms.HtmlElement>(headers, MatchElement172));
+                    System.Collections.Generic.IEnumerator<System.Windows.Forms.HtmlElement> headerEnumerator = System.Linq.Enumerable.Where<System.Windows.Forms.HtmlElement>(headers, MatchElement172).GetEnumerator();
                     try {
-                        while (SharedHolder1062.Invoke(headerEnumerator)) {
-                            System.Windows.Forms.HtmlElement header = ProtectedSingleton072.Invoke(headerEnumerator);
-                            if (!SharedHolder044.Call(ProtectedSingleton128.Invoke(header), StringResourceReader.ReadString(7328))) {
+                        while (headerEnumerator.MoveNext()) {
+                            System.Windows.Forms.HtmlElement header = headerEnumerator.Current;
+                            if (!(header.InnerText == StringResourceReader.ReadString(7328))) {
                                 break;
                             }
-                            SharedHolder088.Call(this, (Functions.MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(2512));
+                            Functions.MainFunctions.ExportErrors(this, (Functions.MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(2512));
                             this.HasError = ResourceBlobReader.ReadInt32(2516) != 0;
                             return;
                         }
                     }
                     finally {
                         if ((headerEnumerator != null)) {
-                            ProtectedSingleton007.Invoke(headerEnumerator);
+                            headerEnumerator.Dispose();
                         }
                     }
                 }
                 // Checks the page again before touching any fields, and reports an error if it
                 // failed.
-                if (SharedHolder068.Call(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), ElementHolder.Element)) {
-                    SharedHolder088.Call(this, (Functions.MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(2520));
+                if (Browser.Document.Body == null) {
+                    Functions.MainFunctions.ExportErrors(this, (Functions.MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(2520));
                     this.HasError = ResourceBlobReader.ReadInt32(2524) != 0;
                     return;
                 }
@@ -402,25 +402,25 @@ namespace App.Automation {
                 // and per-student entry is skipped. Otherwise the group cell is acted on and each
                 // student in the run is filled in.
                 if ((this.IsSorted || resultFlag)) {
-                    System.Collections.Generic.IEnumerable<System.Windows.Forms.HtmlElement> groupFields = System.Linq.Enumerable.Cast<System.Windows.Forms.HtmlElement>(ElementCollectionReader.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), StringResourceReader.ReadString(1237)));
+                    System.Collections.Generic.IEnumerable<System.Windows.Forms.HtmlElement> groupFields = System.Linq.Enumerable.Cast<System.Windows.Forms.HtmlElement>(Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(1237)));
                     if (MatchElement173 == null) {
                         MatchElement173 = new System.Func<System.Windows.Forms.HtmlElement, bool>(MatchesNameOfGroupField);
                     }
                     // FirstOrDefault gives null when no element matches, and the check after it
                     // then skips the click.
                     field = System.Linq.Enumerable.FirstOrDefault<System.Windows.Forms.HtmlElement>(groupFields, MatchElement173);
-                    if (SharedHolder034.Call(field, ElementHolder.Element)) {
-                        ProtectedSingleton102.Invoke(field, StringResourceReader.ReadString(1248));
+                    if (field != null) {
+                        field.InvokeMember(StringResourceReader.ReadString(1248));
                     }
                 }
                 else {
-                    System.Collections.Generic.IEnumerable<System.Windows.Forms.HtmlElement> groupCells = System.Linq.Enumerable.Cast<System.Windows.Forms.HtmlElement>(ElementCollectionReader.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), StringResourceReader.ReadString(1237)));
+                    System.Collections.Generic.IEnumerable<System.Windows.Forms.HtmlElement> groupCells = System.Linq.Enumerable.Cast<System.Windows.Forms.HtmlElement>(Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(1237)));
                     if (MatchElement174 == null) {
                         MatchElement174 = new System.Func<System.Windows.Forms.HtmlElement, bool>(MatchesNameOfGroupCell);
                     }
                     field = System.Linq.Enumerable.FirstOrDefault<System.Windows.Forms.HtmlElement>(groupCells, MatchElement174);
-                    if (SharedHolder034.Call(field, ElementHolder.Element)) {
-                        ProtectedSingleton102.Invoke(field, StringResourceReader.ReadString(1248));
+                    if (field != null) {
+                        field.InvokeMember(StringResourceReader.ReadString(1248));
                     }
                     // matcher.Index walks the run from a stored start up to PageIndex. Student
                     // StudentPos + matcher.Index supplies the values, and the same Index also
@@ -430,9 +430,9 @@ namespace App.Automation {
                         // A student is only entered while the page still passes the check and its
                         // document value matches the student's StudentId after ReplaceSecondChar.
                         // Students that do not match are skipped, but Index still advances.
-                        if (!SharedHolder068.Call(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), ElementHolder.Element)) {
-                            if (ProtectedSingleton029.Invoke(SharedHolder1072.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser))), ReplaceSecondChar(ProtectedSingleton138.Invoke(ProtectedSingleton024.Invoke(ProtectedSingleton120.Invoke(Results.ResultsInClasses, Results.MainPos).ItemResults, Results.ItemPos).StudentResults, (Results.StudentPos + matcher.Index)).StudentId))) {
-                                System.Collections.Generic.IEnumerable<System.Windows.Forms.HtmlElement> studentFields = System.Linq.Enumerable.Cast<System.Windows.Forms.HtmlElement>(ElementCollectionReader.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), StringResourceReader.ReadString(7445)));
+                        if (!(Browser.Document.Body == null)) {
+                            if (Browser.Document.Body.InnerText.Contains(ReplaceSecondChar(Results.ResultsInClasses[Results.MainPos].ItemResults[Results.ItemPos].StudentResults[(Results.StudentPos + matcher.Index)].StudentId))) {
+                                System.Collections.Generic.IEnumerable<System.Windows.Forms.HtmlElement> studentFields = System.Linq.Enumerable.Cast<System.Windows.Forms.HtmlElement>(Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(7445)));
                                 if (studentMatch == null) {
                                     studentMatch = new System.Func<System.Windows.Forms.HtmlElement, bool>(matcher.MatchesStudentIndex);
                                 }
@@ -440,20 +440,20 @@ namespace App.Automation {
                                 // student with no field. The mode is parsed from its attribute
                                 // named by resource 7452.
                                 field = System.Linq.Enumerable.FirstOrDefault<System.Windows.Forms.HtmlElement>(studentFields, studentMatch);
-                                if (SharedHolder034.Call(field, ElementHolder.Element)) {
-                                    modeCode = ParseModeCode(ProtectedSingleton094.Invoke(field, StringResourceReader.ReadString(7452)));
+                                if (field != null) {
+                                    modeCode = ParseModeCode(field.GetAttribute(StringResourceReader.ReadString(7452)));
                                     // SubmitStep receives the value SharedHolder1052 reads from the
                                     // field, the parsed mode and the student's Result.
-                                    SubmitStep(SharedHolder1052.Invoke(field), modeCode, ProtectedSingleton138.Invoke(ProtectedSingleton024.Invoke(ProtectedSingleton120.Invoke(Results.ResultsInClasses, Results.MainPos).ItemResults, Results.ItemPos).StudentResults, (Results.StudentPos + matcher.Index)).Result);
+                                    SubmitStep(field.Id, modeCode, Results.ResultsInClasses[Results.MainPos].ItemResults[Results.ItemPos].StudentResults[(Results.StudentPos + matcher.Index)].Result);
                                     // The note field's identifier is derived from the same value: a
                                     // part of it, cut using two stored offsets and its length, is
                                     // combined with resource 7463 by SharedHolder018.
-                                    noteFieldId = SharedHolder018.Call(ProtectedSingleton127.Invoke(SharedHolder1052.Invoke(field), ResourceBlobReader.ReadInt32(2532), (ProtectedSingleton109.Invoke(SharedHolder1052.Invoke(field)) - ResourceBlobReader.ReadInt32(2536))), StringResourceReader.ReadString(7463));
-                                    System.Windows.Forms.HtmlElement noteField = ProtectedSingleton063.Invoke(ProtectedSingleton121.Invoke(Browser), noteFieldId);
-                                    if (SharedHolder034.Call(noteField, ElementHolder.Element)) {
+                                    noteFieldId = field.Id.Substring(ResourceBlobReader.ReadInt32(2532), (field.Id.Length - ResourceBlobReader.ReadInt32(2536))) + StringResourceReader.ReadString(7463);
+                                    System.Windows.Forms.HtmlElement noteField = Browser.Document.GetElementById(noteFieldId);
+                                    if (noteField != null) {
                                         // A missing Note is written as an empty string, so the field
                                         // is always assigned when the note element exists.
-                                        SharedHolder059.Invoke(noteField, StringResourceReader.ReadString(499), (ProtectedSingleton138.Invoke(ProtectedSingleton024.Invoke(ProtectedSingleton120.Invoke(Results.ResultsInClasses, Results.MainPos).ItemResults, Results.ItemPos).StudentResults, (Results.StudentPos + matcher.Index)).Note ?? string.Empty));
+                                        noteField.SetAttribute(StringResourceReader.ReadString(499), (Results.ResultsInClasses[Results.MainPos].ItemResults[Results.ItemPos].StudentResults[(Results.StudentPos + matcher.Index)].Note ?? string.Empty));
                                     }
                                 }
                             }
@@ -463,54 +463,54 @@ namespace App.Automation {
                 }
                 // Progress text built from a label, Results.Pos, a separator and Results.Count,
                 // encoded by ScriptArgsEncoder and shown through SharedHolder134.
-                object[] statusArgs = ArrayFactory.Create(ResourceBlobReader.ReadInt32(2544));
+                object[] statusArgs = new object[ResourceBlobReader.ReadInt32(2544)];
                 statusArgs[ResourceBlobReader.ReadInt32(2548)] = StringResourceReader.ReadString(7492);
                 statusArgs[ResourceBlobReader.ReadInt32(2552)] = Results.Pos;
                 statusArgs[ResourceBlobReader.ReadInt32(2556)] = StringResourceReader.ReadString(601);
                 statusArgs[ResourceBlobReader.ReadInt32(2560)] = Results.Count;
-                SharedHolder134.Call(this, ScriptArgsEncoder.Call(statusArgs));
+                Functions.MainFunctions.ExportMessage(this, string.Concat(statusArgs));
                 // A failed page at this point raises an error before the remaining controls are
                 // acted on.
-                if (SharedHolder068.Call(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), ElementHolder.Element)) {
-                    SharedHolder088.Call(this, (Functions.MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(2564));
+                if (Browser.Document.Body == null) {
+                    Functions.MainFunctions.ExportErrors(this, (Functions.MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(2564));
                     this.HasError = ResourceBlobReader.ReadInt32(2568) != 0;
                     return;
                 }
                 // Acts on the first element from tag resource 7547 accepted by
                 // MatchesNameOfAttendanceHeader, then on the first from the same tag accepted by
                 // MatchesNameOfPhoneField. Both use member resource 1248.
-                System.Collections.Generic.IEnumerable<System.Windows.Forms.HtmlElement> attendanceHeaders = System.Linq.Enumerable.Cast<System.Windows.Forms.HtmlElement>(ElementCollectionReader.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), StringResourceReader.ReadString(7547)));
+                System.Collections.Generic.IEnumerable<System.Windows.Forms.HtmlElement> attendanceHeaders = System.Linq.Enumerable.Cast<System.Windows.Forms.HtmlElement>(Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(7547)));
                 if (MatchElement175 == null) {
                     MatchElement175 = new System.Func<System.Windows.Forms.HtmlElement, bool>(MatchesNameOfAttendanceHeader);
                 }
-                System.Collections.Generic.IEnumerator<System.Windows.Forms.HtmlElement> attendanceEnumerator = SharedHolder087.Invoke(System.Linq.Enumerable.Where<System.Windows.Forms.HtmlElement>(attendanceHeaders, MatchElement175));
+                System.Collections.Generic.IEnumerator<System.Windows.Forms.HtmlElement> attendanceEnumerator = System.Linq.Enumerable.Where<System.Windows.Forms.HtmlElement>(attendanceHeaders, MatchElement175).GetEnumerator();
                 try {
-                    while (SharedHolder1062.Invoke(attendanceEnumerator)) {
-                        System.Windows.Forms.HtmlElement attendanceHeader = ProtectedSingleton072.Invoke(attendanceEnumerator);
-                        ProtectedSingleton102.Invoke(attendanceHeader, StringResourceReader.ReadString(1248));
+                    while (attendanceEnumerator.MoveNext()) {
+                        System.Windows.Forms.HtmlElement attendanceHeader = attendanceEnumerator.Current;
+                        attendanceHeader.InvokeMember(StringResourceReader.ReadString(1248));
                         break;
                     }
                 }
                 finally {
                     if ((attendanceEnumerator != null)) {
-                        ProtectedSingleton007.Invoke(attendanceEnumerator);
+                        attendanceEnumerator.Dispose();
                     }
                 }
-                System.Collections.Generic.IEnumerable<System.Windows.Forms.HtmlElement> phoneFields = System.Linq.Enumerable.Cast<System.Windows.Forms.HtmlElement>(ElementCollectionReader.Invoke(SharedHolder1032.Invoke(ProtectedSingleton121.Invoke(Browser)), StringResourceReader.ReadString(7547)));
+                System.Collections.Generic.IEnumerable<System.Windows.Forms.HtmlElement> phoneFields = System.Linq.Enumerable.Cast<System.Windows.Forms.HtmlElement>(Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(7547)));
                 if (MatchElement176 == null) {
                     MatchElement176 = new System.Func<System.Windows.Forms.HtmlElement, bool>(MatchesNameOfPhoneField);
                 }
-                System.Collections.Generic.IEnumerator<System.Windows.Forms.HtmlElement> phoneEnumerator = SharedHolder087.Invoke(System.Linq.Enumerable.Where<System.Windows.Forms.HtmlElement>(phoneFields, MatchElement176));
+                System.Collections.Generic.IEnumerator<System.Windows.Forms.HtmlElement> phoneEnumerator = System.Linq.Enumerable.Where<System.Windows.Forms.HtmlElement>(phoneFields, MatchElement176).GetEnumerator();
                 try {
-                    while (SharedHolder1062.Invoke(phoneEnumerator)) {
-                        System.Windows.Forms.HtmlElement phoneField = ProtectedSingleton072.Invoke(phoneEnumerator);
-                        ProtectedSingleton102.Invoke(phoneField, StringResourceReader.ReadString(1248));
+                    while (phoneEnumerator.MoveNext()) {
+                        System.Windows.Forms.HtmlElement phoneField = phoneEnumerator.Current;
+                        phoneField.InvokeMember(StringResourceReader.ReadString(1248));
                         break;
                     }
                 }
                 finally {
                     if ((phoneEnumerator != null)) {
-                        ProtectedSingleton007.Invoke(phoneEnumerator);
+                        phoneEnumerator.Dispose();
                     }
                 }
                 // Marks this run as entered; the next completion skips every stage and reaches the
@@ -529,8 +529,8 @@ namespace App.Automation {
             this.IsLoginPending = ResourceBlobReader.ReadInt32(2584) != 0;
             // When students remain in this item, the handler is invoked directly with
             // DocumentCompletedHolder084.DocumentArgs rather than waiting for a navigation.
-            if ((Results.StudentPos < ListCountReader.Invoke(ProtectedSingleton024.Invoke(ProtectedSingleton120.Invoke(Results.ResultsInClasses, Results.MainPos).ItemResults, Results.ItemPos).StudentResults))) {
-                ProtectedSingleton113.Invoke(completionCallback, this, DocumentCompletedHolder084.DocumentArgs);
+            if ((Results.StudentPos < Results.ResultsInClasses[Results.MainPos].ItemResults[Results.ItemPos].StudentResults.Count)) {
+                completionCallback(this, null);
                 return;
             }
             // Item finished: StudentPos is reset, IsResultsLoaded is reset so the next item gets
@@ -538,52 +538,52 @@ namespace App.Automation {
             Results.StudentPos = ((short)(ResourceBlobReader.ReadInt32(2588)));
             this.IsResultsLoaded = ResourceBlobReader.ReadInt32(2592) != 0;
             Results.ItemPos = ((short)((Results.ItemPos + ResourceBlobReader.ReadInt32(2596))));
-            if ((Results.ItemPos < ProtectedSingleton009.Invoke(ProtectedSingleton120.Invoke(Results.ResultsInClasses, Results.MainPos).ItemResults))) {
+            if ((Results.ItemPos < Results.ResultsInClasses[Results.MainPos].ItemResults.Count)) {
                 // When the next item's ResultsBy differs from Results.LastSave, the handler chain
                 // is switched. The old delegate is detached from Browser, completionCallback is
                 // replaced with OnDocumentCompleted2 and attached, LoadFlags runs, and the new
                 // handler is invoked at once.
-                if ((ProtectedSingleton024.Invoke(ProtectedSingleton120.Invoke(Results.ResultsInClasses, Results.MainPos).ItemResults, Results.ItemPos).ResultsBy != Results.LastSave)) {
+                if ((Results.ResultsInClasses[Results.MainPos].ItemResults[Results.ItemPos].ResultsBy != Results.LastSave)) {
                     Results.LastSave = ((Functions.MainFunctions.SaveResultsBy)(ResourceBlobReader.ReadInt32(2600)));
                     // Removal works because a new handler built from the same Invoke method on the
                     // same callback instance compares equal to the one that was attached.
-                    ProtectedSingleton033.Invoke(Browser, new System.Windows.Forms.WebBrowserDocumentCompletedEventHandler(completionCallback.Invoke));
+                    Browser.DocumentCompleted -= new System.Windows.Forms.WebBrowserDocumentCompletedEventHandler(completionCallback.Invoke);
                     this.completionCallback = null;
                     this.completionCallback = new DocumentScraper.CompletionCallback(this.OnDocumentCompleted2);
-                    ProtectedSingleton123.Invoke(Browser, new System.Windows.Forms.WebBrowserDocumentCompletedEventHandler(completionCallback.Invoke));
+                    Browser.DocumentCompleted += new System.Windows.Forms.WebBrowserDocumentCompletedEventHandler(completionCallback.Invoke);
                     this.LoadFlags();
-                    ProtectedSingleton113.Invoke(completionCallback, this, DocumentCompletedHolder084.DocumentArgs);
+                    completionCallback(this, null);
                     return;
                 }
                 // Same save mode, so this handler keeps running for the next item.
-                ProtectedSingleton113.Invoke(completionCallback, this, DocumentCompletedHolder084.DocumentArgs);
+                completionCallback(this, null);
                 return;
             }
             // Class finished: ItemPos is reset and MainPos advances. The ResultsBy check below
             // then reads item ItemPos of the new class.
             Results.ItemPos = ((short)(ResourceBlobReader.ReadInt32(2604)));
             Results.MainPos = ((short)((Results.MainPos + ResourceBlobReader.ReadInt32(2608))));
-            if ((Results.MainPos < ProtectedSingleton041.Invoke(Results.ResultsInClasses))) {
-                if ((ProtectedSingleton024.Invoke(ProtectedSingleton120.Invoke(Results.ResultsInClasses, Results.MainPos).ItemResults, Results.ItemPos).ResultsBy != Results.LastSave)) {
+            if ((Results.MainPos < Results.ResultsInClasses.Count)) {
+                if ((Results.ResultsInClasses[Results.MainPos].ItemResults[Results.ItemPos].ResultsBy != Results.LastSave)) {
                     Results.LastSave = ((Functions.MainFunctions.SaveResultsBy)(ResourceBlobReader.ReadInt32(2612)));
-                    ProtectedSingleton033.Invoke(Browser, new System.Windows.Forms.WebBrowserDocumentCompletedEventHandler(completionCallback.Invoke));
+                    Browser.DocumentCompleted -= new System.Windows.Forms.WebBrowserDocumentCompletedEventHandler(completionCallback.Invoke);
                     this.completionCallback = null;
                     this.completionCallback = new DocumentScraper.CompletionCallback(this.OnDocumentCompleted2);
-                    ProtectedSingleton123.Invoke(Browser, new System.Windows.Forms.WebBrowserDocumentCompletedEventHandler(completionCallback.Invoke));
+                    Browser.DocumentCompleted += new System.Windows.Forms.WebBrowserDocumentCompletedEventHandler(completionCallback.Invoke);
                     this.LoadFlags();
-                    ProtectedSingleton113.Invoke(completionCallback, this, DocumentCompletedHolder084.DocumentArgs);
+                    completionCallback(this, null);
                     return;
                 }
                 // Continuing with the same handler for the next class needs the item and rooms
                 // stages to run again, so both flags are reset before re-invoking.
                 this.IsRoomsLoaded = ResourceBlobReader.ReadInt32(2616) != 0;
                 this.IsItemsLoaded = ResourceBlobReader.ReadInt32(2620) != 0;
-                ProtectedSingleton113.Invoke(completionCallback, this, DocumentCompletedHolder084.DocumentArgs);
+                completionCallback(this, null);
                 return;
             }
             // Every class has been processed: a final status text is shown and HasError is
             // assigned from the blob, which ends the sequence.
-            SharedHolder134.Call(this, StringResourceReader.ReadString(7558));
+            Functions.MainFunctions.ExportMessage(this, StringResourceReader.ReadString(7558));
             this.HasError = ResourceBlobReader.ReadInt32(2624) != 0;
         }
     }

@@ -18,11 +18,11 @@ namespace App.Automation{
    // A null mode and an unmatched mode both read offset 2640, so they get the same code.
    if(mode==null)
     result=(byte)ResourceBlobReader.ReadInt32(2640);
-   else if(SharedHolder044.StringEquals(mode,StringResourceReader.ReadString(7621)))
+   else if(mode == StringResourceReader.ReadString(7621))
     result=(byte)ResourceBlobReader.ReadInt32(2628);
-   else if(SharedHolder044.StringEquals(mode,StringResourceReader.ReadString(7630)))
+   else if(mode == StringResourceReader.ReadString(7630))
     result=(byte)ResourceBlobReader.ReadInt32(2632);
-   else if(SharedHolder044.StringEquals(mode,StringResourceReader.ReadString(7647)))
+   else if(mode == StringResourceReader.ReadString(7647))
     result=(byte)ResourceBlobReader.ReadInt32(2636);
    else
     result=(byte)ResourceBlobReader.ReadInt32(2640);
@@ -31,15 +31,14 @@ namespace App.Automation{
 
   static string ReplaceSecondChar(string value){
    string result=value;
-   if(value!=null&&ProtectedSingleton029.Contains(
-   value,StringResourceReader.ReadString(7656))){
+   if(value!=null&&value.Contains(StringResourceReader.ReadString(7656))){
     // The array's length, the slot that is filled and that slot's character are all read from
     // resources.
-    char[] separators=CharArrayFactory.Create(ResourceBlobReader.ReadInt32(2644));
+    char[] separators=new char[ResourceBlobReader.ReadInt32(2644)];
     separators[ResourceBlobReader.ReadInt32(2648)]=(char)ResourceBlobReader.ReadInt32(2652);
     // One split piece is picked by a stored index, while a null value or one without the marker
     // comes back unchanged.
-    result=ProtectedSingleton071.Split(value,separators)[
+    result=value.Split(separators)[
     ResourceBlobReader.ReadInt32(2656)];
    }
    return result;
