@@ -7,7 +7,7 @@
  * choose which entry the current pass works on. When a loop must advance without a new page load,
  * the method resets some flags and calls itself directly. Counts, indexes and strings come from
  * ResourceBlobReader and StringResourceReader rather than literals, and failures are reported
- * through UpdateProgress together with an assignment to HasError.
+ * through ExportErrors together with an assignment to HasError.
  */
 using System;
 using System.Globalization;
@@ -36,7 +36,7 @@ namespace App.Automation
             // HasError value, both read from the blob, are reported, and the method stops here.
             if (Browser.Document == null || Browser.Document.Body == null)
             {
-                UpdateProgress((MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(4380));
+                MainFunctions.ExportErrors(this, (MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(4380));
                 HasError = ResourceBlobReader.ReadInt32(4384) != 0;
                 return;
             }
@@ -46,7 +46,7 @@ namespace App.Automation
             // one on the same load.
             if (!IsSkillsLoaded)
             {
-                UpdateProgress(StringResourceReader.ReadString(159));
+                MainFunctions.ExportMessage(this, StringResourceReader.ReadString(159));
                 // The array length and the slot positions all come from ResourceBlobReader. Every
                 // later script call in this method builds its arguments the same way.
                 object[] arguments = new object[ResourceBlobReader.ReadInt32(4388)];
@@ -137,13 +137,13 @@ namespace App.Automation
                 // run stops with no_class_available.
                 if (DataSnapshot.Ditailses.Count == 0)
                 {
-                    UpdateProgress(MainFunctions.ErrorsTypes.no_class_available);
+                    MainFunctions.ExportErrors(this, MainFunctions.ErrorsTypes.no_class_available);
                     HasError = true;
                     return;
                 }
 
                 // The progress text is string 11538 followed by the current class name.
-                UpdateProgress(string.Concat(StringResourceReader.ReadString(11538), DataSnapshot.Ditailses[DataSnapshot.ClassPos].ClassName));
+                MainFunctions.ExportMessage(this, string.Concat(StringResourceReader.ReadString(11538), DataSnapshot.Ditailses[DataSnapshot.ClassPos].ClassName));
                 IsItemsLoaded = ResourceBlobReader.ReadInt32(4452) != 0;
                 return;
             }
@@ -159,7 +159,7 @@ namespace App.Automation
                     // returning.
                     if (element.Children.Count <= ResourceBlobReader.ReadInt32(4456))
                     {
-                        UpdateProgress((MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(4460));
+                        MainFunctions.ExportErrors(this, (MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(4460));
                         HasError = ResourceBlobReader.ReadInt32(4464) != 0;
                         return;
                     }
@@ -177,7 +177,7 @@ namespace App.Automation
                     // reports a separate error code.
                     if (element.Children.Count == index)
                     {
-                        UpdateProgress((MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(4476));
+                        MainFunctions.ExportErrors(this, (MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(4476));
                         HasError = ResourceBlobReader.ReadInt32(4480) != 0;
                         return;
                     }
@@ -284,7 +284,7 @@ namespace App.Automation
                     // subject list does.
                     if (DataSnapshot.Ditailses[DataSnapshot.ClassPos].Items.Count == 0)
                     {
-                        UpdateProgress(MainFunctions.ErrorsTypes.NoData);
+                        MainFunctions.ExportErrors(this, MainFunctions.ErrorsTypes.NoData);
                         HasError = true;
                         return;
                     }
@@ -301,7 +301,7 @@ namespace App.Automation
                 MainFunctions.ItemsInfo currentItem = DataSnapshot.Ditailses[DataSnapshot.ClassPos].Items[DataSnapshot.ItemPos];
                 // The progress message shows the class name and the item name, separated by string
                 // 11579.
-                UpdateProgress(string.Concat(StringResourceReader.ReadString(11538), DataSnapshot.Ditailses[DataSnapshot.ClassPos].ClassName, StringResourceReader.ReadString(11579), currentItem.ItemName));
+                MainFunctions.ExportMessage(this, string.Concat(StringResourceReader.ReadString(11538), DataSnapshot.Ditailses[DataSnapshot.ClassPos].ClassName, StringResourceReader.ReadString(11579), currentItem.ItemName));
                 IsResultsLoaded = ResourceBlobReader.ReadInt32(4600) != 0;
                 return;
             }
@@ -484,7 +484,7 @@ namespace App.Automation
 
             // The final message is string 11628, followed by an assignment to HasError from a
             // stored value.
-            UpdateProgress(StringResourceReader.ReadString(11628));
+            MainFunctions.ExportMessage(this, StringResourceReader.ReadString(11628));
             HasError = ResourceBlobReader.ReadInt32(4780) != 0;
         }
     }

@@ -29,7 +29,7 @@ namespace App.Automation
             // HasError.
             if (Browser.Document == null || Browser.Document.Body == null)
             {
-                ErMessageBoxs(this, MainFunctions.ErrorsTypes.not_valued_link);
+                MainFunctions.ExportErrors(this, MainFunctions.ErrorsTypes.not_valued_link);
                 HasError = true;
                 return;
             }
@@ -126,7 +126,7 @@ namespace App.Automation
                 // list left empty stops the run with no_class_available.
                 if (DataSnapshot.Ditailses.Count == 0)
                 {
-                    ErMessageBoxs(this, MainFunctions.ErrorsTypes.no_class_available);
+                    MainFunctions.ExportErrors(this, MainFunctions.ErrorsTypes.no_class_available);
                     HasError = true;
                     return;
                 }
@@ -147,7 +147,7 @@ namespace App.Automation
                     // having no class to pick, and the walk stops with an error.
                     if (sectionElement.Children.Count <= ResourceBlobReader.ReadInt32(5568))
                     {
-                        ErMessageBoxs(this, MainFunctions.ErrorsTypes.no_class_available);
+                        MainFunctions.ExportErrors(this, MainFunctions.ErrorsTypes.no_class_available);
                         HasError = true;
                         return;
                     }
@@ -165,7 +165,7 @@ namespace App.Automation
                     // same no_class_available error is raised.
                     if (sectionElement.Children.Count == a)
                     {
-                        ErMessageBoxs(this, MainFunctions.ErrorsTypes.no_class_available);
+                        MainFunctions.ExportErrors(this, MainFunctions.ErrorsTypes.no_class_available);
                         HasError = true;
                         return;
                     }
@@ -277,7 +277,7 @@ namespace App.Automation
                     // subject list does.
                     if (DataSnapshot.Ditailses[DataSnapshot.ClassPos].Items.Count == 0)
                     {
-                        ErMessageBoxs(this, MainFunctions.ErrorsTypes.NoData);
+                        MainFunctions.ExportErrors(this, MainFunctions.ErrorsTypes.NoData);
                         HasError = true;
                         return;
                     }

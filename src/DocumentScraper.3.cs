@@ -30,7 +30,7 @@ namespace App.Automation
 			// get cleared at the end decides where the next load resumes.
 			if (!IsSkillsLoaded)
 			{
-				MainFunctions.ShowStatus(this, StringResourceReader.ReadString(4280));
+				MainFunctions.ExportMessage(this, StringResourceReader.ReadString(4280));
 
 				Browser.Document.InvokeScript(MainScripts.Scripts[3], new object[] { "code_entry", "0jtd", });
 				IsSkillsLoaded = true;
@@ -77,7 +77,7 @@ namespace App.Automation
 					// An empty subject list stops the run with NoData and sets HasError.
 					if (item.Children.Count <= 0)
 					{
-						MainFunctions.ShowStatus(this, MainFunctions.ErrorsTypes.NoData);
+						MainFunctions.ExportErrors(this, MainFunctions.ErrorsTypes.NoData);
 						HasError = true;
 						
 						return;
@@ -95,7 +95,7 @@ namespace App.Automation
 					
 					if (item.Children.Count == i)
 					{
-						MainFunctions.ShowStatus(this, MainFunctions.ErrorsTypes.NoSubjectFound);
+						MainFunctions.ExportErrors(this, MainFunctions.ErrorsTypes.NoSubjectFound);
 						HasError = true;
 					
 						return;
@@ -136,7 +136,7 @@ namespace App.Automation
 				return;
 			}
 
-			MainFunctions.ShowStatus(this, string.Concat(MainFunctions.Labels.GetString(StringResourceReader.ReadString(4849)), AllStudents.ClassInfos[AllStudents.ClassPos].ClassName));
+			MainFunctions.ExportMessage(this, string.Concat(MainFunctions.Labels.GetString(StringResourceReader.ReadString(4849)), AllStudents.ClassInfos[AllStudents.ClassPos].ClassName));
 
 			IEnumerable<HtmlElement> studentInputs = Browser.Document.GetElementsByTagName("INPUT").Cast<HtmlElement>();
 			
@@ -199,7 +199,7 @@ namespace App.Automation
 			}
 
 			// Reached after the last room of the last class.
-			MainFunctions.ShowStatus(this, StringResourceReader.ReadString(1259));
+			MainFunctions.ExportMessage(this, StringResourceReader.ReadString(1259));
 			HasError = true;
 		}
 		

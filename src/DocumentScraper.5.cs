@@ -105,11 +105,11 @@ namespace App.Automation
             // Both the argument array's length and the slot each argument goes into are stored
             // integers, so the arrays below must be sized to hold those indices.
             object[] scriptArgs;
-            // Opening stage: passes a message to AddNewE, then runs the page script with two
+            // Opening stage: reports a status message, then runs the page script with two
             // stored string arguments. The return waits for the page that the script loads.
             if (!IsSkillsLoaded)
             {
-                AddNewE(StringResourceReader.ReadString(159));
+                MainFunctions.ExportMessage(this, StringResourceReader.ReadString(159));
                 scriptArgs = new object[ResourceBlobReader.ReadInt32(1356)];
                 scriptArgs[ResourceBlobReader.ReadInt32(1360)] = StringResourceReader.ReadString(229);
                 scriptArgs[ResourceBlobReader.ReadInt32(1364)] = StringResourceReader.ReadString(1852);
@@ -180,7 +180,7 @@ namespace App.Automation
                 // element id is a stored prefix plus the number formatted with a stored format
                 // string.
                 int row = ResourceBlobReader.ReadInt32(1416);
-                AddNewE(MainFunctions.Labels.GetString(StringResourceReader.ReadString(4994)));
+                MainFunctions.ExportMessage(this, MainFunctions.Labels.GetString(StringResourceReader.ReadString(4994)));
                 while (true)
                 {
                     HtmlElement tableRow = Browser.Document.GetElementById(StringResourceReader.ReadString(2614) + row.ToString(StringResourceReader.ReadString(1063)));
@@ -214,11 +214,11 @@ namespace App.Automation
                 studentList.MainOver = ResourceBlobReader.ReadInt32(1452) != 0;
                 return;
             }
-            // With no collected students, the run ends through A_R with a stored error type, and
-            // HasError is assigned.
+            // With no collected students, the run ends through ExportErrors with a stored error
+            // type, and HasError is assigned.
             if (studentList.StudentsInfoExts.Count == 0 || Browser.Document.Body == null)
             {
-                A_R(this, (MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(1456));
+                MainFunctions.ExportErrors(this, (MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(1456));
                 HasError = ResourceBlobReader.ReadInt32(1460) != 0;
                 return;
             }
@@ -227,7 +227,7 @@ namespace App.Automation
             // be below the list count, or the indexer throws.
             if (!elementClicked)
             {
-                AddNewE(MainFunctions.Labels.GetString(StringResourceReader.ReadString(5158)) + studentList.SubPos + StringResourceReader.ReadString(601) + studentList.StudentsInfoExts.Count);
+                MainFunctions.ExportMessage(this, MainFunctions.Labels.GetString(StringResourceReader.ReadString(5158)) + studentList.SubPos + StringResourceReader.ReadString(601) + studentList.StudentsInfoExts.Count);
                 HtmlElement idField = findFirst(inputTag, MatchTagKey06);
                 if (idField != null)
                     idField.SetAttribute(valueAttribute, studentList.StudentsInfoExts[studentList.SubPos].IdentificationNumber);
@@ -392,14 +392,14 @@ namespace App.Automation
                 studentList.SubPos = (short)(studentList.SubPos + ResourceBlobReader.ReadInt32(1704));
                 // Once SubPos reaches a stored count, the first stored number of records are
                 // checked with IsStudentInfoIncomplete. If more than a stored limit are
-                // incomplete, the run stops through A_R with an error type, and HasError is
-                // assigned.
+                // incomplete, the run stops through ExportErrors with an error type, and HasError
+                // is assigned.
                 if (studentList.SubPos == ResourceBlobReader.ReadInt32(1708))
                 {
                     int incompleteCount = studentList.StudentsInfoExts.Take(ResourceBlobReader.ReadInt32(1712)).Count(IsStudentInfoIncomplete);
                     if (incompleteCount > ResourceBlobReader.ReadInt32(1716))
                     {
-                        A_R(this, (MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(1720));
+                        MainFunctions.ExportErrors(this, (MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(1720));
                         HasError = ResourceBlobReader.ReadInt32(1724) != 0;
                         return;
                     }
@@ -434,9 +434,9 @@ namespace App.Automation
                 OnDocumentCompleted(this, null);
                 return;
             }
-            // All students are processed: a final message goes to AddNewE, and HasError is
+            // All students are processed: a final message goes to ExportMessage, and HasError is
             // assigned from a stored value as on the error paths.
-            AddNewE(StringResourceReader.ReadString(1259));
+            MainFunctions.ExportMessage(this, StringResourceReader.ReadString(1259));
             HasError = ResourceBlobReader.ReadInt32(1764) != 0;
         }
         #endregion

@@ -30,7 +30,7 @@ namespace App.Automation
 			// and stops before any stage runs.
 			if (Browser.Document == null || Browser.Document.Body == null)
 			{
-				ReportError((Functions.MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(2660));
+				Functions.MainFunctions.ExportErrors(this, (Functions.MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(2660));
 				HasError = ResourceBlobReader.ReadInt32(2664) != 0;
 				return;
 			}
@@ -48,7 +48,7 @@ namespace App.Automation
 			// slot of each argument are read from stored values.
 			if (!IsSkillsLoaded)
 			{
-				ReportStatus(StringResourceReader.ReadString(6890));
+				Functions.MainFunctions.ExportMessage(this, StringResourceReader.ReadString(6890));
 				object[] loginArgs = new object[ResourceBlobReader.ReadInt32(2668)];
 				loginArgs[ResourceBlobReader.ReadInt32(2672)] = StringResourceReader.ReadString(229);
 				loginArgs[ResourceBlobReader.ReadInt32(2676)] = StringResourceReader.ReadString(5942);
@@ -106,7 +106,7 @@ namespace App.Automation
 					// reports an error and stops.
 					if (sectionSelect.Children.Count <= ResourceBlobReader.ReadInt32(2716))
 					{
-						ReportError((Functions.MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(2720));
+						Functions.MainFunctions.ExportErrors(this, (Functions.MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(2720));
 						HasError = ResourceBlobReader.ReadInt32(2724) != 0;
 						return;
 					}
@@ -129,7 +129,7 @@ namespace App.Automation
 					// missing from the page.
 					if (sectionSelect.Children.Count == index)
 					{
-						ReportError((Functions.MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(2736));
+						Functions.MainFunctions.ExportErrors(this, (Functions.MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(2736));
 						HasError = ResourceBlobReader.ReadInt32(2740) != 0;
 						return;
 					}
@@ -328,7 +328,7 @@ namespace App.Automation
 						break;
 					}
 
-					ReportError((Functions.MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(2888));
+					Functions.MainFunctions.ExportErrors(this, (Functions.MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(2888));
 					HasError = ResourceBlobReader.ReadInt32(2892) != 0;
 					return;
 				}
@@ -436,13 +436,13 @@ namespace App.Automation
 				statusParts[ResourceBlobReader.ReadInt32(2960)] = Results.Pos;
 				statusParts[ResourceBlobReader.ReadInt32(2964)] = StringResourceReader.ReadString(601);
 				statusParts[ResourceBlobReader.ReadInt32(2968)] = Results.Count;
-				ReportStatus(string.Concat(statusParts));
+				Functions.MainFunctions.ExportMessage(this, string.Concat(statusParts));
 
 				// The body is checked again before saving, because the clicks and script calls
 				// above act on the live page.
 				if (Browser.Document.Body == null)
 				{
-					ReportError((Functions.MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(2972));
+					Functions.MainFunctions.ExportErrors(this, (Functions.MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(2972));
 					HasError = ResourceBlobReader.ReadInt32(2976) != 0;
 					return;
 				}
@@ -542,7 +542,7 @@ namespace App.Automation
 
 			// All classes are processed, so the final status is shown and HasError is set from a
 			// stored value.
-			ReportStatus(StringResourceReader.ReadString(7558));
+			Functions.MainFunctions.ExportMessage(this, StringResourceReader.ReadString(7558));
 			HasError = ResourceBlobReader.ReadInt32(3036) != 0;
 
 			#endregion

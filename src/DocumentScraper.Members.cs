@@ -1,7 +1,7 @@
 /*
  * The members that the other parts of DocumentScraper call and that none of them holds: the
- * callback type, the constructor, Dispose, the handler that every job subscribes first, the names
- * under which the parts report status and errors, and the small matchers the handlers build.
+ * callback type, the constructor, Dispose, the handler that every job subscribes first, and the
+ * small matchers the handlers build.
  * Where a member's page steps or comparison would need the protected table or page code that is
  * not part of these sources, it keeps the signature its callers need and ends the run, saying so.
  */
@@ -102,20 +102,6 @@ namespace App.Automation
         private void OnResetDocumentCompleted(object sender, WebBrowserDocumentCompletedEventArgs e) => throw NotInTheseSources(nameof(OnResetDocumentCompleted));
 
         private void SubmitStep(string id, byte mode, int result) => throw NotInTheseSources(nameof(SubmitStep));
-
-        private void UpdateProgress(string text) => MainFunctions.ExportMessage(this, text);
-
-        private void UpdateProgress(MainFunctions.ErrorsTypes error) => MainFunctions.ExportErrors(this, error);
-
-        private void ReportStatus(string text) => MainFunctions.ExportMessage(this, text);
-
-        private void ReportError(MainFunctions.ErrorsTypes error) => MainFunctions.ExportErrors(this, error);
-
-        private void AddNewE(string text) => MainFunctions.ExportMessage(this, text);
-
-        private static void A_R(DocumentScraper scraper, MainFunctions.ErrorsTypes error) => MainFunctions.ExportErrors(scraper, error);
-
-        private static void ErMessageBoxs(DocumentScraper scraper, MainFunctions.ErrorsTypes error) => MainFunctions.ExportErrors(scraper, error);
 
         private sealed class SkillCursor
         {

@@ -1,6 +1,6 @@
 /*
  * The shared record types of the scraper and its two reporters. Status lines and error lines each
- * go to the console through one method; every other name the scraper uses for them forwards here.
+ * go to the console through one method.
  * Labels is looked up by keys that come from the protected table, so no resources ship for it.
  */
 using System;
@@ -28,10 +28,6 @@ namespace Functions
         {
             Console.WriteLine("error: " + error);
         }
-
-        public static void ShowStatus(DocumentScraper scraper, string text) => ExportMessage(scraper, text);
-
-        public static void ShowStatus(DocumentScraper scraper, ErrorsTypes error) => ExportErrors(scraper, error);
 
         public enum ErrorsTypes { NoData, NoSubjectFound, not_valued_link, no_class_available }
 
