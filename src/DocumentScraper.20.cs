@@ -1,10 +1,9 @@
 /*
  * Decides whether a given browser element is the one the automation expects, using small yes/no
- * checks. Each check reads either the element's tag name (through
- * ProtectedSingleton038.ReadTagName) or an attribute value (through
- * SharedHolder1052.ReadAttribute). It fetches the expected text from StringResourceReader by an
- * integer key and hands both strings to SharedHolder044.AreEqual. No check keeps state or depends
- * on another, so they can be called in any order and any number of times.
+ * checks. Each check reads either the element's Name (the MatchTagKey checks) or its Id (the
+ * MatchAttrKey checks). It fetches the expected text from StringResourceReader by an integer key
+ * and compares both strings with ==. No check keeps state or depends on another, so they can be
+ * called in any order and any number of times.
  */
 using System.Windows.Forms;
 
@@ -19,9 +18,9 @@ namespace App.Automation
         /// </summary>
         private static bool MatchTagKey01(HtmlElement element)
         {
-            // The expected tag is looked up again from the resource on every call rather than
-            // cached, so each evaluation costs one resource read. The comparison rule, including
-            // case handling and null input, is whatever SharedHolder044.AreEqual applies.
+            // The expected Name is looked up again from the resource on every call rather than
+            // cached, so each evaluation costs one resource read. The comparison rule is that of
+            // string ==: ordinal and case-sensitive, and null equals only null.
             return element.Name == StringResourceReader.ReadString(28608);
         }
 
@@ -36,13 +35,13 @@ namespace App.Automation
         }
 
         /// <summary>
-        /// Attribute checks have no attribute name here: ReadAttribute receives only the element,
-        /// so which attribute is read is fixed inside SharedHolder1052. Only the expected value
-        /// changes from one check to the next.
+        /// Attribute checks name no attribute here: each reads the element's Id property, so the
+        /// attribute compared is always the id. Only the expected value changes from one check to
+        /// the next.
         /// </summary>
         private static bool MatchAttrKey01(HtmlElement element)
         {
-            // Swapping the two arguments of AreEqual keeps the same pairing of element value and
+            // The two operands of == keep the same pairing of element value and
             // expected value used throughout this part, with the element's value first.
             return element.Id == StringResourceReader.ReadString(28879);
         }
@@ -109,7 +108,7 @@ namespace App.Automation
 
         /// <summary>
         /// Same attribute source as the other attribute checks, so an element lacking that
-        /// attribute gets the same treatment in every one of them, whatever ReadAttribute returns
+        /// attribute gets the same treatment in every one of them, whatever element.Id returns
         /// then.
         /// </summary>
         private static bool MatchAttrKey05(HtmlElement element)
@@ -177,8 +176,8 @@ namespace App.Automation
         }
 
         /// <summary>
-        /// MatchAttrKey08 breaks the run of tag checks. It compares the attribute value, not the
-        /// tag, against key 22081.
+        /// MatchAttrKey08 breaks the run of tag checks. It compares the element's Id, not its
+        /// Name, against key 22081.
         /// </summary>
         private static bool MatchAttrKey08(HtmlElement element)
         {
@@ -236,7 +235,7 @@ namespace App.Automation
 
         /// <summary>
         /// MatchAttrKey09 is the last attribute check. A new one should follow the same pattern:
-        /// read the attribute first, then the resource value.
+        /// read the element's Id first, then the resource value.
         /// </summary>
         private static bool MatchAttrKey09(HtmlElement element)
         {
@@ -244,8 +243,8 @@ namespace App.Automation
         }
 
         /// <summary>
-        /// MatchTagKey28 through MatchTagKey39 keep the same single-key pattern. Changing which tag
-        /// one of them accepts means changing only its key or the resource entry for that key.
+        /// MatchTagKey28 through MatchTagKey39 keep the same single-key pattern. Changing which
+        /// Name one of them accepts means changing only its key or the resource entry for that key.
         /// </summary>
         private static bool MatchTagKey28(HtmlElement element)
         {
@@ -304,7 +303,7 @@ namespace App.Automation
 
         /// <summary>
         /// This is the last check and uses the highest key in the 19000 to 26500 tag range. A new
-        /// check added here needs its own key unless it is meant to match exactly the same tag as
+        /// check added here needs its own key unless it is meant to match exactly the same Name as
         /// an existing one.
         /// </summary>
         private static bool MatchTagKey39(HtmlElement element)

@@ -1,8 +1,8 @@
 /*
  * Recognises page elements for the portal automation and reads IDs from result rows. Each check
- * compares an element's displayed text (ProtectedSingleton038.GetText) or its name
- * (SharedHolder1052.GetName) with a string that StringResourceReader reads by numeric ID. Both
- * paths feed SharedHolder044.TextEquals, so the matching rule lives in that one call and not here.
+ * compares an element's Name (the ...Text, ...Cell, ...Label, ...Row and ...Footer checks) or its
+ * Id (the MatchesNameOf... checks) with a string that StringResourceReader reads by numeric ID.
+ * Both paths compare with string ==, so the match is exact: ordinal and case-sensitive.
  * Every check is static and keeps no state, and it re-reads its resource string on each call, so
  * checks can run in any order and any number of times across a page. IsStudentInfoIncomplete is
  * the one check that decides from a record instead of from the page.
@@ -16,7 +16,7 @@ namespace App.Automation
     public sealed partial class DocumentScraper : IDisposable
     {
         /// <summary>
-        /// Compares the element's visible text, not its name attribute, against resource 26701.
+        /// Compares the element's Name, not its Id, against resource 26701.
         /// Every Matches...Text, ...Cell, ...Label, ...Row and ...Footer check below follows this
         /// pattern with its own resource ID, and the HtmlElement-to-bool shape lets each be passed
         /// as a predicate delegate.
@@ -61,9 +61,8 @@ namespace App.Automation
         }
 
         /// <summary>
-        /// Compares the element's name through SharedHolder1052.GetName instead of its text, so it
-        /// can match a form field that shows no text. The other MatchesNameOf... checks work the
-        /// same way.
+        /// Compares the element's Id instead of its Name, so it matches a form field by its id
+        /// attribute whatever its name. The other MatchesNameOf... checks work the same way.
         /// </summary>
         private static bool MatchesNameOfDeleteField(HtmlElement element)
         {
@@ -111,8 +110,8 @@ namespace App.Automation
         }
 
         /// <summary>
-        /// Reads resource 30658 against element text, while MatchesNameOfSubjectField reads 30458
-        /// against element name. A subject label and a subject input are therefore told apart by
+        /// Reads resource 30658 against element Name, while MatchesNameOfSubjectField reads 30458
+        /// against element Id. A subject label and a subject input are therefore told apart by
         /// both the attribute compared and the string.
         /// </summary>
         private static bool MatchesSubjectText(HtmlElement element)
@@ -144,7 +143,7 @@ namespace App.Automation
         }
 
         /// <summary>
-        /// Text check against resource 28485; MatchesRemarksText below uses 28608.
+        /// Name check against resource 28485; MatchesRemarksText below uses 28608.
         /// </summary>
         private static bool MatchesStatusText(HtmlElement element)
         {
@@ -192,7 +191,7 @@ namespace App.Automation
 
         /// <summary>
         /// Resource 13937 is shared by MatchesEmptyMarkerText, ...Cell, ...Row and ...Footer, so
-        /// all four accept the same text. Changing the ID in one leaves the others reading the old
+        /// all four accept the same Name. Changing the ID in one leaves the others reading the old
         /// string.
         /// </summary>
         private static bool MatchesEmptyMarkerText(HtmlElement element)
@@ -202,7 +201,7 @@ namespace App.Automation
 
         /// <summary>
         /// Resource 31251 is also read by MatchesNameOfAttendanceCell and
-        /// MatchesNameOfAttendanceHeader. All three compare names, so they match the same elements.
+        /// MatchesNameOfAttendanceHeader. All three compare Ids, so they match the same elements.
         /// </summary>
         private static bool MatchesNameOfAttendanceField(HtmlElement element)
         {
@@ -255,7 +254,7 @@ namespace App.Automation
         }
 
         /// <summary>
-        /// Resource 6378 is read here and in MatchesNameOfHeaderCell, and both compare by name.
+        /// Resource 6378 is read here and in MatchesNameOfHeaderCell, and both compare by Id.
         /// </summary>
         private static bool MatchesNameOfHeaderField(HtmlElement field)
         {
@@ -282,7 +281,7 @@ namespace App.Automation
         }
 
         /// <summary>
-        /// Name check against resource 31606, which no other check in this class uses.
+        /// Id check against resource 31606, which no other check in this class uses.
         /// </summary>
         private static bool MatchesNameOfPhoneField(HtmlElement field)
         {
@@ -319,7 +318,7 @@ namespace App.Automation
         }
 
         /// <summary>
-        /// Text check against resource 31633, the only check here that uses that ID.
+        /// Name check against resource 31633, the only check here that uses that ID.
         /// </summary>
         private static bool MatchesRecordCountText(HtmlElement element)
         {
@@ -335,7 +334,7 @@ namespace App.Automation
         }
 
         /// <summary>
-        /// Same name comparison and resource 6378 as MatchesNameOfHeaderField, so the two accept
+        /// Same Id comparison and resource 6378 as MatchesNameOfHeaderField, so the two accept
         /// exactly the same elements.
         /// </summary>
         private static bool MatchesNameOfHeaderCell(HtmlElement field)

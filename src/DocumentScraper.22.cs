@@ -2,17 +2,16 @@
  * Decides, for a single HtmlElement from the loaded page, whether it carries a given marker, and
  * also reads numeric scope values and period matches for skill entries. Almost every predicate
  * follows one pattern. It extracts a value from the element, fetches a string from
- * StringResourceReader by a fixed numeric id, and passes both to the SharedHolder044 check,
- * returning its bool unchanged. The predicates are static and keep no state, so they can be called
- * in any order. Only the period match reads instance state, through DataSnapshot. Many methods
- * share a resource id, so they always agree for the same element.
+ * StringResourceReader by a fixed numeric id, and compares the two with ==, returning that bool
+ * unchanged. The predicates are static and keep no state, so they can be called in any order. Only
+ * the period match reads instance state, through DataSnapshot. Many methods share a resource id, so
+ * they always agree for the same element.
  */
 namespace App.Automation
 {
     using Functions;
     using static Functions.MainFunctions;
     using System;
-    using System.Runtime.CompilerServices;
     using System.Windows.Forms;
 
     public sealed partial class DocumentScraper : IDisposable
@@ -23,8 +22,8 @@ namespace App.Automation
         /// </summary>
         private static bool IsPeriodRow(HtmlElement element)
         {
-            // The element value comes from ProtectedSingleton038 and the resource string from id
-            // 0x7a8f; the bool from SharedHolder044 is returned as is, with no extra filtering.
+            // The element value is its Name and the resource string comes from id 0x7a8f; the
+            // bool from == is returned as is, with no extra filtering.
             return element.Name == StringResourceReader.ReadString(0x7a8f);
         }
 
@@ -85,7 +84,7 @@ namespace App.Automation
         }
 
         /// <summary>
-        /// Turns scope.SkillsScopeValue into an int through SharedHolder082; GetScopeCode and
+        /// Turns scope.SkillsScopeValue into an int through int.Parse; GetScopeCode and
         /// GetScopeIndex have the same body, so all three return one number for a given scope.
         /// </summary>
         private static int GetScopeValue(SkillsScope scope)
@@ -302,9 +301,8 @@ namespace App.Automation
         }
 
         /// <summary>
-        /// Unlike the row and cell checks, the element value comes from SharedHolder1052 rather
-        /// than ProtectedSingleton038. The link checks test that value against ids 0x36f3, 0xe72,
-        /// 0x3039, 0x3134 and 0x3211.
+        /// Unlike the row and cell checks, the element value is its Id rather than its Name. The
+        /// link checks test that value against ids 0x36f3, 0xe72, 0x3039, 0x3134 and 0x3211.
         /// </summary>
         private static bool IsLinkCell(HtmlElement element)
         {
@@ -320,9 +318,8 @@ namespace App.Automation
         }
 
         /// <summary>
-        /// Reads the element through ProtectedSingleton038 with id 0x4d91. IsImageCellB reads
-        /// through SharedHolder1052 with id 0xebf, so the two image checks test different values
-        /// and are not interchangeable.
+        /// Reads the element's Name with id 0x4d91. IsImageCellB reads the element's Id with id
+        /// 0xebf, so the two image checks test different values and are not interchangeable.
         /// </summary>
         private static bool IsImageCell(HtmlElement element)
         {
@@ -330,7 +327,7 @@ namespace App.Automation
         }
 
         /// <summary>
-        /// Same SharedHolder1052 source as the other link checks, with its own resource id.
+        /// Same element Id source as the other link checks, with its own resource id.
         /// </summary>
         private static bool IsLinkCellC(HtmlElement element)
         {
@@ -348,8 +345,8 @@ namespace App.Automation
         }
 
         /// <summary>
-        /// Grouped by name with IsImageCell but built like the link checks, taking its element
-        /// value from SharedHolder1052.
+        /// Named like IsImageCell but built like the link checks, taking its element
+        /// value from its Id.
         /// </summary>
         private static bool IsImageCellB(HtmlElement element)
         {
@@ -358,7 +355,7 @@ namespace App.Automation
 
         /// <summary>
         /// The three divider checks use distinct ids 0x4f2f, 0x4ff9 and 0x50c5 against the
-        /// ProtectedSingleton038 value. Each is tested on its own, and none implies another.
+        /// element's Name. Each is tested on its own, and none implies another.
         /// </summary>
         private static bool IsDividerCell(HtmlElement element)
         {
