@@ -25,30 +25,30 @@ namespace App.Automation
 				this.Downloader.Headers.Add(StringResourceReader.ReadString(3988), StringResourceReader.ReadString(4003));
 				// The text and both language codes fill fixed slots among constant pieces of this
 				// array, which is then turned into the request address.
-				string[] item = new string[ResourceBlobReader.ReadInt32(1040)];
-				item[ResourceBlobReader.ReadInt32(1044)] = StringResourceReader.ReadString(4052);
-				item[ResourceBlobReader.ReadInt32(1048)] = text;
-				item[ResourceBlobReader.ReadInt32(1052)] = StringResourceReader.ReadString(4159);
-				item[ResourceBlobReader.ReadInt32(1056)] = fromLanguage;
-				item[ResourceBlobReader.ReadInt32(1060)] = StringResourceReader.ReadString(4180);
-				item[ResourceBlobReader.ReadInt32(1064)] = toLanguage;
-				string url = string.Concat(item);
+				string[] urlParts = new string[ResourceBlobReader.ReadInt32(1040)];
+				urlParts[ResourceBlobReader.ReadInt32(1044)] = StringResourceReader.ReadString(4052);
+				urlParts[ResourceBlobReader.ReadInt32(1048)] = text;
+				urlParts[ResourceBlobReader.ReadInt32(1052)] = StringResourceReader.ReadString(4159);
+				urlParts[ResourceBlobReader.ReadInt32(1056)] = fromLanguage;
+				urlParts[ResourceBlobReader.ReadInt32(1060)] = StringResourceReader.ReadString(4180);
+				urlParts[ResourceBlobReader.ReadInt32(1064)] = toLanguage;
+				string url = string.Concat(urlParts);
 				string input = this.Downloader.DownloadString(url);
 				input = input.Substring(input.IndexOf(StringResourceReader.ReadString(4183), (StringComparison)ResourceBlobReader.ReadInt32(1068)) + ResourceBlobReader.ReadInt32(1072));
 				input = input.Remove(input.IndexOf(StringResourceReader.ReadString(4222), (StringComparison)ResourceBlobReader.ReadInt32(1076)) + ResourceBlobReader.ReadInt32(1080));
 				// The loop runs once per NameRegex match in the trimmed page; each pass cuts one
 				// fragment out and moves input past it, so the next pass reads the following one.
-				int num = this.NameRegex.Matches(input).Count;
-				int num2 = ResourceBlobReader.ReadInt32(1084);
-				string text2;
-				while (num2 < num)
+				int matchCount = this.NameRegex.Matches(input).Count;
+				int matchIndex = ResourceBlobReader.ReadInt32(1084);
+				string fragment;
+				while (matchIndex < matchCount)
 				{
-					text2 = input.Substring(input.IndexOf(StringResourceReader.ReadString(4251), (StringComparison)ResourceBlobReader.ReadInt32(1088)) + ResourceBlobReader.ReadInt32(1092));
-					text2 = text2.Remove(text2.IndexOf(StringResourceReader.ReadString(4262), (StringComparison)ResourceBlobReader.ReadInt32(1096)));
-					text2 = text2.Substring(text2.IndexOf(StringResourceReader.ReadString(4277), (StringComparison)ResourceBlobReader.ReadInt32(1100)) + ResourceBlobReader.ReadInt32(1104));
+					fragment = input.Substring(input.IndexOf(StringResourceReader.ReadString(4251), (StringComparison)ResourceBlobReader.ReadInt32(1088)) + ResourceBlobReader.ReadInt32(1092));
+					fragment = fragment.Remove(fragment.IndexOf(StringResourceReader.ReadString(4262), (StringComparison)ResourceBlobReader.ReadInt32(1096)));
+					fragment = fragment.Substring(fragment.IndexOf(StringResourceReader.ReadString(4277), (StringComparison)ResourceBlobReader.ReadInt32(1100)) + ResourceBlobReader.ReadInt32(1104));
 					input = input.Substring(input.IndexOf(StringResourceReader.ReadString(4262), (StringComparison)ResourceBlobReader.ReadInt32(1108)) + ResourceBlobReader.ReadInt32(1112));
-					result = result + text2;
-					num2 += ResourceBlobReader.ReadInt32(1116);
+					result = result + fragment;
+					matchIndex += ResourceBlobReader.ReadInt32(1116);
 				}
 			}
 			catch
@@ -65,8 +65,8 @@ namespace App.Automation
 			this.AllStudents = allStudents;
 			// The handler and callback are set before navigating so the first page load is already
 			// observed.
-			this.Browser.DocumentCompleted += new WebBrowserDocumentCompletedEventHandler(this.OnDocumentCompleted10);
-			this.completionCallback = new DocumentScraper.CompletionCallback(this.OnPageLoaded);
+			this.Browser.DocumentCompleted += this.OnDocumentCompleted10;
+			this.completionCallback = this.OnPageLoaded;
 			this.Browser.Navigate(this.pageUri);
 		}
 	}

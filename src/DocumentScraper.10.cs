@@ -18,19 +18,18 @@ namespace App.Automation
         /// </summary>
         private static string ParseFieldValue(string value)
         {
-            string text = value;
-            char[] array = new char[ResourceBlobReader.ReadInt32(3040)];
-            array[ResourceBlobReader.ReadInt32(3044)] = (char)ResourceBlobReader.ReadInt32(3048);
-            string[] array2 = text.Split(array);
+            char[] separators = new char[ResourceBlobReader.ReadInt32(3040)];
+            separators[ResourceBlobReader.ReadInt32(3044)] = (char)ResourceBlobReader.ReadInt32(3048);
+            string[] parts = value.Split(separators);
             string result;
-            if (array2.Length < ResourceBlobReader.ReadInt32(3052))
+            if (parts.Length < ResourceBlobReader.ReadInt32(3052))
             {
                 result = null;
             }
             else
             {
-                array2[ResourceBlobReader.ReadInt32(3056)] = array2[ResourceBlobReader.ReadInt32(3060)].Replace(StringResourceReader.ReadString(8032), string.Empty);
-                result = Uri.UnescapeDataString(array2[ResourceBlobReader.ReadInt32(3064)]);
+                parts[ResourceBlobReader.ReadInt32(3056)] = parts[ResourceBlobReader.ReadInt32(3060)].Replace(StringResourceReader.ReadString(8032), string.Empty);
+                result = Uri.UnescapeDataString(parts[ResourceBlobReader.ReadInt32(3064)]);
             }
             return result;
         }
@@ -39,52 +38,50 @@ namespace App.Automation
         /// Returns without touching skill unless value contains the same resource string that
         /// ParseFieldValue removes.
         /// </summary>
-        private static void ParseSkill(string value, ref global::Functions.MainFunctions.SkillsInfo skill)
+        private static void ParseSkill(string value, ref Functions.MainFunctions.SkillsInfo skill)
         {
             if (!value.Contains(StringResourceReader.ReadString(8032)))
             {
                 return;
             }
-            int num = ResourceBlobReader.ReadInt32(3068);
-            string text = string.Empty;
-            bool flag = (byte)ResourceBlobReader.ReadInt32(3072) != 0;
-            // While flag is clear, digits go into text. Any other character appends to SkillName
-            // and sets flag from the table.
-            while (value.Length > num)
+            int index = ResourceBlobReader.ReadInt32(3068);
+            string numberText = string.Empty;
+            bool nameStarted = (byte)ResourceBlobReader.ReadInt32(3072) != 0;
+            // While nameStarted is clear, digits go into numberText. Any other character appends
+            // to SkillName and sets nameStarted from the table.
+            while (value.Length > index)
             {
-                if (!flag && char.IsDigit(value[num]))
+                if (!nameStarted && char.IsDigit(value[index]))
                 {
-                    text += value[num];
+                    numberText += value[index];
                 }
                 else
                 {
-                    flag = (byte)ResourceBlobReader.ReadInt32(3076) != 0;
-                    skill.SkillName += value[num];
+                    nameStarted = (byte)ResourceBlobReader.ReadInt32(3076) != 0;
+                    skill.SkillName += value[index];
                 }
-                num += ResourceBlobReader.ReadInt32(3080);
+                index += ResourceBlobReader.ReadInt32(3080);
             }
             // SkillNumber is assigned only when digits were collected; otherwise it keeps its
             // previous value.
-            if (text != string.Empty)
+            if (numberText != string.Empty)
             {
-                skill.SkillNumber = text.UInt();
+                skill.SkillNumber = numberText.UInt();
             }
             // SkillName may also hold text from before the call, because characters were appended
             // to it through the ref.
             if (skill.SkillName != null)
             {
-                ref global::Functions.MainFunctions.SkillsInfo ptr = ref skill;
-                string str = skill.SkillName;
                 char[] trimChars = new char[ResourceBlobReader.ReadInt32(3084)];
                 trimChars[ResourceBlobReader.ReadInt32(3088)] = (char)ResourceBlobReader.ReadInt32(3092);
-                ptr.SkillName = Uri.UnescapeDataString(str.Trim(trimChars));
+                skill.SkillName = Uri.UnescapeDataString(skill.SkillName.Trim(trimChars));
             }
         }
 
-        public void LoadStudents(global::Functions.MainFunctions.StudentsInfoExtList students)
+        public void LoadStudents(Functions.MainFunctions.StudentsInfoExtList students)
         {
             this.studentList = students;
-            completionCallback = new CompletionCallback(this.OnDocumentCompleted);
+            completionCallback = this.OnDocumentCompleted;
             LoginUrl = StringResourceReader.ReadString(1314);
             LogoutUrl = StringResourceReader.ReadString(1588);
             // Each call adds another subscription to DocumentCompleted.
@@ -92,13 +89,13 @@ namespace App.Automation
             Browser.Navigate(pageUri);
         }
 
-        public void LoadFailures(global::Functions.MainFunctions.AllFailures failures)
+        public void LoadFailures(Functions.MainFunctions.AllFailures failures)
         {
             Failures = failures;
             // StatusCode becomes one of two table values, chosen by comparing Failures.Period with
             // a table threshold.
             StatusCode = (byte)((Failures.Period <= ResourceBlobReader.ReadInt32(3096)) ? ResourceBlobReader.ReadInt32(3100) : ResourceBlobReader.ReadInt32(3104));
-            completionCallback = new CompletionCallback(this.OnDocumentCompleted13);
+            completionCallback = this.OnDocumentCompleted13;
             Browser.DocumentCompleted += this.OnDocumentCompleted10;
             Browser.Navigate(pageUri);
         }

@@ -23,9 +23,9 @@ namespace App.Automation
     {
         void OnBrowserDocumentCompleted(object sender, WebBrowserDocumentCompletedEventArgs e)
         {
-            // Leaves without doing anything when the browser's document or body checks match the
-            // holder values. The same checks come back after the staff table is read, but there
-            // they report an error instead of returning quietly.
+            // Leaves without doing anything when the browser has no document or the document has
+            // no body. The same checks come back after the staff table is read, but there they
+            // report an error instead of returning quietly.
             if (
                 Browser.Document == null ||
                 Browser.Document.Body == null)
@@ -117,20 +117,10 @@ namespace App.Automation
                     .Cast<HtmlElement>();
                 // Only the first field that passes MatchesElementCheck47 receives the username.
                 // If none passes, nothing is written, but the browser action below still runs.
-                var fieldEnumerator = fields.Where(MatchesElementCheck47).GetEnumerator();
-                try
+                foreach (var field in fields.Where(MatchesElementCheck47))
                 {
-                    if (fieldEnumerator.MoveNext())
-                    {
-                        var field = fieldEnumerator.Current;
-                        field.SetAttribute(StringResourceReader.ReadString(499), EmployeeList.EmployeeInfoExts[EmployeeList.SubPos].Username);
-                    }
-                }
-                finally
-                {
-                    // Disposes the enumerator on every exit, which matches what a foreach would
-                    // do.
-                    if (fieldEnumerator != null) fieldEnumerator.Dispose();
+                    field.SetAttribute(StringResourceReader.ReadString(499), EmployeeList.EmployeeInfoExts[EmployeeList.SubPos].Username);
+                    break;
                 }
                 // Once elementClicked is assigned, the step returns. The resulting page load is
                 // handled by the IsFinished branch.
@@ -182,18 +172,10 @@ namespace App.Automation
                 {
                     var rows = Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(1237))
                         .Cast<HtmlElement>();
-                    var rowEnumerator = rows.Where(MatchesElementCheck47).GetEnumerator();
-                    try
+                    foreach (var row in rows.Where(MatchesElementCheck47))
                     {
-                        if (rowEnumerator.MoveNext())
-                        {
-                            var row = rowEnumerator.Current;
-                            row.InvokeMember(StringResourceReader.ReadString(1248));
-                        }
-                    }
-                    finally
-                    {
-                        if (rowEnumerator != null) rowEnumerator.Dispose();
+                        row.InvokeMember(StringResourceReader.ReadString(1248));
+                        break;
                     }
                 }
                 // No return follows. The handler ends here, and the next event goes to the branch
@@ -244,12 +226,12 @@ namespace App.Automation
         {
             EmployeeList = employees;
             // The callback has to exist before the advance branch invokes it.
-            completionCallback = new CompletionCallback(OnBrowserDocumentCompleted);
+            completionCallback = OnBrowserDocumentCompleted;
             LoginUrl = StringResourceReader.ReadString(1314);
             LogoutUrl = StringResourceReader.ReadString(1588);
             // OnDocumentCompleted10 is attached before navigation starts, so the completion of the
             // first load is not missed.
-            Browser.DocumentCompleted += new WebBrowserDocumentCompletedEventHandler(OnDocumentCompleted10);
+            Browser.DocumentCompleted += OnDocumentCompleted10;
             Browser.Navigate(pageUri);
         }
     }

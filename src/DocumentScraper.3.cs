@@ -208,7 +208,7 @@ namespace App.Automation
 			// The list is stored before navigation, so it is set before any load is handled.
 			studentList = students;
 			Browser.DocumentCompleted += OnDocumentCompleted10;
-			completionCallback = new CompletionCallback(OnDocumentCompleted4);
+			completionCallback = OnDocumentCompleted4;
 			Browser.Url = pageUri;
 		}
 	}

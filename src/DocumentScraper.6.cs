@@ -38,7 +38,7 @@ namespace App.Automation
 
             // The handler is attached before Navigate so that the load's completion event is not
             // missed.
-            this.Browser.DocumentCompleted += new WebBrowserDocumentCompletedEventHandler(this.OnDocumentCompleted10);
+            this.Browser.DocumentCompleted += this.OnDocumentCompleted10;
 
             // UserQueryWeb items keep that save mode and continue in OnDocumentCompleted2, and
             // every other item saves as AddProVocabularyWeb and continues in
@@ -46,12 +46,12 @@ namespace App.Automation
             if (this.Results.ResultsInClasses[this.Results.MainPos].ItemResults[this.Results.ItemPos].ResultsBy == MainFunctions.SaveResultsBy.UserQueryWeb)
             {
                 this.Results.LastSave = MainFunctions.SaveResultsBy.UserQueryWeb;
-                this.completionCallback = new DocumentScraper.CompletionCallback(OnDocumentCompleted2);
+                this.completionCallback = OnDocumentCompleted2;
             }
             else
             {
                 this.Results.LastSave = MainFunctions.SaveResultsBy.AddProVocabularyWeb;
-                this.completionCallback = new DocumentScraper.CompletionCallback(OnDocumentCompleted6);
+                this.completionCallback = OnDocumentCompleted6;
             }
 
             this.Browser.Navigate(this.pageUri);
@@ -60,8 +60,8 @@ namespace App.Automation
         public void ResetState()
         {
             this.PageStates = new Dictionary<string, bool>();
-            this.Browser.DocumentCompleted += new WebBrowserDocumentCompletedEventHandler(this.OnDocumentCompleted10);
-            this.completionCallback = new DocumentScraper.CompletionCallback(OnResetDocumentCompleted);
+            this.Browser.DocumentCompleted += this.OnDocumentCompleted10;
+            this.completionCallback = OnResetDocumentCompleted;
             this.Browser.Navigate(this.pageUri);
         }
 
@@ -110,8 +110,8 @@ namespace App.Automation
                 return;
             }
 
-            this.Browser.DocumentCompleted += new WebBrowserDocumentCompletedEventHandler(this.OnDocumentCompleted10);
-            this.completionCallback = new DocumentScraper.CompletionCallback(OnDocumentCompleted9);
+            this.Browser.DocumentCompleted += this.OnDocumentCompleted10;
+            this.completionCallback = OnDocumentCompleted9;
             this.Browser.Navigate(this.pageUri);
         }
     }

@@ -18,11 +18,11 @@ namespace App.Automation{
    // A null mode and an unmatched mode both read offset 2640, so they get the same code.
    if(mode==null)
     result=(byte)ResourceBlobReader.ReadInt32(2640);
-   else if(mode == StringResourceReader.ReadString(7621))
+   else if(mode==StringResourceReader.ReadString(7621))
     result=(byte)ResourceBlobReader.ReadInt32(2628);
-   else if(mode == StringResourceReader.ReadString(7630))
+   else if(mode==StringResourceReader.ReadString(7630))
     result=(byte)ResourceBlobReader.ReadInt32(2632);
-   else if(mode == StringResourceReader.ReadString(7647))
+   else if(mode==StringResourceReader.ReadString(7647))
     result=(byte)ResourceBlobReader.ReadInt32(2636);
    else
     result=(byte)ResourceBlobReader.ReadInt32(2640);
