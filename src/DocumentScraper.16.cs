@@ -27,9 +27,8 @@ namespace App.Automation
         /// </summary>
         private void OnDocumentCompleted8(object sender, WebBrowserDocumentCompletedEventArgs e)
         {
-            // Either check on the current document or its element ends the call. An error type
-            // goes to SharedHolder088 and HasError is reassigned before any stage flag is looked
-            // at.
+            // A missing document or document body ends the call. An error type goes to
+            // ExportErrors and HasError is reassigned before any stage flag is looked at.
             if (this.Browser.Document == null || this.Browser.Document.Body == null)
             {
                 MainFunctions.ExportErrors(this, (MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(5104));
@@ -41,14 +40,13 @@ namespace App.Automation
             if (!this.IsSkillsLoaded)
             {
                 MainFunctions.ExportMessage(this, StringResourceReader.ReadString(159));
-                HtmlDocument document = this.Browser.Document;
                 // Every stage in this handler calls the same script name. The stages differ only
                 // in the strings placed in the argument array.
                 string scriptName = StringResourceReader.ReadString(204);
-                object[] array = new object[ResourceBlobReader.ReadInt32(5112)];
-                array[ResourceBlobReader.ReadInt32(5116)] = StringResourceReader.ReadString(229);
-                array[ResourceBlobReader.ReadInt32(5120)] = StringResourceReader.ReadString(5942);
-                document.InvokeScript(scriptName, array);
+                object[] scriptArgs = new object[ResourceBlobReader.ReadInt32(5112)];
+                scriptArgs[ResourceBlobReader.ReadInt32(5116)] = StringResourceReader.ReadString(229);
+                scriptArgs[ResourceBlobReader.ReadInt32(5120)] = StringResourceReader.ReadString(5942);
+                this.Browser.Document.InvokeScript(scriptName, scriptArgs);
                 this.IsSkillsLoaded = ResourceBlobReader.ReadInt32(5124) != 0;
                 return;
             }
@@ -56,12 +54,11 @@ namespace App.Automation
             // and no progress message is posted.
             if (!this.IsSubmitted)
             {
-                HtmlDocument document = this.Browser.Document;
                 string scriptName = StringResourceReader.ReadString(204);
-                object[] array2 = new object[ResourceBlobReader.ReadInt32(5128)];
-                array2[ResourceBlobReader.ReadInt32(5132)] = StringResourceReader.ReadString(6939);
-                array2[ResourceBlobReader.ReadInt32(5136)] = string.Empty;
-                document.InvokeScript(scriptName, array2);
+                object[] scriptArgs = new object[ResourceBlobReader.ReadInt32(5128)];
+                scriptArgs[ResourceBlobReader.ReadInt32(5132)] = StringResourceReader.ReadString(6939);
+                scriptArgs[ResourceBlobReader.ReadInt32(5136)] = string.Empty;
+                this.Browser.Document.InvokeScript(scriptName, scriptArgs);
                 this.IsSubmitted = ResourceBlobReader.ReadInt32(5140) != 0;
                 return;
             }
@@ -71,16 +68,15 @@ namespace App.Automation
             {
                 if (this.DataSnapshot.Scopes.Count == 0)
                 {
-                    HtmlElementCollection elementsByTagName = this.Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
-                    IEnumerable<HtmlElement> source = Enumerable.Cast<HtmlElement>(elementsByTagName);
+                    HtmlElementCollection elements = this.Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
                     // The predicate delegate is created on first use and cached, so later loads
                     // reuse the same instance. The same caching is done for each stage's matcher
                     // below.
                     if (MatchElement237 == null)
                     {
-                        MatchElement237 = new Func<HtmlElement, bool>(IsScopeRowAlt);
+                        MatchElement237 = IsScopeRowAlt;
                     }
-                    IEnumerator<HtmlElement> enumerator = Enumerable.Where<HtmlElement>(source, MatchElement237).GetEnumerator();
+                    IEnumerator<HtmlElement> enumerator = elements.Cast<HtmlElement>().Where(MatchElement237).GetEnumerator();
                     // The try/finally disposes the enumerator the way a foreach would. Only the
                     // first matching element is used, because the code tests MoveNext with if
                     // rather than while.
@@ -88,24 +84,24 @@ namespace App.Automation
                     {
                         if (enumerator.MoveNext())
                         {
-                            HtmlElement current = enumerator.Current;
+                            HtmlElement scopeElement = enumerator.Current;
                             // The start index and step both come from ResourceBlobReader. Each
                             // child position in that range yields one scope name and value, which
                             // are written into the shared Scope field before it is appended.
-                            for (int i = ResourceBlobReader.ReadInt32(5144); i < current.Children.Count; i += ResourceBlobReader.ReadInt32(5148))
+                            for (int i = ResourceBlobReader.ReadInt32(5144); i < scopeElement.Children.Count; i += ResourceBlobReader.ReadInt32(5148))
                             {
-                                this.Scope.SkillsScopeName = current.Children[i].InnerText;
-                                this.Scope.SkillsScopeValue = current.Children[i].GetAttribute(StringResourceReader.ReadString(499));
+                                this.Scope.SkillsScopeName = scopeElement.Children[i].InnerText;
+                                this.Scope.SkillsScopeValue = scopeElement.Children[i].GetAttribute(StringResourceReader.ReadString(499));
                                 this.DataSnapshot.Scopes.Add(this.Scope);
                             }
                             if (ScopeValue3 == null)
                             {
-                                ScopeValue3 = new Func<MainFunctions.SkillsScope, int>(GetScopeCode);
+                                ScopeValue3 = GetScopeCode;
                             }
                             // The list is replaced by a new list ordered by GetScopeCode. OrderBy
                             // is a stable sort, so scopes with equal codes keep the order in which
                             // they were read.
-                            this.DataSnapshot.Scopes = Enumerable.ToList<MainFunctions.SkillsScope>(Enumerable.OrderBy<MainFunctions.SkillsScope, int>(this.DataSnapshot.Scopes, ScopeValue3));
+                            this.DataSnapshot.Scopes = this.DataSnapshot.Scopes.OrderBy(ScopeValue3).ToList();
                         }
                     }
                     finally
@@ -124,18 +120,17 @@ namespace App.Automation
             // script.
             if (!this.IsItemsLoaded)
             {
-                HtmlElementCollection elementsByTagName2 = this.Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
-                IEnumerable<HtmlElement> source2 = Enumerable.Cast<HtmlElement>(elementsByTagName2);
+                HtmlElementCollection elements = this.Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
                 if (MatchElement238 == null)
                 {
-                    MatchElement238 = new Func<HtmlElement, bool>(IsNameCellAlt);
+                    MatchElement238 = IsNameCellAlt;
                 }
-                IEnumerator<HtmlElement> enumerator2 = Enumerable.Where<HtmlElement>(source2, MatchElement238).GetEnumerator();
+                IEnumerator<HtmlElement> enumerator = elements.Cast<HtmlElement>().Where(MatchElement238).GetEnumerator();
                 try
                 {
-                    if (enumerator2.MoveNext())
+                    if (enumerator.MoveNext())
                     {
-                        HtmlElement current2 = enumerator2.Current;
+                        HtmlElement classElement = enumerator.Current;
                         // The class list is built only for the first class and only while it is
                         // empty. Later visits to this stage reuse the stored list and just select
                         // the entry at ClassPos.
@@ -143,14 +138,14 @@ namespace App.Automation
                         {
                             if (this.DataSnapshot.Ditailses.Count == 0)
                             {
-                                for (int j = ResourceBlobReader.ReadInt32(5156); j < current2.Children.Count; j += ResourceBlobReader.ReadInt32(5160))
+                                for (int j = ResourceBlobReader.ReadInt32(5156); j < classElement.Children.Count; j += ResourceBlobReader.ReadInt32(5160))
                                 {
-                                    // Each child gets a fresh ClassDitails from SharedHolder011.
+                                    // Each child gets a fresh ClassDitails from its constructor.
                                     // It is also stored in ClassDetails before being added, so
                                     // that field always holds the last class read.
                                     MainFunctions.ClassDitails ditails = new MainFunctions.ClassDitails();
-                                    ditails.ClassName = current2.Children[j].InnerText;
-                                    ditails.ClassValue = current2.Children[j].GetAttribute(StringResourceReader.ReadString(499));
+                                    ditails.ClassName = classElement.Children[j].InnerText;
+                                    ditails.ClassValue = classElement.Children[j].GetAttribute(StringResourceReader.ReadString(499));
                                     this.ClassDetails = ditails;
                                     this.DataSnapshot.Ditailses.Add(this.ClassDetails);
                                 }
@@ -158,20 +153,19 @@ namespace App.Automation
                         }
                         // Writes the stored ClassValue of the current class into the matched
                         // element's attribute named by string 499, then runs the script.
-                        current2.SetAttribute(StringResourceReader.ReadString(499), this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].ClassValue);
-                        HtmlDocument document = this.Browser.Document;
+                        classElement.SetAttribute(StringResourceReader.ReadString(499), this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].ClassValue);
                         string scriptName = StringResourceReader.ReadString(204);
-                        object[] array3 = new object[ResourceBlobReader.ReadInt32(5164)];
-                        array3[ResourceBlobReader.ReadInt32(5168)] = StringResourceReader.ReadString(5286);
-                        array3[ResourceBlobReader.ReadInt32(5172)] = string.Empty;
-                        document.InvokeScript(scriptName, array3);
+                        object[] scriptArgs = new object[ResourceBlobReader.ReadInt32(5164)];
+                        scriptArgs[ResourceBlobReader.ReadInt32(5168)] = StringResourceReader.ReadString(5286);
+                        scriptArgs[ResourceBlobReader.ReadInt32(5172)] = string.Empty;
+                        this.Browser.Document.InvokeScript(scriptName, scriptArgs);
                     }
                 }
                 finally
                 {
-                    if (enumerator2 != null)
+                    if (enumerator != null)
                     {
-                        enumerator2.Dispose();
+                        enumerator.Dispose();
                     }
                 }
                 // The progress message is built from the current class name and is posted even
@@ -191,22 +185,21 @@ namespace App.Automation
             // current class name and selects that child's value.
             if (!this.IsRoomsLoaded)
             {
-                HtmlElementCollection elementsByTagName3 = this.Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
-                IEnumerable<HtmlElement> source3 = Enumerable.Cast<HtmlElement>(elementsByTagName3);
+                HtmlElementCollection elements = this.Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
                 if (MatchElement239 == null)
                 {
-                    MatchElement239 = new Func<HtmlElement, bool>(IsValueCellAlt);
+                    MatchElement239 = IsValueCellAlt;
                 }
-                IEnumerator<HtmlElement> enumerator3 = Enumerable.Where<HtmlElement>(source3, MatchElement239).GetEnumerator();
+                IEnumerator<HtmlElement> enumerator = elements.Cast<HtmlElement>().Where(MatchElement239).GetEnumerator();
                 try
                 {
-                    if (enumerator3.MoveNext())
+                    if (enumerator.MoveNext())
                     {
-                        HtmlElement current3 = enumerator3.Current;
+                        HtmlElement sectionElement = enumerator.Current;
                         // If the element has no more children than a stored threshold, an error
                         // type is reported and the run stops here. The finally block still
                         // disposes the enumerator.
-                        if (current3.Children.Count <= ResourceBlobReader.ReadInt32(5180))
+                        if (sectionElement.Children.Count <= ResourceBlobReader.ReadInt32(5180))
                         {
                             MainFunctions.ExportErrors(this, (MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(5184));
                             this.HasError = ResourceBlobReader.ReadInt32(5188) != 0;
@@ -216,9 +209,9 @@ namespace App.Automation
                         // and no match, k ends at 5, which equals the child count and triggers the
                         // not-found error below.
                         int k = ResourceBlobReader.ReadInt32(5192);
-                        while (k < current3.Children.Count)
+                        while (k < sectionElement.Children.Count)
                         {
-                            if (current3.Children[k].InnerText == this.DataSnapshot.Sections[this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].ClassName])
+                            if (sectionElement.Children[k].InnerText == this.DataSnapshot.Sections[this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].ClassName])
                             {
                                 break;
                             }
@@ -226,7 +219,7 @@ namespace App.Automation
                         }
                         // When k equals the child count, the loop ran to the end without a break,
                         // so no child matched the section name.
-                        if (current3.Children.Count == k)
+                        if (sectionElement.Children.Count == k)
                         {
                             MainFunctions.ExportErrors(this, (MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(5200));
                             this.HasError = ResourceBlobReader.ReadInt32(5204) != 0;
@@ -234,20 +227,19 @@ namespace App.Automation
                         }
                         // Copies the matched child's attribute value onto the parent element, so
                         // the matched option becomes the element's value.
-                        current3.SetAttribute(StringResourceReader.ReadString(499), current3.Children[k].GetAttribute(StringResourceReader.ReadString(499)));
-                        HtmlDocument document = this.Browser.Document;
+                        sectionElement.SetAttribute(StringResourceReader.ReadString(499), sectionElement.Children[k].GetAttribute(StringResourceReader.ReadString(499)));
                         string scriptName = StringResourceReader.ReadString(204);
-                        object[] array = new object[ResourceBlobReader.ReadInt32(5208)];
-                        array[ResourceBlobReader.ReadInt32(5212)] = StringResourceReader.ReadString(5383);
-                        array[ResourceBlobReader.ReadInt32(5216)] = string.Empty;
-                        document.InvokeScript(scriptName, array);
+                        object[] scriptArgs = new object[ResourceBlobReader.ReadInt32(5208)];
+                        scriptArgs[ResourceBlobReader.ReadInt32(5212)] = StringResourceReader.ReadString(5383);
+                        scriptArgs[ResourceBlobReader.ReadInt32(5216)] = string.Empty;
+                        this.Browser.Document.InvokeScript(scriptName, scriptArgs);
                     }
                 }
                 finally
                 {
-                    if (enumerator3 != null)
+                    if (enumerator != null)
                     {
-                        enumerator3.Dispose();
+                        enumerator.Dispose();
                     }
                 }
                 this.IsRoomsLoaded = ResourceBlobReader.ReadInt32(5220) != 0;
@@ -257,29 +249,28 @@ namespace App.Automation
             // classes that have no rooms, and otherwise selects the room at RoomPos.
             if (!this.IsClassLoaded)
             {
-                HtmlElementCollection elementsByTagName4 = this.Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
-                IEnumerable<HtmlElement> source4 = Enumerable.Cast<HtmlElement>(elementsByTagName4);
+                HtmlElementCollection elements = this.Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
                 if (MatchElement240 == null)
                 {
-                    MatchElement240 = new Func<HtmlElement, bool>(IsTotalCellAlt);
+                    MatchElement240 = IsTotalCellAlt;
                 }
-                IEnumerator<HtmlElement> enumerator4 = Enumerable.Where<HtmlElement>(source4, MatchElement240).GetEnumerator();
+                IEnumerator<HtmlElement> enumerator = elements.Cast<HtmlElement>().Where(MatchElement240).GetEnumerator();
                 try
                 {
-                    if (enumerator4.MoveNext())
+                    if (enumerator.MoveNext())
                     {
-                        HtmlElement current4 = enumerator4.Current;
+                        HtmlElement roomElement = enumerator.Current;
                         // Rooms are read only on the first room of a class and only while that
                         // class's RoomsInfos is empty. Each class keeps its own room list.
                         if (this.DataSnapshot.RoomPos == 0)
                         {
                             if (this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].RoomsInfos.Count == 0)
                             {
-                                for (int l = ResourceBlobReader.ReadInt32(5224); l < current4.Children.Count; l += ResourceBlobReader.ReadInt32(5228))
+                                for (int l = ResourceBlobReader.ReadInt32(5224); l < roomElement.Children.Count; l += ResourceBlobReader.ReadInt32(5228))
                                 {
                                     this.Rooms = new MainFunctions.RoomsInfo();
-                                    this.Rooms.RoomName = current4.Children[l].InnerText;
-                                    this.Rooms.RoomValue = current4.Children[l].GetAttribute(StringResourceReader.ReadString(499));
+                                    this.Rooms.RoomName = roomElement.Children[l].InnerText;
+                                    this.Rooms.RoomValue = roomElement.Children[l].GetAttribute(StringResourceReader.ReadString(499));
                                     this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].RoomsInfos.Add(this.Rooms);
                                 }
                             }
@@ -319,104 +310,88 @@ namespace App.Automation
                         }
                         // Selects the room at RoomPos by writing its RoomValue into the element's
                         // attribute, then runs the room script.
-                        current4.SetAttribute(StringResourceReader.ReadString(499), this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].RoomsInfos[this.DataSnapshot.RoomPos].RoomValue);
-                        HtmlDocument document = this.Browser.Document;
+                        roomElement.SetAttribute(StringResourceReader.ReadString(499), this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].RoomsInfos[this.DataSnapshot.RoomPos].RoomValue);
                         string scriptName = StringResourceReader.ReadString(204);
-                        object[] array2 = new object[ResourceBlobReader.ReadInt32(5288)];
-                        array2[ResourceBlobReader.ReadInt32(5292)] = StringResourceReader.ReadString(11269);
-                        array2[ResourceBlobReader.ReadInt32(5296)] = string.Empty;
-                        document.InvokeScript(scriptName, array2);
+                        object[] scriptArgs = new object[ResourceBlobReader.ReadInt32(5288)];
+                        scriptArgs[ResourceBlobReader.ReadInt32(5292)] = StringResourceReader.ReadString(11269);
+                        scriptArgs[ResourceBlobReader.ReadInt32(5296)] = string.Empty;
+                        this.Browser.Document.InvokeScript(scriptName, scriptArgs);
                     }
                 }
                 finally
                 {
-                    if (enumerator4 != null)
+                    if (enumerator != null)
                     {
-                        enumerator4.Dispose();
+                        enumerator.Dispose();
                     }
                 }
                 this.IsClassLoaded = ResourceBlobReader.ReadInt32(5300) != 0;
                 return;
             }
-            // Item stage. flag records whether an item was selected and a script was run during
-            // this call, which decides whether the call returns or falls through to the period
-            // stages.
+            // Item stage. itemSelected records whether an item was selected and a script was run
+            // during this call, which decides whether the call returns or falls through to the
+            // period stages.
             if (!this.IsResultsLoaded)
             {
-                bool flag = (byte)ResourceBlobReader.ReadInt32(5304) != 0;
-                HtmlElementCollection elementsByTagName5 = this.Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
-                IEnumerable<HtmlElement> source5 = Enumerable.Cast<HtmlElement>(elementsByTagName5);
+                bool itemSelected = (byte)ResourceBlobReader.ReadInt32(5304) != 0;
+                HtmlElementCollection elements = this.Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
                 if (MatchElement241 == null)
                 {
-                    MatchElement241 = new Func<HtmlElement, bool>(IsCountCellAlt);
+                    MatchElement241 = IsCountCellAlt;
                 }
-                IEnumerator<HtmlElement> enumerator5 = Enumerable.Where<HtmlElement>(source5, MatchElement241).GetEnumerator();
-                try
+                // Unlike the other stages, this one loops over every matching element. It
+                // breaks after the first element on which an item gets selected.
+                foreach (HtmlElement itemElement in elements.Cast<HtmlElement>().Where(MatchElement241))
                 {
-                    // Unlike the other stages, this one loops over every matching element. It
-                    // breaks after the first element on which an item gets selected.
-                    while (enumerator5.MoveNext())
+                    // elementClicked makes sure the current room's items are appended only
+                    // once. It is reassigned below, when every item of a room has been
+                    // handled.
+                    if (!this.elementClicked)
                     {
-                        HtmlElement current5 = enumerator5.Current;
-                        // elementClicked makes sure the current room's items are appended only
-                        // once. It is reassigned below, when every item of a room has been
-                        // handled.
-                        if (!this.elementClicked)
+                        for (int m = ResourceBlobReader.ReadInt32(5308); m < itemElement.Children.Count; m += ResourceBlobReader.ReadInt32(5312))
                         {
-                            for (int m = ResourceBlobReader.ReadInt32(5308); m < current5.Children.Count; m += ResourceBlobReader.ReadInt32(5312))
-                            {
-                                this.Items = new MainFunctions.ItemsInfo();
-                                this.Items.ItemName = current5.Children[m].InnerText;
-                                this.Items.ItemValue = current5.Children[m].GetAttribute(StringResourceReader.ReadString(499));
-                                // Each item is tagged with the current room's RoomValue. Items
-                                // from all rooms of a class are appended to the same Items list,
-                                // so ItemPos indexes into this combined list.
-                                MainFunctions.RoomsInfo roomInfo = this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].RoomsInfos[this.DataSnapshot.RoomPos];
-                                this.Items.RoomValue = roomInfo.RoomValue;
-                                this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].Items.Add(this.Items);
-                            }
-                            this.elementClicked = ResourceBlobReader.ReadInt32(5316) != 0;
+                            this.Items = new MainFunctions.ItemsInfo();
+                            this.Items.ItemName = itemElement.Children[m].InnerText;
+                            this.Items.ItemValue = itemElement.Children[m].GetAttribute(StringResourceReader.ReadString(499));
+                            // Each item is tagged with the current room's RoomValue. Items
+                            // from all rooms of a class are appended to the same Items list,
+                            // so ItemPos indexes into this combined list.
+                            this.Items.RoomValue = this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].RoomsInfos[this.DataSnapshot.RoomPos].RoomValue;
+                            this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].Items.Add(this.Items);
                         }
-                        try
+                        this.elementClicked = ResourceBlobReader.ReadInt32(5316) != 0;
+                    }
+                    try
+                    {
+                        MainFunctions.ClassDitails currentClass = this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos];
+                        MainFunctions.ItemsInfo currentItem = this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].Items[this.DataSnapshot.ItemPos];
+                        // Equals compares the current class with the item's value to decide
+                        // whether this item is selected now. When it returns false, the
+                        // item's value is written to the element and the script runs.
+                        if (!currentClass.Equals(currentItem.ItemValue))
                         {
-                            MainFunctions.ClassDitails currentClass = this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos];
-                            MainFunctions.ItemsInfo currentItem = this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].Items[this.DataSnapshot.ItemPos];
-                            // ProtectedSingleton079 decides from the current class and the item's
-                            // value whether this item is selected now. When it returns false, the
-                            // item's value is written to the element and the script runs.
-                            if (!currentClass.Equals(currentItem.ItemValue))
-                            {
-                                current5.SetAttribute(StringResourceReader.ReadString(499), this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].Items[this.DataSnapshot.ItemPos].ItemValue);
-                                HtmlDocument document = this.Browser.Document;
-                                string scriptName = StringResourceReader.ReadString(204);
-                                object[] array3 = new object[ResourceBlobReader.ReadInt32(5320)];
-                                array3[ResourceBlobReader.ReadInt32(5324)] = StringResourceReader.ReadString(7026);
-                                array3[ResourceBlobReader.ReadInt32(5328)] = string.Empty;
-                                document.InvokeScript(scriptName, array3);
-                                flag = (byte)ResourceBlobReader.ReadInt32(5332) != 0;
-                                break;
-                            }
-                        }
-                        catch
-                        {
-                            // An exception from any lookup or selection above, including an
-                            // ItemPos or RoomPos past the end of its list, is swallowed. It sets
-                            // flag from a stored value and the loop moves on to the next matching
-                            // element.
-                            flag = (byte)ResourceBlobReader.ReadInt32(5336) != 0;
+                            itemElement.SetAttribute(StringResourceReader.ReadString(499), this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].Items[this.DataSnapshot.ItemPos].ItemValue);
+                            string scriptName = StringResourceReader.ReadString(204);
+                            object[] scriptArgs = new object[ResourceBlobReader.ReadInt32(5320)];
+                            scriptArgs[ResourceBlobReader.ReadInt32(5324)] = StringResourceReader.ReadString(7026);
+                            scriptArgs[ResourceBlobReader.ReadInt32(5328)] = string.Empty;
+                            this.Browser.Document.InvokeScript(scriptName, scriptArgs);
+                            itemSelected = (byte)ResourceBlobReader.ReadInt32(5332) != 0;
+                            break;
                         }
                     }
-                }
-                finally
-                {
-                    if (enumerator5 != null)
+                    catch
                     {
-                        enumerator5.Dispose();
+                        // An exception from any lookup or selection above, including an
+                        // ItemPos or RoomPos past the end of its list, is swallowed. It sets
+                        // itemSelected from a stored value and the loop moves on to the next
+                        // matching element.
+                        itemSelected = (byte)ResourceBlobReader.ReadInt32(5336) != 0;
                     }
                 }
                 // When an item was selected, a progress message with the class and item names is
                 // posted and the call ends to wait for the next load.
-                if (flag)
+                if (itemSelected)
                 {
                     MainFunctions.ExportMessage(this, StringResourceReader.ReadString(11538) + this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].ClassName + StringResourceReader.ReadString(11579) + this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].Items[this.DataSnapshot.ItemPos].ItemName);
                     this.IsResultsLoaded = ResourceBlobReader.ReadInt32(5340) != 0;
@@ -432,38 +407,35 @@ namespace App.Automation
             // runs the period script.
             if (!this.IsScopeLoaded)
             {
-                HtmlElementCollection elementsByTagName6 = this.Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
-                IEnumerable<HtmlElement> source6 = Enumerable.Cast<HtmlElement>(elementsByTagName6);
+                HtmlElementCollection elements = this.Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
                 if (MatchElement242 == null)
                 {
-                    MatchElement242 = new Func<HtmlElement, bool>(IsPeriodCell);
+                    MatchElement242 = IsPeriodCell;
                 }
-                IEnumerator<HtmlElement> enumerator6 = Enumerable.Where<HtmlElement>(source6, MatchElement242).GetEnumerator();
+                IEnumerator<HtmlElement> enumerator = elements.Cast<HtmlElement>().Where(MatchElement242).GetEnumerator();
                 try
                 {
-                    if (enumerator6.MoveNext())
+                    if (enumerator.MoveNext())
                     {
-                        HtmlElement current6 = enumerator6.Current;
-                        HtmlElement htmlElement = current6;
-                        string name = StringResourceReader.ReadString(499);
+                        HtmlElement periodElement = enumerator.Current;
+                        string attributeName = StringResourceReader.ReadString(499);
                         // PeriodPos is promoted to int before the stored offset is added. The sum
-                        // is passed by ref together with PeriodSource.Call() to SharedHolder065,
-                        // which produces the value that is written.
-                        int num = this.DataSnapshot.PeriodPos + ResourceBlobReader.ReadInt32(5356);
-                        htmlElement.SetAttribute(name, num.ToString(CultureInfo.InvariantCulture));
-                        HtmlDocument document = this.Browser.Document;
+                        // is formatted by ToString with the invariant culture, which produces the
+                        // value that is written.
+                        int period = this.DataSnapshot.PeriodPos + ResourceBlobReader.ReadInt32(5356);
+                        periodElement.SetAttribute(attributeName, period.ToString(CultureInfo.InvariantCulture));
                         string scriptName = StringResourceReader.ReadString(204);
-                        object[] array = new object[ResourceBlobReader.ReadInt32(5360)];
-                        array[ResourceBlobReader.ReadInt32(5364)] = StringResourceReader.ReadString(7093);
-                        array[ResourceBlobReader.ReadInt32(5368)] = string.Empty;
-                        document.InvokeScript(scriptName, array);
+                        object[] scriptArgs = new object[ResourceBlobReader.ReadInt32(5360)];
+                        scriptArgs[ResourceBlobReader.ReadInt32(5364)] = StringResourceReader.ReadString(7093);
+                        scriptArgs[ResourceBlobReader.ReadInt32(5368)] = string.Empty;
+                        this.Browser.Document.InvokeScript(scriptName, scriptArgs);
                     }
                 }
                 finally
                 {
-                    if (enumerator6 != null)
+                    if (enumerator != null)
                     {
-                        enumerator6.Dispose();
+                        enumerator.Dispose();
                     }
                 }
                 this.IsScopeLoaded = ResourceBlobReader.ReadInt32(5372) != 0;
@@ -473,19 +445,18 @@ namespace App.Automation
             // entry for the current item and period.
             if (!this.IsLoginPending)
             {
-                HtmlElementCollection elementsByTagName7 = this.Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
-                IEnumerable<HtmlElement> source7 = Enumerable.Cast<HtmlElement>(elementsByTagName7);
+                HtmlElementCollection elements = this.Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
                 if (MatchElement243 == null)
                 {
-                    MatchElement243 = new Func<HtmlElement, bool>(IsLevelCell);
+                    MatchElement243 = IsLevelCell;
                 }
-                IEnumerator<HtmlElement> enumerator7 = Enumerable.Where<HtmlElement>(source7, MatchElement243).GetEnumerator();
+                IEnumerator<HtmlElement> enumerator = elements.Cast<HtmlElement>().Where(MatchElement243).GetEnumerator();
                 try
                 {
-                    if (enumerator7.MoveNext())
+                    if (enumerator.MoveNext())
                     {
-                        HtmlElement current7 = enumerator7.Current;
-                        for (int n = ResourceBlobReader.ReadInt32(5376); n < current7.Children.Count; n += ResourceBlobReader.ReadInt32(5380))
+                        HtmlElement levelElement = enumerator.Current;
+                        for (int n = ResourceBlobReader.ReadInt32(5376); n < levelElement.Children.Count; n += ResourceBlobReader.ReadInt32(5380))
                         {
                             // The shared Skills field is reused for every child. Clearing
                             // SkillName first keeps a name from the previous child from carrying
@@ -494,21 +465,21 @@ namespace App.Automation
                             // Each skill is stamped with the current PeriodPos, so entries from
                             // different periods of the same item stay distinguishable.
                             this.Skills.Period = this.DataSnapshot.PeriodPos;
-                            ParseSkill(current7.Children[n].InnerText, ref this.Skills);
-                            this.Skills.Require = ProtectedSingleton141.Invoke(current7.Children[n].InnerText).Contains(StringResourceReader.ReadString(11607));
-                            this.Skills.SkillValue = current7.Children[n].GetAttribute(StringResourceReader.ReadString(499));
+                            ParseSkill(levelElement.Children[n].InnerText, ref this.Skills);
+                            this.Skills.Require = ProtectedSingleton141.Invoke(levelElement.Children[n].InnerText).Contains(StringResourceReader.ReadString(11607));
+                            this.Skills.SkillValue = levelElement.Children[n].GetAttribute(StringResourceReader.ReadString(499));
                             MainFunctions.ItemsInfo itemInfo = this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].Items[this.DataSnapshot.ItemPos];
-                            // The item at ItemPos is fetched into a local and passed by ref with
-                            // the filled Skills to SharedHolder073.
+                            // The item at ItemPos is fetched into a local, and AddSkill adds the
+                            // filled Skills to the Skills list that the local shares with it.
                             itemInfo.AddSkill(this.Skills);
                         }
                     }
                 }
                 finally
                 {
-                    if (enumerator7 != null)
+                    if (enumerator != null)
                     {
-                        enumerator7.Dispose();
+                        enumerator.Dispose();
                     }
                 }
                 this.IsLoginPending = ResourceBlobReader.ReadInt32(5384) != 0;

@@ -24,9 +24,8 @@ namespace App.Automation
         /// </summary>
         private void OnDocumentCompleted12(object sender, WebBrowserDocumentCompletedEventArgs e)
         {
-            // Stops before any step when the loaded document is the one held in DocumentHolder, or
-            // its body is the element held in ElementHolder. It reports not_valued_link and sets
-            // HasError.
+            // Stops before any step when there is no loaded document, or the document has no body.
+            // It reports not_valued_link and sets HasError.
             if (Browser.Document == null || Browser.Document.Body == null)
             {
                 MainFunctions.ExportErrors(this, MainFunctions.ErrorsTypes.not_valued_link);
@@ -62,20 +61,20 @@ namespace App.Automation
             {
                 if (DataSnapshot.Scopes.Count == 0)
                 {
-                    HtmlElementCollection firstBlockOfClasses = Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
+                    HtmlElementCollection scopesCollection = Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
 
                     // Only the first cell accepted by IsScopeCell is used, since the loop breaks
                     // after it. The collected scopes are sorted by GetScopeIndex once all its
                     // options are added.
-                    foreach (HtmlElement firstclassElementsInfos in firstBlockOfClasses.Cast<HtmlElement>().Where(IsScopeCell))
+                    foreach (HtmlElement scopeElement in scopesCollection.Cast<HtmlElement>().Where(IsScopeCell))
                     {
                         // Children are walked from a start index with a fixed stride, both read
                         // from ResourceBlobReader. The same start-and-stride pattern is used for
                         // every option list below.
-                        for (int a = ResourceBlobReader.ReadInt32(5532); a < firstclassElementsInfos.Children.Count; a += ResourceBlobReader.ReadInt32(5536))
+                        for (int a = ResourceBlobReader.ReadInt32(5532); a < scopeElement.Children.Count; a += ResourceBlobReader.ReadInt32(5536))
                         {
-                            Scope.SkillsScopeName = firstclassElementsInfos.Children[a].InnerText;
-                            Scope.SkillsScopeValue = firstclassElementsInfos.Children[a].GetAttribute(StringResourceReader.ReadString(499));
+                            Scope.SkillsScopeName = scopeElement.Children[a].InnerText;
+                            Scope.SkillsScopeValue = scopeElement.Children[a].GetAttribute(StringResourceReader.ReadString(499));
 
                             DataSnapshot.Scopes.Add(Scope);
                         }
@@ -91,9 +90,9 @@ namespace App.Automation
             // ClassPos by writing its value into the cell and invoking the page script.
             if (!IsItemsLoaded)
             {
-                HtmlElementCollection secondBlockOfClasses = Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
+                HtmlElementCollection classesCollection = Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
 
-                foreach (HtmlElement secondclassElementsInfos in secondBlockOfClasses.Cast<HtmlElement>().Where(IsNameCellB))
+                foreach (HtmlElement classElement in classesCollection.Cast<HtmlElement>().Where(IsNameCellB))
                 {
                     // The class list is built only when ClassPos is 0 and the list is still empty,
                     // so later classes reuse the list read on the first pass.
@@ -101,12 +100,12 @@ namespace App.Automation
                     {
                         if (DataSnapshot.Ditailses.Count == 0)
                         {
-                            for (int a = ResourceBlobReader.ReadInt32(5544); a < secondclassElementsInfos.Children.Count; a += ResourceBlobReader.ReadInt32(5548))
+                            for (int a = ResourceBlobReader.ReadInt32(5544); a < classElement.Children.Count; a += ResourceBlobReader.ReadInt32(5548))
                             {
                                 MainFunctions.ClassDitails ditails = new MainFunctions.ClassDitails();
-                                ditails.ClassName = secondclassElementsInfos.Children[a].InnerText;
+                                ditails.ClassName = classElement.Children[a].InnerText;
 
-                                ditails.ClassValue = secondclassElementsInfos.Children[a].GetAttribute(StringResourceReader.ReadString(499));
+                                ditails.ClassValue = classElement.Children[a].GetAttribute(StringResourceReader.ReadString(499));
 
                                 this.ClassDetails = ditails;
 
@@ -115,7 +114,7 @@ namespace App.Automation
                         }
                     }
 
-                    secondclassElementsInfos.SetAttribute(StringResourceReader.ReadString(499),
+                    classElement.SetAttribute(StringResourceReader.ReadString(499),
                         DataSnapshot.Ditailses[DataSnapshot.ClassPos].ClassValue);
 
                     Browser.Document.InvokeScript(StringResourceReader.ReadString(204), new object[] { StringResourceReader.ReadString(5286), string.Empty });
@@ -137,11 +136,11 @@ namespace App.Automation
 
             if (!IsRoomsLoaded)
             {
-                HtmlElementCollection ClassChousesCollection = Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
+                HtmlElementCollection sectionsCollection = Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
 
                 // Section step: looks up the section text stored in DataSnapshot.Sections under
                 // the current class name, finds the option with that text and selects its value.
-                foreach (HtmlElement sectionElement in ClassChousesCollection.Cast<HtmlElement>().Where(IsValueCellB))
+                foreach (HtmlElement sectionElement in sectionsCollection.Cast<HtmlElement>().Where(IsValueCellB))
                 {
                     // A list with no more children than the blob-defined minimum is treated as
                     // having no class to pick, and the walk stops with an error.
@@ -185,20 +184,20 @@ namespace App.Automation
             // only when it has none yet. It then selects the room at RoomPos.
             if (!IsClassLoaded)
             {
-                HtmlElementCollection RoomsCollection = Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
+                HtmlElementCollection roomsCollection = Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
 
-                foreach (HtmlElement RoomElementsInfos in RoomsCollection.Cast<HtmlElement>().Where(IsTotalCellB))
+                foreach (HtmlElement roomElement in roomsCollection.Cast<HtmlElement>().Where(IsTotalCellB))
                 {
                     if (DataSnapshot.RoomPos == 0)
                     {
                         if (DataSnapshot.Ditailses[DataSnapshot.ClassPos].RoomsInfos.Count == 0)
                         {
-                            for (int a = ResourceBlobReader.ReadInt32(5612); a < RoomElementsInfos.Children.Count; a += ResourceBlobReader.ReadInt32(5616))
+                            for (int a = ResourceBlobReader.ReadInt32(5612); a < roomElement.Children.Count; a += ResourceBlobReader.ReadInt32(5616))
                             {
                                 Rooms = new MainFunctions.RoomsInfo();
-                                Rooms.RoomName = RoomElementsInfos.Children[a].InnerText;
+                                Rooms.RoomName = roomElement.Children[a].InnerText;
 
-                                Rooms.RoomValue = RoomElementsInfos.Children[a].GetAttribute(StringResourceReader.ReadString(499));
+                                Rooms.RoomValue = roomElement.Children[a].GetAttribute(StringResourceReader.ReadString(499));
 
                                 DataSnapshot.Ditailses[DataSnapshot.ClassPos].RoomsInfos.Add(Rooms);
                             }
@@ -208,7 +207,7 @@ namespace App.Automation
                     // A class with no rooms is skipped. If a later class exists, positions move to
                     // it and the three class-level flags are cleared. On the last class, the later
                     // flags are set from blob values instead. Either way the handler calls
-                    // completionCallback with stored arguments and returns.
+                    // completionCallback with this and null and returns.
                     if (DataSnapshot.Ditailses[DataSnapshot.ClassPos].RoomsInfos.Count == 0)
                     {
                         if (DataSnapshot.ClassPos < DataSnapshot.Ditailses.Count - 1)
@@ -237,7 +236,7 @@ namespace App.Automation
                         return;
                     }
 
-                    RoomElementsInfos.SetAttribute(StringResourceReader.ReadString(499),
+                    roomElement.SetAttribute(StringResourceReader.ReadString(499),
                         DataSnapshot.Ditailses[DataSnapshot.ClassPos].RoomsInfos[DataSnapshot.RoomPos].RoomValue);
 
                     Browser.Document.InvokeScript(StringResourceReader.ReadString(204), new object[] { StringResourceReader.ReadString(11269), string.Empty });
@@ -252,19 +251,19 @@ namespace App.Automation
             // and tags each item with that room's value before selecting the item at ItemPos.
             if (!IsResultsLoaded)
             {
-                bool isSkillFounded = false;
+                bool itemSelected = false;
                 HtmlElementCollection itemsCollection = Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
 
-                foreach (HtmlElement ClassItemName in itemsCollection.Cast<HtmlElement>().Where(IsCountCellB))
+                foreach (HtmlElement itemElement in itemsCollection.Cast<HtmlElement>().Where(IsCountCellB))
                 {
                     if (!elementClicked)
                     {
-                        for (int a = ResourceBlobReader.ReadInt32(5696); a < ClassItemName.Children.Count; a += ResourceBlobReader.ReadInt32(5700))
+                        for (int a = ResourceBlobReader.ReadInt32(5696); a < itemElement.Children.Count; a += ResourceBlobReader.ReadInt32(5700))
                         {
                             Items = new MainFunctions.ItemsInfo();
-                            Items.ItemName = ClassItemName.Children[a].InnerText;
+                            Items.ItemName = itemElement.Children[a].InnerText;
 
-                            Items.ItemValue = ClassItemName.Children[a].GetAttribute(StringResourceReader.ReadString(499));
+                            Items.ItemValue = itemElement.Children[a].GetAttribute(StringResourceReader.ReadString(499));
 
                             Items.RoomValue = DataSnapshot.Ditailses[DataSnapshot.ClassPos].RoomsInfos[DataSnapshot.RoomPos].RoomValue;
 
@@ -287,18 +286,18 @@ namespace App.Automation
 
                     if (!currentClass.Equals(currentItem.ItemValue))
                     {
-                        ClassItemName.SetAttribute(StringResourceReader.ReadString(499), DataSnapshot.Ditailses[DataSnapshot.ClassPos].Items[DataSnapshot.ItemPos].ItemValue);
+                        itemElement.SetAttribute(StringResourceReader.ReadString(499), DataSnapshot.Ditailses[DataSnapshot.ClassPos].Items[DataSnapshot.ItemPos].ItemValue);
 
                         Browser.Document.InvokeScript(StringResourceReader.ReadString(204), new object[] { StringResourceReader.ReadString(7026), string.Empty });
 
-                        isSkillFounded = true;
+                        itemSelected = true;
                         break;
                     }
                 }
 
                 // When an item was selected, the step ends here, and the next load continues with
                 // the period step.
-                if (isSkillFounded)
+                if (itemSelected)
                 {
                     MainFunctions.ExportMessage(this, StringResourceReader.ReadString(11538) + DataSnapshot.Ditailses[DataSnapshot.ClassPos].ClassName
                         + StringResourceReader.ReadString(11579) + DataSnapshot.Ditailses[DataSnapshot.ClassPos].Items[DataSnapshot.ItemPos].ItemName);
@@ -344,16 +343,16 @@ namespace App.Automation
                 // ScopePos always indexes the list as it stood on this page. The list is then set
                 // to a fixed value and the page script is run.
                 LogLines.Clear();
-                HtmlElementCollection scopesBlock = Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
+                HtmlElementCollection scopesCollection = Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
 
-                foreach (HtmlElement scope in scopesBlock.Cast<HtmlElement>().Where(IsScopeCellB))
+                foreach (HtmlElement scopeElement in scopesCollection.Cast<HtmlElement>().Where(IsScopeCellB))
                 {
-                    for (int a = ResourceBlobReader.ReadInt32(5772); a < scope.Children.Count; a += ResourceBlobReader.ReadInt32(5776))
+                    for (int a = ResourceBlobReader.ReadInt32(5772); a < scopeElement.Children.Count; a += ResourceBlobReader.ReadInt32(5776))
                     {
-                        LogLines.Add(scope.Children[a].GetAttribute(StringResourceReader.ReadString(499)));
+                        LogLines.Add(scopeElement.Children[a].GetAttribute(StringResourceReader.ReadString(499)));
                     }
 
-                    scope.SetAttribute(StringResourceReader.ReadString(499), StringResourceReader.ReadString(11600));
+                    scopeElement.SetAttribute(StringResourceReader.ReadString(499), StringResourceReader.ReadString(11600));
 
                     Browser.Document.InvokeScript(StringResourceReader.ReadString(204), new object[] { StringResourceReader.ReadString(5383), string.Empty });
                     break;
@@ -380,13 +379,13 @@ namespace App.Automation
 
             if (!IsPaused)
             {
-                HtmlElementCollection setscopesCollection = Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
+                HtmlElementCollection scopesCollection = Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
 
-                foreach (HtmlElement item in setscopesCollection.Cast<HtmlElement>().Where(IsScopeCellC))
+                foreach (HtmlElement scopeElement in scopesCollection.Cast<HtmlElement>().Where(IsScopeCellC))
                 {
                     // Selects the scope at ScopePos from LogLines, then waits for the reload
                     // before the skill step.
-                    item.SetAttribute(StringResourceReader.ReadString(499), LogLines[DataSnapshot.ScopePos]);
+                    scopeElement.SetAttribute(StringResourceReader.ReadString(499), LogLines[DataSnapshot.ScopePos]);
 
                     Browser.Document.InvokeScript(StringResourceReader.ReadString(204), new object[] { StringResourceReader.ReadString(5383), string.Empty });
                     break;
@@ -404,17 +403,17 @@ namespace App.Automation
                 // current period, the scope value from LogLines, a Require flag set when the
                 // option's HTML contains a marker string, and the fields ParseSkill fills from its
                 // text.
-                foreach (HtmlElement item in skillsCollection.Cast<HtmlElement>().Where(IsLevelCellC))
+                foreach (HtmlElement levelElement in skillsCollection.Cast<HtmlElement>().Where(IsLevelCellC))
                 {
-                    for (int a = ResourceBlobReader.ReadInt32(5820); a < item.Children.Count; a += ResourceBlobReader.ReadInt32(5824))
+                    for (int a = ResourceBlobReader.ReadInt32(5820); a < levelElement.Children.Count; a += ResourceBlobReader.ReadInt32(5824))
                     {
                         // SkillName is cleared before ParseSkill, so a name from the previous
                         // option stays cleared if parsing does not set it.
                         Skills.SkillName = string.Empty;
                         Skills.Period = DataSnapshot.PeriodPos;
-                        ParseSkill(item.Children[a].InnerText, ref Skills);
-                        Skills.Require = Convert.ToBoolean(item.Children[a].OuterHtml.Contains(StringResourceReader.ReadString(11607)));
-                        Skills.SkillValue = item.Children[a].GetAttribute(StringResourceReader.ReadString(499));
+                        ParseSkill(levelElement.Children[a].InnerText, ref Skills);
+                        Skills.Require = levelElement.Children[a].OuterHtml.Contains(StringResourceReader.ReadString(11607));
+                        Skills.SkillValue = levelElement.Children[a].GetAttribute(StringResourceReader.ReadString(499));
                         Skills.SkillsScopeValue = LogLines[DataSnapshot.ScopePos];
 
                         MainFunctions.ItemsInfo currentItem = DataSnapshot.Ditailses[DataSnapshot.ClassPos].Items[DataSnapshot.ItemPos];
@@ -426,11 +425,11 @@ namespace App.Automation
                 IsLoginPending = true;
             }
 
-            MainFunctions.ItemsInfo ItemSkills = DataSnapshot.Ditailses[DataSnapshot.ClassPos].Items[DataSnapshot.ItemPos];
+            MainFunctions.ItemsInfo itemInfo = DataSnapshot.Ditailses[DataSnapshot.ClassPos].Items[DataSnapshot.ItemPos];
 
             // Counts the item's skills that MatchesCurrentPeriodAlt accepts. This count decides
             // whether further scopes must be tried.
-            int FoundedCount = ItemSkills.Skills.Where(MatchesCurrentPeriodAlt).Count();
+            int periodSkillCount = itemInfo.Skills.Where(MatchesCurrentPeriodAlt).Count();
 
             // Further scopes are tried only while ScopePos is not the last index and the count is
             // zero or differs from PageIndex. For example, with three scopes, a count of 4 and
@@ -438,7 +437,7 @@ namespace App.Automation
             // and that scope is selected next.
             if (DataSnapshot.ScopePos != LogLines.Count - 1)
             {
-                if (FoundedCount != PageIndex || FoundedCount == 0)
+                if (periodSkillCount != PageIndex || periodSkillCount == 0)
                 {
                     DataSnapshot.ScopePos += 1;
 
