@@ -6,7 +6,7 @@
  * Results.ItemPos and Results.StudentPos picks the current class, item and student, and the final
  * block advances it. After advancing, the handler either calls completionCallback again directly
  * or swaps it for OnDocumentCompleted2 when the item's ResultsBy differs from Results.LastSave.
- * Failures go through SharedHolder088 with an error code and set HasError before returning.
+ * Failures go through ExportErrors with an error code and set HasError before returning.
  */
 namespace App.Automation {
     
@@ -32,15 +32,14 @@ namespace App.Automation {
             // when it is null at the point of use.
             System.Func<System.Windows.Forms.HtmlElement, bool> studentMatch = null;
             // matcher carries Owner and a mutable Index. A predicate bound to its instance method
-            // sees whatever Index holds when Enumerable.First calls it, so one delegate serves
+            // sees whatever Index holds when FirstOrDefault calls it, so one delegate serves
             // every pass of the per-student loop.
             DocumentScraper.StudentIndexMatcher matcher = new DocumentScraper.StudentIndexMatcher();
             matcher.Owner = this;
             
-            // Guard run before any stage: if the browser's document compares as
-            // DocumentHolder.Document, or the element taken from it compares as
-            // ElementHolder.Element, the page is treated as failed. The error code and HasError
-            // both come from the resource blob.
+            // Guard run before any stage: if the browser has no document, or the document has no
+            // body, the page is treated as failed. The error code and HasError both come from the
+            // resource blob.
             if (Browser.Document == null 
                         || Browser.Document.Body == null) {
                 Functions.MainFunctions.ExportErrors(this, (Functions.MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(2272));
@@ -52,8 +51,8 @@ namespace App.Automation {
             if (pollTimer.Enabled) {
                 return;
             }
-            // First stage: shows a status text through SharedHolder134, then runs a page script
-            // through SharedHolder0692.
+            // First stage: shows a status text through ExportMessage, then runs a page script
+            // through InvokeScript.
             if (!this.IsSkillsLoaded) {
                 Functions.MainFunctions.ExportMessage(this, StringResourceReader.ReadString(6890));
                 System.Windows.Forms.HtmlDocument document = Browser.Document;
@@ -81,38 +80,27 @@ namespace App.Automation {
                 return;
             }
             // Item stage: collects elements for tag resource 610 and keeps those accepted by
-            // MatchesScoreCell. The predicate is cached in MatchElement166 so it is allocated only
-            // once per instance.
+            // MatchesScoreCell. The predicate is cached in the static MatchElement166 so it is
+            // allocated only once.
             if (!this.IsItemsLoaded) {
                 System.Collections.Generic.IEnumerable<System.Windows.Forms.HtmlElement> cells = System.Linq.Enumerable.Cast<System.Windows.Forms.HtmlElement>(Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610)));
                 if (MatchElement166 == null) {
-                    MatchElement166 = new System.Func<System.Windows.Forms.HtmlElement, bool>(MatchesScoreCell);
+                    MatchElement166 = MatchesScoreCell;
                 }
                 // Only the first accepted element is acted on, because the loop body ends in
                 // break. When nothing matches, no value is written and no script runs, but
                 // IsItemsLoaded is still assigned below.
-                System.Collections.Generic.IEnumerator<System.Windows.Forms.HtmlElement> enumerator = System.Linq.Enumerable.Where<System.Windows.Forms.HtmlElement>(cells, MatchElement166).GetEnumerator();
-                try {
-                    while (enumerator.MoveNext()) {
-                        System.Windows.Forms.HtmlElement element = enumerator.Current;
-                        // Writes the current class's ClassValue, from ResultsInClasses at MainPos,
-                        // into the attribute named by resource 499.
-                        element.SetAttribute(StringResourceReader.ReadString(499), Results.ResultsInClasses[Results.MainPos].ClassValue);
-                        System.Windows.Forms.HtmlDocument document = Browser.Document;
-                        string scriptName = StringResourceReader.ReadString(204);
-                        object[] scriptArgs = new object[ResourceBlobReader.ReadInt32(2312)];
-                        scriptArgs[ResourceBlobReader.ReadInt32(2316)] = StringResourceReader.ReadString(5286);
-                        scriptArgs[ResourceBlobReader.ReadInt32(2320)] = string.Empty;
-                        document.InvokeScript(scriptName, scriptArgs);
-                        break;
-                    }
-                }
-                finally {
-                    // Hands the enumerator to ProtectedSingleton007 in finally, so this also
-                    // happens when the loop body leaves early.
-                    if ((enumerator != null)) {
-                        enumerator.Dispose();
-                    }
+                foreach (System.Windows.Forms.HtmlElement element in System.Linq.Enumerable.Where(cells, MatchElement166)) {
+                    // Writes the current class's ClassValue, from ResultsInClasses at MainPos,
+                    // into the attribute named by resource 499.
+                    element.SetAttribute(StringResourceReader.ReadString(499), Results.ResultsInClasses[Results.MainPos].ClassValue);
+                    System.Windows.Forms.HtmlDocument document = Browser.Document;
+                    string scriptName = StringResourceReader.ReadString(204);
+                    object[] scriptArgs = new object[ResourceBlobReader.ReadInt32(2312)];
+                    scriptArgs[ResourceBlobReader.ReadInt32(2316)] = StringResourceReader.ReadString(5286);
+                    scriptArgs[ResourceBlobReader.ReadInt32(2320)] = string.Empty;
+                    document.InvokeScript(scriptName, scriptArgs);
+                    break;
                 }
                 this.IsItemsLoaded = ResourceBlobReader.ReadInt32(2324) != 0;
                 return;
@@ -123,52 +111,43 @@ namespace App.Automation {
             if (!this.IsRoomsLoaded) {
                 System.Collections.Generic.IEnumerable<System.Windows.Forms.HtmlElement> cells = System.Linq.Enumerable.Cast<System.Windows.Forms.HtmlElement>(Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610)));
                 if (MatchElement167 == null) {
-                    MatchElement167 = new System.Func<System.Windows.Forms.HtmlElement, bool>(MatchesTotalCell);
+                    MatchElement167 = MatchesTotalCell;
                 }
-                System.Collections.Generic.IEnumerator<System.Windows.Forms.HtmlElement> enumerator = System.Linq.Enumerable.Where<System.Windows.Forms.HtmlElement>(cells, MatchElement167).GetEnumerator();
-                try {
-                    while (enumerator.MoveNext()) {
-                        System.Windows.Forms.HtmlElement element = enumerator.Current;
-                        // When the count of the element's entries is not above the stored minimum,
-                        // an error is reported and the stage flag is left unchanged.
-                        if ((element.Children.Count <= ResourceBlobReader.ReadInt32(2328))) {
-                            Functions.MainFunctions.ExportErrors(this, (Functions.MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(2332));
-                            this.HasError = ResourceBlobReader.ReadInt32(2336) != 0;
-                            return;
-                        }
-                        // Linear scan starting from a stored first position and stepping by a
-                        // stored increment. It stops at the first entry whose text SharedHolder044
-                        // matches against the section value.
-                        index = ResourceBlobReader.ReadInt32(2340);
-                        while ((index < element.Children.Count)) {
-                            if (element.Children[index].InnerText == Results.Sections[Results.ResultsInClasses[Results.MainPos].ClassName]) {
-                                break;
-                            }
-                            index = (index + ResourceBlobReader.ReadInt32(2344));
-                        }
-                        // The scan ending with index equal to the count means no entry matched.
-                        // That case raises an error instead of writing a value.
-                        if ((element.Children.Count == index)) {
-                            Functions.MainFunctions.ExportErrors(this, (Functions.MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(2348));
-                            this.HasError = ResourceBlobReader.ReadInt32(2352) != 0;
-                            return;
-                        }
-                        // Copies the matched entry's attribute value (resource 499) onto the
-                        // element itself, then runs the page script for this stage.
-                        element.SetAttribute(StringResourceReader.ReadString(499), element.Children[index].GetAttribute(StringResourceReader.ReadString(499)));
-                        System.Windows.Forms.HtmlDocument document = Browser.Document;
-                        string scriptName = StringResourceReader.ReadString(204);
-                        object[] scriptArgs = new object[ResourceBlobReader.ReadInt32(2356)];
-                        scriptArgs[ResourceBlobReader.ReadInt32(2360)] = StringResourceReader.ReadString(5383);
-                        scriptArgs[ResourceBlobReader.ReadInt32(2364)] = string.Empty;
-                        document.InvokeScript(scriptName, scriptArgs);
-                        break;
+                foreach (System.Windows.Forms.HtmlElement element in System.Linq.Enumerable.Where(cells, MatchElement167)) {
+                    // When the count of the element's entries is not above the stored minimum,
+                    // an error is reported and the stage flag is left unchanged.
+                    if ((element.Children.Count <= ResourceBlobReader.ReadInt32(2328))) {
+                        Functions.MainFunctions.ExportErrors(this, (Functions.MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(2332));
+                        this.HasError = ResourceBlobReader.ReadInt32(2336) != 0;
+                        return;
                     }
-                }
-                finally {
-                    if ((enumerator != null)) {
-                        enumerator.Dispose();
+                    // Linear scan starting from a stored first position and stepping by a
+                    // stored increment. It stops at the first entry whose text equals the
+                    // section value.
+                    index = ResourceBlobReader.ReadInt32(2340);
+                    while ((index < element.Children.Count)) {
+                        if (element.Children[index].InnerText == Results.Sections[Results.ResultsInClasses[Results.MainPos].ClassName]) {
+                            break;
+                        }
+                        index = (index + ResourceBlobReader.ReadInt32(2344));
                     }
+                    // The scan ending with index equal to the count means no entry matched.
+                    // That case raises an error instead of writing a value.
+                    if ((element.Children.Count == index)) {
+                        Functions.MainFunctions.ExportErrors(this, (Functions.MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(2348));
+                        this.HasError = ResourceBlobReader.ReadInt32(2352) != 0;
+                        return;
+                    }
+                    // Copies the matched entry's attribute value (resource 499) onto the
+                    // element itself, then runs the page script for this stage.
+                    element.SetAttribute(StringResourceReader.ReadString(499), element.Children[index].GetAttribute(StringResourceReader.ReadString(499)));
+                    System.Windows.Forms.HtmlDocument document = Browser.Document;
+                    string scriptName = StringResourceReader.ReadString(204);
+                    object[] scriptArgs = new object[ResourceBlobReader.ReadInt32(2356)];
+                    scriptArgs[ResourceBlobReader.ReadInt32(2360)] = StringResourceReader.ReadString(5383);
+                    scriptArgs[ResourceBlobReader.ReadInt32(2364)] = string.Empty;
+                    document.InvokeScript(scriptName, scriptArgs);
+                    break;
                 }
                 this.IsRoomsLoaded = ResourceBlobReader.ReadInt32(2368) != 0;
                 return;
@@ -179,26 +158,17 @@ namespace App.Automation {
             if (!this.IsResultsLoaded) {
                 System.Collections.Generic.IEnumerable<System.Windows.Forms.HtmlElement> cells = System.Linq.Enumerable.Cast<System.Windows.Forms.HtmlElement>(Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610)));
                 if (MatchElement168 == null) {
-                    MatchElement168 = new System.Func<System.Windows.Forms.HtmlElement, bool>(MatchesPercentText);
+                    MatchElement168 = MatchesPercentText;
                 }
-                System.Collections.Generic.IEnumerator<System.Windows.Forms.HtmlElement> enumerator = System.Linq.Enumerable.Where<System.Windows.Forms.HtmlElement>(cells, MatchElement168).GetEnumerator();
-                try {
-                    while (enumerator.MoveNext()) {
-                        System.Windows.Forms.HtmlElement element = enumerator.Current;
-                        element.SetAttribute(StringResourceReader.ReadString(499), Results.ResultsInClasses[Results.MainPos].ItemResults[Results.ItemPos].ItemValue);
-                        System.Windows.Forms.HtmlDocument document = Browser.Document;
-                        string scriptName = StringResourceReader.ReadString(204);
-                        object[] scriptArgs = new object[ResourceBlobReader.ReadInt32(2372)];
-                        scriptArgs[ResourceBlobReader.ReadInt32(2376)] = StringResourceReader.ReadString(7026);
-                        scriptArgs[ResourceBlobReader.ReadInt32(2380)] = string.Empty;
-                        document.InvokeScript(scriptName, scriptArgs);
-                        break;
-                    }
-                }
-                finally {
-                    if ((enumerator != null)) {
-                        enumerator.Dispose();
-                    }
+                foreach (System.Windows.Forms.HtmlElement element in System.Linq.Enumerable.Where(cells, MatchElement168)) {
+                    element.SetAttribute(StringResourceReader.ReadString(499), Results.ResultsInClasses[Results.MainPos].ItemResults[Results.ItemPos].ItemValue);
+                    System.Windows.Forms.HtmlDocument document = Browser.Document;
+                    string scriptName = StringResourceReader.ReadString(204);
+                    object[] scriptArgs = new object[ResourceBlobReader.ReadInt32(2372)];
+                    scriptArgs[ResourceBlobReader.ReadInt32(2376)] = StringResourceReader.ReadString(7026);
+                    scriptArgs[ResourceBlobReader.ReadInt32(2380)] = string.Empty;
+                    document.InvokeScript(scriptName, scriptArgs);
+                    break;
                 }
                 this.IsResultsLoaded = ResourceBlobReader.ReadInt32(2384) != 0;
                 return;
@@ -208,31 +178,22 @@ namespace App.Automation {
             if (!this.IsScopeLoaded) {
                 System.Collections.Generic.IEnumerable<System.Windows.Forms.HtmlElement> cells = System.Linq.Enumerable.Cast<System.Windows.Forms.HtmlElement>(Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610)));
                 if (MatchElement169 == null) {
-                    MatchElement169 = new System.Func<System.Windows.Forms.HtmlElement, bool>(MatchesRatingText);
+                    MatchElement169 = MatchesRatingText;
                 }
-                System.Collections.Generic.IEnumerator<System.Windows.Forms.HtmlElement> enumerator = System.Linq.Enumerable.Where<System.Windows.Forms.HtmlElement>(cells, MatchElement169).GetEnumerator();
-                try {
-                    while (enumerator.MoveNext()) {
-                        System.Windows.Forms.HtmlElement element = enumerator.Current;
-                        string attributeName = StringResourceReader.ReadString(499);
-                        // period is Results.Period plus a stored offset. It is passed by ref to
-                        // SharedHolder065 together with PeriodSource.Call(), and the string it
-                        // returns becomes the written value.
-                        int period = Results.Period + ResourceBlobReader.ReadInt32(2388);
-                        element.SetAttribute(attributeName, period.ToString(System.Globalization.CultureInfo.InvariantCulture));
-                        System.Windows.Forms.HtmlDocument document = Browser.Document;
-                        string scriptName = StringResourceReader.ReadString(204);
-                        object[] scriptArgs = new object[ResourceBlobReader.ReadInt32(2392)];
-                        scriptArgs[ResourceBlobReader.ReadInt32(2396)] = StringResourceReader.ReadString(7093);
-                        scriptArgs[ResourceBlobReader.ReadInt32(2400)] = string.Empty;
-                        document.InvokeScript(scriptName, scriptArgs);
-                        break;
-                    }
-                }
-                finally {
-                    if ((enumerator != null)) {
-                        enumerator.Dispose();
-                    }
+                foreach (System.Windows.Forms.HtmlElement element in System.Linq.Enumerable.Where(cells, MatchElement169)) {
+                    string attributeName = StringResourceReader.ReadString(499);
+                    // period is Results.Period plus a stored offset. Its text in the invariant
+                    // culture becomes the written value, so the machine's regional settings do
+                    // not change it.
+                    int period = Results.Period + ResourceBlobReader.ReadInt32(2388);
+                    element.SetAttribute(attributeName, period.ToString(System.Globalization.CultureInfo.InvariantCulture));
+                    System.Windows.Forms.HtmlDocument document = Browser.Document;
+                    string scriptName = StringResourceReader.ReadString(204);
+                    object[] scriptArgs = new object[ResourceBlobReader.ReadInt32(2392)];
+                    scriptArgs[ResourceBlobReader.ReadInt32(2396)] = StringResourceReader.ReadString(7093);
+                    scriptArgs[ResourceBlobReader.ReadInt32(2400)] = string.Empty;
+                    document.InvokeScript(scriptName, scriptArgs);
+                    break;
                 }
                 this.IsScopeLoaded = ResourceBlobReader.ReadInt32(2404) != 0;
                 return;
@@ -244,47 +205,38 @@ namespace App.Automation {
                 this.IsFiltered = ResourceBlobReader.ReadInt32(2408) != 0;
                 System.Collections.Generic.IEnumerable<System.Windows.Forms.HtmlElement> cells = System.Linq.Enumerable.Cast<System.Windows.Forms.HtmlElement>(Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610)));
                 if (MatchElement170 == null) {
-                    MatchElement170 = new System.Func<System.Windows.Forms.HtmlElement, bool>(MatchesCommentText);
+                    MatchElement170 = MatchesCommentText;
                 }
-                System.Collections.Generic.IEnumerator<System.Windows.Forms.HtmlElement> enumerator = System.Linq.Enumerable.Where<System.Windows.Forms.HtmlElement>(cells, MatchElement170).GetEnumerator();
-                try {
-                    while (enumerator.MoveNext()) {
-                        System.Windows.Forms.HtmlElement element = enumerator.Current;
-                        // If the element already holds the current student's SkillId (by
-                        // ProtectedSingleton029), that SkillId is written back and the entry
-                        // search is skipped.
-                        if (element.InnerHtml.Contains(Results.ResultsInClasses[Results.MainPos].ItemResults[Results.ItemPos].StudentResults[Results.StudentPos].SkillId)) {
-                            this.IsFiltered = ResourceBlobReader.ReadInt32(2412) != 0;
-                            element.SetAttribute(StringResourceReader.ReadString(499), Results.ResultsInClasses[Results.MainPos].ItemResults[Results.ItemPos].StudentResults[Results.StudentPos].SkillId);
-                            break;
-                        }
-                        // Otherwise searches the entries for one whose text, passed through
-                        // ParseFieldValue, matches the student's SkillName under SharedHolder044.
-                        index = ResourceBlobReader.ReadInt32(2416);
-                        while ((index < element.Children.Count)) {
-                            if (ParseFieldValue(element.Children[index].InnerText) == Results.ResultsInClasses[Results.MainPos].ItemResults[Results.ItemPos].StudentResults[Results.StudentPos].SkillName) {
-                                break;
-                            }
-                            index = (index + ResourceBlobReader.ReadInt32(2420));
-                        }
-                        // The scan reached the end without a match, so it breaks with IsFiltered
-                        // unchanged.
-                        if ((index >= element.Children.Count)) {
-                            break;
-                        }
-                        this.IsFiltered = ResourceBlobReader.ReadInt32(2424) != 0;
-                        // A match records the option's attribute value in
-                        // Results.UpdatedSkillsValues under the student's SkillId before copying
-                        // that value onto the element.
-                        Results.UpdatedSkillsValues[Results.ResultsInClasses[Results.MainPos].ItemResults[Results.ItemPos].StudentResults[Results.StudentPos].SkillId] = element.Children[index].GetAttribute(StringResourceReader.ReadString(499));
-                        element.SetAttribute(StringResourceReader.ReadString(499), element.Children[index].GetAttribute(StringResourceReader.ReadString(499)));
+                foreach (System.Windows.Forms.HtmlElement element in System.Linq.Enumerable.Where(cells, MatchElement170)) {
+                    // If the element's InnerHtml already contains the current student's
+                    // SkillId, that SkillId is written back and the entry search is
+                    // skipped.
+                    if (element.InnerHtml.Contains(Results.ResultsInClasses[Results.MainPos].ItemResults[Results.ItemPos].StudentResults[Results.StudentPos].SkillId)) {
+                        this.IsFiltered = ResourceBlobReader.ReadInt32(2412) != 0;
+                        element.SetAttribute(StringResourceReader.ReadString(499), Results.ResultsInClasses[Results.MainPos].ItemResults[Results.ItemPos].StudentResults[Results.StudentPos].SkillId);
                         break;
                     }
-                }
-                finally {
-                    if ((enumerator != null)) {
-                        enumerator.Dispose();
+                    // Otherwise searches the entries for one whose text, passed through
+                    // ParseFieldValue, equals the student's SkillName.
+                    index = ResourceBlobReader.ReadInt32(2416);
+                    while ((index < element.Children.Count)) {
+                        if (ParseFieldValue(element.Children[index].InnerText) == Results.ResultsInClasses[Results.MainPos].ItemResults[Results.ItemPos].StudentResults[Results.StudentPos].SkillName) {
+                            break;
+                        }
+                        index = (index + ResourceBlobReader.ReadInt32(2420));
                     }
+                    // The scan reached the end without a match, so it breaks with IsFiltered
+                    // unchanged.
+                    if ((index >= element.Children.Count)) {
+                        break;
+                    }
+                    this.IsFiltered = ResourceBlobReader.ReadInt32(2424) != 0;
+                    // A match records the option's attribute value in
+                    // Results.UpdatedSkillsValues under the student's SkillId before copying
+                    // that value onto the element.
+                    Results.UpdatedSkillsValues[Results.ResultsInClasses[Results.MainPos].ItemResults[Results.ItemPos].StudentResults[Results.StudentPos].SkillId] = element.Children[index].GetAttribute(StringResourceReader.ReadString(499));
+                    element.SetAttribute(StringResourceReader.ReadString(499), element.Children[index].GetAttribute(StringResourceReader.ReadString(499)));
+                    break;
                 }
                 // When a filter was applied the page script runs and this call ends; the next load
                 // goes through this same flag check again before continuing.
@@ -301,8 +253,7 @@ namespace App.Automation {
                 // No filter was needed, so the run of students for this page is measured here.
                 // PageIndex starts from a stored value and gains one stored step for each student
                 // visited from StudentPos. The loop stops when a next student exists and
-                // SharedHolder021 holds for the SkillIds of the current and next students, or when
-                // the list ends.
+                // the SkillIds of the current and next students differ, or when the list ends.
                 this.PageIndex = ResourceBlobReader.ReadInt32(2444);
                 index = Results.StudentPos;
                 while ((index < Results.ResultsInClasses[Results.MainPos].ItemResults[Results.ItemPos].StudentResults.Count)) {
@@ -320,26 +271,17 @@ namespace App.Automation {
                 this.IsDocumentReady = ResourceBlobReader.ReadInt32(2468) != 0;
             }
             // Acts on the first element accepted by MatchesEmptyMarkerRow (tag resource 1237) with
-            // member resource 1248. It then assigns UserName and elementClicked and calls
-            // SharedHolder033 on pollTimer, so the pollTimer guard above can hold off the next
+            // member resource 1248. It then assigns UserName and elementClicked and sets
+            // pollTimer.Enabled, so the pollTimer guard above can hold off the next
             // completions.
             if (!this.elementClicked) {
                 System.Collections.Generic.IEnumerable<System.Windows.Forms.HtmlElement> rows = System.Linq.Enumerable.Cast<System.Windows.Forms.HtmlElement>(Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(1237)));
                 if (MatchElement171 == null) {
-                    MatchElement171 = new System.Func<System.Windows.Forms.HtmlElement, bool>(MatchesEmptyMarkerRow);
+                    MatchElement171 = MatchesEmptyMarkerRow;
                 }
-                System.Collections.Generic.IEnumerator<System.Windows.Forms.HtmlElement> enumerator = System.Linq.Enumerable.Where<System.Windows.Forms.HtmlElement>(rows, MatchElement171).GetEnumerator();
-                try {
-                    while (enumerator.MoveNext()) {
-                        System.Windows.Forms.HtmlElement element = enumerator.Current;
-                        element.InvokeMember(StringResourceReader.ReadString(1248));
-                        break;
-                    }
-                }
-                finally {
-                    if ((enumerator != null)) {
-                        enumerator.Dispose();
-                    }
+                foreach (System.Windows.Forms.HtmlElement element in System.Linq.Enumerable.Where(rows, MatchElement171)) {
+                    element.InvokeMember(StringResourceReader.ReadString(1248));
+                    break;
                 }
                 this.UserName = StringResourceReader.ReadString(7227);
                 this.elementClicked = ResourceBlobReader.ReadInt32(2472) != 0;
@@ -371,24 +313,15 @@ namespace App.Automation {
                 if (Browser.Document.Body != null) {
                     System.Collections.Generic.IEnumerable<System.Windows.Forms.HtmlElement> headers = System.Linq.Enumerable.Cast<System.Windows.Forms.HtmlElement>(Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(3763)));
                     if (MatchElement172 == null) {
-                        MatchElement172 = new System.Func<System.Windows.Forms.HtmlElement, bool>(MatchesNameOfHeaderField);
+                        MatchElement172 = MatchesNameOfHeaderField;
                     }
-                    System.Collections.Generic.IEnumerator<System.Windows.Forms.HtmlElement> headerEnumerator = System.Linq.Enumerable.Where<System.Windows.Forms.HtmlElement>(headers, MatchElement172).GetEnumerator();
-                    try {
-                        while (headerEnumerator.MoveNext()) {
-                            System.Windows.Forms.HtmlElement header = headerEnumerator.Current;
-                            if (!(header.InnerText == StringResourceReader.ReadString(7328))) {
-                                break;
-                            }
-                            Functions.MainFunctions.ExportErrors(this, (Functions.MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(2512));
-                            this.HasError = ResourceBlobReader.ReadInt32(2516) != 0;
-                            return;
+                    foreach (System.Windows.Forms.HtmlElement header in System.Linq.Enumerable.Where(headers, MatchElement172)) {
+                        if (!(header.InnerText == StringResourceReader.ReadString(7328))) {
+                            break;
                         }
-                    }
-                    finally {
-                        if ((headerEnumerator != null)) {
-                            headerEnumerator.Dispose();
-                        }
+                        Functions.MainFunctions.ExportErrors(this, (Functions.MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(2512));
+                        this.HasError = ResourceBlobReader.ReadInt32(2516) != 0;
+                        return;
                     }
                 }
                 // Checks the page again before touching any fields, and reports an error if it
@@ -404,11 +337,11 @@ namespace App.Automation {
                 if ((this.IsSorted || resultFlag)) {
                     System.Collections.Generic.IEnumerable<System.Windows.Forms.HtmlElement> groupFields = System.Linq.Enumerable.Cast<System.Windows.Forms.HtmlElement>(Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(1237)));
                     if (MatchElement173 == null) {
-                        MatchElement173 = new System.Func<System.Windows.Forms.HtmlElement, bool>(MatchesNameOfGroupField);
+                        MatchElement173 = MatchesNameOfGroupField;
                     }
                     // FirstOrDefault gives null when no element matches, and the check after it
                     // then skips the click.
-                    field = System.Linq.Enumerable.FirstOrDefault<System.Windows.Forms.HtmlElement>(groupFields, MatchElement173);
+                    field = System.Linq.Enumerable.FirstOrDefault(groupFields, MatchElement173);
                     if (field != null) {
                         field.InvokeMember(StringResourceReader.ReadString(1248));
                     }
@@ -416,9 +349,9 @@ namespace App.Automation {
                 else {
                     System.Collections.Generic.IEnumerable<System.Windows.Forms.HtmlElement> groupCells = System.Linq.Enumerable.Cast<System.Windows.Forms.HtmlElement>(Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(1237)));
                     if (MatchElement174 == null) {
-                        MatchElement174 = new System.Func<System.Windows.Forms.HtmlElement, bool>(MatchesNameOfGroupCell);
+                        MatchElement174 = MatchesNameOfGroupCell;
                     }
-                    field = System.Linq.Enumerable.FirstOrDefault<System.Windows.Forms.HtmlElement>(groupCells, MatchElement174);
+                    field = System.Linq.Enumerable.FirstOrDefault(groupCells, MatchElement174);
                     if (field != null) {
                         field.InvokeMember(StringResourceReader.ReadString(1248));
                     }
@@ -434,20 +367,20 @@ namespace App.Automation {
                             if (Browser.Document.Body.InnerText.Contains(ReplaceSecondChar(Results.ResultsInClasses[Results.MainPos].ItemResults[Results.ItemPos].StudentResults[(Results.StudentPos + matcher.Index)].StudentId))) {
                                 System.Collections.Generic.IEnumerable<System.Windows.Forms.HtmlElement> studentFields = System.Linq.Enumerable.Cast<System.Windows.Forms.HtmlElement>(Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(7445)));
                                 if (studentMatch == null) {
-                                    studentMatch = new System.Func<System.Windows.Forms.HtmlElement, bool>(matcher.MatchesStudentIndex);
+                                    studentMatch = matcher.MatchesStudentIndex;
                                 }
                                 // Picks the student's field for tag resource 7445, and skips a
                                 // student with no field. The mode is parsed from its attribute
                                 // named by resource 7452.
-                                field = System.Linq.Enumerable.FirstOrDefault<System.Windows.Forms.HtmlElement>(studentFields, studentMatch);
+                                field = System.Linq.Enumerable.FirstOrDefault(studentFields, studentMatch);
                                 if (field != null) {
                                     modeCode = ParseModeCode(field.GetAttribute(StringResourceReader.ReadString(7452)));
-                                    // SubmitStep receives the value SharedHolder1052 reads from the
-                                    // field, the parsed mode and the student's Result.
+                                    // SubmitStep receives the field's Id, the parsed mode and the
+                                    // student's Result.
                                     SubmitStep(field.Id, modeCode, Results.ResultsInClasses[Results.MainPos].ItemResults[Results.ItemPos].StudentResults[(Results.StudentPos + matcher.Index)].Result);
-                                    // The note field's identifier is derived from the same value: a
+                                    // The note field's identifier is derived from the same Id: a
                                     // part of it, cut using two stored offsets and its length, is
-                                    // combined with resource 7463 by SharedHolder018.
+                                    // joined with resource 7463.
                                     noteFieldId = field.Id.Substring(ResourceBlobReader.ReadInt32(2532), (field.Id.Length - ResourceBlobReader.ReadInt32(2536))) + StringResourceReader.ReadString(7463);
                                     System.Windows.Forms.HtmlElement noteField = Browser.Document.GetElementById(noteFieldId);
                                     if (noteField != null) {
@@ -462,7 +395,7 @@ namespace App.Automation {
                     }
                 }
                 // Progress text built from a label, Results.Pos, a separator and Results.Count,
-                // encoded by ScriptArgsEncoder and shown through SharedHolder134.
+                // joined by string.Concat and shown through ExportMessage.
                 object[] statusArgs = new object[ResourceBlobReader.ReadInt32(2544)];
                 statusArgs[ResourceBlobReader.ReadInt32(2548)] = StringResourceReader.ReadString(7492);
                 statusArgs[ResourceBlobReader.ReadInt32(2552)] = Results.Pos;
@@ -481,37 +414,19 @@ namespace App.Automation {
                 // MatchesNameOfPhoneField. Both use member resource 1248.
                 System.Collections.Generic.IEnumerable<System.Windows.Forms.HtmlElement> attendanceHeaders = System.Linq.Enumerable.Cast<System.Windows.Forms.HtmlElement>(Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(7547)));
                 if (MatchElement175 == null) {
-                    MatchElement175 = new System.Func<System.Windows.Forms.HtmlElement, bool>(MatchesNameOfAttendanceHeader);
+                    MatchElement175 = MatchesNameOfAttendanceHeader;
                 }
-                System.Collections.Generic.IEnumerator<System.Windows.Forms.HtmlElement> attendanceEnumerator = System.Linq.Enumerable.Where<System.Windows.Forms.HtmlElement>(attendanceHeaders, MatchElement175).GetEnumerator();
-                try {
-                    while (attendanceEnumerator.MoveNext()) {
-                        System.Windows.Forms.HtmlElement attendanceHeader = attendanceEnumerator.Current;
-                        attendanceHeader.InvokeMember(StringResourceReader.ReadString(1248));
-                        break;
-                    }
-                }
-                finally {
-                    if ((attendanceEnumerator != null)) {
-                        attendanceEnumerator.Dispose();
-                    }
+                foreach (System.Windows.Forms.HtmlElement attendanceHeader in System.Linq.Enumerable.Where(attendanceHeaders, MatchElement175)) {
+                    attendanceHeader.InvokeMember(StringResourceReader.ReadString(1248));
+                    break;
                 }
                 System.Collections.Generic.IEnumerable<System.Windows.Forms.HtmlElement> phoneFields = System.Linq.Enumerable.Cast<System.Windows.Forms.HtmlElement>(Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(7547)));
                 if (MatchElement176 == null) {
-                    MatchElement176 = new System.Func<System.Windows.Forms.HtmlElement, bool>(MatchesNameOfPhoneField);
+                    MatchElement176 = MatchesNameOfPhoneField;
                 }
-                System.Collections.Generic.IEnumerator<System.Windows.Forms.HtmlElement> phoneEnumerator = System.Linq.Enumerable.Where<System.Windows.Forms.HtmlElement>(phoneFields, MatchElement176).GetEnumerator();
-                try {
-                    while (phoneEnumerator.MoveNext()) {
-                        System.Windows.Forms.HtmlElement phoneField = phoneEnumerator.Current;
-                        phoneField.InvokeMember(StringResourceReader.ReadString(1248));
-                        break;
-                    }
-                }
-                finally {
-                    if ((phoneEnumerator != null)) {
-                        phoneEnumerator.Dispose();
-                    }
+                foreach (System.Windows.Forms.HtmlElement phoneField in System.Linq.Enumerable.Where(phoneFields, MatchElement176)) {
+                    phoneField.InvokeMember(StringResourceReader.ReadString(1248));
+                    break;
                 }
                 // Marks this run as entered; the next completion skips every stage and reaches the
                 // cursor advance below.
@@ -527,8 +442,8 @@ namespace App.Automation {
             this.IsDocumentReady = ResourceBlobReader.ReadInt32(2576) != 0;
             this.elementClicked = ResourceBlobReader.ReadInt32(2580) != 0;
             this.IsLoginPending = ResourceBlobReader.ReadInt32(2584) != 0;
-            // When students remain in this item, the handler is invoked directly with
-            // DocumentCompletedHolder084.DocumentArgs rather than waiting for a navigation.
+            // When students remain in this item, the handler is invoked directly with null
+            // arguments rather than waiting for a navigation.
             if ((Results.StudentPos < Results.ResultsInClasses[Results.MainPos].ItemResults[Results.ItemPos].StudentResults.Count)) {
                 completionCallback(this, null);
                 return;
@@ -548,7 +463,6 @@ namespace App.Automation {
                     // Removal works because a new handler built from the same Invoke method on the
                     // same callback instance compares equal to the one that was attached.
                     Browser.DocumentCompleted -= new System.Windows.Forms.WebBrowserDocumentCompletedEventHandler(completionCallback.Invoke);
-                    this.completionCallback = null;
                     this.completionCallback = new DocumentScraper.CompletionCallback(this.OnDocumentCompleted2);
                     Browser.DocumentCompleted += new System.Windows.Forms.WebBrowserDocumentCompletedEventHandler(completionCallback.Invoke);
                     this.LoadFlags();
@@ -567,7 +481,6 @@ namespace App.Automation {
                 if ((Results.ResultsInClasses[Results.MainPos].ItemResults[Results.ItemPos].ResultsBy != Results.LastSave)) {
                     Results.LastSave = ((Functions.MainFunctions.SaveResultsBy)(ResourceBlobReader.ReadInt32(2612)));
                     Browser.DocumentCompleted -= new System.Windows.Forms.WebBrowserDocumentCompletedEventHandler(completionCallback.Invoke);
-                    this.completionCallback = null;
                     this.completionCallback = new DocumentScraper.CompletionCallback(this.OnDocumentCompleted2);
                     Browser.DocumentCompleted += new System.Windows.Forms.WebBrowserDocumentCompletedEventHandler(completionCallback.Invoke);
                     this.LoadFlags();

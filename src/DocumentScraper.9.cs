@@ -447,8 +447,8 @@ namespace App.Automation
 					return;
 				}
 
-				// The first element accepted by MatchesNameOfAttendanceHeader is clicked, then the first
-				// accepted by MatchesNameOfPhoneField. The second lookup runs only after the
+				// The first element accepted by MatchesNameOfAttendanceHeader is clicked, then the
+				// first accepted by MatchesNameOfPhoneField. The second lookup runs only after the
 				// first click.
 				foreach (HtmlElement saveButton in Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(7547)).Cast<HtmlElement>().Where(MatchesNameOfAttendanceHeader))
 				{
