@@ -7,7 +7,7 @@
  * studentList.MainPos and pollTimer to steer navigation. The later stages fill the form for the
  * entry at studentList.SubPos, going through CurrentStudent, Headers and Translate. The last stage
  * advances SubPos, then either reassigns the per-student flags and invokes completionCallback or
- * reports through SharedHolder134 and assigns HasError.
+ * reports through ExportMessage and assigns HasError.
  */
 namespace App.Automation
 {
@@ -30,20 +30,20 @@ namespace App.Automation
         private void OnDocumentCompleted3(object sender, WebBrowserDocumentCompletedEventArgs e)
         {
             // This check comes before every stage on every load, so a matching error state stops
-            // the workflow whatever the flags hold. Either SharedHolder107 on the browser result
-            // and DocumentHolder.Document, or SharedHolder068 on the document and
-            // ElementHolder.Element, is enough to take this branch.
+            // the workflow whatever the flags hold. Either the browser's Document being null, or
+            // the Body of that document being null, is enough to take this branch; the Body is
+            // tested only when there is a Document.
             if (Browser.Document == null || Browser.Document.Body == null)
             {
                 // The error kind is a MainFunctions.ErrorsTypes value cast from a stored integer
-                // and passed to SharedHolder088 with this instance, and no stage runs on this
+                // and passed to ExportErrors with this instance, and no stage runs on this
                 // load.
                 MainFunctions.ExportErrors(this, (MainFunctions.ErrorsTypes) ResourceBlobReader.ReadInt32(0x1820));
                 this.HasError = ResourceBlobReader.ReadInt32(0x1824) != 0;
             }
             else if (!this.IsSkillsLoaded)
             {
-                // SharedHolder134 gets this instance and a fixed string before the first browser
+                // ExportMessage gets this instance and a fixed string before the first browser
                 // script call.
                 MainFunctions.ExportMessage(this, StringResourceReader.ReadString(0x9F));
                 // Both the array length and the slot for each argument are read from
@@ -53,8 +53,8 @@ namespace App.Automation
                 object[] skillArgs = new object[ResourceBlobReader.ReadInt32(0x1828)];
                 skillArgs[ResourceBlobReader.ReadInt32(0x182C)] = StringResourceReader.ReadString(0xE5);
                 skillArgs[ResourceBlobReader.ReadInt32(0x1830)] = StringResourceReader.ReadString(0x73C);
-                // Every script call in this handler goes through SharedHolder0692 with the browser
-                // and the same fixed name string; only the argument array differs.
+                // Every script call in this handler goes through InvokeScript on the browser's
+                // document with the same fixed name string; only the argument array differs.
                 Browser.Document.InvokeScript(StringResourceReader.ReadString(0xCC), skillArgs);
                 // No page element is touched in this stage; it relies only on the script call, and
                 // the flag assigned here decides whether the next load goes to the following step.
@@ -74,31 +74,26 @@ namespace App.Automation
             }
             else if (!this.pollTimer.Enabled)
             {
-                // Every lookup below reuses this variable. Each using block disposes the
-                // enumerator, and each while loop breaks after its first pass, so a lookup acts on
-                // at most the first matching element and does nothing when none match.
-                IEnumerator<HtmlElement> found;
+                // Every lookup below is a foreach loop over the matching elements. Each loop
+                // breaks after its first pass, so a lookup acts on at most the first matching
+                // element and does nothing when none match.
                 if (!this.IsItemsLoaded)
                 {
-                    // When SharedHolder035 rejects studentList.ClassValue, the class is written
+                    // When studentList.ClassValue is not null or empty, the class is written
                     // into the page and the page is posted back before any list is read. When it
-                    // accepts the value, IsItemsLoaded is assigned and control falls through to
+                    // is null or empty, IsItemsLoaded is assigned and control falls through to
                     // the list stage in the same call.
                     if (!string.IsNullOrEmpty(studentList.ClassValue))
                     {
-                        // This lookup gets its collection from ProtectedSingleton055 on the
-                        // browser, using a tag string. The later lookups read through
-                        // ElementCollectionReader on the document instead.
-                        using (found = Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(0x262))), new Func<HtmlElement, bool>(IsSpacerRow)).GetEnumerator())
+                        // This lookup gets its collection from GetElementsByTagName on the
+                        // whole document, using a tag string. The later lookups call it on the
+                        // document's Body instead.
+                        foreach (HtmlElement element in Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(0x262)).Cast<HtmlElement>().Where(IsSpacerRow))
                         {
-                            while (found.MoveNext())
-                            {
-                                HtmlElement element = found.Current;
-                                // ClassValue is written through SharedHolder059 under the same key
-                                // string that every field write in this handler uses.
-                                element.SetAttribute(StringResourceReader.ReadString(0x1F3), studentList.ClassValue);
-                                break;
-                            }
+                            // ClassValue is written through SetAttribute under the same key
+                            // string that every field write in this handler uses.
+                            element.SetAttribute(StringResourceReader.ReadString(0x1F3), studentList.ClassValue);
+                            break;
                         }
                         // Posts the page back after the class write, with an empty second argument
                         // as in the submit step.
@@ -122,17 +117,13 @@ namespace App.Automation
                     // the load that follows.
                     if (!Browser.Document.Body.InnerHtml.Contains(StringResourceReader.ReadString(0xA36)))
                     {
-                        using (found = Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(0x4D5))), new Func<HtmlElement, bool>(IsNoteRow)).GetEnumerator())
+                        foreach (HtmlElement element in Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(0x4D5)).Cast<HtmlElement>().Where(IsNoteRow))
                         {
-                            while (found.MoveNext())
-                            {
-                                HtmlElement element = found.Current;
-                                // ProtectedSingleton102 gets the same action string in every
-                                // single-element action of this handler; only the element chosen
-                                // differs.
-                                element.InvokeMember(StringResourceReader.ReadString(0x4E0));
-                                break;
-                            }
+                            // InvokeMember gets the same action string in every
+                            // single-element action of this handler; only the element chosen
+                            // differs.
+                            element.InvokeMember(StringResourceReader.ReadString(0x4E0));
+                            break;
                         }
                         return;
                     }
@@ -142,8 +133,8 @@ namespace App.Automation
                     // to the wanted page before any row is read.
                     if (!Browser.Document.Body.InnerHtml.Contains(StringResourceReader.ReadString(0x19EF) + studentList.MainPos + StringResourceReader.ReadString(0x1A22)) && (studentList.MainPos != ResourceBlobReader.ReadInt32(0x185C)))
                     {
-                        // Direct case: the page text contains the string that SharedHolder0782
-                        // builds from MainPos, and that same string becomes the second script
+                        // Direct case: the page text contains the string built from a fixed
+                        // prefix and MainPos, and that same string becomes the second script
                         // argument.
                         if (Browser.Document.Body.InnerHtml.Contains(StringResourceReader.ReadString(0x198F) + studentList.MainPos))
                         {
@@ -172,10 +163,10 @@ namespace App.Automation
                         // the slot a stored index selects.
                         lastPageArgs[ResourceBlobReader.ReadInt32(0x187C)] = lastPage;
                         Browser.Document.InvokeScript(StringResourceReader.ReadString(0xCC), lastPageArgs);
-                        // UserName is rebuilt from a slice of lastPage. ProtectedSingleton127
-                        // takes that slice with a stored start and a length of
-                        // ProtectedSingleton109(lastPage) minus a stored amount, and the slice is
-                        // placed between the same two strings used when UserName is built from
+                        // UserName is rebuilt from a slice of lastPage. Substring takes that
+                        // slice with a stored start and a length of lastPage.Length minus a
+                        // stored amount, and the slice is placed between the same two strings
+                        // used when UserName is built from
                         // MainPos.
                         this.UserName = StringResourceReader.ReadString(0x19EF) + lastPage.Substring(ResourceBlobReader.ReadInt32(0x1880), lastPage.Length - ResourceBlobReader.ReadInt32(0x1884)) + StringResourceReader.ReadString(0x1A22);
                         this.pollTimer.Enabled = ResourceBlobReader.ReadInt32(0x1888) != 0;
@@ -184,14 +175,14 @@ namespace App.Automation
                     // The wanted page is showing. A status built from a Labels entry and MainPos
                     // is reported, and then the rows are counted.
                     MainFunctions.ExportMessage(this, MainFunctions.Labels.GetString(StringResourceReader.ReadString(0x2F36)) + studentList.MainPos);
-                    // TotalPages is the number of regex matches over a different document text
-                    // property, read through SharedHolder1072 rather than ProtectedSingleton111.
-                    // It sets how many rows the loop below reads.
+                    // TotalPages is the number of regex matches over a different text property
+                    // of the body, InnerText rather than InnerHtml. It sets how many rows the
+                    // loop below reads.
                     this.TotalPages = Regex.Matches(Browser.Document.Body.InnerText, StringResourceReader.ReadString(0x2F79)).Count;
                     // The start, the bound offset and the step all come from ResourceBlobReader.
                     // For example, if the start were 1, the bound offset 0 and the step 1, a
                     // TotalPages of 10 would give passes for indexes 1 to 9. Each pass reads one
-                    // row and passes CurrentStudent to SharedHolder037 with StudentsInfoExts.
+                    // row and adds CurrentStudent to StudentsInfoExts.
                     for (int index = ResourceBlobReader.ReadInt32(0x188C); index < (this.TotalPages + ResourceBlobReader.ReadInt32(0x189C)); index += ResourceBlobReader.ReadInt32(0x1898))
                     {
                         // A new IndexMatcher for each pass gives the MatchesIndex delegate its own
@@ -199,28 +190,23 @@ namespace App.Automation
                         // index.
                         IndexMatcher matcher = new IndexMatcher();
                         matcher.Position = index;
-                        using (found = Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(0x2FE0))), new Func<HtmlElement, bool>(matcher.MatchesIndex)).GetEnumerator())
+                        foreach (HtmlElement row in Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(0x2FE0)).Cast<HtmlElement>().Where(matcher.MatchesIndex))
                         {
-                            while (found.MoveNext())
-                            {
-                                HtmlElement row = found.Current;
-                                // Two cells of the row, picked by stored indexes through
-                                // SharedHolder0682, go through ProtectedSingleton128 into
-                                // FirstNameAr and IdentificationNumber.
-                                CurrentStudent.FirstNameAr = row.Children[ResourceBlobReader.ReadInt32(0x1890)].InnerText;
-                                CurrentStudent.IdentificationNumber = row.Children[ResourceBlobReader.ReadInt32(0x1894)].InnerText;
-                                break;
-                            }
+                            // Two cells of the row, picked from its Children by stored
+                            // indexes, give their InnerText to FirstNameAr and
+                            // IdentificationNumber.
+                            CurrentStudent.FirstNameAr = row.Children[ResourceBlobReader.ReadInt32(0x1890)].InnerText;
+                            CurrentStudent.IdentificationNumber = row.Children[ResourceBlobReader.ReadInt32(0x1894)].InnerText;
+                            break;
                         }
                         // This runs even when no row matched MatchesIndex. In that case
                         // CurrentStudent still holds the values from the previous pass, or
                         // whatever it held before the loop on the first pass.
                         studentList.StudentsInfoExts.Add(CurrentStudent);
                     }
-                    MainFunctions.StudentsInfoExtList list1 = studentList;
                     // MainPos is advanced by a stored step before the next-page test, so that test
                     // and the UserName text both use the new position.
-                    list1.MainPos += (short) ResourceBlobReader.ReadInt32(0x18A0);
+                    studentList.MainPos += (short) ResourceBlobReader.ReadInt32(0x18A0);
                     // If the page has a link for the new MainPos, the browser is sent there and
                     // the handler returns; collection resumes on the load that follows.
                     if (Browser.Document.Body.InnerHtml.Contains(StringResourceReader.ReadString(0x198F) + studentList.MainPos))
@@ -247,39 +233,31 @@ namespace App.Automation
                 {
                     // The status parts go into slots picked by stored indexes: a Labels entry, the
                     // current student's FirstNameAr, fixed separator strings, SubPos and the list
-                    // count. They are passed through ScriptArgsEncoder.Call, and the result goes
-                    // to SharedHolder134.
+                    // count. They are joined by string.Concat, and the result goes to
+                    // ExportMessage.
                     object[] statusParts = new object[ResourceBlobReader.ReadInt32(0x18BC)];
                     statusParts[ResourceBlobReader.ReadInt32(0x18C0)] = MainFunctions.Labels.GetString(StringResourceReader.ReadString(0x2FE5));
-                    statusParts[ResourceBlobReader.ReadInt32(0x18C4)] = studentList.StudentsInfoExts[(int) studentList.SubPos].FirstNameAr;
+                    statusParts[ResourceBlobReader.ReadInt32(0x18C4)] = studentList.StudentsInfoExts[studentList.SubPos].FirstNameAr;
                     statusParts[ResourceBlobReader.ReadInt32(0x18C8)] = StringResourceReader.ReadString(0x301E);
-                    statusParts[ResourceBlobReader.ReadInt32(0x18CC)] = (object) studentList.SubPos;
+                    statusParts[ResourceBlobReader.ReadInt32(0x18CC)] = studentList.SubPos;
                     statusParts[ResourceBlobReader.ReadInt32(0x18D0)] = StringResourceReader.ReadString(0x259);
-                    // The list count here is read through ProtectedSingleton035, the same call the
-                    // final stage compares SubPos against.
-                    statusParts[ResourceBlobReader.ReadInt32(0x18D4)] = (object) studentList.StudentsInfoExts.Count;
+                    // The list count here is read through StudentsInfoExts.Count, the same value
+                    // the final stage compares SubPos against.
+                    statusParts[ResourceBlobReader.ReadInt32(0x18D4)] = studentList.StudentsInfoExts.Count;
                     statusParts[ResourceBlobReader.ReadInt32(0x18D8)] = StringResourceReader.ReadString(0x3021);
                     MainFunctions.ExportMessage(this, string.Concat(statusParts));
                     // The student's IdentificationNumber is written into the first IsFooterRow
                     // element before the IsNoteRowB element is acted on, so the value is in place
                     // when that action runs.
-                    using (found = Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(0x4D5))), new Func<HtmlElement, bool>(IsFooterRow)).GetEnumerator())
+                    foreach (HtmlElement element in Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(0x4D5)).Cast<HtmlElement>().Where(IsFooterRow))
                     {
-                        while (found.MoveNext())
-                        {
-                            HtmlElement element = found.Current;
-                            element.SetAttribute(StringResourceReader.ReadString(0x1F3), studentList.StudentsInfoExts[(int) studentList.SubPos].IdentificationNumber);
-                            break;
-                        }
+                        element.SetAttribute(StringResourceReader.ReadString(0x1F3), studentList.StudentsInfoExts[studentList.SubPos].IdentificationNumber);
+                        break;
                     }
-                    using (found = Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(0x4D5))), new Func<HtmlElement, bool>(IsNoteRowB)).GetEnumerator())
+                    foreach (HtmlElement element in Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(0x4D5)).Cast<HtmlElement>().Where(IsNoteRowB))
                     {
-                        while (found.MoveNext())
-                        {
-                            HtmlElement element = found.Current;
-                            element.InvokeMember(StringResourceReader.ReadString(0x4E0));
-                            break;
-                        }
+                        element.InvokeMember(StringResourceReader.ReadString(0x4E0));
+                        break;
                     }
                     // The handler returns after this assignment, so the later stages work on the
                     // page that follows this action.
@@ -290,14 +268,10 @@ namespace App.Automation
                 {
                     // This lookup reads its elements by a different tag string from the other
                     // lookups, and only the first IsLinkCell element is acted on.
-                    using (found = Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(0xB0C))), new Func<HtmlElement, bool>(IsLinkCell)).GetEnumerator())
+                    foreach (HtmlElement element in Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(0xB0C)).Cast<HtmlElement>().Where(IsLinkCell))
                     {
-                        while (found.MoveNext())
-                        {
-                            HtmlElement element = found.Current;
-                            element.InvokeMember(StringResourceReader.ReadString(0x4E0));
-                            break;
-                        }
+                        element.InvokeMember(StringResourceReader.ReadString(0x4E0));
+                        break;
                     }
                     // The handler returns, so the IsRoomsLoaded stage is checked on the load
                     // produced by this action.
@@ -312,14 +286,10 @@ namespace App.Automation
                     // and control falls through to the IsPaused stage in the same call.
                     if (Browser.Document.Body.InnerHtml.Contains(StringResourceReader.ReadString(0xE72)))
                     {
-                        using (found = Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(0x4D5))), new Func<HtmlElement, bool>(IsLinkCellB)).GetEnumerator())
+                        foreach (HtmlElement element in Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(0x4D5)).Cast<HtmlElement>().Where(IsLinkCellB))
                         {
-                            while (found.MoveNext())
-                            {
-                                HtmlElement element = found.Current;
-                                element.InvokeMember(StringResourceReader.ReadString(0x4E0));
-                                break;
-                            }
+                            element.InvokeMember(StringResourceReader.ReadString(0x4E0));
+                            break;
                         }
                         this.IsRoomsLoaded = ResourceBlobReader.ReadInt32(0x18E4) != 0;
                         return;
@@ -327,36 +297,31 @@ namespace App.Automation
                     this.IsRoomsLoaded = ResourceBlobReader.ReadInt32(0x18E8) != 0;
                     this.IsPaused = ResourceBlobReader.ReadInt32(0x18EC) != 0;
                     this.IsLoginPending = ResourceBlobReader.ReadInt32(0x18F0) != 0;
-                    MainFunctions.StudentsInfoExtList list2 = studentList;
                     // This is one of two places that change SubPos for each student. The final
                     // stage adds another stored step before it compares SubPos with the list
                     // count.
-                    list2.SubPos += (short) ResourceBlobReader.ReadInt32(0x18F4);
+                    studentList.SubPos += (short) ResourceBlobReader.ReadInt32(0x18F4);
                 }
                 // Fills the form for CurrentStudent in one pass, with no return. Default values
                 // are written first, then the Ar name fields are read back from the page, then the
                 // fields written from those names.
                 if (!this.IsPaused)
                 {
-                    // CurrentStudent is passed by reference to SharedHolder004 before any field is
-                    // read from the page, so name fields skipped below keep whatever that call
-                    // leaves.
+                    // CurrentStudent is replaced by a new StudentsInfoExt before any field is
+                    // read from the page, so name fields skipped below keep that new object's
+                    // defaults.
                     CurrentStudent = new MainFunctions.StudentsInfoExt();
-                    using (found = Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(0x4D5))), new Func<HtmlElement, bool>(IsImageCell)).GetEnumerator())
+                    foreach (HtmlElement element in Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(0x4D5)).Cast<HtmlElement>().Where(IsImageCell))
                     {
-                        while (found.MoveNext())
+                        // A default is written only when the element's current value under
+                        // the key string is null or empty; any other value is left as it
+                        // is. The four guarded defaults that follow use the same rule.
+                        if (!string.IsNullOrEmpty(element.GetAttribute(StringResourceReader.ReadString(0x1F3))))
                         {
-                            HtmlElement element = found.Current;
-                            // A default is written only when SharedHolder035 accepts the element's
-                            // current value under the key string; any other value is left as it
-                            // is. The four guarded defaults that follow use the same rule.
-                            if (!string.IsNullOrEmpty(element.GetAttribute(StringResourceReader.ReadString(0x1F3))))
-                            {
-                                break;
-                            }
-                            element.SetAttribute(StringResourceReader.ReadString(0x1F3), StringResourceReader.ReadString(0x3024));
                             break;
                         }
+                        element.SetAttribute(StringResourceReader.ReadString(0x1F3), StringResourceReader.ReadString(0x3024));
+                        break;
                     }
                     // Each of the next four defaults depends on a marker string being in the
                     // document text, so a field is touched only on pages that contain its marker.
@@ -364,257 +329,208 @@ namespace App.Automation
                     // IsImageCellB get another.
                     if (Browser.Document.Body.InnerHtml.Contains(StringResourceReader.ReadString(0x3039)))
                     {
-                        using (found = Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(0x4D5))), new Func<HtmlElement, bool>(IsLinkCellC)).GetEnumerator())
+                        foreach (HtmlElement element in Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(0x4D5)).Cast<HtmlElement>().Where(IsLinkCellC))
                         {
-                            while (found.MoveNext())
+                            if (!string.IsNullOrEmpty(element.GetAttribute(StringResourceReader.ReadString(0x1F3))))
                             {
-                                HtmlElement element = found.Current;
-                                if (!string.IsNullOrEmpty(element.GetAttribute(StringResourceReader.ReadString(0x1F3))))
-                                {
-                                    break;
-                                }
-                                element.SetAttribute(StringResourceReader.ReadString(0x1F3), StringResourceReader.ReadString(0x311F));
                                 break;
                             }
+                            element.SetAttribute(StringResourceReader.ReadString(0x1F3), StringResourceReader.ReadString(0x311F));
+                            break;
                         }
                     }
                     if (Browser.Document.Body.InnerHtml.Contains(StringResourceReader.ReadString(0x3134)))
                     {
-                        using (found = Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(0x4D5))), new Func<HtmlElement, bool>(IsLinkCellD)).GetEnumerator())
+                        foreach (HtmlElement element in Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(0x4D5)).Cast<HtmlElement>().Where(IsLinkCellD))
                         {
-                            while (found.MoveNext())
+                            if (!string.IsNullOrEmpty(element.GetAttribute(StringResourceReader.ReadString(0x1F3))))
                             {
-                                HtmlElement element = found.Current;
-                                if (!string.IsNullOrEmpty(element.GetAttribute(StringResourceReader.ReadString(0x1F3))))
-                                {
-                                    break;
-                                }
-                                element.SetAttribute(StringResourceReader.ReadString(0x1F3), StringResourceReader.ReadString(0x31FC));
                                 break;
                             }
+                            element.SetAttribute(StringResourceReader.ReadString(0x1F3), StringResourceReader.ReadString(0x31FC));
+                            break;
                         }
                     }
                     if (Browser.Document.Body.InnerHtml.Contains(StringResourceReader.ReadString(0x3211)))
                     {
-                        using (found = Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(0x4D5))), new Func<HtmlElement, bool>(IsLinkCellE)).GetEnumerator())
+                        foreach (HtmlElement element in Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(0x4D5)).Cast<HtmlElement>().Where(IsLinkCellE))
                         {
-                            while (found.MoveNext())
+                            if (!string.IsNullOrEmpty(element.GetAttribute(StringResourceReader.ReadString(0x1F3))))
                             {
-                                HtmlElement element = found.Current;
-                                if (!string.IsNullOrEmpty(element.GetAttribute(StringResourceReader.ReadString(0x1F3))))
-                                {
-                                    break;
-                                }
-                                element.SetAttribute(StringResourceReader.ReadString(0x1F3), StringResourceReader.ReadString(0x311F));
                                 break;
                             }
+                            element.SetAttribute(StringResourceReader.ReadString(0x1F3), StringResourceReader.ReadString(0x311F));
+                            break;
                         }
                     }
                     if (Browser.Document.Body.InnerHtml.Contains(StringResourceReader.ReadString(0xEBF)))
                     {
-                        using (found = Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(0x4D5))), new Func<HtmlElement, bool>(IsImageCellB)).GetEnumerator())
+                        foreach (HtmlElement element in Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(0x4D5)).Cast<HtmlElement>().Where(IsImageCellB))
                         {
-                            while (found.MoveNext())
+                            if (!string.IsNullOrEmpty(element.GetAttribute(StringResourceReader.ReadString(0x1F3))))
                             {
-                                HtmlElement element = found.Current;
-                                if (!string.IsNullOrEmpty(element.GetAttribute(StringResourceReader.ReadString(0x1F3))))
-                                {
-                                    break;
-                                }
-                                element.SetAttribute(StringResourceReader.ReadString(0x1F3), StringResourceReader.ReadString(0x31FC));
                                 break;
                             }
+                            element.SetAttribute(StringResourceReader.ReadString(0x1F3), StringResourceReader.ReadString(0x31FC));
+                            break;
                         }
                     }
                     // From here the test is the reverse of the defaults above. An element whose
-                    // value SharedHolder035 accepts is skipped. Any other value is read, passed
-                    // through ProtectedSingleton013 and then SharedHolder047, and stored in the
-                    // matching Ar field of CurrentStudent. This lookup fills FirstNameAr.
-                    using (found = Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(0x4D5))), new Func<HtmlElement, bool>(IsDividerCell)).GetEnumerator())
+                    // value is null or empty is skipped. Any other value is read, trimmed,
+                    // passed through SharedHolder047, and stored in the matching Ar field of
+                    // CurrentStudent. This lookup fills FirstNameAr.
+                    foreach (HtmlElement element in Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(0x4D5)).Cast<HtmlElement>().Where(IsDividerCell))
                     {
-                        while (found.MoveNext())
+                        if (string.IsNullOrEmpty(element.GetAttribute(StringResourceReader.ReadString(0x1F3))))
                         {
-                            HtmlElement element = found.Current;
-                            if (string.IsNullOrEmpty(element.GetAttribute(StringResourceReader.ReadString(0x1F3))))
-                            {
-                                break;
-                            }
-                            CurrentStudent.FirstNameAr = element.GetAttribute(StringResourceReader.ReadString(0x1F3)).Trim();
-                            CurrentStudent.FirstNameAr = SharedHolder047.Call(CurrentStudent.FirstNameAr);
                             break;
                         }
+                        CurrentStudent.FirstNameAr = element.GetAttribute(StringResourceReader.ReadString(0x1F3)).Trim();
+                        CurrentStudent.FirstNameAr = SharedHolder047.Call(CurrentStudent.FirstNameAr);
+                        break;
                     }
                     // Same read-and-clean rule as above, filling FatherNameAr from the first
                     // IsDividerCellB element.
-                    using (found = Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(0x4D5))), new Func<HtmlElement, bool>(IsDividerCellB)).GetEnumerator())
+                    foreach (HtmlElement element in Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(0x4D5)).Cast<HtmlElement>().Where(IsDividerCellB))
                     {
-                        while (found.MoveNext())
+                        if (string.IsNullOrEmpty(element.GetAttribute(StringResourceReader.ReadString(0x1F3))))
                         {
-                            HtmlElement element = found.Current;
-                            if (string.IsNullOrEmpty(element.GetAttribute(StringResourceReader.ReadString(0x1F3))))
-                            {
-                                break;
-                            }
-                            CurrentStudent.FatherNameAr = element.GetAttribute(StringResourceReader.ReadString(0x1F3)).Trim();
-                            CurrentStudent.FatherNameAr = SharedHolder047.Call(CurrentStudent.FatherNameAr);
                             break;
                         }
+                        CurrentStudent.FatherNameAr = element.GetAttribute(StringResourceReader.ReadString(0x1F3)).Trim();
+                        CurrentStudent.FatherNameAr = SharedHolder047.Call(CurrentStudent.FatherNameAr);
+                        break;
                     }
                     // Same rule again, filling GrandfatherNameAr from the first IsDividerCellC
                     // element.
-                    using (found = Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(0x4D5))), new Func<HtmlElement, bool>(IsDividerCellC)).GetEnumerator())
+                    foreach (HtmlElement element in Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(0x4D5)).Cast<HtmlElement>().Where(IsDividerCellC))
                     {
-                        while (found.MoveNext())
+                        if (string.IsNullOrEmpty(element.GetAttribute(StringResourceReader.ReadString(0x1F3))))
                         {
-                            HtmlElement element = found.Current;
-                            if (string.IsNullOrEmpty(element.GetAttribute(StringResourceReader.ReadString(0x1F3))))
-                            {
-                                break;
-                            }
-                            CurrentStudent.GrandfatherNameAr = element.GetAttribute(StringResourceReader.ReadString(0x1F3)).Trim();
-                            CurrentStudent.GrandfatherNameAr = SharedHolder047.Call(CurrentStudent.GrandfatherNameAr);
                             break;
                         }
+                        CurrentStudent.GrandfatherNameAr = element.GetAttribute(StringResourceReader.ReadString(0x1F3)).Trim();
+                        CurrentStudent.GrandfatherNameAr = SharedHolder047.Call(CurrentStudent.GrandfatherNameAr);
+                        break;
                     }
                     // Same rule, filling LastNameAr from the first MatchTagKey13 element.
-                    using (found = Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(0x4D5))), new Func<HtmlElement, bool>(MatchTagKey13)).GetEnumerator())
+                    foreach (HtmlElement element in Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(0x4D5)).Cast<HtmlElement>().Where(MatchTagKey13))
                     {
-                        while (found.MoveNext())
+                        if (string.IsNullOrEmpty(element.GetAttribute(StringResourceReader.ReadString(0x1F3))))
                         {
-                            HtmlElement element = found.Current;
-                            if (string.IsNullOrEmpty(element.GetAttribute(StringResourceReader.ReadString(0x1F3))))
-                            {
-                                break;
-                            }
-                            CurrentStudent.LastNameAr = element.GetAttribute(StringResourceReader.ReadString(0x1F3)).Trim();
-                            CurrentStudent.LastNameAr = SharedHolder047.Call(CurrentStudent.LastNameAr);
                             break;
                         }
+                        CurrentStudent.LastNameAr = element.GetAttribute(StringResourceReader.ReadString(0x1F3)).Trim();
+                        CurrentStudent.LastNameAr = SharedHolder047.Call(CurrentStudent.LastNameAr);
+                        break;
                     }
                     // A name is written to its target field only when it is not null or empty;
                     // otherwise the target is left untouched. The other three names below are
                     // guarded the same way.
                     if (!string.IsNullOrEmpty(CurrentStudent.FirstNameAr))
                     {
-                        using (found = Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(0x4D5))), new Func<HtmlElement, bool>(MatchTagKey14)).GetEnumerator())
+                        foreach (HtmlElement element in Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(0x4D5)).Cast<HtmlElement>().Where(MatchTagKey14))
                         {
-                            while (found.MoveNext())
+                            // Write rule for each target field. With TranslateAll set, the
+                            // field is always overwritten. Otherwise it is written when
+                            // its current value is null or empty, or when CountRegex
+                            // matches that value through IsMatch. Any other existing
+                            // value is kept.
+                            if (studentList.TranslateAll)
                             {
-                                HtmlElement element = found.Current;
-                                // Write rule for each target field. With TranslateAll set, the
-                                // field is always overwritten. Otherwise it is written when
-                                // SharedHolder035 accepts its current value, or when CountRegex
-                                // accepts that value through SharedHolder109. Any other existing
-                                // value is kept.
-                                if (studentList.TranslateAll)
-                                {
-                                    // The value comes from Headers through ProtectedSingleton104
-                                    // when SharedHolder061 accepts the name against Headers. Only
-                                    // otherwise is Translate called, with the name and two fixed
-                                    // strings. This same choice repeats in every branch and for
-                                    // every name field.
-                                    element.SetAttribute(StringResourceReader.ReadString(0x1F3), Headers.ContainsKey(CurrentStudent.FirstNameAr) ? Headers[CurrentStudent.FirstNameAr] : Translate(CurrentStudent.FirstNameAr, StringResourceReader.ReadString(0x3301), StringResourceReader.ReadString(0x3306)));
-                                    break;
-                                }
-                                if (string.IsNullOrEmpty(element.GetAttribute(StringResourceReader.ReadString(0x1F3))))
-                                {
-                                    element.SetAttribute(StringResourceReader.ReadString(0x1F3), Headers.ContainsKey(CurrentStudent.FirstNameAr) ? Headers[CurrentStudent.FirstNameAr] : Translate(CurrentStudent.FirstNameAr, StringResourceReader.ReadString(0x3301), StringResourceReader.ReadString(0x3306)));
-                                    break;
-                                }
-                                // When the current value is neither accepted by SharedHolder035
-                                // nor matched by CountRegex, the loop breaks with no write, so
-                                // that value stays in the page.
-                                if (!CountRegex.IsMatch(element.GetAttribute(StringResourceReader.ReadString(0x1F3))))
-                                {
-                                    break;
-                                }
+                                // The value comes from the Headers entry for the name when Headers
+                                // contains the name as a key. Only otherwise is Translate called,
+                                // with the name and two fixed strings. This same choice repeats in
+                                // every branch and for every name field.
                                 element.SetAttribute(StringResourceReader.ReadString(0x1F3), Headers.ContainsKey(CurrentStudent.FirstNameAr) ? Headers[CurrentStudent.FirstNameAr] : Translate(CurrentStudent.FirstNameAr, StringResourceReader.ReadString(0x3301), StringResourceReader.ReadString(0x3306)));
                                 break;
                             }
+                            if (string.IsNullOrEmpty(element.GetAttribute(StringResourceReader.ReadString(0x1F3))))
+                            {
+                                element.SetAttribute(StringResourceReader.ReadString(0x1F3), Headers.ContainsKey(CurrentStudent.FirstNameAr) ? Headers[CurrentStudent.FirstNameAr] : Translate(CurrentStudent.FirstNameAr, StringResourceReader.ReadString(0x3301), StringResourceReader.ReadString(0x3306)));
+                                break;
+                            }
+                            // When the current value is neither null or empty nor
+                            // matched by CountRegex, the loop breaks with no write, so
+                            // that value stays in the page.
+                            if (!CountRegex.IsMatch(element.GetAttribute(StringResourceReader.ReadString(0x1F3))))
+                            {
+                                break;
+                            }
+                            element.SetAttribute(StringResourceReader.ReadString(0x1F3), Headers.ContainsKey(CurrentStudent.FirstNameAr) ? Headers[CurrentStudent.FirstNameAr] : Translate(CurrentStudent.FirstNameAr, StringResourceReader.ReadString(0x3301), StringResourceReader.ReadString(0x3306)));
+                            break;
                         }
                     }
                     // FatherNameAr goes to the first MatchTagKey15 element, under the same
                     // write rule and value choice as FirstNameAr.
                     if (!string.IsNullOrEmpty(CurrentStudent.FatherNameAr))
                     {
-                        using (found = Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(0x4D5))), new Func<HtmlElement, bool>(MatchTagKey15)).GetEnumerator())
+                        foreach (HtmlElement element in Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(0x4D5)).Cast<HtmlElement>().Where(MatchTagKey15))
                         {
-                            while (found.MoveNext())
+                            if (studentList.TranslateAll)
                             {
-                                HtmlElement element = found.Current;
-                                if (studentList.TranslateAll)
-                                {
-                                    element.SetAttribute(StringResourceReader.ReadString(0x1F3), Headers.ContainsKey(CurrentStudent.FatherNameAr) ? Headers[CurrentStudent.FatherNameAr] : Translate(CurrentStudent.FatherNameAr, StringResourceReader.ReadString(0x3301), StringResourceReader.ReadString(0x3306)));
-                                    break;
-                                }
-                                if (string.IsNullOrEmpty(element.GetAttribute(StringResourceReader.ReadString(0x1F3))))
-                                {
-                                    element.SetAttribute(StringResourceReader.ReadString(0x1F3), Headers.ContainsKey(CurrentStudent.FatherNameAr) ? Headers[CurrentStudent.FatherNameAr] : Translate(CurrentStudent.FatherNameAr, StringResourceReader.ReadString(0x3301), StringResourceReader.ReadString(0x3306)));
-                                    break;
-                                }
-                                if (!CountRegex.IsMatch(element.GetAttribute(StringResourceReader.ReadString(0x1F3))))
-                                {
-                                    break;
-                                }
                                 element.SetAttribute(StringResourceReader.ReadString(0x1F3), Headers.ContainsKey(CurrentStudent.FatherNameAr) ? Headers[CurrentStudent.FatherNameAr] : Translate(CurrentStudent.FatherNameAr, StringResourceReader.ReadString(0x3301), StringResourceReader.ReadString(0x3306)));
                                 break;
                             }
+                            if (string.IsNullOrEmpty(element.GetAttribute(StringResourceReader.ReadString(0x1F3))))
+                            {
+                                element.SetAttribute(StringResourceReader.ReadString(0x1F3), Headers.ContainsKey(CurrentStudent.FatherNameAr) ? Headers[CurrentStudent.FatherNameAr] : Translate(CurrentStudent.FatherNameAr, StringResourceReader.ReadString(0x3301), StringResourceReader.ReadString(0x3306)));
+                                break;
+                            }
+                            if (!CountRegex.IsMatch(element.GetAttribute(StringResourceReader.ReadString(0x1F3))))
+                            {
+                                break;
+                            }
+                            element.SetAttribute(StringResourceReader.ReadString(0x1F3), Headers.ContainsKey(CurrentStudent.FatherNameAr) ? Headers[CurrentStudent.FatherNameAr] : Translate(CurrentStudent.FatherNameAr, StringResourceReader.ReadString(0x3301), StringResourceReader.ReadString(0x3306)));
+                            break;
                         }
                     }
                     // GrandfatherNameAr goes to the first MatchTagKey16 element, under the
                     // same write rule and value choice.
                     if (!string.IsNullOrEmpty(CurrentStudent.GrandfatherNameAr))
                     {
-                        using (found = Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(0x4D5))), new Func<HtmlElement, bool>(MatchTagKey16)).GetEnumerator())
+                        foreach (HtmlElement element in Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(0x4D5)).Cast<HtmlElement>().Where(MatchTagKey16))
                         {
-                            while (found.MoveNext())
+                            if (studentList.TranslateAll)
                             {
-                                HtmlElement element = found.Current;
-                                if (studentList.TranslateAll)
-                                {
-                                    element.SetAttribute(StringResourceReader.ReadString(0x1F3), Headers.ContainsKey(CurrentStudent.GrandfatherNameAr) ? Headers[CurrentStudent.GrandfatherNameAr] : Translate(CurrentStudent.GrandfatherNameAr, StringResourceReader.ReadString(0x3301), StringResourceReader.ReadString(0x3306)));
-                                    break;
-                                }
-                                if (string.IsNullOrEmpty(element.GetAttribute(StringResourceReader.ReadString(0x1F3))))
-                                {
-                                    element.SetAttribute(StringResourceReader.ReadString(0x1F3), Headers.ContainsKey(CurrentStudent.GrandfatherNameAr) ? Headers[CurrentStudent.GrandfatherNameAr] : Translate(CurrentStudent.GrandfatherNameAr, StringResourceReader.ReadString(0x3301), StringResourceReader.ReadString(0x3306)));
-                                    break;
-                                }
-                                if (!CountRegex.IsMatch(element.GetAttribute(StringResourceReader.ReadString(0x1F3))))
-                                {
-                                    break;
-                                }
                                 element.SetAttribute(StringResourceReader.ReadString(0x1F3), Headers.ContainsKey(CurrentStudent.GrandfatherNameAr) ? Headers[CurrentStudent.GrandfatherNameAr] : Translate(CurrentStudent.GrandfatherNameAr, StringResourceReader.ReadString(0x3301), StringResourceReader.ReadString(0x3306)));
                                 break;
                             }
+                            if (string.IsNullOrEmpty(element.GetAttribute(StringResourceReader.ReadString(0x1F3))))
+                            {
+                                element.SetAttribute(StringResourceReader.ReadString(0x1F3), Headers.ContainsKey(CurrentStudent.GrandfatherNameAr) ? Headers[CurrentStudent.GrandfatherNameAr] : Translate(CurrentStudent.GrandfatherNameAr, StringResourceReader.ReadString(0x3301), StringResourceReader.ReadString(0x3306)));
+                                break;
+                            }
+                            if (!CountRegex.IsMatch(element.GetAttribute(StringResourceReader.ReadString(0x1F3))))
+                            {
+                                break;
+                            }
+                            element.SetAttribute(StringResourceReader.ReadString(0x1F3), Headers.ContainsKey(CurrentStudent.GrandfatherNameAr) ? Headers[CurrentStudent.GrandfatherNameAr] : Translate(CurrentStudent.GrandfatherNameAr, StringResourceReader.ReadString(0x3301), StringResourceReader.ReadString(0x3306)));
+                            break;
                         }
                     }
                     // LastNameAr goes to the first MatchTagKey17 element, under the same
                     // write rule and value choice.
                     if (!string.IsNullOrEmpty(CurrentStudent.LastNameAr))
                     {
-                        using (found = Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(0x4D5))), new Func<HtmlElement, bool>(MatchTagKey17)).GetEnumerator())
+                        foreach (HtmlElement element in Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(0x4D5)).Cast<HtmlElement>().Where(MatchTagKey17))
                         {
-                            while (found.MoveNext())
+                            if (studentList.TranslateAll)
                             {
-                                HtmlElement element = found.Current;
-                                if (studentList.TranslateAll)
-                                {
-                                    element.SetAttribute(StringResourceReader.ReadString(0x1F3), Headers.ContainsKey(CurrentStudent.LastNameAr) ? Headers[CurrentStudent.LastNameAr] : Translate(CurrentStudent.LastNameAr, StringResourceReader.ReadString(0x3301), StringResourceReader.ReadString(0x3306)));
-                                    break;
-                                }
-                                if (string.IsNullOrEmpty(element.GetAttribute(StringResourceReader.ReadString(0x1F3))))
-                                {
-                                    element.SetAttribute(StringResourceReader.ReadString(0x1F3), Headers.ContainsKey(CurrentStudent.LastNameAr) ? Headers[CurrentStudent.LastNameAr] : Translate(CurrentStudent.LastNameAr, StringResourceReader.ReadString(0x3301), StringResourceReader.ReadString(0x3306)));
-                                    break;
-                                }
-                                if (!CountRegex.IsMatch(element.GetAttribute(StringResourceReader.ReadString(0x1F3))))
-                                {
-                                    break;
-                                }
                                 element.SetAttribute(StringResourceReader.ReadString(0x1F3), Headers.ContainsKey(CurrentStudent.LastNameAr) ? Headers[CurrentStudent.LastNameAr] : Translate(CurrentStudent.LastNameAr, StringResourceReader.ReadString(0x3301), StringResourceReader.ReadString(0x3306)));
                                 break;
                             }
+                            if (string.IsNullOrEmpty(element.GetAttribute(StringResourceReader.ReadString(0x1F3))))
+                            {
+                                element.SetAttribute(StringResourceReader.ReadString(0x1F3), Headers.ContainsKey(CurrentStudent.LastNameAr) ? Headers[CurrentStudent.LastNameAr] : Translate(CurrentStudent.LastNameAr, StringResourceReader.ReadString(0x3301), StringResourceReader.ReadString(0x3306)));
+                                break;
+                            }
+                            if (!CountRegex.IsMatch(element.GetAttribute(StringResourceReader.ReadString(0x1F3))))
+                            {
+                                break;
+                            }
+                            element.SetAttribute(StringResourceReader.ReadString(0x1F3), Headers.ContainsKey(CurrentStudent.LastNameAr) ? Headers[CurrentStudent.LastNameAr] : Translate(CurrentStudent.LastNameAr, StringResourceReader.ReadString(0x3301), StringResourceReader.ReadString(0x3306)));
+                            break;
                         }
                     }
                     // The fill stage's gate is reassigned only after every default and name write
@@ -626,14 +542,10 @@ namespace App.Automation
                 // first matching element and assigns its own flag.
                 if (!this.IsLoginPending)
                 {
-                    using (found = Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(0x4D5))), new Func<HtmlElement, bool>(MatchesStatusText)).GetEnumerator())
+                    foreach (HtmlElement element in Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(0x4D5)).Cast<HtmlElement>().Where(MatchesStatusText))
                     {
-                        while (found.MoveNext())
-                        {
-                            HtmlElement element = found.Current;
-                            element.InvokeMember(StringResourceReader.ReadString(0x4E0));
-                            break;
-                        }
+                        element.InvokeMember(StringResourceReader.ReadString(0x4E0));
+                        break;
                     }
                     // There is no return after this stage, but nothing follows the chain, so the
                     // handler ends here and the next stage waits for the next load.
@@ -641,14 +553,10 @@ namespace App.Automation
                 }
                 else if (!this.IsResultsLoaded)
                 {
-                    using (found = Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(0x4D5))), new Func<HtmlElement, bool>(MatchesRemarksText)).GetEnumerator())
+                    foreach (HtmlElement element in Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(0x4D5)).Cast<HtmlElement>().Where(MatchesRemarksText))
                     {
-                        while (found.MoveNext())
-                        {
-                            HtmlElement element = found.Current;
-                            element.InvokeMember(StringResourceReader.ReadString(0x4E0));
-                            break;
-                        }
+                        element.InvokeMember(StringResourceReader.ReadString(0x4E0));
+                        break;
                     }
                     // Assigned after the MatchesRemarksText action; the IsScopeLoaded stage is
                     // next in the chain.
@@ -656,14 +564,10 @@ namespace App.Automation
                 }
                 else if (!this.IsScopeLoaded)
                 {
-                    using (found = Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(0x4D5))), new Func<HtmlElement, bool>(MatchesElementCheck47)).GetEnumerator())
+                    foreach (HtmlElement element in Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(0x4D5)).Cast<HtmlElement>().Where(MatchesElementCheck47))
                     {
-                        while (found.MoveNext())
-                        {
-                            HtmlElement element = found.Current;
-                            element.InvokeMember(StringResourceReader.ReadString(0x4E0));
-                            break;
-                        }
+                        element.InvokeMember(StringResourceReader.ReadString(0x4E0));
+                        break;
                     }
                     // Assigned after the MatchesElementCheck47 action. The final branch then runs
                     // on a later call, once all three chain flags hold.
@@ -676,8 +580,7 @@ namespace App.Automation
                     // StudentsInfoExts count. For example, with 3 entries, a SubPos of 2 passes
                     // the test and starts another round, while a SubPos of 3 fails it and ends the
                     // run.
-                    MainFunctions.StudentsInfoExtList list3 = studentList;
-                    list3.SubPos += (short) ResourceBlobReader.ReadInt32(0x1908);
+                    studentList.SubPos += (short) ResourceBlobReader.ReadInt32(0x1908);
                     if (studentList.SubPos < studentList.StudentsInfoExts.Count)
                     {
                         // The seven per-student flags are reassigned before completionCallback is
@@ -689,14 +592,14 @@ namespace App.Automation
                         this.elementClicked = ResourceBlobReader.ReadInt32(0x191C) != 0;
                         this.IsClassLoaded = ResourceBlobReader.ReadInt32(0x1920) != 0;
                         this.IsScopeLoaded = ResourceBlobReader.ReadInt32(0x1924) != 0;
-                        // completionCallback, this instance and
-                        // DocumentCompletedHolder084.DocumentArgs are passed to
-                        // ProtectedSingleton113; no script call or element action is made here.
+                        // completionCallback is invoked directly, with this instance as the
+                        // sender and null in place of the event arguments; no script call or
+                        // element action is made here.
                         this.completionCallback(this, null);
                     }
                     else
                     {
-                        // Every student has been processed. SharedHolder134 reports a fixed
+                        // Every student has been processed. ExportMessage reports a fixed
                         // string, and HasError is assigned with no further page action.
                         MainFunctions.ExportMessage(this, StringResourceReader.ReadString(0x4EB));
                         this.HasError = ResourceBlobReader.ReadInt32(0x1928) != 0;

@@ -28,26 +28,26 @@ namespace App.Automation
 			{
 				MainFunctions.ExportMessage(this, StringResourceReader.ReadString(159));
 				HtmlDocument document = Browser.Document;
-				string tagName = StringResourceReader.ReadString(204);
+				string scriptName = StringResourceReader.ReadString(204);
 				// The argument array's size and slot positions come from stored integers, and the
-				// array is passed with the document and tag name to SharedHolder0692; the returned
+				// array is passed with the script name to the document's InvokeScript; the returned
 				// value is not used.
-				object[] db = new object[ResourceBlobReader.ReadInt32(1284)];
-				db[ResourceBlobReader.ReadInt32(1288)] = StringResourceReader.ReadString(229);
-				db[ResourceBlobReader.ReadInt32(1292)] = StringResourceReader.ReadString(1852);
-				object v = document.InvokeScript(tagName, db);
+				object[] skillArgs = new object[ResourceBlobReader.ReadInt32(1284)];
+				skillArgs[ResourceBlobReader.ReadInt32(1288)] = StringResourceReader.ReadString(229);
+				skillArgs[ResourceBlobReader.ReadInt32(1292)] = StringResourceReader.ReadString(1852);
+				document.InvokeScript(scriptName, skillArgs);
 				IsSkillsLoaded = (ResourceBlobReader.ReadInt32(1296) != 0);
 				return;
 			}
 			if (!IsSubmitted)
 			{
-				HtmlDocument document2 = Browser.Document;
-				string tagName2 = StringResourceReader.ReadString(204);
-				object[] array = new object[ResourceBlobReader.ReadInt32(1300)];
-				array[ResourceBlobReader.ReadInt32(1304)] = StringResourceReader.ReadString(4915);
+				HtmlDocument document = Browser.Document;
+				string scriptName = StringResourceReader.ReadString(204);
+				object[] submitArgs = new object[ResourceBlobReader.ReadInt32(1300)];
+				submitArgs[ResourceBlobReader.ReadInt32(1304)] = StringResourceReader.ReadString(4915);
 				// Unlike the first stage, the second argument slot here is set to an empty string.
-				array[ResourceBlobReader.ReadInt32(1308)] = string.Empty;
-				object obj = document2.InvokeScript(tagName2, array);
+				submitArgs[ResourceBlobReader.ReadInt32(1308)] = string.Empty;
+				document.InvokeScript(scriptName, submitArgs);
 				IsSubmitted = (ResourceBlobReader.ReadInt32(1312) != 0);
 				return;
 			}
@@ -59,22 +59,22 @@ namespace App.Automation
 			}
 			if (!elementClicked)
 			{
-				IEnumerable<HtmlElement> elements = ((System.Collections.IEnumerable)Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(1237))).Cast<HtmlElement>();
+				IEnumerable<HtmlElement> elements = Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(1237)).Cast<HtmlElement>();
 				// The matcher delegate is cached in a static field, so it is created once and
 				// reused on later events.
 				if (DocumentScraper.MatchElement096 == null)
 				{
-					DocumentScraper.MatchElement096 = new Func<HtmlElement, bool>(MatchTagKey04);
+					DocumentScraper.MatchElement096 = MatchTagKey04;
 				}
-				using (System.Collections.Generic.IEnumerator<HtmlElement> enumerator = elements.Where(DocumentScraper.MatchElement096).GetEnumerator())
+				using (IEnumerator<HtmlElement> enumerator = elements.Where(DocumentScraper.MatchElement096).GetEnumerator())
 				{
 					// Only the first matching element is acted on; with no match nothing is
 					// invoked, yet elementClicked is still set below, so this stage is not
 					// retried.
 					if (enumerator.MoveNext())
 					{
-						HtmlElement htmlElement = enumerator.Current;
-						object obj2 = htmlElement.InvokeMember(StringResourceReader.ReadString(1248));
+						HtmlElement element = enumerator.Current;
+						element.InvokeMember(StringResourceReader.ReadString(1248));
 					}
 				}
 				elementClicked = (ResourceBlobReader.ReadInt32(1316) != 0);
@@ -86,20 +86,20 @@ namespace App.Automation
 				IsClassLoaded = (ResourceBlobReader.ReadInt32(1320) != 0);
 				return;
 			}
-			// num is the row index: each pass builds an element id from a stored prefix combined
-			// with num, and num moves by a stored step after each row.
-			int num = ResourceBlobReader.ReadInt32(1324);
+			// row is the row number: each pass builds an element id from a stored prefix combined
+			// with row, and row moves by a stored step after each row.
+			int row = ResourceBlobReader.ReadInt32(1324);
 			MainFunctions.ExportMessage(this, MainFunctions.Labels.GetString(StringResourceReader.ReadString(4994)));
 			while (true)
 			{
-				HtmlElement htmlElement2 = Browser.Document.GetElementById(StringResourceReader.ReadString(2614) + num.ToString(StringResourceReader.ReadString(1063)));
-				// Reading stops when the lookup returns ElementHolder.Element or the row has fewer
+				HtmlElement tableRow = Browser.Document.GetElementById(StringResourceReader.ReadString(2614) + row.ToString(StringResourceReader.ReadString(1063)));
+				// Reading stops when the lookup returns null or the row has fewer
 				// children than a stored minimum, so a missing or short row ends the loop.
-				if (htmlElement2 == null)
+				if (tableRow == null)
 				{
 					break;
 				}
-				if (htmlElement2.Children.Count < ResourceBlobReader.ReadInt32(1328))
+				if (tableRow.Children.Count < ResourceBlobReader.ReadInt32(1328))
 				{
 					break;
 				}
@@ -107,14 +107,14 @@ namespace App.Automation
 				this.CurrentStudent.IdentificationNumber = string.Empty;
 				this.CurrentStudent.ClassName = string.Empty;
 				this.CurrentStudent.Room = string.Empty;
-				// Each field takes the row's child at a stored index, passed through
-				// ProtectedSingleton128.
-				this.CurrentStudent.FirstNameAr = htmlElement2.Children[ResourceBlobReader.ReadInt32(1332)].InnerText;
-				this.CurrentStudent.IdentificationNumber = htmlElement2.Children[ResourceBlobReader.ReadInt32(1336)].InnerText;
-				this.CurrentStudent.ClassName = htmlElement2.Children[ResourceBlobReader.ReadInt32(1340)].InnerText;
-				this.CurrentStudent.Room = htmlElement2.Children[ResourceBlobReader.ReadInt32(1344)].InnerText;
+				// Each field takes the InnerText of the row's child at a stored
+				// index.
+				this.CurrentStudent.FirstNameAr = tableRow.Children[ResourceBlobReader.ReadInt32(1332)].InnerText;
+				this.CurrentStudent.IdentificationNumber = tableRow.Children[ResourceBlobReader.ReadInt32(1336)].InnerText;
+				this.CurrentStudent.ClassName = tableRow.Children[ResourceBlobReader.ReadInt32(1340)].InnerText;
+				this.CurrentStudent.Room = tableRow.Children[ResourceBlobReader.ReadInt32(1344)].InnerText;
 				this.studentList.StudentsInfoExts.Add(this.CurrentStudent);
-				num += ResourceBlobReader.ReadInt32(1348);
+				row += ResourceBlobReader.ReadInt32(1348);
 			}
 			// Runs once after the loop, whichever check ended it, and is followed by setting
 			// HasError from a stored value.
