@@ -21,13 +21,13 @@ namespace App.Automation
     {
         private void OnDocumentCompleted7(object sender, WebBrowserDocumentCompletedEventArgs e)
         {
-            // These locals are shared by several stages: a holds the position where a loop stopped
-            // and is read after that loop, b is the parsed mode code, s and t are located
-            // elements, and r is the derived id of the note element.
-            int a;
-            byte b;
-            HtmlElement s, t;
-            string r;
+            // These locals are shared by several stages: index holds the position where a loop
+            // stopped and is read after that loop, modeCode is the parsed mode code, element and
+            // noteField are located elements, and noteId is the derived id of the note element.
+            int index;
+            byte modeCode;
+            HtmlElement element, noteField;
+            string noteId;
             // A new matcher is made on every call and gets this instance as Owner. The fill loop
             // below drives its Index, and its MatchesSkillResult picks the result element for the
             // current record.
@@ -78,15 +78,15 @@ namespace App.Automation
             // IsValid, control falls through into the next stage in the same call.
             if (!IsValid)
             {
-                HtmlElement c = Browser.Document.GetElementById(StringResourceReader.ReadString(11117));
-                if (c != null)
+                HtmlElement errorElement = Browser.Document.GetElementById(StringResourceReader.ReadString(11117));
+                if (errorElement != null)
                 {
-                    if (c.InnerText != null)
+                    if (errorElement.InnerText != null)
                     {
                         // The element text is trimmed before the comparison, so surrounding
                         // whitespace does not hide a match. A match is reported as an error and
                         // processing stops here.
-                        if (c.InnerText.Trim() == StringResourceReader.ReadString(11194))
+                        if (errorElement.InnerText.Trim() == StringResourceReader.ReadString(11194))
                         {
                             MF.ExportErrors(this, (MF.ErrorsTypes)ResourceBlobReader.ReadInt32(3684));
                             HasError = ResourceBlobReader.ReadInt32(3688) != 0;
@@ -132,17 +132,17 @@ namespace App.Automation
                         return;
                     }
                     // The scan looks for the option whose text equals the header mapped from the
-                    // record's ClassValue. The loop leaves a at the matching option, and a equal
-                    // to Children.Count afterwards signals that no option matched.
-                    for (a = ResourceBlobReader.ReadInt32(3724); a < select.Children.Count; a += ResourceBlobReader.ReadInt32(3728))
+                    // record's ClassValue. The loop leaves index at the matching option, and index
+                    // equal to Children.Count afterwards signals that no option matched.
+                    for (index = ResourceBlobReader.ReadInt32(3724); index < select.Children.Count; index += ResourceBlobReader.ReadInt32(3728))
                     {
-                        string optionText = select.Children[a].InnerText;
+                        string optionText = select.Children[index].InnerText;
                         if (optionText == Headers[Results2[RetryCount].ClassValue])
                         {
                             break;
                         }
                     }
-                    if (select.Children.Count == a)
+                    if (select.Children.Count == index)
                     {
                         MF.ExportErrors(this, (MF.ErrorsTypes)ResourceBlobReader.ReadInt32(3732));
                         HasError = ResourceBlobReader.ReadInt32(3736) != 0;
@@ -150,7 +150,7 @@ namespace App.Automation
                     }
                     // The matched option's attribute value is copied onto the select under the
                     // same attribute name.
-                    select.SetAttribute(StringResourceReader.ReadString(499), select.Children[a].GetAttribute(StringResourceReader.ReadString(499)));
+                    select.SetAttribute(StringResourceReader.ReadString(499), select.Children[index].GetAttribute(StringResourceReader.ReadString(499)));
                     HtmlDocument doc = Browser.Document;
                     string scriptName = StringResourceReader.ReadString(204);
                     object[] args = new object[ResourceBlobReader.ReadInt32(3740)];
@@ -267,26 +267,26 @@ namespace App.Automation
                 PageIndex = ResourceBlobReader.ReadInt32(3832);
                 if (IsCaptchaShown)
                 {
-                    for (a = RetryCount; a < Results2.Count; a += ResourceBlobReader.ReadInt32(3860))
+                    for (index = RetryCount; index < Results2.Count; index += ResourceBlobReader.ReadInt32(3860))
                     {
                         PageIndex += ResourceBlobReader.ReadInt32(3836);
-                        if (a + ResourceBlobReader.ReadInt32(3840) == Results2.Count)
+                        if (index + ResourceBlobReader.ReadInt32(3840) == Results2.Count)
                         {
                             break;
                         }
-                        if (Results2[a].ClassValue != Results2[a + ResourceBlobReader.ReadInt32(3844)].ClassValue)
+                        if (Results2[index].ClassValue != Results2[index + ResourceBlobReader.ReadInt32(3844)].ClassValue)
                         {
                             break;
                         }
-                        if (Results2[a].ItemValue != Results2[a + ResourceBlobReader.ReadInt32(3848)].ItemValue)
+                        if (Results2[index].ItemValue != Results2[index + ResourceBlobReader.ReadInt32(3848)].ItemValue)
                         {
                             break;
                         }
-                        if (Results2[a].SkillValue != Results2[a + ResourceBlobReader.ReadInt32(3852)].SkillValue)
+                        if (Results2[index].SkillValue != Results2[index + ResourceBlobReader.ReadInt32(3852)].SkillValue)
                         {
                             break;
                         }
-                        if (Results2[a].RoomValue != Results2[a + ResourceBlobReader.ReadInt32(3856)].RoomValue)
+                        if (Results2[index].RoomValue != Results2[index + ResourceBlobReader.ReadInt32(3856)].RoomValue)
                         {
                             break;
                         }
@@ -294,22 +294,22 @@ namespace App.Automation
                 }
                 else
                 {
-                    for (a = RetryCount; a < Results2.Count; a += ResourceBlobReader.ReadInt32(3884))
+                    for (index = RetryCount; index < Results2.Count; index += ResourceBlobReader.ReadInt32(3884))
                     {
                         PageIndex += ResourceBlobReader.ReadInt32(3864);
-                        if (a + ResourceBlobReader.ReadInt32(3868) == Results2.Count)
+                        if (index + ResourceBlobReader.ReadInt32(3868) == Results2.Count)
                         {
                             break;
                         }
-                        if (Results2[a].ClassValue != Results2[a + ResourceBlobReader.ReadInt32(3872)].ClassValue)
+                        if (Results2[index].ClassValue != Results2[index + ResourceBlobReader.ReadInt32(3872)].ClassValue)
                         {
                             break;
                         }
-                        if (Results2[a].ItemValue != Results2[a + ResourceBlobReader.ReadInt32(3876)].ItemValue)
+                        if (Results2[index].ItemValue != Results2[index + ResourceBlobReader.ReadInt32(3876)].ItemValue)
                         {
                             break;
                         }
-                        if (Results2[a].SkillValue != Results2[a + ResourceBlobReader.ReadInt32(3880)].SkillValue)
+                        if (Results2[index].SkillValue != Results2[index + ResourceBlobReader.ReadInt32(3880)].SkillValue)
                         {
                             break;
                         }
@@ -322,12 +322,12 @@ namespace App.Automation
                     HasError = ResourceBlobReader.ReadInt32(3892) != 0;
                     return;
                 }
-                // If no input is accepted by MatchesNameOfGroupField, this step is skipped without any
-                // error.
-                s = Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(1237)).Cast<HtmlElement>().FirstOrDefault(MatchesNameOfGroupField);
-                if (s != null)
+                // If no input is accepted by MatchesNameOfGroupField, this step is skipped without
+                // any error.
+                element = Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(1237)).Cast<HtmlElement>().FirstOrDefault(MatchesNameOfGroupField);
+                if (element != null)
                 {
-                    s.InvokeMember(StringResourceReader.ReadString(1248));
+                    element.InvokeMember(StringResourceReader.ReadString(1248));
                 }
 
                 // Each record in the run is written only when the page text contains its student
@@ -340,25 +340,25 @@ namespace App.Automation
                         string bodyText = Browser.Document.Body.InnerText;
                         if (bodyText.Contains(ReplaceSecondChar(Results2[RetryCount + matcher.Index].StudentId)))
                         {
-                            s = Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(7445)).Cast<HtmlElement>().FirstOrDefault(matcher.MatchesSkillResult);
-                            if (s != null)
+                            element = Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(7445)).Cast<HtmlElement>().FirstOrDefault(matcher.MatchesSkillResult);
+                            if (element != null)
                             {
                                 // The mode code parsed from the element's attribute decides how
                                 // SubmitStep writes the record's Result into the element with that
                                 // id.
-                                b = ParseModeCode(s.GetAttribute(StringResourceReader.ReadString(7452)));
-                                SubmitStep(s.Id, b, Results2[RetryCount + matcher.Index].Result);
+                                modeCode = ParseModeCode(element.GetAttribute(StringResourceReader.ReadString(7452)));
+                                SubmitStep(element.Id, modeCode, Results2[RetryCount + matcher.Index].Result);
                                 // The note element's id is built from the result element's id,
                                 // with a stored number of characters trimmed and a fixed suffix
                                 // appended. Substring throws ArgumentOutOfRangeException if the id
                                 // is shorter than the trim.
-                                r = s.Id.Substring(ResourceBlobReader.ReadInt32(3900), s.Id.Length - ResourceBlobReader.ReadInt32(3904)) + StringResourceReader.ReadString(7463);
-                                t = Browser.Document.GetElementById(r);
-                                if (t != null)
+                                noteId = element.Id.Substring(ResourceBlobReader.ReadInt32(3900), element.Id.Length - ResourceBlobReader.ReadInt32(3904)) + StringResourceReader.ReadString(7463);
+                                noteField = Browser.Document.GetElementById(noteId);
+                                if (noteField != null)
                                 {
                                     // A null Note is written as an empty string, so any earlier
                                     // text in the note field is cleared.
-                                    t.SetAttribute(StringResourceReader.ReadString(499), Results2[RetryCount + matcher.Index].Note ?? string.Empty);
+                                    noteField.SetAttribute(StringResourceReader.ReadString(499), Results2[RetryCount + matcher.Index].Note ?? string.Empty);
                                 }
                             }
                         }
@@ -375,8 +375,9 @@ namespace App.Automation
                     HasError = ResourceBlobReader.ReadInt32(3936) != 0;
                     return;
                 }
-                // The two button groups are invoked in a fixed order: the first button accepted by
-                // MatchesNameOfAttendanceHeader, then the first one accepted by MatchesNameOfPhoneField.
+                // The two button groups are invoked in a fixed order: the first button accepted
+                // by MatchesNameOfAttendanceHeader, then the first one accepted by
+                // MatchesNameOfPhoneField.
                 foreach (HtmlElement button in Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(7547)).Cast<HtmlElement>().Where(MatchesNameOfAttendanceHeader))
                 {
                     button.InvokeMember(StringResourceReader.ReadString(1248));
@@ -394,11 +395,11 @@ namespace App.Automation
             // This pass runs on the load after the buttons were invoked. Each record of the page
             // is read into SkillResult, has Done assigned, and is stored back at the same index in
             // Results2.
-            for (a = RetryCount; a < RetryCount + PageIndex; a += ResourceBlobReader.ReadInt32(3948))
+            for (index = RetryCount; index < RetryCount + PageIndex; index += ResourceBlobReader.ReadInt32(3948))
             {
-                SkillResult = Results2[a];
+                SkillResult = Results2[index];
                 SkillResult.Done = ResourceBlobReader.ReadInt32(3944) != 0;
-                Results2[a] = SkillResult;
+                Results2[index] = SkillResult;
             }
             // After the advance, RetryCount - PageIndex points at the first record of the page
             // just saved. Every record in that run shares its selections, so it can stand in for

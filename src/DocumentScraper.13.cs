@@ -7,7 +7,7 @@
  * first record not yet handled, and PageIndex is the size of the group being entered. After the
  * last stage the group's records are marked, RetryCount advances, several flags are reassigned and
  * completionCallback is invoked. When Results2 is used up, a final status text goes to
- * SharedHolder134 and HasError is assigned instead.
+ * ExportMessage and HasError is assigned instead.
  */
 using System;
 using System.Collections.Generic;
@@ -27,19 +27,18 @@ namespace App.Automation
         /// </summary>
         private void OnDocumentCompleted11(object sender, WebBrowserDocumentCompletedEventArgs e)
 		{
-            // Guard that runs before any stage. If SharedHolder107 or SharedHolder068 reports a
-            // match for the current document or its SharedHolder1032 element, an error type is
-            // recorded through SharedHolder088, HasError is assigned and nothing else happens on
-            // this event.
+            // Guard that runs before any stage. If Browser has no document, or the document has no
+            // body, an error type is recorded through ExportErrors, HasError is assigned and
+            // nothing else happens on this event.
             if (Browser.Document == null || Browser.Document.Body == null)
             {
-                MainFunctions.ExportErrors(this, (Functions.MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(3992));
+                MainFunctions.ExportErrors(this, (MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(3992));
                 HasError = ResourceBlobReader.ReadInt32(3996) != 0;
                 return;
             }
-            // First stage. The same pattern repeats in the next stages: take ProtectedSingleton121
-            // of Browser, build an argument array, call SharedHolder0692 with the script name read
-            // at 204, then assign the stage flag.
+            // First stage. The same pattern repeats in the next stages: take the Document of
+            // Browser, build an argument array, call InvokeScript with the script name read at
+            // 204, then assign the stage flag.
             if (!IsSkillsLoaded)
             {
                 MainFunctions.ExportMessage(this, StringResourceReader.ReadString(6890));
@@ -48,11 +47,11 @@ namespace App.Automation
                 // The array size and both slot indexes are read from the resource table, not fixed
                 // in code; the two assignments below fill whichever slots those stored indexes
                 // name.
-                Object[] scriptArgs = new object[ResourceBlobReader.ReadInt32(4000)];
+                object[] scriptArgs = new object[ResourceBlobReader.ReadInt32(4000)];
                 scriptArgs[ResourceBlobReader.ReadInt32(4004)] = StringResourceReader.ReadString(229);
                 scriptArgs[ResourceBlobReader.ReadInt32(4008)] = StringResourceReader.ReadString(5942);
-                // scriptResult is never read, so only the effect of the call matters here.
-                Object scriptResult = document.InvokeScript(scriptName, scriptArgs);
+                // The script's result is never read, so only the effect of the call matters here.
+                document.InvokeScript(scriptName, scriptArgs);
                 // The flag is not forced to true. It takes whatever the stored value yields, and
                 // that value decides whether this stage repeats on the next event.
                 IsSkillsLoaded = ResourceBlobReader.ReadInt32(4012) != 0; 
@@ -64,10 +63,10 @@ namespace App.Automation
             {
                 HtmlDocument document = Browser.Document;
                 string scriptName = StringResourceReader.ReadString(204);
-                Object[] scriptArgs = new object[ResourceBlobReader.ReadInt32(4016)];
+                object[] scriptArgs = new object[ResourceBlobReader.ReadInt32(4016)];
                 scriptArgs[ResourceBlobReader.ReadInt32(4020)] = StringResourceReader.ReadString(7659);
                 scriptArgs[ResourceBlobReader.ReadInt32(4024)] = string.Empty;
-                Object scriptResult = document.InvokeScript(scriptName, scriptArgs);
+                document.InvokeScript(scriptName, scriptArgs);
                 IsSubmitted = ResourceBlobReader.ReadInt32(4028) != 0;
                 return;
             }
@@ -76,9 +75,9 @@ namespace App.Automation
             // event.
             if (!IsValid)
             {
-                // The text check below runs only when SharedHolder034 accepts the element found by
-                // the id read at 11117 and its ProtectedSingleton128 value is not null. This keeps
-                // a null text away from SharedHolder044.
+                // The text check below runs only when an element is found by the id read at
+                // 11117 and its InnerText is not null. This keeps a null text away from Trim and
+                // the comparison.
                 HtmlElement errorElement = Browser.Document.GetElementById(StringResourceReader.ReadString(11117));
                 if (errorElement != null)
                 {
@@ -89,7 +88,7 @@ namespace App.Automation
                         // event.
                         if (errorElement.InnerText.Trim() == StringResourceReader.ReadString(11194))
                         {
-                            MainFunctions.ExportErrors(this, (Functions.MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(4032));
+                            MainFunctions.ExportErrors(this, (MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(4032));
                             HasError = ResourceBlobReader.ReadInt32(4036) != 0; 
                             return;
                         }
@@ -102,47 +101,32 @@ namespace App.Automation
             if (!IsItemsLoaded)
             {
                 HtmlElementCollection elements = Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
-                IEnumerable<HtmlElement> candidates = System.Linq.Enumerable.Cast<HtmlElement>(elements);
+                IEnumerable<HtmlElement> candidates = elements.Cast<HtmlElement>();
                 // The predicate delegate is created once and kept in MatchElement206, so later
                 // events reuse the same instance. Every other stage caches its predicate the same
                 // way in its own field.
                 if (MatchElement206 == null)
                 {
-                    MatchElement206 = new Func<HtmlElement, bool>(MatchesScoreCell);
+                    MatchElement206 = MatchesScoreCell;
                 }
                 // The body ends with break, so at most one field is written and the script runs at
                 // most once. If no element matches, nothing is written, but the flag is still
                 // assigned below.
-                IEnumerator<HtmlElement> enumerator = System.Linq.Enumerable.Where<HtmlElement>(candidates, MatchElement206).GetEnumerator();
-                try
+                foreach (HtmlElement element in candidates.Where(MatchElement206))
                 {
-                    while (enumerator.MoveNext())
-                    {
-                        HtmlElement element = enumerator.Current;
-                        System.Windows.Forms.HtmlElement field = element;
-                        string attributeName = StringResourceReader.ReadString(499);
-                        // The current record is always Results2 at RetryCount. Its ClassValue is
-                        // written to the attribute named by the string read at 499.
-                        Functions.MainFunctions.Skillsresults skillResult = Results2[RetryCount];
-                        field.SetAttribute(attributeName, skillResult.ClassValue);
-                        HtmlDocument document = Browser.Document;
-                        string scriptName = StringResourceReader.ReadString(204);
-                        Object[] scriptArgs = new object[ResourceBlobReader.ReadInt32(4044)];
-                        scriptArgs[ResourceBlobReader.ReadInt32(4048)] = StringResourceReader.ReadString(5286);
-                        scriptArgs[ResourceBlobReader.ReadInt32(4052)] = string.Empty;
-                        Object scriptResult = document.InvokeScript(scriptName, scriptArgs);
-                        break;
-                    }
-                }
-                finally
-                {
-                    // This finally block runs ProtectedSingleton007 on the enumerator both when
-                    // the loop ends normally and when a stage returns from inside it, as the room
-                    // stage does on error.
-                    if (enumerator != null)
-                    {
-                        enumerator.Dispose();
-                    }
+                    HtmlElement field = element;
+                    string attributeName = StringResourceReader.ReadString(499);
+                    // The current record is always Results2 at RetryCount. Its ClassValue is
+                    // written to the attribute named by the string read at 499.
+                    MainFunctions.Skillsresults skillResult = Results2[RetryCount];
+                    field.SetAttribute(attributeName, skillResult.ClassValue);
+                    HtmlDocument document = Browser.Document;
+                    string scriptName = StringResourceReader.ReadString(204);
+                    object[] scriptArgs = new object[ResourceBlobReader.ReadInt32(4044)];
+                    scriptArgs[ResourceBlobReader.ReadInt32(4048)] = StringResourceReader.ReadString(5286);
+                    scriptArgs[ResourceBlobReader.ReadInt32(4052)] = string.Empty;
+                    document.InvokeScript(scriptName, scriptArgs);
+                    break;
                 }
                 IsItemsLoaded = ResourceBlobReader.ReadInt32(4056) != 0;
                 return;
@@ -153,260 +137,188 @@ namespace App.Automation
             if (!IsRoomsLoaded)
             {
                 HtmlElementCollection elements = Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
-                IEnumerable<HtmlElement> candidates = System.Linq.Enumerable.Cast<HtmlElement>(elements);
+                IEnumerable<HtmlElement> candidates = elements.Cast<HtmlElement>();
                 if (MatchElement207 == null)
                 {
-                    MatchElement207 = new Func<HtmlElement, bool>(MatchesTotalCell);
+                    MatchElement207 = MatchesTotalCell;
                 }
-                IEnumerator<HtmlElement> enumerator = System.Linq.Enumerable.Where<HtmlElement>(candidates, MatchElement207).GetEnumerator();
-                try
+                foreach (HtmlElement element in candidates.Where(MatchElement207))
                 {
-                    while (enumerator.MoveNext())
+                    // A list whose Children count is at or below the stored threshold is
+                    // reported as an error before any option is examined. The return inside the
+                    // foreach still disposes its enumerator.
+                    if (element.Children.Count <= ResourceBlobReader.ReadInt32(4060))
                     {
-                        HtmlElement element = enumerator.Current;
-                        // A list whose ProtectedSingleton115 count is at or below the stored
-                        // threshold is reported as an error before any option is examined. The
-                        // return inside try still reaches the finally block.
-                        if (element.Children.Count <= ResourceBlobReader.ReadInt32(4060))
-                        {
-                            MainFunctions.ExportErrors(this, (Functions.MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(4064));
-                            HasError = ResourceBlobReader.ReadInt32(4068) != 0;
-                            return;
-                        }
-                        // Linear search. optionIndex starts at a stored value, and the loop breaks
-                        // at the first option whose ProtectedSingleton128 text SharedHolder044
-                        // accepts against the Headers entry. Headers and the record are read again
-                        // on every pass, although neither changes inside the loop.
-                        int optionIndex = ResourceBlobReader.ReadInt32(4072);
-                        for (; optionIndex < element.Children.Count; optionIndex += ResourceBlobReader.ReadInt32(4076))
-                        {
-                            string optionText = element.Children[optionIndex].InnerText;
-                            Dictionary<string, string> headers = Headers;
-                            Functions.MainFunctions.Skillsresults skillResult = Results2[RetryCount];
-                            if (optionText == headers[skillResult.ClassValue])
-                            {
-                                break;
-                            }
-                        }
-                        // optionIndex equals the option count only when the search ran off the end
-                        // without a break. That means no option matched, and an error is recorded
-                        // instead of a selection.
-                        if (element.Children.Count == optionIndex)
-                        {
-                            MainFunctions.ExportErrors(this, (Functions.MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(4080));
-                            HasError = ResourceBlobReader.ReadInt32(4084) != 0;
-                            return;
-                        }
-                        // The matched option's attribute, named by the string read at 499, is
-                        // copied onto the list element itself.
-                        element.SetAttribute(StringResourceReader.ReadString(499), element.Children[optionIndex].GetAttribute(StringResourceReader.ReadString(499)));
-                        HtmlDocument document = Browser.Document;
-                        string scriptName = StringResourceReader.ReadString(204);
-                        Object[] scriptArgs = new object[ResourceBlobReader.ReadInt32(4088)];
-                        scriptArgs[ResourceBlobReader.ReadInt32(4092)] = StringResourceReader.ReadString(5383);
-                        scriptArgs[ResourceBlobReader.ReadInt32(4096)] = string.Empty;
-                        Object scriptResult = document.InvokeScript(scriptName, scriptArgs);
-                        break;
+                        MainFunctions.ExportErrors(this, (MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(4064));
+                        HasError = ResourceBlobReader.ReadInt32(4068) != 0;
+                        return;
                     }
-                }
-                finally
-                {
-                    if (enumerator != null)
+                    // Linear search. optionIndex starts at a stored value, and the loop breaks
+                    // at the first option whose InnerText equals the Headers entry. Headers and
+                    // the record are read again on every pass, although neither changes inside
+                    // the loop.
+                    int optionIndex = ResourceBlobReader.ReadInt32(4072);
+                    for (; optionIndex < element.Children.Count; optionIndex += ResourceBlobReader.ReadInt32(4076))
                     {
-                        enumerator.Dispose();
+                        string optionText = element.Children[optionIndex].InnerText;
+                        Dictionary<string, string> headers = Headers;
+                        MainFunctions.Skillsresults skillResult = Results2[RetryCount];
+                        if (optionText == headers[skillResult.ClassValue])
+                        {
+                            break;
+                        }
                     }
+                    // optionIndex equals the option count only when the search ran off the end
+                    // without a break. That means no option matched, and an error is recorded
+                    // instead of a selection.
+                    if (element.Children.Count == optionIndex)
+                    {
+                        MainFunctions.ExportErrors(this, (MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(4080));
+                        HasError = ResourceBlobReader.ReadInt32(4084) != 0;
+                        return;
+                    }
+                    // The matched option's attribute, named by the string read at 499, is
+                    // copied onto the list element itself.
+                    element.SetAttribute(StringResourceReader.ReadString(499), element.Children[optionIndex].GetAttribute(StringResourceReader.ReadString(499)));
+                    HtmlDocument document = Browser.Document;
+                    string scriptName = StringResourceReader.ReadString(204);
+                    object[] scriptArgs = new object[ResourceBlobReader.ReadInt32(4088)];
+                    scriptArgs[ResourceBlobReader.ReadInt32(4092)] = StringResourceReader.ReadString(5383);
+                    scriptArgs[ResourceBlobReader.ReadInt32(4096)] = string.Empty;
+                    document.InvokeScript(scriptName, scriptArgs);
+                    break;
                 }
                 IsRoomsLoaded = ResourceBlobReader.ReadInt32(4100) != 0;
                 return;
             }
-            // Class stage. It writes SharedHolder133 of the current record's RoomValue into the
+            // Class stage. It writes the ToString text of the current record's RoomValue into the
             // first element that MatchesElementCheck46 accepts, then runs the script with the
             // argument read at 11269.
             if (!IsClassLoaded)
             {
                 HtmlElementCollection elements = Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
-                IEnumerable<HtmlElement> candidates = System.Linq.Enumerable.Cast<HtmlElement>(elements);
+                IEnumerable<HtmlElement> candidates = elements.Cast<HtmlElement>();
                 if (MatchElement208 == null)
                 {
-                    MatchElement208 = new Func<HtmlElement, bool>(MatchesElementCheck46);
+                    MatchElement208 = MatchesElementCheck46;
                 }
-                IEnumerator<HtmlElement> enumerator = System.Linq.Enumerable.Where<HtmlElement>(candidates, MatchElement208).GetEnumerator();
-                try
+                foreach (HtmlElement element in candidates.Where(MatchElement208))
                 {
-                    while (enumerator.MoveNext())
-                    {
-                        HtmlElement element = enumerator.Current;
-                        System.Windows.Forms.HtmlElement field = element;
-                        string attributeName = StringResourceReader.ReadString(499);
-                        Functions.MainFunctions.Skillsresults skillResult = Results2[RetryCount];
-                        field.SetAttribute(attributeName, skillResult.RoomValue.ToString());
-                        HtmlDocument document = Browser.Document;
-                        string scriptName = StringResourceReader.ReadString(204);
-                        Object[] scriptArgs = new object[ResourceBlobReader.ReadInt32(4104)];
-                        scriptArgs[ResourceBlobReader.ReadInt32(4108)] = StringResourceReader.ReadString(11269);
-                        scriptArgs[ResourceBlobReader.ReadInt32(4112)] = string.Empty;
-                        Object scriptResult = document.InvokeScript(scriptName, scriptArgs);
-                        break;
-                    }
-                }
-                finally
-                {
-                    if (enumerator != null)
-                    {
-                        enumerator.Dispose();
-                    }
+                    HtmlElement field = element;
+                    string attributeName = StringResourceReader.ReadString(499);
+                    MainFunctions.Skillsresults skillResult = Results2[RetryCount];
+                    field.SetAttribute(attributeName, skillResult.RoomValue.ToString());
+                    HtmlDocument document = Browser.Document;
+                    string scriptName = StringResourceReader.ReadString(204);
+                    object[] scriptArgs = new object[ResourceBlobReader.ReadInt32(4104)];
+                    scriptArgs[ResourceBlobReader.ReadInt32(4108)] = StringResourceReader.ReadString(11269);
+                    scriptArgs[ResourceBlobReader.ReadInt32(4112)] = string.Empty;
+                    document.InvokeScript(scriptName, scriptArgs);
+                    break;
                 }
                 IsClassLoaded = ResourceBlobReader.ReadInt32(4116) != 0;
                 return;
             }
             // Results stage. It writes the current record's ItemValue. This is the only one of
             // these stages whose flag the end-of-group step can reassign, and it does so only when
-            // SharedHolder021 accepts the next and previous item values.
+            // the next and previous item values differ.
             if (!IsResultsLoaded)
             {
                 HtmlElementCollection elements = Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
-                IEnumerable<HtmlElement> candidates = System.Linq.Enumerable.Cast<HtmlElement>(elements);
+                IEnumerable<HtmlElement> candidates = elements.Cast<HtmlElement>();
                 if (MatchElement209 == null)
                 {
-                    MatchElement209 = new Func<HtmlElement, bool>(MatchesPercentText);
+                    MatchElement209 = MatchesPercentText;
                 }
-                IEnumerator<HtmlElement> enumerator = System.Linq.Enumerable.Where<HtmlElement>(candidates, MatchElement209).GetEnumerator();
-                try
+                foreach (HtmlElement element in candidates.Where(MatchElement209))
                 {
-                    while (enumerator.MoveNext())
-                    {
-                        HtmlElement element = enumerator.Current;
-                        System.Windows.Forms.HtmlElement field = element;
-                        string attributeName = StringResourceReader.ReadString(499);
-                        Functions.MainFunctions.Skillsresults skillResult = Results2[RetryCount];
-                        field.SetAttribute(attributeName, skillResult.ItemValue);
-                        HtmlDocument document = Browser.Document;
-                        string scriptName = StringResourceReader.ReadString(204);
-                        Object[] scriptArgs = new object[ResourceBlobReader.ReadInt32(4120)];
-                        scriptArgs[ResourceBlobReader.ReadInt32(4124)] = StringResourceReader.ReadString(7026);
-                        scriptArgs[ResourceBlobReader.ReadInt32(4128)] = string.Empty;
-                        Object scriptResult = document.InvokeScript(scriptName, scriptArgs);
-                        break;
-                    }
-                }
-                finally
-                {
-                    if (enumerator != null)
-                    {
-                        enumerator.Dispose();
-                    }
+                    HtmlElement field = element;
+                    string attributeName = StringResourceReader.ReadString(499);
+                    MainFunctions.Skillsresults skillResult = Results2[RetryCount];
+                    field.SetAttribute(attributeName, skillResult.ItemValue);
+                    HtmlDocument document = Browser.Document;
+                    string scriptName = StringResourceReader.ReadString(204);
+                    object[] scriptArgs = new object[ResourceBlobReader.ReadInt32(4120)];
+                    scriptArgs[ResourceBlobReader.ReadInt32(4124)] = StringResourceReader.ReadString(7026);
+                    scriptArgs[ResourceBlobReader.ReadInt32(4128)] = string.Empty;
+                    document.InvokeScript(scriptName, scriptArgs);
+                    break;
                 }
                 IsResultsLoaded = ResourceBlobReader.ReadInt32(4132) != 0;
                 return;
             }
-            // Scope stage. The written value comes from SharedHolder065, which is given the
-            // record's Period plus a stored offset and also PeriodSource.Call().
+            // Scope stage. The written value is the record's Period plus a stored offset, turned
+            // into text with CultureInfo.InvariantCulture.
             if (!IsScopeLoaded)
             {
                 HtmlElementCollection elements = Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
-                IEnumerable<HtmlElement> candidates = System.Linq.Enumerable.Cast<HtmlElement>(elements);
+                IEnumerable<HtmlElement> candidates = elements.Cast<HtmlElement>();
                 if (MatchElement210 == null)
                 {
-                    MatchElement210 = new Func<HtmlElement, bool>(MatchesRatingText);
+                    MatchElement210 = MatchesRatingText;
                 }
-                IEnumerator<HtmlElement> enumerator = System.Linq.Enumerable.Where<HtmlElement>(candidates, MatchElement210).GetEnumerator();
-                try
+                foreach (HtmlElement element in candidates.Where(MatchElement210))
                 {
-                    while (enumerator.MoveNext())
-                    {
-                        HtmlElement element = enumerator.Current;
-                        System.Windows.Forms.HtmlElement field = element;
-                        string attributeName = StringResourceReader.ReadString(499);
-                        Functions.MainFunctions.Skillsresults skillResult = Results2[RetryCount];
-                        // period is a local int, so anything SharedHolder065 does to it through
-                        // ref never reaches the record in Results2.
-                        int period = skillResult.Period + ResourceBlobReader.ReadInt32(4136);
-                        field.SetAttribute(attributeName, period.ToString(CultureInfo.InvariantCulture));
-                        HtmlDocument document = Browser.Document;
-                        string scriptName = StringResourceReader.ReadString(204);
-                        Object[] scriptArgs = new object[ResourceBlobReader.ReadInt32(4140)];
-                        scriptArgs[ResourceBlobReader.ReadInt32(4144)] = StringResourceReader.ReadString(7093);
-                        scriptArgs[ResourceBlobReader.ReadInt32(4148)] = string.Empty;
-                        Object scriptResult = document.InvokeScript(scriptName, scriptArgs);
-                        break;
-                    }
-                }
-                finally
-                {
-                    if (enumerator != null)
-                    {
-                        enumerator.Dispose();
-                    }
+                    HtmlElement field = element;
+                    string attributeName = StringResourceReader.ReadString(499);
+                    MainFunctions.Skillsresults skillResult = Results2[RetryCount];
+                    // period is a local int, so the offset added to it never reaches the record
+                    // in Results2.
+                    int period = skillResult.Period + ResourceBlobReader.ReadInt32(4136);
+                    field.SetAttribute(attributeName, period.ToString(CultureInfo.InvariantCulture));
+                    HtmlDocument document = Browser.Document;
+                    string scriptName = StringResourceReader.ReadString(204);
+                    object[] scriptArgs = new object[ResourceBlobReader.ReadInt32(4140)];
+                    scriptArgs[ResourceBlobReader.ReadInt32(4144)] = StringResourceReader.ReadString(7093);
+                    scriptArgs[ResourceBlobReader.ReadInt32(4148)] = string.Empty;
+                    document.InvokeScript(scriptName, scriptArgs);
+                    break;
                 }
                 IsScopeLoaded = ResourceBlobReader.ReadInt32(4152) != 0;
                 return;
             }
             // Student stage. Unlike the other stages this loop has no break, so every element that
-            // MatchesRecordCountText accepts receives StudentId, and the script with the argument read at
-            // 7760 runs once per match.
+            // MatchesRecordCountText accepts receives StudentId, and the script with the argument
+            // read at 7760 runs once per match.
             if (!IsLoginPending)
             {
                 HtmlElementCollection elements = Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
-                IEnumerable<HtmlElement> candidates = System.Linq.Enumerable.Cast<HtmlElement>(elements);
+                IEnumerable<HtmlElement> candidates = elements.Cast<HtmlElement>();
                 if (MatchElement211 == null)
                 {
-                    MatchElement211 = new Func<HtmlElement, bool>(MatchesRecordCountText);
+                    MatchElement211 = MatchesRecordCountText;
                 }
-                IEnumerator<HtmlElement> enumerator = System.Linq.Enumerable.Where<HtmlElement>(candidates, MatchElement211).GetEnumerator();
-                try
+                foreach (HtmlElement element in candidates.Where(MatchElement211))
                 {
-                    while (enumerator.MoveNext())
-                    {
-                        HtmlElement element = enumerator.Current;
-                        System.Windows.Forms.HtmlElement field = element;
-                        string attributeName = StringResourceReader.ReadString(499);
-                        Functions.MainFunctions.Skillsresults skillResult = Results2[RetryCount];
-                        field.SetAttribute(attributeName, skillResult.StudentId);
-                        HtmlDocument document = Browser.Document;
-                        string scriptName = StringResourceReader.ReadString(204);
-                        Object[] scriptArgs = new object[ResourceBlobReader.ReadInt32(4156)];
-                        scriptArgs[ResourceBlobReader.ReadInt32(4160)] = StringResourceReader.ReadString(7760);
-                        scriptArgs[ResourceBlobReader.ReadInt32(4164)] = string.Empty;
-                        Object scriptResult = document.InvokeScript(scriptName, scriptArgs);
-                    }
-                }
-                finally
-                {
-                    if (enumerator != null)
-                    {
-                        enumerator.Dispose();
-                    }
+                    HtmlElement field = element;
+                    string attributeName = StringResourceReader.ReadString(499);
+                    MainFunctions.Skillsresults skillResult = Results2[RetryCount];
+                    field.SetAttribute(attributeName, skillResult.StudentId);
+                    HtmlDocument document = Browser.Document;
+                    string scriptName = StringResourceReader.ReadString(204);
+                    object[] scriptArgs = new object[ResourceBlobReader.ReadInt32(4156)];
+                    scriptArgs[ResourceBlobReader.ReadInt32(4160)] = StringResourceReader.ReadString(7760);
+                    scriptArgs[ResourceBlobReader.ReadInt32(4164)] = string.Empty;
+                    document.InvokeScript(scriptName, scriptArgs);
                 }
                 IsLoginPending = ResourceBlobReader.ReadInt32(4168) != 0;
                 return;
             }
             // This stage takes the first element from the tag collection read at 1237 that
-            // MatchesEmptyMarkerRow accepts, and runs ProtectedSingleton102 on it with the name read
-            // at 1248.
+            // MatchesEmptyMarkerRow accepts, and calls InvokeMember on it with the name read at
+            // 1248.
             if (!elementClicked)
             {
                 HtmlElementCollection elements = Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(1237));
-                IEnumerable<HtmlElement> candidates = System.Linq.Enumerable.Cast<HtmlElement>(elements);
+                IEnumerable<HtmlElement> candidates = elements.Cast<HtmlElement>();
                 if (MatchElement212 == null)
                 {
-                    MatchElement212 = new Func<HtmlElement, bool>(MatchesEmptyMarkerRow);
+                    MatchElement212 = MatchesEmptyMarkerRow;
                 }
-                IEnumerator<HtmlElement> enumerator = System.Linq.Enumerable.Where<HtmlElement>(candidates, MatchElement212).GetEnumerator();
-                try
+                foreach (HtmlElement element in candidates.Where(MatchElement212))
                 {
-                    while (enumerator.MoveNext())
-                    {
-                        HtmlElement element = enumerator.Current;
-                        Object clickResult = element.InvokeMember(StringResourceReader.ReadString(1248));
-                        break;
-                    }
-                }
-                finally
-                {
-                    if (enumerator != null)
-                    {
-                        enumerator.Dispose();
-                    }
+                    element.InvokeMember(StringResourceReader.ReadString(1248));
+                    break;
                 }
                 // UserName and pollTimer are handled whether or not any element matched. This
                 // stage therefore repeats only if the stored value leaves elementClicked false.
@@ -416,16 +328,16 @@ namespace App.Automation
                 return;
             }
             // Entry stage. It sizes the group of records to enter, fills the skill rows of the
-            // page for each record, then runs ProtectedSingleton102 on two buttons. It relies on
+            // page for each record, then calls InvokeMember on two buttons. It relies on
             // RetryCount and Results2 being unchanged since the earlier stages ran.
             if (!IsDocumentReady)
             {
-                // cachedMatcher starts as ElementPredicates.Default and is built from skillHolder
-                // only if that is null. In that case the single delegate reads
-                // skillHolder.ExpectedText on every call, so changing ExpectedText for each row
-                // retargets it without creating a new delegate.
+                // cachedMatcher starts as null and is built from skillHolder only if it is still
+                // null. From then on the single delegate reads skillHolder.ExpectedText on every
+                // call, so changing ExpectedText for each row retargets it without creating a new
+                // delegate.
                 Func<HtmlElement, bool> cachedMatcher = null;
-                DocumentScraper.SkillValueHolder skillHolder = new DocumentScraper.SkillValueHolder();
+                SkillValueHolder skillHolder = new SkillValueHolder();
                 // Group sizing. The walk starts at RetryCount, and PageIndex is advanced at the
                 // top of each pass, before either end check. As a result, the record where the
                 // walk stops is counted as well.
@@ -439,52 +351,52 @@ namespace App.Automation
                     {
                         break;
                     }
-                    Functions.MainFunctions.Skillsresults currentResult = Results2[groupIndex];
+                    MainFunctions.Skillsresults currentResult = Results2[groupIndex];
                     string currentItem = currentResult.ItemValue;
-                    Functions.MainFunctions.Skillsresults nextResult = Results2[groupIndex + ResourceBlobReader.ReadInt32(4192)];
+                    MainFunctions.Skillsresults nextResult = Results2[groupIndex + ResourceBlobReader.ReadInt32(4192)];
                     // The walk also ends at the first pair of neighbouring records whose ItemValue
-                    // SharedHolder044 does not accept. For items A, A, B starting at RetryCount,
-                    // and a matcher that accepts equal items, the walk stops at the A-to-B step.
-                    if (!(currentItem == nextResult.ItemValue))
+                    // differs. For items A, A, B starting at RetryCount, the walk stops at the
+                    // A-to-B step.
+                    if (currentItem != nextResult.ItemValue)
                     {
                         break;
                     }
                     groupIndex += ResourceBlobReader.ReadInt32(4196);
                 }
                 // The document and body are checked again after sizing. Below, the body is fetched
-                // again through SharedHolder1032 at every use rather than kept, so each lookup
+                // again through Browser.Document.Body at every use rather than kept, so each lookup
                 // sees the browser's current body.
                 if (Browser.Document == null || Browser.Document.Body == null)
                 {
-                    MainFunctions.ExportErrors(this, (Functions.MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(4200));
+                    MainFunctions.ExportErrors(this, (MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(4200));
                     HasError = ResourceBlobReader.ReadInt32(4204) != 0;
                     return;
                 }
-                IEnumerable<HtmlElement> links = System.Linq.Enumerable.Cast<HtmlElement>(Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(1237)));
+                IEnumerable<HtmlElement> links = Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(1237)).Cast<HtmlElement>();
                 if (MatchElement213 == null)
                 {
-                    MatchElement213 = new Func<HtmlElement, bool>(MatchesNameOfGroupCell);
+                    MatchElement213 = MatchesNameOfGroupCell;
                 }
                 // FirstOrDefault gives null when no link satisfies MatchesNameOfGroupCell, and the
                 // click below is then skipped.
-                HtmlElement element = System.Linq.Enumerable.FirstOrDefault<HtmlElement>(links, MatchElement213);
+                HtmlElement element = links.FirstOrDefault(MatchElement213);
                 if (element != null)
                 {
-                    Object clickResult = element.InvokeMember(StringResourceReader.ReadString(1248));
+                    element.InvokeMember(StringResourceReader.ReadString(1248));
                 }
                 // row is an offset from RetryCount bounded by PageIndex from the walk above. The
-                // loop stops early when SharedHolder068 accepts the current body.
+                // loop stops early when the current body is null.
                 for (int row = ResourceBlobReader.ReadInt32(4208); row < PageIndex; row += ResourceBlobReader.ReadInt32(4220))
                 {
                     if (Browser.Document.Body == null)
                     {
                         break;
                     }
-                    Functions.MainFunctions.Skillsresults rowResult = Results2[RetryCount + row];
+                    MainFunctions.Skillsresults rowResult = Results2[RetryCount + row];
                     skillHolder.ExpectedText = rowResult.SkillValue;
-                    // A row is filled only when ProtectedSingleton029 accepts the body text for
-                    // its SkillValue, or else for ReplaceSecondChar of it. Otherwise the record is
-                    // skipped with nothing written, but the end-of-group step still marks it.
+                    // A row is filled only when the body text contains its SkillValue, or else
+                    // ReplaceSecondChar of it. Otherwise the record is skipped with nothing
+                    // written, but the end-of-group step still marks it.
                     if (!Browser.Document.Body.InnerText.Contains(skillHolder.ExpectedText))
                     {
                         skillHolder.ExpectedText = ReplaceSecondChar(skillHolder.ExpectedText);
@@ -495,33 +407,32 @@ namespace App.Automation
                     }
                     // Cells come from the tag collection read at 7445. FirstOrDefault returns null
                     // when cachedMatcher accepts none of them.
-                    IEnumerable<HtmlElement> cells = System.Linq.Enumerable.Cast<HtmlElement>(Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(7445)));
+                    IEnumerable<HtmlElement> cells = Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(7445)).Cast<HtmlElement>();
                     if (cachedMatcher == null)
                     {
-                        cachedMatcher = new Func<HtmlElement, bool>(skillHolder.MatchesText);
+                        cachedMatcher = skillHolder.MatchesText;
                     }
-                    element = System.Linq.Enumerable.FirstOrDefault<HtmlElement>(cells, cachedMatcher);
-                    // The cell's fields are written only when SharedHolder068 does not accept the
-                    // cell against ElementHolder.Element.
-                    if (!(element == null))
+                    element = cells.FirstOrDefault(cachedMatcher);
+                    // The cell's fields are written only when a cell was found, that is, when
+                    // element is not null.
+                    if (element != null)
                     {
                         // ParseModeCode turns the cell's attribute read at 7452 into a byte.
-                        // SubmitStep receives that byte together with the cell's SharedHolder1052
-                        // value and the record's Result.
+                        // SubmitStep receives that byte together with the cell's Id and the
+                        // record's Result.
                         byte modeCode = ParseModeCode(element.GetAttribute(StringResourceReader.ReadString(7452)));
                         string elementId = element.Id;
-                        Functions.MainFunctions.Skillsresults stepResult = Results2[RetryCount + row];
+                        MainFunctions.Skillsresults stepResult = Results2[RetryCount + row];
                         SubmitStep(elementId, modeCode, stepResult.Result);
-                        // The note field id is built from the cell's SharedHolder1052 value.
-                        // ProtectedSingleton127 is given that value, a stored start, and its
-                        // ProtectedSingleton109 less a stored amount; SharedHolder018 then
-                        // combines the result with the string read at 7463.
+                        // The note field id is built from the cell's Id. Substring is given a
+                        // stored start and the Id's Length less a stored amount; the string read
+                        // at 7463 is then appended to the result.
                         string noteId = element.Id.Substring(ResourceBlobReader.ReadInt32(4212), element.Id.Length - ResourceBlobReader.ReadInt32(4216)) + StringResourceReader.ReadString(7463);
                         HtmlElement noteField = Browser.Document.GetElementById(noteId);
                         if (noteField != null)
                         {
                             string attributeName = StringResourceReader.ReadString(499);
-                            Functions.MainFunctions.Skillsresults noteResult = Results2[RetryCount + row];
+                            MainFunctions.Skillsresults noteResult = Results2[RetryCount + row];
                             // A null Note is written as an empty string, so the note field is
                             // always given a string value.
                             noteField.SetAttribute(attributeName, noteResult.Note ?? string.Empty);
@@ -529,8 +440,8 @@ namespace App.Automation
                     }
                 }
                 // Status text. An array holding RetryCount and the Results2 count between two
-                // stored strings goes through ScriptArgsEncoder to SharedHolder134.
-                Object[] statusArgs = new object[ResourceBlobReader.ReadInt32(4224)];
+                // stored strings goes through string.Concat to ExportMessage.
+                object[] statusArgs = new object[ResourceBlobReader.ReadInt32(4224)];
                 statusArgs[ResourceBlobReader.ReadInt32(4228)] = StringResourceReader.ReadString(7492);
                 statusArgs[ResourceBlobReader.ReadInt32(4232)] = RetryCount;
                 statusArgs[ResourceBlobReader.ReadInt32(4236)] = StringResourceReader.ReadString(601);
@@ -541,24 +452,24 @@ namespace App.Automation
                 // repeats on a later event.
                 if (Browser.Document.Body == null)
                 {
-                    MainFunctions.ExportErrors(this, (Functions.MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(4244));
+                    MainFunctions.ExportErrors(this, (MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(4244));
                     HasError = ResourceBlobReader.ReadInt32(4248) != 0;
                     return;
                 }
                 // The first button is the first element in the tag collection read at 7547 that
-                // MatchesNameOfAttendanceHeader accepts. ProtectedSingleton102 runs on at most one element.
-                IEnumerable<HtmlElement> saveButtons = System.Linq.Enumerable.Cast<HtmlElement>(Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(7547)));
+                // MatchesNameOfAttendanceHeader accepts. InvokeMember runs on at most one element.
+                IEnumerable<HtmlElement> saveButtons = Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(7547)).Cast<HtmlElement>();
                 if (MatchElement214 == null)
                 {
-                    MatchElement214 = new Func<HtmlElement, bool>(MatchesNameOfAttendanceHeader);
+                    MatchElement214 = MatchesNameOfAttendanceHeader;
                 }
-                IEnumerator<HtmlElement> saveEnumerator = System.Linq.Enumerable.Where<HtmlElement>(saveButtons, MatchElement214).GetEnumerator();
+                IEnumerator<HtmlElement> saveEnumerator = saveButtons.Where(MatchElement214).GetEnumerator();
                 try
                 {
                     while (saveEnumerator.MoveNext())
                     {
                         HtmlElement button = saveEnumerator.Current;
-                        Object clickResult = button.InvokeMember(StringResourceReader.ReadString(1248));
+                        button.InvokeMember(StringResourceReader.ReadString(1248));
                         break;
                     }
                 }
@@ -570,20 +481,20 @@ namespace App.Automation
                     }
                 }
                 // The collection is fetched again rather than reused, so this search sees the body
-                // after the first button's ProtectedSingleton102 call. Here MatchesNameOfPhoneField
+                // after the first button's InvokeMember call. Here MatchesNameOfPhoneField
                 // picks the element.
-                IEnumerable<HtmlElement> confirmButtons = System.Linq.Enumerable.Cast<HtmlElement>(Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(7547)));
+                IEnumerable<HtmlElement> confirmButtons = Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(7547)).Cast<HtmlElement>();
                 if (MatchElement215 == null)
                 {
-                    MatchElement215 = new Func<HtmlElement, bool>(MatchesNameOfPhoneField);
+                    MatchElement215 = MatchesNameOfPhoneField;
                 }
-                IEnumerator<HtmlElement> confirmEnumerator = System.Linq.Enumerable.Where<HtmlElement>(confirmButtons, MatchElement215).GetEnumerator();
+                IEnumerator<HtmlElement> confirmEnumerator = confirmButtons.Where(MatchElement215).GetEnumerator();
                 try
                 {
                     while (confirmEnumerator.MoveNext())
                     {
                         HtmlElement button = confirmEnumerator.Current;
-                        Object clickResult = button.InvokeMember(StringResourceReader.ReadString(1248));
+                        button.InvokeMember(StringResourceReader.ReadString(1248));
                         break;
                     }
                 }
@@ -599,8 +510,8 @@ namespace App.Automation
                 return;
             }
             // End-of-group step, reached once every stage flag is set. Each record from RetryCount
-            // up to RetryCount plus PageIndex has Done assigned and is written back through
-            // SharedHolder0142 at its index, including rows skipped above.
+            // up to RetryCount plus PageIndex has Done assigned and is written back into
+            // Results2 at its index, including rows skipped above.
             for (int index = RetryCount ; index < RetryCount + PageIndex; index += ResourceBlobReader.ReadInt32(4260))
             {
                 SkillResult = Results2[index];
@@ -613,12 +524,12 @@ namespace App.Automation
             RetryCount += PageIndex;
             if (RetryCount < Results2.Count)
             {
-                Functions.MainFunctions.Skillsresults nextResult = Results2[RetryCount];
+                MainFunctions.Skillsresults nextResult = Results2[RetryCount];
                 string nextItem = nextResult.ItemValue;
-                Functions.MainFunctions.Skillsresults previousResult = Results2[RetryCount - PageIndex];
+                MainFunctions.Skillsresults previousResult = Results2[RetryCount - PageIndex];
                 // Compares the next group's ItemValue with that of the first record of the
-                // finished group. When SharedHolder021 accepts the pair, IsResultsLoaded is
-                // reassigned; otherwise it keeps its earlier value.
+                // finished group. When the two differ, IsResultsLoaded is reassigned; otherwise
+                // it keeps its earlier value.
                 if (nextItem != previousResult.ItemValue)
                 {
                     IsResultsLoaded = ResourceBlobReader.ReadInt32(4264) != 0;
@@ -629,12 +540,12 @@ namespace App.Automation
                 IsDocumentReady = ResourceBlobReader.ReadInt32(4268) != 0;
                 elementClicked = ResourceBlobReader.ReadInt32(4272) != 0;
                 IsLoginPending = ResourceBlobReader.ReadInt32(4276) != 0;
-                // completionCallback receives this and DocumentCompletedHolder084.DocumentArgs,
-                // not the arguments of the current event.
+                // completionCallback receives this and null event arguments, not the arguments
+                // of the current event.
                 completionCallback(this, null);
                 return;
             }
-            // No records remain. A final status text goes to SharedHolder134, HasError is assigned
+            // No records remain. A final status text goes to ExportMessage, HasError is assigned
             // from a stored value, and no callback is invoked.
             MainFunctions.ExportMessage(this, StringResourceReader.ReadString(7558));
             HasError = ResourceBlobReader.ReadInt32(4280) != 0;
