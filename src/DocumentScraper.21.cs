@@ -132,9 +132,9 @@ namespace App.Automation
         /// </summary>
         private static bool IsStudentInfoIncomplete(MainFunctions.StudentsInfoExt studentInfo)
         {
-            if (!TextChecks.IsNullOrEmpty(studentInfo.FatherNameAr))
+            if (!string.IsNullOrEmpty(studentInfo.FatherNameAr))
             {
-                return TextChecks.IsNullOrEmpty(studentInfo.ClassName);
+                return string.IsNullOrEmpty(studentInfo.ClassName);
             }
             // Reached only when FatherNameAr is null or empty. The stored integer at 6464 is read
             // on every call; any non-zero value makes the record count as incomplete, and zero
