@@ -316,7 +316,7 @@ namespace App.Automation {
                         MatchElement172 = MatchesNameOfHeaderField;
                     }
                     foreach (System.Windows.Forms.HtmlElement header in System.Linq.Enumerable.Where(headers, MatchElement172)) {
-                        if (!(header.InnerText == StringResourceReader.ReadString(7328))) {
+                        if (header.InnerText != StringResourceReader.ReadString(7328)) {
                             break;
                         }
                         Functions.MainFunctions.ExportErrors(this, (Functions.MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(2512));
@@ -363,7 +363,7 @@ namespace App.Automation {
                         // A student is only entered while the page still passes the check and its
                         // document value matches the student's StudentId after ReplaceSecondChar.
                         // Students that do not match are skipped, but Index still advances.
-                        if (!(Browser.Document.Body == null)) {
+                        if (Browser.Document.Body != null) {
                             if (Browser.Document.Body.InnerText.Contains(ReplaceSecondChar(Results.ResultsInClasses[Results.MainPos].ItemResults[Results.ItemPos].StudentResults[(Results.StudentPos + matcher.Index)].StudentId))) {
                                 System.Collections.Generic.IEnumerable<System.Windows.Forms.HtmlElement> studentFields = System.Linq.Enumerable.Cast<System.Windows.Forms.HtmlElement>(Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(7445)));
                                 if (studentMatch == null) {
