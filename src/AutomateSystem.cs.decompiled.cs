@@ -65,7 +65,7 @@ namespace App.Automation
 			this.AllStudents = allStudents;
 			// The handler and callback are set before navigating so the first page load is already
 			// observed.
-			this.Browser.DocumentCompleted += this.OnDocumentCompleted10;
+			this.Browser.DocumentCompleted += this.OnFirstPageLoaded;
 			this.completionCallback = this.OnPageLoaded;
 			this.Browser.Navigate(this.pageUri);
 		}

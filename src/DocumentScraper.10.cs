@@ -1,7 +1,7 @@
 /*
  * Parses strings and drives a hosted browser. Two static helpers turn raw strings into values: one
  * takes a field value, the other fills a SkillsInfo. Each load method stores its input, picks a
- * completion callback, subscribes OnDocumentCompleted10 to Browser.DocumentCompleted and navigates
+ * completion callback, subscribes OnFirstPageLoaded to Browser.DocumentCompleted and navigates
  * to pageUri, so its results arrive later through event handlers.
  */
 using System;
@@ -81,11 +81,11 @@ namespace App.Automation
         public void LoadStudents(Functions.MainFunctions.StudentsInfoExtList students)
         {
             this.studentList = students;
-            completionCallback = this.OnDocumentCompleted;
+            completionCallback = this.OnStudentRecordsPageLoaded;
             LoginUrl = StringResourceReader.ReadString(1314);
             LogoutUrl = StringResourceReader.ReadString(1588);
             // Each call adds another subscription to DocumentCompleted.
-            Browser.DocumentCompleted += this.OnDocumentCompleted10;
+            Browser.DocumentCompleted += this.OnFirstPageLoaded;
             Browser.Navigate(pageUri);
         }
 
@@ -95,8 +95,8 @@ namespace App.Automation
             // StatusCode becomes one of two table values, chosen by comparing Failures.Period with
             // a table threshold.
             StatusCode = (byte)((Failures.Period <= ResourceBlobReader.ReadInt32(3096)) ? ResourceBlobReader.ReadInt32(3100) : ResourceBlobReader.ReadInt32(3104));
-            completionCallback = this.OnDocumentCompleted13;
-            Browser.DocumentCompleted += this.OnDocumentCompleted10;
+            completionCallback = this.OnFailuresPageLoaded;
+            Browser.DocumentCompleted += this.OnFirstPageLoaded;
             Browser.Navigate(pageUri);
         }
     }

@@ -25,7 +25,7 @@ namespace App.Automation {
             Results2 = results;
             HasError = ResourceBlobReader.ReadInt32(3636) != 0;
             RetryCount = ResourceBlobReader.ReadInt32(3640);
-            Browser.DocumentCompleted += OnDocumentCompleted10;
+            Browser.DocumentCompleted += OnFirstPageLoaded;
             if (IsDownloading) {
                 if (SelectSkillText == null) {
                     SelectSkillText = GetItemValue;
@@ -33,9 +33,9 @@ namespace App.Automation {
                 // OrderBy with ToList builds a new list, so Results2 stops referring to the
                 // caller's list.
                 Results2 = Results2.OrderBy(SelectSkillText).ToList();
-                completionCallback = OnDocumentCompleted11;
+                completionCallback = OnSortedSkillResultsPageLoaded;
             } else {
-                completionCallback = OnDocumentCompleted7;
+                completionCallback = OnSkillResultsPageLoaded;
             }
             // Runs last so the handler and callback are in place before any page finishes loading.
             Browser.Navigate(pageUri);

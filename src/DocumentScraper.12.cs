@@ -19,7 +19,7 @@ namespace App.Automation
 {
     public sealed partial class DocumentScraper : IDisposable
     {
-        private void OnDocumentCompleted7(object sender, WebBrowserDocumentCompletedEventArgs e)
+        private void OnSkillResultsPageLoaded(object sender, WebBrowserDocumentCompletedEventArgs e)
         {
             // These locals are shared by several stages: index holds the position where a loop
             // stopped and is read after that loop, modeCode is the parsed mode code, element and
@@ -331,14 +331,14 @@ namespace App.Automation
                 }
 
                 // Each record in the run is written only when the page text contains its student
-                // id as transformed by ReplaceSecondChar. Records whose id is missing from the
+                // id as transformed by PickSplitPiece. Records whose id is missing from the
                 // page are skipped silently, but they are still marked Done in the final pass.
                 for (matcher.Index = ResourceBlobReader.ReadInt32(3896); matcher.Index < PageIndex; matcher.Index += ResourceBlobReader.ReadInt32(3908))
                 {
                     if (Browser.Document.Body != null)
                     {
                         string bodyText = Browser.Document.Body.InnerText;
-                        if (bodyText.Contains(ReplaceSecondChar(Results2[RetryCount + matcher.Index].StudentId)))
+                        if (bodyText.Contains(PickSplitPiece(Results2[RetryCount + matcher.Index].StudentId)))
                         {
                             element = Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(7445)).Cast<HtmlElement>().FirstOrDefault(matcher.MatchesSkillResult);
                             if (element != null)

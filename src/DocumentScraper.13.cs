@@ -25,7 +25,7 @@ namespace App.Automation
         /// returns, so one event advances at most one stage. A stage whose flag is still false
         /// after its assignment runs again on the next event.
         /// </summary>
-        private void OnDocumentCompleted11(object sender, WebBrowserDocumentCompletedEventArgs e)
+        private void OnSortedSkillResultsPageLoaded(object sender, WebBrowserDocumentCompletedEventArgs e)
 		{
             // Guard that runs before any stage. If Browser has no document, or the document has no
             // body, an error type is recorded through ExportErrors, HasError is assigned and
@@ -395,11 +395,11 @@ namespace App.Automation
                     MainFunctions.Skillsresults rowResult = Results2[RetryCount + row];
                     skillHolder.ExpectedText = rowResult.SkillValue;
                     // A row is filled only when the body text contains its SkillValue, or else
-                    // ReplaceSecondChar of it. Otherwise the record is skipped with nothing
+                    // PickSplitPiece of it. Otherwise the record is skipped with nothing
                     // written, but the end-of-group step still marks it.
                     if (!Browser.Document.Body.InnerText.Contains(skillHolder.ExpectedText))
                     {
-                        skillHolder.ExpectedText = ReplaceSecondChar(skillHolder.ExpectedText);
+                        skillHolder.ExpectedText = PickSplitPiece(skillHolder.ExpectedText);
                         if (!Browser.Document.Body.InnerText.Contains(skillHolder.ExpectedText))
                         {
                             continue;

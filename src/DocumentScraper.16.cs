@@ -25,7 +25,7 @@ namespace App.Automation
         /// scope gathering, the results stage when no item gets selected, and skill reading. Each
         /// of these continues to the later checks in the same call.
         /// </summary>
-        private void OnDocumentCompleted8(object sender, WebBrowserDocumentCompletedEventArgs e)
+        private void OnPeriodSkillsPageLoaded(object sender, WebBrowserDocumentCompletedEventArgs e)
         {
             // A missing document or document body ends the call. An error type goes to
             // ExportErrors and HasError is reassigned before any stage flag is looked at.

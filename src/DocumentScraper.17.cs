@@ -22,7 +22,7 @@ namespace App.Automation
         /// read, so all progress comes from the instance flags and DataSnapshot rather than from
         /// the event itself.
         /// </summary>
-        private void OnDocumentCompleted12(object sender, WebBrowserDocumentCompletedEventArgs e)
+        private void OnScopedSkillsPageLoaded(object sender, WebBrowserDocumentCompletedEventArgs e)
         {
             // Stops before any step when there is no loaded document, or the document has no body.
             // It reports not_valued_link and sets HasError.

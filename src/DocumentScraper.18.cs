@@ -1,8 +1,8 @@
 /*
  * Runs a multi-step form workflow in a WebBrowser, advancing one step each time
- * OnDocumentCompleted3 handles a finished page load. DocumentScraper's boolean flags record which
- * stages are done, and the handler runs the first stage whose flag is unset; most stages act on
- * one page element, assign their flag and return to wait for the next load. The first stages page
+ * OnStudentNamesPageLoaded handles a finished page load. DocumentScraper's boolean flags record
+ * which stages are done, and the handler runs the first stage whose flag is unset; most stages act
+ * on one page element, assign their flag and return to wait for the next load. The first stages page
  * through a list and add one row per student to studentList.StudentsInfoExts, using
  * studentList.MainPos and pollTimer to steer navigation. The later stages fill the form for the
  * entry at studentList.SubPos, going through CurrentStudent, Headers and Translate. The last stage
@@ -27,7 +27,7 @@ namespace App.Automation
         /// stage assigns its gating flag from a stored value, and the path taken on the next load
         /// depends on that value.
         /// </summary>
-        private void OnDocumentCompleted3(object sender, WebBrowserDocumentCompletedEventArgs e)
+        private void OnStudentNamesPageLoaded(object sender, WebBrowserDocumentCompletedEventArgs e)
         {
             // This check comes before every stage on every load, so a matching error state stops
             // the workflow whatever the flags hold. Either the browser's Document being null, or

@@ -229,9 +229,9 @@ namespace App.Automation
             completionCallback = OnBrowserDocumentCompleted;
             LoginUrl = StringResourceReader.ReadString(1314);
             LogoutUrl = StringResourceReader.ReadString(1588);
-            // OnDocumentCompleted10 is attached before navigation starts, so the completion of the
+            // OnFirstPageLoaded is attached before navigation starts, so the completion of the
             // first load is not missed.
-            Browser.DocumentCompleted += OnDocumentCompleted10;
+            Browser.DocumentCompleted += OnFirstPageLoaded;
             Browser.Navigate(pageUri);
         }
     }

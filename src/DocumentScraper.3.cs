@@ -207,8 +207,8 @@ namespace App.Automation
 		{
 			// The list is stored before navigation, so it is set before any load is handled.
 			studentList = students;
-			Browser.DocumentCompleted += OnDocumentCompleted10;
-			completionCallback = OnDocumentCompleted4;
+			Browser.DocumentCompleted += OnFirstPageLoaded;
+			completionCallback = OnStudentTablePageLoaded;
 			Browser.Url = pageUri;
 		}
 	}

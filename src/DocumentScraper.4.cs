@@ -16,7 +16,7 @@ namespace App.Automation
 {
 	public sealed partial class DocumentScraper : IDisposable
 	{
-		private void OnDocumentCompleted4(object sender, WebBrowserDocumentCompletedEventArgs e)
+		private void OnStudentTablePageLoaded(object sender, WebBrowserDocumentCompletedEventArgs e)
 		{
 			// Without a document or element collection, the handler returns with every flag
 			// unchanged, so the next completed event retries the same stage.

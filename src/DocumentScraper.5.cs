@@ -1,5 +1,5 @@
 /*
- * Drives the portal one page load at a time: OnDocumentCompleted runs after each document
+ * Drives the portal one page load at a time: OnStudentRecordsPageLoaded runs after each document
  * finishes, checks a chain of boolean stage flags in fixed order, performs the first unfinished
  * step (a script call, a click, a navigation or a read) and usually returns to wait for the next
  * load. Every flag value, array size, index and step comes from ResourceBlobReader.ReadInt32,
@@ -28,7 +28,7 @@ namespace App.Automation
         /// into the next stage in the same call. The event arguments are never read, which lets the
         /// method call itself with null further down.
         /// </summary>
-        private void OnDocumentCompleted(object sender, WebBrowserDocumentCompletedEventArgs e)
+        private void OnStudentRecordsPageLoaded(object sender, WebBrowserDocumentCompletedEventArgs e)
         {
             // Every lookup below starts from Body, so a page without a body ends this call without
             // changing any flag, and the next load tries again.
@@ -431,7 +431,7 @@ namespace App.Automation
                 IsRoomsLoaded = ResourceBlobReader.ReadInt32(1752) != 0;
                 elementClicked = ResourceBlobReader.ReadInt32(1756) != 0;
                 IsClassLoaded = ResourceBlobReader.ReadInt32(1760) != 0;
-                OnDocumentCompleted(this, null);
+                OnStudentRecordsPageLoaded(this, null);
                 return;
             }
             // All students are processed: a final message goes to ExportMessage, and HasError is

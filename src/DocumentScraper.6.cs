@@ -1,5 +1,5 @@
 /*
- * Each public method here prepares state, subscribes OnDocumentCompleted10 to the browser's
+ * Each public method here prepares state, subscribes OnFirstPageLoaded to the browser's
  * DocumentCompleted event, stores a completion callback and then navigates to pageUri, so the
  * stored callback carries the work on once the page has loaded. BeginExport keeps the results and
  * picks its callback from the current item's search type. ResetState starts with an empty
@@ -38,20 +38,20 @@ namespace App.Automation
 
             // The handler is attached before Navigate so that the load's completion event is not
             // missed.
-            this.Browser.DocumentCompleted += this.OnDocumentCompleted10;
+            this.Browser.DocumentCompleted += this.OnFirstPageLoaded;
 
-            // UserQueryWeb items keep that save mode and continue in OnDocumentCompleted2, and
-            // every other item saves as AddProVocabularyWeb and continues in
-            // OnDocumentCompleted6.
+            // UserQueryWeb items keep that save mode and continue in OnUserQueryMarksPageLoaded,
+            // and every other item saves as AddProVocabularyWeb and continues in
+            // OnVocabularyMarksPageLoaded.
             if (this.Results.ResultsInClasses[this.Results.MainPos].ItemResults[this.Results.ItemPos].ResultsBy == MainFunctions.SaveResultsBy.UserQueryWeb)
             {
                 this.Results.LastSave = MainFunctions.SaveResultsBy.UserQueryWeb;
-                this.completionCallback = OnDocumentCompleted2;
+                this.completionCallback = OnUserQueryMarksPageLoaded;
             }
             else
             {
                 this.Results.LastSave = MainFunctions.SaveResultsBy.AddProVocabularyWeb;
-                this.completionCallback = OnDocumentCompleted6;
+                this.completionCallback = OnVocabularyMarksPageLoaded;
             }
 
             this.Browser.Navigate(this.pageUri);
@@ -60,7 +60,7 @@ namespace App.Automation
         public void ResetState()
         {
             this.PageStates = new Dictionary<string, bool>();
-            this.Browser.DocumentCompleted += this.OnDocumentCompleted10;
+            this.Browser.DocumentCompleted += this.OnFirstPageLoaded;
             this.completionCallback = OnResetDocumentCompleted;
             this.Browser.Navigate(this.pageUri);
         }
@@ -110,8 +110,8 @@ namespace App.Automation
                 return;
             }
 
-            this.Browser.DocumentCompleted += this.OnDocumentCompleted10;
-            this.completionCallback = OnDocumentCompleted9;
+            this.Browser.DocumentCompleted += this.OnFirstPageLoaded;
+            this.completionCallback = OnRestoredStatesPageLoaded;
             this.Browser.Navigate(this.pageUri);
         }
     }

@@ -1,11 +1,12 @@
 /*
  * Runs one step of a multi-stage form-filling sequence each time the embedded browser finishes
- * loading a page. OnDocumentCompleted6 checks a chain of instance flags in a fixed order, acts on
- * the first stage whose flag is still false, assigns that flag from the resource blob and returns,
- * so the next page load resumes at the following stage. The cursor Results.MainPos,
+ * loading a page. OnVocabularyMarksPageLoaded checks a chain of instance flags in a fixed order,
+ * acts on the first stage whose flag is still false, assigns that flag from the resource blob and
+ * returns, so the next page load resumes at the following stage. The cursor Results.MainPos,
  * Results.ItemPos and Results.StudentPos picks the current class, item and student, and the final
  * block advances it. After advancing, the handler either calls completionCallback again directly
- * or swaps it for OnDocumentCompleted2 when the item's ResultsBy differs from Results.LastSave.
+ * or swaps it for OnUserQueryMarksPageLoaded when the item's ResultsBy differs from
+ * Results.LastSave.
  * Failures go through ExportErrors with an error code and set HasError before returning.
  */
 namespace App.Automation {
@@ -20,7 +21,7 @@ namespace App.Automation {
         /// reaches the cursor-advance block at the end. Stage flags persist on the instance between
         /// calls, so their order decides which stage runs on the next load.
         /// </summary>
-        private void OnDocumentCompleted6(object sender, System.Windows.Forms.WebBrowserDocumentCompletedEventArgs e) {
+        private void OnVocabularyMarksPageLoaded(object sender, System.Windows.Forms.WebBrowserDocumentCompletedEventArgs e) {
             // Reused as the loop cursor by several independent scans below, and set again before
             // each use.
             int index;
@@ -361,10 +362,10 @@ namespace App.Automation {
                     matcher.Index = ResourceBlobReader.ReadInt32(2528);
                     while ((matcher.Index < this.PageIndex)) {
                         // A student is only entered while the page still passes the check and its
-                        // document value matches the student's StudentId after ReplaceSecondChar.
+                        // document value matches the student's StudentId after PickSplitPiece.
                         // Students that do not match are skipped, but Index still advances.
                         if (Browser.Document.Body != null) {
-                            if (Browser.Document.Body.InnerText.Contains(ReplaceSecondChar(Results.ResultsInClasses[Results.MainPos].ItemResults[Results.ItemPos].StudentResults[(Results.StudentPos + matcher.Index)].StudentId))) {
+                            if (Browser.Document.Body.InnerText.Contains(PickSplitPiece(Results.ResultsInClasses[Results.MainPos].ItemResults[Results.ItemPos].StudentResults[(Results.StudentPos + matcher.Index)].StudentId))) {
                                 System.Collections.Generic.IEnumerable<System.Windows.Forms.HtmlElement> studentFields = System.Linq.Enumerable.Cast<System.Windows.Forms.HtmlElement>(Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(7445)));
                                 if (studentMatch == null) {
                                     studentMatch = matcher.MatchesStudentIndex;
@@ -456,14 +457,14 @@ namespace App.Automation {
             if ((Results.ItemPos < Results.ResultsInClasses[Results.MainPos].ItemResults.Count)) {
                 // When the next item's ResultsBy differs from Results.LastSave, the handler chain
                 // is switched. The old delegate is detached from Browser, completionCallback is
-                // replaced with OnDocumentCompleted2 and attached, LoadFlags runs, and the new
-                // handler is invoked at once.
+                // replaced with OnUserQueryMarksPageLoaded and attached, LoadFlags runs, and the
+                // new handler is invoked at once.
                 if ((Results.ResultsInClasses[Results.MainPos].ItemResults[Results.ItemPos].ResultsBy != Results.LastSave)) {
                     Results.LastSave = ((Functions.MainFunctions.SaveResultsBy)(ResourceBlobReader.ReadInt32(2600)));
                     // Removal works because a new handler built from the same Invoke method on the
                     // same callback instance compares equal to the one that was attached.
                     Browser.DocumentCompleted -= new System.Windows.Forms.WebBrowserDocumentCompletedEventHandler(completionCallback.Invoke);
-                    this.completionCallback = new DocumentScraper.CompletionCallback(this.OnDocumentCompleted2);
+                    this.completionCallback = new DocumentScraper.CompletionCallback(this.OnUserQueryMarksPageLoaded);
                     Browser.DocumentCompleted += new System.Windows.Forms.WebBrowserDocumentCompletedEventHandler(completionCallback.Invoke);
                     this.LoadFlags();
                     completionCallback(this, null);
@@ -481,7 +482,7 @@ namespace App.Automation {
                 if ((Results.ResultsInClasses[Results.MainPos].ItemResults[Results.ItemPos].ResultsBy != Results.LastSave)) {
                     Results.LastSave = ((Functions.MainFunctions.SaveResultsBy)(ResourceBlobReader.ReadInt32(2612)));
                     Browser.DocumentCompleted -= new System.Windows.Forms.WebBrowserDocumentCompletedEventHandler(completionCallback.Invoke);
-                    this.completionCallback = new DocumentScraper.CompletionCallback(this.OnDocumentCompleted2);
+                    this.completionCallback = new DocumentScraper.CompletionCallback(this.OnUserQueryMarksPageLoaded);
                     Browser.DocumentCompleted += new System.Windows.Forms.WebBrowserDocumentCompletedEventHandler(completionCallback.Invoke);
                     this.LoadFlags();
                     completionCallback(this, null);

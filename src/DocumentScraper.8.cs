@@ -29,7 +29,7 @@ namespace App.Automation{
    return result;
   }
 
-  static string ReplaceSecondChar(string value){
+  static string PickSplitPiece(string value){
    string result=value;
    if(value!=null&&value.Contains(StringResourceReader.ReadString(7656))){
     // The array's length, the slot that is filled and that slot's character are all read from

@@ -6,7 +6,7 @@
  * choosing a pupil, filling that pupil's marks and notes, and saving. Results' position fields
  * (MainPos, ItemPos, StudentPos, Pos) record where the walk through the data stands, and the last
  * part of the handler advances them. When the next subject uses a different saving mode, this
- * handler is replaced on the browser event by OnDocumentCompleted6.
+ * handler is replaced on the browser event by OnVocabularyMarksPageLoaded.
  */
 using System;
 using System.Globalization;
@@ -24,7 +24,7 @@ namespace App.Automation
 		/// chain are set. Most stages return straight after acting, which means one stage runs per
 		/// page load.
 		/// </summary>
-		private void OnDocumentCompleted2(object sender, WebBrowserDocumentCompletedEventArgs e)
+		private void OnUserQueryMarksPageLoaded(object sender, WebBrowserDocumentCompletedEventArgs e)
 		{
 			// Without a document body there is nothing to search, so the handler records an error
 			// and stops before any stage runs.
@@ -212,12 +212,12 @@ namespace App.Automation
 				foreach (HtmlElement studentSelect in studentSelects.Cast<HtmlElement>().Where(MatchesRecordCountText))
 				{
 					// In Intellectual mode the option values are compared with
-					// ReplaceSecondChar(StudentId). The loop does not stop early, so it keeps the
+					// PickSplitPiece(StudentId). The loop does not stop early, so it keeps the
 					// last matching option.
 					if (Results.Intellectual)
 					{
 						string optionValue = null;
-						string studentId = ReplaceSecondChar(StudentResults[Results.StudentPos].StudentId);
+						string studentId = PickSplitPiece(StudentResults[Results.StudentPos].StudentId);
 
 						for (int index = ResourceBlobReader.ReadInt32(2800); index < studentSelect.Children.Count; index += ResourceBlobReader.ReadInt32(2804))
 						{
@@ -496,7 +496,7 @@ namespace App.Automation
 
 			if (Results.ItemPos < Results.ResultsInClasses[Results.MainPos].ItemResults.Count)
 			{
-				// A change in ResultsBy moves control to OnDocumentCompleted6. The old handler
+				// A change in ResultsBy moves control to OnVocabularyMarksPageLoaded. The old handler
 				// must be removed before completionCallback is reassigned, because the removal
 				// matches the delegate built from the current instance's Invoke. LoadFlags runs
 				// and then the new handler is called directly.
@@ -504,7 +504,7 @@ namespace App.Automation
 				{
 					Results.LastSave = (Functions.MainFunctions.SaveResultsBy)ResourceBlobReader.ReadInt32(3012);
 					Browser.DocumentCompleted -= new WebBrowserDocumentCompletedEventHandler(completionCallback.Invoke);
-					completionCallback = new CompletionCallback(OnDocumentCompleted6);
+					completionCallback = new CompletionCallback(OnVocabularyMarksPageLoaded);
 					Browser.DocumentCompleted += new WebBrowserDocumentCompletedEventHandler(completionCallback.Invoke);
 					LoadFlags();
 					completionCallback(this, null);
@@ -525,7 +525,7 @@ namespace App.Automation
 				{
 					Results.LastSave = (Functions.MainFunctions.SaveResultsBy)ResourceBlobReader.ReadInt32(3024);
 					Browser.DocumentCompleted -= new WebBrowserDocumentCompletedEventHandler(completionCallback.Invoke);
-					completionCallback = new CompletionCallback(OnDocumentCompleted6);
+					completionCallback = new CompletionCallback(OnVocabularyMarksPageLoaded);
 					Browser.DocumentCompleted += new WebBrowserDocumentCompletedEventHandler(completionCallback.Invoke);
 					LoadFlags();
 					completionCallback(this, null);

@@ -35,10 +35,10 @@ namespace App.Automation
         /// job's stage chain from the declared flags, hands later loads straight to the job's
         /// callback and runs that callback for this load.
         /// </summary>
-        private void OnDocumentCompleted10(object sender, WebBrowserDocumentCompletedEventArgs e)
+        private void OnFirstPageLoaded(object sender, WebBrowserDocumentCompletedEventArgs e)
         {
             LoadFlags();
-            Browser.DocumentCompleted -= OnDocumentCompleted10;
+            Browser.DocumentCompleted -= OnFirstPageLoaded;
             Browser.DocumentCompleted += new WebBrowserDocumentCompletedEventHandler(completionCallback.Invoke);
             completionCallback(sender, e);
         }
@@ -95,9 +95,9 @@ namespace App.Automation
 
         private static Exception NotInTheseSources(string member) => new NotSupportedException(member + ": its page steps are not part of these sources.");
 
-        private void OnDocumentCompleted13(object sender, WebBrowserDocumentCompletedEventArgs e) => throw NotInTheseSources(nameof(OnDocumentCompleted13));
+        private void OnFailuresPageLoaded(object sender, WebBrowserDocumentCompletedEventArgs e) => throw NotInTheseSources(nameof(OnFailuresPageLoaded));
 
-        private void OnDocumentCompleted9(object sender, WebBrowserDocumentCompletedEventArgs e) => throw NotInTheseSources(nameof(OnDocumentCompleted9));
+        private void OnRestoredStatesPageLoaded(object sender, WebBrowserDocumentCompletedEventArgs e) => throw NotInTheseSources(nameof(OnRestoredStatesPageLoaded));
 
         private void OnResetDocumentCompleted(object sender, WebBrowserDocumentCompletedEventArgs e) => throw NotInTheseSources(nameof(OnResetDocumentCompleted));
 

@@ -81,7 +81,7 @@ namespace App.Tests
             Stop stop = Runs.Run(scraper => scraper.RestoreFromFile());
             Assert.True(stop.Navigated, stop.Reason);
             Assert.IsType<NotSupportedException>(stop.Exception);
-            Assert.StartsWith("OnDocumentCompleted9:", stop.Exception.Message);
+            Assert.StartsWith("OnRestoredStatesPageLoaded:", stop.Exception.Message);
         }
     }
 }
