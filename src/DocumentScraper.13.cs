@@ -102,17 +102,17 @@ namespace App.Automation
             {
                 HtmlElementCollection elements = Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
                 IEnumerable<HtmlElement> candidates = elements.Cast<HtmlElement>();
-                // The predicate delegate is created once and kept in MatchElement206, so later
+                // The predicate delegate is created once and kept in ScoreCellFilter, so later
                 // events reuse the same instance. Every other stage caches its predicate the same
                 // way in its own field.
-                if (MatchElement206 == null)
+                if (ScoreCellFilter == null)
                 {
-                    MatchElement206 = MatchesScoreCell;
+                    ScoreCellFilter = MatchesScoreCell;
                 }
                 // The body ends with break, so at most one field is written and the script runs at
                 // most once. If no element matches, nothing is written, but the flag is still
                 // assigned below.
-                foreach (HtmlElement element in candidates.Where(MatchElement206))
+                foreach (HtmlElement element in candidates.Where(ScoreCellFilter))
                 {
                     HtmlElement field = element;
                     string attributeName = StringResourceReader.ReadString(499);
@@ -138,11 +138,11 @@ namespace App.Automation
             {
                 HtmlElementCollection elements = Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
                 IEnumerable<HtmlElement> candidates = elements.Cast<HtmlElement>();
-                if (MatchElement207 == null)
+                if (TotalCellFilter == null)
                 {
-                    MatchElement207 = MatchesTotalCell;
+                    TotalCellFilter = MatchesTotalCell;
                 }
-                foreach (HtmlElement element in candidates.Where(MatchElement207))
+                foreach (HtmlElement element in candidates.Where(TotalCellFilter))
                 {
                     // A list whose Children count is at or below the stored threshold is
                     // reported as an error before any option is examined. The return inside the
@@ -198,11 +198,11 @@ namespace App.Automation
             {
                 HtmlElementCollection elements = Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
                 IEnumerable<HtmlElement> candidates = elements.Cast<HtmlElement>();
-                if (MatchElement208 == null)
+                if (ElementCheck46Filter == null)
                 {
-                    MatchElement208 = MatchesElementCheck46;
+                    ElementCheck46Filter = MatchesElementCheck46;
                 }
-                foreach (HtmlElement element in candidates.Where(MatchElement208))
+                foreach (HtmlElement element in candidates.Where(ElementCheck46Filter))
                 {
                     HtmlElement field = element;
                     string attributeName = StringResourceReader.ReadString(499);
@@ -226,11 +226,11 @@ namespace App.Automation
             {
                 HtmlElementCollection elements = Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
                 IEnumerable<HtmlElement> candidates = elements.Cast<HtmlElement>();
-                if (MatchElement209 == null)
+                if (PercentTextFilter == null)
                 {
-                    MatchElement209 = MatchesPercentText;
+                    PercentTextFilter = MatchesPercentText;
                 }
-                foreach (HtmlElement element in candidates.Where(MatchElement209))
+                foreach (HtmlElement element in candidates.Where(PercentTextFilter))
                 {
                     HtmlElement field = element;
                     string attributeName = StringResourceReader.ReadString(499);
@@ -253,11 +253,11 @@ namespace App.Automation
             {
                 HtmlElementCollection elements = Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
                 IEnumerable<HtmlElement> candidates = elements.Cast<HtmlElement>();
-                if (MatchElement210 == null)
+                if (RatingTextFilter == null)
                 {
-                    MatchElement210 = MatchesRatingText;
+                    RatingTextFilter = MatchesRatingText;
                 }
-                foreach (HtmlElement element in candidates.Where(MatchElement210))
+                foreach (HtmlElement element in candidates.Where(RatingTextFilter))
                 {
                     HtmlElement field = element;
                     string attributeName = StringResourceReader.ReadString(499);
@@ -284,11 +284,11 @@ namespace App.Automation
             {
                 HtmlElementCollection elements = Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
                 IEnumerable<HtmlElement> candidates = elements.Cast<HtmlElement>();
-                if (MatchElement211 == null)
+                if (RecordCountTextFilter == null)
                 {
-                    MatchElement211 = MatchesRecordCountText;
+                    RecordCountTextFilter = MatchesRecordCountText;
                 }
-                foreach (HtmlElement element in candidates.Where(MatchElement211))
+                foreach (HtmlElement element in candidates.Where(RecordCountTextFilter))
                 {
                     HtmlElement field = element;
                     string attributeName = StringResourceReader.ReadString(499);
@@ -311,11 +311,11 @@ namespace App.Automation
             {
                 HtmlElementCollection elements = Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(1237));
                 IEnumerable<HtmlElement> candidates = elements.Cast<HtmlElement>();
-                if (MatchElement212 == null)
+                if (EmptyMarkerRowFilter == null)
                 {
-                    MatchElement212 = MatchesEmptyMarkerRow;
+                    EmptyMarkerRowFilter = MatchesEmptyMarkerRow;
                 }
-                foreach (HtmlElement element in candidates.Where(MatchElement212))
+                foreach (HtmlElement element in candidates.Where(EmptyMarkerRowFilter))
                 {
                     element.InvokeMember(StringResourceReader.ReadString(1248));
                     break;
@@ -373,13 +373,13 @@ namespace App.Automation
                     return;
                 }
                 IEnumerable<HtmlElement> links = Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(1237)).Cast<HtmlElement>();
-                if (MatchElement213 == null)
+                if (NameOfGroupCellFilter == null)
                 {
-                    MatchElement213 = MatchesNameOfGroupCell;
+                    NameOfGroupCellFilter = MatchesNameOfGroupCell;
                 }
                 // FirstOrDefault gives null when no link satisfies MatchesNameOfGroupCell, and the
                 // click below is then skipped.
-                HtmlElement element = links.FirstOrDefault(MatchElement213);
+                HtmlElement element = links.FirstOrDefault(NameOfGroupCellFilter);
                 if (element != null)
                 {
                     element.InvokeMember(StringResourceReader.ReadString(1248));
@@ -459,11 +459,11 @@ namespace App.Automation
                 // The first button is the first element in the tag collection read at 7547 that
                 // MatchesNameOfAttendanceHeader accepts. InvokeMember runs on at most one element.
                 IEnumerable<HtmlElement> saveButtons = Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(7547)).Cast<HtmlElement>();
-                if (MatchElement214 == null)
+                if (NameOfAttendanceHeaderFilter == null)
                 {
-                    MatchElement214 = MatchesNameOfAttendanceHeader;
+                    NameOfAttendanceHeaderFilter = MatchesNameOfAttendanceHeader;
                 }
-                IEnumerator<HtmlElement> saveEnumerator = saveButtons.Where(MatchElement214).GetEnumerator();
+                IEnumerator<HtmlElement> saveEnumerator = saveButtons.Where(NameOfAttendanceHeaderFilter).GetEnumerator();
                 try
                 {
                     while (saveEnumerator.MoveNext())
@@ -484,11 +484,11 @@ namespace App.Automation
                 // after the first button's InvokeMember call. Here MatchesNameOfPhoneField
                 // picks the element.
                 IEnumerable<HtmlElement> confirmButtons = Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(7547)).Cast<HtmlElement>();
-                if (MatchElement215 == null)
+                if (NameOfPhoneFieldFilter == null)
                 {
-                    MatchElement215 = MatchesNameOfPhoneField;
+                    NameOfPhoneFieldFilter = MatchesNameOfPhoneField;
                 }
-                IEnumerator<HtmlElement> confirmEnumerator = confirmButtons.Where(MatchElement215).GetEnumerator();
+                IEnumerator<HtmlElement> confirmEnumerator = confirmButtons.Where(NameOfPhoneFieldFilter).GetEnumerator();
                 try
                 {
                     while (confirmEnumerator.MoveNext())

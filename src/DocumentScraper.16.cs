@@ -72,11 +72,11 @@ namespace App.Automation
                     // The predicate delegate is created on first use and cached, so later loads
                     // reuse the same instance. The same caching is done for each stage's matcher
                     // below.
-                    if (MatchElement237 == null)
+                    if (ScopeRowAltFilter == null)
                     {
-                        MatchElement237 = IsScopeRowAlt;
+                        ScopeRowAltFilter = IsScopeRowAlt;
                     }
-                    IEnumerator<HtmlElement> enumerator = elements.Cast<HtmlElement>().Where(MatchElement237).GetEnumerator();
+                    IEnumerator<HtmlElement> enumerator = elements.Cast<HtmlElement>().Where(ScopeRowAltFilter).GetEnumerator();
                     // The try/finally disposes the enumerator the way a foreach would. Only the
                     // first matching element is used, because the code tests MoveNext with if
                     // rather than while.
@@ -121,11 +121,11 @@ namespace App.Automation
             if (!this.IsItemsLoaded)
             {
                 HtmlElementCollection elements = this.Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
-                if (MatchElement238 == null)
+                if (NameCellAltFilter == null)
                 {
-                    MatchElement238 = IsNameCellAlt;
+                    NameCellAltFilter = IsNameCellAlt;
                 }
-                IEnumerator<HtmlElement> enumerator = elements.Cast<HtmlElement>().Where(MatchElement238).GetEnumerator();
+                IEnumerator<HtmlElement> enumerator = elements.Cast<HtmlElement>().Where(NameCellAltFilter).GetEnumerator();
                 try
                 {
                     if (enumerator.MoveNext())
@@ -186,11 +186,11 @@ namespace App.Automation
             if (!this.IsRoomsLoaded)
             {
                 HtmlElementCollection elements = this.Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
-                if (MatchElement239 == null)
+                if (ValueCellAltFilter == null)
                 {
-                    MatchElement239 = IsValueCellAlt;
+                    ValueCellAltFilter = IsValueCellAlt;
                 }
-                IEnumerator<HtmlElement> enumerator = elements.Cast<HtmlElement>().Where(MatchElement239).GetEnumerator();
+                IEnumerator<HtmlElement> enumerator = elements.Cast<HtmlElement>().Where(ValueCellAltFilter).GetEnumerator();
                 try
                 {
                     if (enumerator.MoveNext())
@@ -250,11 +250,11 @@ namespace App.Automation
             if (!this.IsClassLoaded)
             {
                 HtmlElementCollection elements = this.Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
-                if (MatchElement240 == null)
+                if (TotalCellAltFilter == null)
                 {
-                    MatchElement240 = IsTotalCellAlt;
+                    TotalCellAltFilter = IsTotalCellAlt;
                 }
-                IEnumerator<HtmlElement> enumerator = elements.Cast<HtmlElement>().Where(MatchElement240).GetEnumerator();
+                IEnumerator<HtmlElement> enumerator = elements.Cast<HtmlElement>().Where(TotalCellAltFilter).GetEnumerator();
                 try
                 {
                     if (enumerator.MoveNext())
@@ -335,13 +335,13 @@ namespace App.Automation
             {
                 bool itemSelected = (byte)ResourceBlobReader.ReadInt32(5304) != 0;
                 HtmlElementCollection elements = this.Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
-                if (MatchElement241 == null)
+                if (CountCellAltFilter == null)
                 {
-                    MatchElement241 = IsCountCellAlt;
+                    CountCellAltFilter = IsCountCellAlt;
                 }
                 // Unlike the other stages, this one loops over every matching element. It
                 // breaks after the first element on which an item gets selected.
-                foreach (HtmlElement itemElement in elements.Cast<HtmlElement>().Where(MatchElement241))
+                foreach (HtmlElement itemElement in elements.Cast<HtmlElement>().Where(CountCellAltFilter))
                 {
                     // elementClicked makes sure the current room's items are appended only
                     // once. It is reassigned below, when every item of a room has been
@@ -408,11 +408,11 @@ namespace App.Automation
             if (!this.IsScopeLoaded)
             {
                 HtmlElementCollection elements = this.Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
-                if (MatchElement242 == null)
+                if (PeriodCellFilter == null)
                 {
-                    MatchElement242 = IsPeriodCell;
+                    PeriodCellFilter = IsPeriodCell;
                 }
-                IEnumerator<HtmlElement> enumerator = elements.Cast<HtmlElement>().Where(MatchElement242).GetEnumerator();
+                IEnumerator<HtmlElement> enumerator = elements.Cast<HtmlElement>().Where(PeriodCellFilter).GetEnumerator();
                 try
                 {
                     if (enumerator.MoveNext())
@@ -446,11 +446,11 @@ namespace App.Automation
             if (!this.IsLoginPending)
             {
                 HtmlElementCollection elements = this.Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
-                if (MatchElement243 == null)
+                if (LevelCellFilter == null)
                 {
-                    MatchElement243 = IsLevelCell;
+                    LevelCellFilter = IsLevelCell;
                 }
-                IEnumerator<HtmlElement> enumerator = elements.Cast<HtmlElement>().Where(MatchElement243).GetEnumerator();
+                IEnumerator<HtmlElement> enumerator = elements.Cast<HtmlElement>().Where(LevelCellFilter).GetEnumerator();
                 try
                 {
                     if (enumerator.MoveNext())

@@ -62,11 +62,11 @@ namespace App.Automation
 				IEnumerable<HtmlElement> elements = Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(1237)).Cast<HtmlElement>();
 				// The matcher delegate is cached in a static field, so it is created once and
 				// reused on later events.
-				if (DocumentScraper.MatchElement096 == null)
+				if (DocumentScraper.TagKey04Filter == null)
 				{
-					DocumentScraper.MatchElement096 = MatchTagKey04;
+					DocumentScraper.TagKey04Filter = MatchTagKey04;
 				}
-				using (IEnumerator<HtmlElement> enumerator = elements.Where(DocumentScraper.MatchElement096).GetEnumerator())
+				using (IEnumerator<HtmlElement> enumerator = elements.Where(DocumentScraper.TagKey04Filter).GetEnumerator())
 				{
 					// Only the first matching element is acted on; with no match nothing is
 					// invoked, yet elementClicked is still set below, so this stage is not

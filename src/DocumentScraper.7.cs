@@ -81,17 +81,17 @@ namespace App.Automation {
                 return;
             }
             // Item stage: collects elements for tag resource 610 and keeps those accepted by
-            // MatchesScoreCell. The predicate is cached in the static MatchElement166 so it is
+            // MatchesScoreCell. The predicate is cached in the static ScoreCellFilter so it is
             // allocated only once.
             if (!this.IsItemsLoaded) {
                 System.Collections.Generic.IEnumerable<System.Windows.Forms.HtmlElement> cells = System.Linq.Enumerable.Cast<System.Windows.Forms.HtmlElement>(Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610)));
-                if (MatchElement166 == null) {
-                    MatchElement166 = MatchesScoreCell;
+                if (ScoreCellFilter == null) {
+                    ScoreCellFilter = MatchesScoreCell;
                 }
                 // Only the first accepted element is acted on, because the loop body ends in
                 // break. When nothing matches, no value is written and no script runs, but
                 // IsItemsLoaded is still assigned below.
-                foreach (System.Windows.Forms.HtmlElement element in System.Linq.Enumerable.Where(cells, MatchElement166)) {
+                foreach (System.Windows.Forms.HtmlElement element in System.Linq.Enumerable.Where(cells, ScoreCellFilter)) {
                     // Writes the current class's ClassValue, from ResultsInClasses at MainPos,
                     // into the attribute named by resource 499.
                     element.SetAttribute(StringResourceReader.ReadString(499), Results.ResultsInClasses[Results.MainPos].ClassValue);
@@ -111,10 +111,10 @@ namespace App.Automation {
             // class's ClassName.
             if (!this.IsRoomsLoaded) {
                 System.Collections.Generic.IEnumerable<System.Windows.Forms.HtmlElement> cells = System.Linq.Enumerable.Cast<System.Windows.Forms.HtmlElement>(Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610)));
-                if (MatchElement167 == null) {
-                    MatchElement167 = MatchesTotalCell;
+                if (TotalCellFilter == null) {
+                    TotalCellFilter = MatchesTotalCell;
                 }
-                foreach (System.Windows.Forms.HtmlElement element in System.Linq.Enumerable.Where(cells, MatchElement167)) {
+                foreach (System.Windows.Forms.HtmlElement element in System.Linq.Enumerable.Where(cells, TotalCellFilter)) {
                     // When the count of the element's entries is not above the stored minimum,
                     // an error is reported and the stage flag is left unchanged.
                     if ((element.Children.Count <= ResourceBlobReader.ReadInt32(2328))) {
@@ -158,10 +158,10 @@ namespace App.Automation {
             // ItemPos advances, so the stage runs again for every item.
             if (!this.IsResultsLoaded) {
                 System.Collections.Generic.IEnumerable<System.Windows.Forms.HtmlElement> cells = System.Linq.Enumerable.Cast<System.Windows.Forms.HtmlElement>(Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610)));
-                if (MatchElement168 == null) {
-                    MatchElement168 = MatchesPercentText;
+                if (PercentTextFilter == null) {
+                    PercentTextFilter = MatchesPercentText;
                 }
-                foreach (System.Windows.Forms.HtmlElement element in System.Linq.Enumerable.Where(cells, MatchElement168)) {
+                foreach (System.Windows.Forms.HtmlElement element in System.Linq.Enumerable.Where(cells, PercentTextFilter)) {
                     element.SetAttribute(StringResourceReader.ReadString(499), Results.ResultsInClasses[Results.MainPos].ItemResults[Results.ItemPos].ItemValue);
                     System.Windows.Forms.HtmlDocument document = Browser.Document;
                     string scriptName = StringResourceReader.ReadString(204);
@@ -178,10 +178,10 @@ namespace App.Automation {
             // built from Results.Period.
             if (!this.IsScopeLoaded) {
                 System.Collections.Generic.IEnumerable<System.Windows.Forms.HtmlElement> cells = System.Linq.Enumerable.Cast<System.Windows.Forms.HtmlElement>(Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610)));
-                if (MatchElement169 == null) {
-                    MatchElement169 = MatchesRatingText;
+                if (RatingTextFilter == null) {
+                    RatingTextFilter = MatchesRatingText;
                 }
-                foreach (System.Windows.Forms.HtmlElement element in System.Linq.Enumerable.Where(cells, MatchElement169)) {
+                foreach (System.Windows.Forms.HtmlElement element in System.Linq.Enumerable.Where(cells, RatingTextFilter)) {
                     string attributeName = StringResourceReader.ReadString(499);
                     // period is Results.Period plus a stored offset. Its text in the invariant
                     // culture becomes the written value, so the machine's regional settings do
@@ -205,10 +205,10 @@ namespace App.Automation {
             if (!this.IsLoginPending) {
                 this.IsFiltered = ResourceBlobReader.ReadInt32(2408) != 0;
                 System.Collections.Generic.IEnumerable<System.Windows.Forms.HtmlElement> cells = System.Linq.Enumerable.Cast<System.Windows.Forms.HtmlElement>(Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610)));
-                if (MatchElement170 == null) {
-                    MatchElement170 = MatchesCommentText;
+                if (CommentTextFilter == null) {
+                    CommentTextFilter = MatchesCommentText;
                 }
-                foreach (System.Windows.Forms.HtmlElement element in System.Linq.Enumerable.Where(cells, MatchElement170)) {
+                foreach (System.Windows.Forms.HtmlElement element in System.Linq.Enumerable.Where(cells, CommentTextFilter)) {
                     // If the element's InnerHtml already contains the current student's
                     // SkillId, that SkillId is written back and the entry search is
                     // skipped.
@@ -277,10 +277,10 @@ namespace App.Automation {
             // completions.
             if (!this.elementClicked) {
                 System.Collections.Generic.IEnumerable<System.Windows.Forms.HtmlElement> rows = System.Linq.Enumerable.Cast<System.Windows.Forms.HtmlElement>(Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(1237)));
-                if (MatchElement171 == null) {
-                    MatchElement171 = MatchesEmptyMarkerRow;
+                if (EmptyMarkerRowFilter == null) {
+                    EmptyMarkerRowFilter = MatchesEmptyMarkerRow;
                 }
-                foreach (System.Windows.Forms.HtmlElement element in System.Linq.Enumerable.Where(rows, MatchElement171)) {
+                foreach (System.Windows.Forms.HtmlElement element in System.Linq.Enumerable.Where(rows, EmptyMarkerRowFilter)) {
                     element.InvokeMember(StringResourceReader.ReadString(1248));
                     break;
                 }
@@ -313,10 +313,10 @@ namespace App.Automation {
                 // error. The loop stops at the first accepted header that does not match.
                 if (Browser.Document.Body != null) {
                     System.Collections.Generic.IEnumerable<System.Windows.Forms.HtmlElement> headers = System.Linq.Enumerable.Cast<System.Windows.Forms.HtmlElement>(Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(3763)));
-                    if (MatchElement172 == null) {
-                        MatchElement172 = MatchesNameOfHeaderField;
+                    if (NameOfHeaderFieldFilter == null) {
+                        NameOfHeaderFieldFilter = MatchesNameOfHeaderField;
                     }
-                    foreach (System.Windows.Forms.HtmlElement header in System.Linq.Enumerable.Where(headers, MatchElement172)) {
+                    foreach (System.Windows.Forms.HtmlElement header in System.Linq.Enumerable.Where(headers, NameOfHeaderFieldFilter)) {
                         if (header.InnerText != StringResourceReader.ReadString(7328)) {
                             break;
                         }
@@ -337,22 +337,22 @@ namespace App.Automation {
                 // student in the run is filled in.
                 if ((this.IsSorted || resultFlag)) {
                     System.Collections.Generic.IEnumerable<System.Windows.Forms.HtmlElement> groupFields = System.Linq.Enumerable.Cast<System.Windows.Forms.HtmlElement>(Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(1237)));
-                    if (MatchElement173 == null) {
-                        MatchElement173 = MatchesNameOfGroupField;
+                    if (NameOfGroupFieldFilter == null) {
+                        NameOfGroupFieldFilter = MatchesNameOfGroupField;
                     }
                     // FirstOrDefault gives null when no element matches, and the check after it
                     // then skips the click.
-                    field = System.Linq.Enumerable.FirstOrDefault(groupFields, MatchElement173);
+                    field = System.Linq.Enumerable.FirstOrDefault(groupFields, NameOfGroupFieldFilter);
                     if (field != null) {
                         field.InvokeMember(StringResourceReader.ReadString(1248));
                     }
                 }
                 else {
                     System.Collections.Generic.IEnumerable<System.Windows.Forms.HtmlElement> groupCells = System.Linq.Enumerable.Cast<System.Windows.Forms.HtmlElement>(Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(1237)));
-                    if (MatchElement174 == null) {
-                        MatchElement174 = MatchesNameOfGroupCell;
+                    if (NameOfGroupCellFilter == null) {
+                        NameOfGroupCellFilter = MatchesNameOfGroupCell;
                     }
-                    field = System.Linq.Enumerable.FirstOrDefault(groupCells, MatchElement174);
+                    field = System.Linq.Enumerable.FirstOrDefault(groupCells, NameOfGroupCellFilter);
                     if (field != null) {
                         field.InvokeMember(StringResourceReader.ReadString(1248));
                     }
@@ -414,18 +414,18 @@ namespace App.Automation {
                 // MatchesNameOfAttendanceHeader, then on the first from the same tag accepted by
                 // MatchesNameOfPhoneField. Both use member resource 1248.
                 System.Collections.Generic.IEnumerable<System.Windows.Forms.HtmlElement> attendanceHeaders = System.Linq.Enumerable.Cast<System.Windows.Forms.HtmlElement>(Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(7547)));
-                if (MatchElement175 == null) {
-                    MatchElement175 = MatchesNameOfAttendanceHeader;
+                if (NameOfAttendanceHeaderFilter == null) {
+                    NameOfAttendanceHeaderFilter = MatchesNameOfAttendanceHeader;
                 }
-                foreach (System.Windows.Forms.HtmlElement attendanceHeader in System.Linq.Enumerable.Where(attendanceHeaders, MatchElement175)) {
+                foreach (System.Windows.Forms.HtmlElement attendanceHeader in System.Linq.Enumerable.Where(attendanceHeaders, NameOfAttendanceHeaderFilter)) {
                     attendanceHeader.InvokeMember(StringResourceReader.ReadString(1248));
                     break;
                 }
                 System.Collections.Generic.IEnumerable<System.Windows.Forms.HtmlElement> phoneFields = System.Linq.Enumerable.Cast<System.Windows.Forms.HtmlElement>(Browser.Document.Body.GetElementsByTagName(StringResourceReader.ReadString(7547)));
-                if (MatchElement176 == null) {
-                    MatchElement176 = MatchesNameOfPhoneField;
+                if (NameOfPhoneFieldFilter == null) {
+                    NameOfPhoneFieldFilter = MatchesNameOfPhoneField;
                 }
-                foreach (System.Windows.Forms.HtmlElement phoneField in System.Linq.Enumerable.Where(phoneFields, MatchElement176)) {
+                foreach (System.Windows.Forms.HtmlElement phoneField in System.Linq.Enumerable.Where(phoneFields, NameOfPhoneFieldFilter)) {
                     phoneField.InvokeMember(StringResourceReader.ReadString(1248));
                     break;
                 }
