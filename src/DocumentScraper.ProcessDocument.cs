@@ -42,7 +42,7 @@ namespace App.Automation
             }
 
             // Invokes the script whose name is string 204, passing two arguments. The method then
-            // returns whatever the stored flag value is, so this stage never runs into the next
+            // assigns the stored flag value and returns, so this stage never runs into the next
             // one on the same load.
             if (!IsSkillsLoaded)
             {
@@ -402,8 +402,8 @@ namespace App.Automation
                         // Tags each skill with the scope value that was selected for this pass.
                         Skills.SkillsScopeValue = LogLines[DataSnapshot.ScopePos];
 
-                        MainFunctions.ItemsInfo leadItemsInfo = DataSnapshot.Ditailses[DataSnapshot.ClassPos].Items[DataSnapshot.ItemPos];
-                        leadItemsInfo.Skills.Add(Skills);
+                        MainFunctions.ItemsInfo item = DataSnapshot.Ditailses[DataSnapshot.ClassPos].Items[DataSnapshot.ItemPos];
+                        item.Skills.Add(Skills);
                     }
 
                     break;
@@ -411,10 +411,10 @@ namespace App.Automation
 
                 IsLoginPending = ResourceBlobReader.ReadInt32(4680) != 0;
 
-                MainFunctions.ItemsInfo oldItem = DataSnapshot.Ditailses[DataSnapshot.ClassPos].Items[DataSnapshot.ItemPos];
+                MainFunctions.ItemsInfo currentItem = DataSnapshot.Ditailses[DataSnapshot.ClassPos].Items[DataSnapshot.ItemPos];
                 // Counts the current item's skills that pass MatchesCurrentPeriod. This count is
                 // compared with PageIndex taken from the level row.
-                int countSkills = oldItem.Skills.Where(MatchesCurrentPeriod).Count();
+                int countSkills = currentItem.Skills.Where(MatchesCurrentPeriod).Count();
                 // Moves to the next scope when this is not the last one and the count either
                 // differs from PageIndex or is zero. The header and collection flags are
                 // reassigned and the method recurses.

@@ -20,25 +20,24 @@ namespace App.Automation
     public sealed partial class DocumentScraper : IDisposable
     {
         /// <summary>
-        /// Every pass reads the live document afresh through ProtectedSingleton121 and relies on
+        /// Every pass reads the live document afresh through Browser.Document and relies on
         /// the flags from earlier passes to choose the stage, so stage flags must change only in
         /// the order used below. If a flag is cleared out of order, an already-finished stage runs
         /// again on whatever page is currently loaded.
         /// </summary>
         private void ScanPage(object sender, WebBrowserDocumentCompletedEventArgs e)
         {
-            // This guard runs before any stage. If SharedHolder107 matches the browser's document
-            // against DocumentHolder.Document, or SharedHolder068 matches the derived value
-            // against ElementHolder.Element, the method reports an error through SharedHolder088,
-            // assigns HasError and stops, leaving every stage flag untouched.
+            // This guard runs before any stage. If the browser has no document, or the document
+            // has no Body, the method reports an error through ExportErrors, assigns HasError and
+            // stops, leaving every stage flag untouched.
             if (this.Browser.Document == null || this.Browser.Document.Body == null)
             {
                 MainFunctions.ExportErrors(this, (MainFunctions.ErrorsTypes) ResourceBlobReader.ReadInt32(4784));
                 this.HasError = ResourceBlobReader.ReadInt32(4788) != 0;
                 return;
             }
-            // This is the first stage. It posts a status text through SharedHolder134, then passes
-            // the script name (string 204) and a two-slot argument array to SharedHolder0692. The
+            // This is the first stage. It posts a status text through ExportMessage, then passes
+            // the script name (string 204) and a two-slot argument array to InvokeScript. The
             // same pattern starts the page script in every later stage.
             if (!this.IsSkillsLoaded)
             {
@@ -74,50 +73,33 @@ namespace App.Automation
             // through to the IsItemsLoaded check during the same call.
             if (!this.IsCancelled)
             {
-                // Scopes are read only while SharedHolder0362 reports zero for the Scopes list. A
-                // later pass with a filled list skips the read but still assigns IsCancelled.
+                // Scopes are read only while the Scopes list is empty. A later pass with a filled
+                // list skips the read but still assigns IsCancelled.
                 if (this.DataSnapshot.Scopes.Count == 0)
                 {
                     HtmlElementCollection scopeTables = this.Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
                     // Only the first table element that IsScopeSubRow accepts is used, because the
-                    // loop body ends with break. The try/finally passes the enumerator to
-                    // ProtectedSingleton007 even if reading throws.
-                    IEnumerator<HtmlElement> scopeRows = Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(scopeTables), IsScopeSubRow).GetEnumerator();
-                    try
+                    // loop body ends with break.
+                    foreach (HtmlElement scopeRow in scopeTables.Cast<HtmlElement>().Where(IsScopeSubRow))
                     {
-                        while (scopeRows.MoveNext())
+                        int index = ResourceBlobReader.ReadInt32(4824);
+                        // The loop walks the row's Children. It starts at a stored index and steps
+                        // by a stored amount while the index stays below Children.Count.
+                        while (index < scopeRow.Children.Count)
                         {
-                            HtmlElement scopeRow = scopeRows.Current;
-                            int index = ResourceBlobReader.ReadInt32(4824);
-                            // The loop walks the child collection that ProtectedSingleton101
-                            // returns for the row. It starts at a stored index and steps by a
-                            // stored amount while the index stays below the count from
-                            // ProtectedSingleton115.
-                            while (index < scopeRow.Children.Count)
-                            {
-                                this.Scope.SkillsScopeName = scopeRow.Children[index].InnerText;
-                                this.Scope.SkillsScopeValue = scopeRow.Children[index].GetAttribute(StringResourceReader.ReadString(499));
-                                // The shared Scope field is refilled on every pass and then handed
-                                // to ListAppender, so each appended entry takes the name text and
-                                // the attribute named by string 499 from one child.
-                                this.DataSnapshot.Scopes.Add(this.Scope);
-                                index += ResourceBlobReader.ReadInt32(4828);
-                            }
-                            MainFunctions.AllData data = this.DataSnapshot;
-                            IEnumerable<MainFunctions.SkillsScope> scopes = this.DataSnapshot.Scopes;
-                            // Once the row is read, Scopes is replaced by a list ordered by
-                            // GetScopeValue. Entries with equal keys keep their page order,
-                            // because OrderBy is a stable sort.
-                            data.Scopes = Enumerable.OrderBy<MainFunctions.SkillsScope, int>(scopes, GetScopeValue).ToList<MainFunctions.SkillsScope>();
-                            break;
+                            this.Scope.SkillsScopeName = scopeRow.Children[index].InnerText;
+                            this.Scope.SkillsScopeValue = scopeRow.Children[index].GetAttribute(StringResourceReader.ReadString(499));
+                            // The shared Scope field is refilled on every pass and then handed to
+                            // Scopes.Add, so each appended entry takes the name text and the
+                            // attribute named by string 499 from one child.
+                            this.DataSnapshot.Scopes.Add(this.Scope);
+                            index += ResourceBlobReader.ReadInt32(4828);
                         }
-                    }
-                    finally
-                    {
-                        if (scopeRows != null)
-                        {
-                            scopeRows.Dispose();
-                        }
+                        // Once the row is read, Scopes is replaced by a list ordered by
+                        // GetScopeValue. Entries with equal keys keep their page order,
+                        // because OrderBy is a stable sort.
+                        this.DataSnapshot.Scopes = this.DataSnapshot.Scopes.OrderBy(GetScopeValue).ToList();
+                        break;
                     }
                     // The flag is assigned whether or not any scope row was found, so an empty
                     // page does not cause this stage to repeat.
@@ -129,48 +111,36 @@ namespace App.Automation
             if (!this.IsItemsLoaded)
             {
                 HtmlElementCollection classTables = this.Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
-                IEnumerator<HtmlElement> classCells = Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(classTables), IsNameCell).GetEnumerator();
-                try
+                foreach (HtmlElement classCell in classTables.Cast<HtmlElement>().Where(IsNameCell))
                 {
-                    while (classCells.MoveNext())
+                    // The class list is read only on the very first class pass, when ClassPos
+                    // is zero and Ditailses is empty. Later passes reuse the stored list and
+                    // index it by ClassPos.
+                    if ((this.DataSnapshot.ClassPos == 0) && (this.DataSnapshot.Ditailses.Count == 0))
                     {
-                        HtmlElement classCell = classCells.Current;
-                        // The class list is read only on the very first class pass, when ClassPos
-                        // is zero and Ditailses is empty. Later passes reuse the stored list and
-                        // index it by ClassPos.
-                        if ((this.DataSnapshot.ClassPos == 0) && (this.DataSnapshot.Ditailses.Count == 0))
+                        int index = ResourceBlobReader.ReadInt32(4836);
+                        while (index < classCell.Children.Count)
                         {
-                            int index = ResourceBlobReader.ReadInt32(4836);
-                            while (index < classCell.Children.Count)
-                            {
-                                MainFunctions.ClassDitails details = new MainFunctions.ClassDitails();
-                                details.ClassName = classCell.Children[index].InnerText;
-                                details.ClassValue = classCell.Children[index].GetAttribute(StringResourceReader.ReadString(499));
-                                this.ClassDetails = details;
-                                this.DataSnapshot.Ditailses.Add(this.ClassDetails);
-                                index += ResourceBlobReader.ReadInt32(4840);
-                            }
+                            MainFunctions.ClassDitails details = new MainFunctions.ClassDitails();
+                            details.ClassName = classCell.Children[index].InnerText;
+                            details.ClassValue = classCell.Children[index].GetAttribute(StringResourceReader.ReadString(499));
+                            this.ClassDetails = details;
+                            this.DataSnapshot.Ditailses.Add(this.ClassDetails);
+                            index += ResourceBlobReader.ReadInt32(4840);
                         }
-                        // The attribute named by string 499 is written on the cell with the
-                        // ClassValue of entry ClassPos, which is the same attribute the read above
-                        // takes values from. ClassPos must therefore stay below the number of
-                        // entries in Ditailses.
-                        classCell.SetAttribute(StringResourceReader.ReadString(499), this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].ClassValue);
-                        HtmlDocument document = this.Browser.Document;
-                        string scriptName = StringResourceReader.ReadString(204);
-                        object[] scriptArgs = new object[ResourceBlobReader.ReadInt32(4844)];
-                        scriptArgs[ResourceBlobReader.ReadInt32(4848)] = StringResourceReader.ReadString(5286);
-                        scriptArgs[ResourceBlobReader.ReadInt32(4852)] = string.Empty;
-                        document.InvokeScript(scriptName, scriptArgs);
-                        break;
                     }
-                }
-                finally
-                {
-                    if (classCells != null)
-                    {
-                        classCells.Dispose();
-                    }
+                    // The attribute named by string 499 is written on the cell with the
+                    // ClassValue of entry ClassPos, which is the same attribute the read above
+                    // takes values from. ClassPos must therefore stay below the number of
+                    // entries in Ditailses.
+                    classCell.SetAttribute(StringResourceReader.ReadString(499), this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].ClassValue);
+                    HtmlDocument document = this.Browser.Document;
+                    string scriptName = StringResourceReader.ReadString(204);
+                    object[] scriptArgs = new object[ResourceBlobReader.ReadInt32(4844)];
+                    scriptArgs[ResourceBlobReader.ReadInt32(4848)] = StringResourceReader.ReadString(5286);
+                    scriptArgs[ResourceBlobReader.ReadInt32(4852)] = string.Empty;
+                    document.InvokeScript(scriptName, scriptArgs);
+                    break;
                 }
                 // The status message names the class at ClassPos. This lookup runs even when no
                 // cell matched, so a class list left empty stops the run with no_class_available.
@@ -190,60 +160,47 @@ namespace App.Automation
             if (!this.IsRoomsLoaded)
             {
                 HtmlElementCollection sectionTables = this.Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
-                IEnumerator<HtmlElement> sectionCells = Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(sectionTables), IsValueCell).GetEnumerator();
-                try
+                foreach (HtmlElement sectionCell in sectionTables.Cast<HtmlElement>().Where(IsValueCell))
                 {
-                    while (sectionCells.MoveNext())
+                    // If the cell has no more children than a stored minimum, this is treated as
+                    // an error: it is reported through ExportErrors, HasError is assigned, and the
+                    // method returns before any script runs.
+                    if (sectionCell.Children.Count <= ResourceBlobReader.ReadInt32(4860))
                     {
-                        HtmlElement sectionCell = sectionCells.Current;
-                        // If the cell has no more children than a stored minimum, this is treated
-                        // as an error: it is reported through SharedHolder088, HasError is
-                        // assigned, and the method returns before any script runs.
-                        if (sectionCell.Children.Count <= ResourceBlobReader.ReadInt32(4860))
-                        {
-                            MainFunctions.ExportErrors(this, (MainFunctions.ErrorsTypes) ResourceBlobReader.ReadInt32(4864));
-                            this.HasError = ResourceBlobReader.ReadInt32(4868) != 0;
-                            return;
-                        }
-                        int index = ResourceBlobReader.ReadInt32(4872);
-                        // The search stops at the first child whose text SharedHolder044 accepts
-                        // against the Sections entry. If no child matches, the loop runs off the
-                        // end.
-                        while (index < sectionCell.Children.Count)
-                        {
-                            if (sectionCell.Children[index].InnerText == this.DataSnapshot.Sections[this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].ClassName])
-                            {
-                                break;
-                            }
-                            index += ResourceBlobReader.ReadInt32(4876);
-                        }
-                        // An index equal to the child count means the search ran to the end
-                        // without a match. That is reported as an error, and nothing is written to
-                        // the page.
-                        if (sectionCell.Children.Count == index)
-                        {
-                            MainFunctions.ExportErrors(this, (MainFunctions.ErrorsTypes) ResourceBlobReader.ReadInt32(4880));
-                            this.HasError = ResourceBlobReader.ReadInt32(4884) != 0;
-                            return;
-                        }
-                        // The value attribute of the matching child is copied onto the cell
-                        // itself, so the page script receives the selected section.
-                        sectionCell.SetAttribute(StringResourceReader.ReadString(499), sectionCell.Children[index].GetAttribute(StringResourceReader.ReadString(499)));
-                        HtmlDocument document = this.Browser.Document;
-                        string scriptName = StringResourceReader.ReadString(204);
-                        object[] scriptArgs = new object[ResourceBlobReader.ReadInt32(4888)];
-                        scriptArgs[ResourceBlobReader.ReadInt32(4892)] = StringResourceReader.ReadString(5383);
-                        scriptArgs[ResourceBlobReader.ReadInt32(4896)] = string.Empty;
-                        document.InvokeScript(scriptName, scriptArgs);
-                        break;
+                        MainFunctions.ExportErrors(this, (MainFunctions.ErrorsTypes) ResourceBlobReader.ReadInt32(4864));
+                        this.HasError = ResourceBlobReader.ReadInt32(4868) != 0;
+                        return;
                     }
-                }
-                finally
-                {
-                    if (sectionCells != null)
+                    int index = ResourceBlobReader.ReadInt32(4872);
+                    // The search stops at the first child whose text equals the Sections entry. If
+                    // no child matches, the loop runs off the end.
+                    while (index < sectionCell.Children.Count)
                     {
-                        sectionCells.Dispose();
+                        if (sectionCell.Children[index].InnerText == this.DataSnapshot.Sections[this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].ClassName])
+                        {
+                            break;
+                        }
+                        index += ResourceBlobReader.ReadInt32(4876);
                     }
+                    // An index equal to the child count means the search ran to the end
+                    // without a match. That is reported as an error, and nothing is written to
+                    // the page.
+                    if (sectionCell.Children.Count == index)
+                    {
+                        MainFunctions.ExportErrors(this, (MainFunctions.ErrorsTypes) ResourceBlobReader.ReadInt32(4880));
+                        this.HasError = ResourceBlobReader.ReadInt32(4884) != 0;
+                        return;
+                    }
+                    // The value attribute of the matching child is copied onto the cell
+                    // itself, so the page script receives the selected section.
+                    sectionCell.SetAttribute(StringResourceReader.ReadString(499), sectionCell.Children[index].GetAttribute(StringResourceReader.ReadString(499)));
+                    HtmlDocument document = this.Browser.Document;
+                    string scriptName = StringResourceReader.ReadString(204);
+                    object[] scriptArgs = new object[ResourceBlobReader.ReadInt32(4888)];
+                    scriptArgs[ResourceBlobReader.ReadInt32(4892)] = StringResourceReader.ReadString(5383);
+                    scriptArgs[ResourceBlobReader.ReadInt32(4896)] = string.Empty;
+                    document.InvokeScript(scriptName, scriptArgs);
+                    break;
                 }
                 this.IsRoomsLoaded = ResourceBlobReader.ReadInt32(4900) != 0;
                 return;
@@ -254,82 +211,68 @@ namespace App.Automation
             if (!this.IsClassLoaded)
             {
                 HtmlElementCollection roomTables = this.Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
-                IEnumerator<HtmlElement> roomCells = Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(roomTables), IsTotalCell).GetEnumerator();
-                try
+                foreach (HtmlElement roomCell in roomTables.Cast<HtmlElement>().Where(IsTotalCell))
                 {
-                    while (roomCells.MoveNext())
+                    // Rooms for a class are read only when RoomPos is zero and that class's
+                    // RoomsInfos list is empty. Each class keeps its own room list.
+                    if ((this.DataSnapshot.RoomPos == 0) && (this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].RoomsInfos.Count == 0))
                     {
-                        HtmlElement roomCell = roomCells.Current;
-                        // Rooms for a class are read only when RoomPos is zero and that class's
-                        // RoomsInfos list is empty. Each class keeps its own room list.
-                        if ((this.DataSnapshot.RoomPos == 0) && (this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].RoomsInfos.Count == 0))
+                        int index = ResourceBlobReader.ReadInt32(4904);
+                        while (index < roomCell.Children.Count)
                         {
-                            int index = ResourceBlobReader.ReadInt32(4904);
-                            while (index < roomCell.Children.Count)
-                            {
-                                // The shared Rooms field is passed by reference to SharedHolder027
-                                // before each fill. It is then appended to the current class's
-                                // RoomsInfos.
-                                this.Rooms = new MainFunctions.RoomsInfo();
-                                this.Rooms.RoomName = roomCell.Children[index].InnerText;
-                                this.Rooms.RoomValue = roomCell.Children[index].GetAttribute(StringResourceReader.ReadString(499));
-                                this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].RoomsInfos.Add(this.Rooms);
-                                index += ResourceBlobReader.ReadInt32(4908);
-                            }
+                            // The shared Rooms field is set to a new RoomsInfo before each
+                            // fill. It is then appended to the current class's RoomsInfos.
+                            this.Rooms = new MainFunctions.RoomsInfo();
+                            this.Rooms.RoomName = roomCell.Children[index].InnerText;
+                            this.Rooms.RoomValue = roomCell.Children[index].GetAttribute(StringResourceReader.ReadString(499));
+                            this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].RoomsInfos.Add(this.Rooms);
+                            index += ResourceBlobReader.ReadInt32(4908);
                         }
-                        // This branch is taken when the current class still has no rooms after the
-                        // read. It skips the page write entirely, and every path through it ends
-                        // with ProcessDocument and a return.
-                        if (this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].RoomsInfos.Count == 0)
+                    }
+                    // This branch is taken when the current class still has no rooms after the
+                    // read. It skips the page write entirely, and every path through it ends
+                    // with ProcessDocument and a return.
+                    if (this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].RoomsInfos.Count == 0)
+                    {
+                        // This branch handles the last class: ClassPos is at least the
+                        // Ditailses count minus a stored amount. It reassigns seven stage
+                        // flags and hands control to ProcessDocument with null event
+                        // arguments instead of waiting for a page load.
+                        if (this.DataSnapshot.ClassPos >= (this.DataSnapshot.Ditailses.Count - ResourceBlobReader.ReadInt32(4912)))
                         {
-                            // This branch handles the last class: ClassPos is at least the
-                            // Ditailses count minus a stored amount. It reassigns seven stage
-                            // flags and hands control to ProcessDocument with the stored
-                            // DocumentCompletedHolder084 arguments instead of waiting for a page
-                            // load.
-                            if (this.DataSnapshot.ClassPos >= (this.DataSnapshot.Ditailses.Count - ResourceBlobReader.ReadInt32(4912)))
-                            {
-                                this.IsClassLoaded = ResourceBlobReader.ReadInt32(4940) != 0;
-                                this.IsResultsLoaded = ResourceBlobReader.ReadInt32(4944) != 0;
-                                this.IsScopeLoaded = ResourceBlobReader.ReadInt32(4948) != 0;
-                                this.IsRetrying = ResourceBlobReader.ReadInt32(4952) != 0;
-                                this.IsTimedOut = ResourceBlobReader.ReadInt32(4956) != 0;
-                                this.IsPaused = ResourceBlobReader.ReadInt32(4960) != 0;
-                                this.IsLoginPending = ResourceBlobReader.ReadInt32(4964) != 0;
-                                this.ProcessDocument(this, null);
-                                return;
-                            }
-                            // For any other class, ClassPos moves forward and RoomPos and ItemPos
-                            // are reset. The three class-level flags are reassigned before
-                            // re-entry. The byte cast wraps silently if the sum goes past 255.
-                            MainFunctions.AllData data = this.DataSnapshot;
-                            data.ClassPos = (byte) (data.ClassPos + ResourceBlobReader.ReadInt32(4916));
-                            this.DataSnapshot.RoomPos = (byte) ResourceBlobReader.ReadInt32(4920);
-                            this.DataSnapshot.ItemPos = (byte) ResourceBlobReader.ReadInt32(4924);
-                            this.IsItemsLoaded = ResourceBlobReader.ReadInt32(4928) != 0;
-                            this.IsRoomsLoaded = ResourceBlobReader.ReadInt32(4932) != 0;
-                            this.IsClassLoaded = ResourceBlobReader.ReadInt32(4936) != 0;
+                            this.IsClassLoaded = ResourceBlobReader.ReadInt32(4940) != 0;
+                            this.IsResultsLoaded = ResourceBlobReader.ReadInt32(4944) != 0;
+                            this.IsScopeLoaded = ResourceBlobReader.ReadInt32(4948) != 0;
+                            this.IsRetrying = ResourceBlobReader.ReadInt32(4952) != 0;
+                            this.IsTimedOut = ResourceBlobReader.ReadInt32(4956) != 0;
+                            this.IsPaused = ResourceBlobReader.ReadInt32(4960) != 0;
+                            this.IsLoginPending = ResourceBlobReader.ReadInt32(4964) != 0;
                             this.ProcessDocument(this, null);
                             return;
                         }
-                        // The RoomValue at RoomPos is written onto the cell. RoomPos must
-                        // therefore stay below the count of the current class's RoomsInfos.
-                        roomCell.SetAttribute(StringResourceReader.ReadString(499), this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].RoomsInfos[this.DataSnapshot.RoomPos].RoomValue);
-                        HtmlDocument document = this.Browser.Document;
-                        string scriptName = StringResourceReader.ReadString(204);
-                        object[] scriptArgs = new object[ResourceBlobReader.ReadInt32(4968)];
-                        scriptArgs[ResourceBlobReader.ReadInt32(4972)] = StringResourceReader.ReadString(11269);
-                        scriptArgs[ResourceBlobReader.ReadInt32(4976)] = string.Empty;
-                        document.InvokeScript(scriptName, scriptArgs);
-                        break;
+                        // For any other class, ClassPos moves forward and RoomPos and ItemPos
+                        // are reset. The three class-level flags are reassigned before
+                        // re-entry. The byte cast wraps silently if the sum goes past 255.
+                        MainFunctions.AllData data = this.DataSnapshot;
+                        data.ClassPos = (byte) (data.ClassPos + ResourceBlobReader.ReadInt32(4916));
+                        this.DataSnapshot.RoomPos = (byte) ResourceBlobReader.ReadInt32(4920);
+                        this.DataSnapshot.ItemPos = (byte) ResourceBlobReader.ReadInt32(4924);
+                        this.IsItemsLoaded = ResourceBlobReader.ReadInt32(4928) != 0;
+                        this.IsRoomsLoaded = ResourceBlobReader.ReadInt32(4932) != 0;
+                        this.IsClassLoaded = ResourceBlobReader.ReadInt32(4936) != 0;
+                        this.ProcessDocument(this, null);
+                        return;
                     }
-                }
-                finally
-                {
-                    if (roomCells != null)
-                    {
-                        roomCells.Dispose();
-                    }
+                    // The RoomValue at RoomPos is written onto the cell. RoomPos must
+                    // therefore stay below the count of the current class's RoomsInfos.
+                    roomCell.SetAttribute(StringResourceReader.ReadString(499), this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].RoomsInfos[this.DataSnapshot.RoomPos].RoomValue);
+                    HtmlDocument document = this.Browser.Document;
+                    string scriptName = StringResourceReader.ReadString(204);
+                    object[] scriptArgs = new object[ResourceBlobReader.ReadInt32(4968)];
+                    scriptArgs[ResourceBlobReader.ReadInt32(4972)] = StringResourceReader.ReadString(11269);
+                    scriptArgs[ResourceBlobReader.ReadInt32(4976)] = string.Empty;
+                    document.InvokeScript(scriptName, scriptArgs);
+                    break;
                 }
                 // This flag is reached only after the room write path or when no cell matched. The
                 // other two paths return earlier.
@@ -342,7 +285,7 @@ namespace App.Automation
             if (!this.IsResultsLoaded)
             {
                 HtmlElementCollection itemTables = this.Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
-                IEnumerator<HtmlElement> itemCells = Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(itemTables), IsCountCell).GetEnumerator();
+                IEnumerator<HtmlElement> itemCells = itemTables.Cast<HtmlElement>().Where(IsCountCell).GetEnumerator();
                 try
                 {
                     while (itemCells.MoveNext())
@@ -396,20 +339,20 @@ namespace App.Automation
                 this.IsResultsLoaded = ResourceBlobReader.ReadInt32(5004) != 0;
                 return;
             }
-            // This stage writes the current period. The value comes from SharedHolder065, which
-            // receives a period number built from PeriodPos plus a stored offset, together with
-            // the result of PeriodSource.
+            // This stage writes the current period. The value written is a period number built
+            // from PeriodPos plus a stored offset, turned into text with the invariant culture
+            // rather than the user's culture.
             if (!this.IsScopeLoaded)
             {
                 HtmlElementCollection periodTables = this.Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
-                IEnumerator<HtmlElement> periodRows = Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(periodTables), IsPeriodRowAlt).GetEnumerator();
+                IEnumerator<HtmlElement> periodRows = periodTables.Cast<HtmlElement>().Where(IsPeriodRowAlt).GetEnumerator();
                 try
                 {
                     while (periodRows.MoveNext())
                     {
                         HtmlElement periodRow = periodRows.Current;
-                        // A local copy of the position is passed by reference, so anything
-                        // SharedHolder065 does to period does not change DataSnapshot.PeriodPos.
+                        // The number is built in a local, so writing it to the page does not
+                        // change DataSnapshot.PeriodPos.
                         int period = this.DataSnapshot.PeriodPos + ResourceBlobReader.ReadInt32(5008);
                         periodRow.SetAttribute(StringResourceReader.ReadString(499), period.ToString(CultureInfo.InvariantCulture));
                         HtmlDocument document = this.Browser.Document;
@@ -436,7 +379,7 @@ namespace App.Automation
             if (!this.IsLoginPending)
             {
                 HtmlElementCollection levelTables = this.Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
-                IEnumerator<HtmlElement> levelRows = Enumerable.Where<HtmlElement>(Enumerable.Cast<HtmlElement>(levelTables), IsLevelRowAlt).GetEnumerator();
+                IEnumerator<HtmlElement> levelRows = levelTables.Cast<HtmlElement>().Where(IsLevelRowAlt).GetEnumerator();
                 try
                 {
                     while (levelRows.MoveNext())
@@ -452,13 +395,13 @@ namespace App.Automation
                             this.Skills.SkillName = string.Empty;
                             this.Skills.Period = this.DataSnapshot.PeriodPos;
                             ParseSkill(levelRow.Children[index].InnerText, ref this.Skills);
-                            // Require is the result of ProtectedSingleton029, which compares the
-                            // child's derived value with string 11607.
+                            // Require is true when the text ProtectedSingleton141 derives from
+                            // the child's InnerText contains string 11607.
                             this.Skills.Require = ProtectedSingleton141.Invoke(levelRow.Children[index].InnerText).Contains(StringResourceReader.ReadString(11607));
                             this.Skills.SkillValue = levelRow.Children[index].GetAttribute(StringResourceReader.ReadString(499));
                             MainFunctions.ItemsInfo item = this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].Items[this.DataSnapshot.ItemPos];
-                            // The item is fetched into a local variable and passed by reference to
-                            // SharedHolder073 along with the filled Skills.
+                            // The item is fetched into a local copy, and AddSkill adds the filled
+                            // Skills to the Skills list that the copy shares with the stored item.
                             item.AddSkill(this.Skills);
                             index += ResourceBlobReader.ReadInt32(5032);
                         }
@@ -522,8 +465,8 @@ namespace App.Automation
             {
                 return;
             }
-            // Fixed text 11628 is reported through SharedHolder134, and HasError is assigned from
-            // a stored value.
+            // Fixed text 11628 is reported through ExportMessage, and HasError is assigned from a
+            // stored value.
             MainFunctions.ExportMessage(this, StringResourceReader.ReadString(11628));
             this.HasError = ResourceBlobReader.ReadInt32(5100) != 0;
         }
