@@ -9,7 +9,6 @@
  * are the innermost step, then items, then rooms, then classes.
  */
 using System;
-using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
@@ -76,40 +75,28 @@ namespace App.Automation
                     {
                         ScopeRowAltFilter = IsScopeRowAlt;
                     }
-                    IEnumerator<HtmlElement> enumerator = elements.Cast<HtmlElement>().Where(ScopeRowAltFilter).GetEnumerator();
-                    // The try/finally disposes the enumerator the way a foreach would. Only the
-                    // first matching element is used, because the code tests MoveNext with if
-                    // rather than while.
-                    try
+                    // Only the first matching element is used: the loop body ends with break, so
+                    // the scopes are read from one element even when several match.
+                    foreach (HtmlElement scopeElement in elements.Cast<HtmlElement>().Where(ScopeRowAltFilter))
                     {
-                        if (enumerator.MoveNext())
+                        // The start index and step both come from ResourceBlobReader. Each
+                        // child position in that range yields one scope name and value, which
+                        // are written into the shared Scope field before it is appended.
+                        for (int i = ResourceBlobReader.ReadInt32(5144); i < scopeElement.Children.Count; i += ResourceBlobReader.ReadInt32(5148))
                         {
-                            HtmlElement scopeElement = enumerator.Current;
-                            // The start index and step both come from ResourceBlobReader. Each
-                            // child position in that range yields one scope name and value, which
-                            // are written into the shared Scope field before it is appended.
-                            for (int i = ResourceBlobReader.ReadInt32(5144); i < scopeElement.Children.Count; i += ResourceBlobReader.ReadInt32(5148))
-                            {
-                                this.Scope.SkillsScopeName = scopeElement.Children[i].InnerText;
-                                this.Scope.SkillsScopeValue = scopeElement.Children[i].GetAttribute(StringResourceReader.ReadString(499));
-                                this.DataSnapshot.Scopes.Add(this.Scope);
-                            }
-                            if (ScopeValue3 == null)
-                            {
-                                ScopeValue3 = GetScopeCode;
-                            }
-                            // The list is replaced by a new list ordered by GetScopeCode. OrderBy
-                            // is a stable sort, so scopes with equal codes keep the order in which
-                            // they were read.
-                            this.DataSnapshot.Scopes = this.DataSnapshot.Scopes.OrderBy(ScopeValue3).ToList();
+                            this.Scope.SkillsScopeName = scopeElement.Children[i].InnerText;
+                            this.Scope.SkillsScopeValue = scopeElement.Children[i].GetAttribute(StringResourceReader.ReadString(499));
+                            this.DataSnapshot.Scopes.Add(this.Scope);
                         }
-                    }
-                    finally
-                    {
-                        if (enumerator != null)
+                        if (ScopeValue3 == null)
                         {
-                            enumerator.Dispose();
+                            ScopeValue3 = GetScopeCode;
                         }
+                        // The list is replaced by a new list ordered by GetScopeCode. OrderBy
+                        // is a stable sort, so scopes with equal codes keep the order in which
+                        // they were read.
+                        this.DataSnapshot.Scopes = this.DataSnapshot.Scopes.OrderBy(ScopeValue3).ToList();
+                        break;
                     }
                     // This block has no return, so the same call continues into the class selector
                     // stage.
@@ -125,48 +112,37 @@ namespace App.Automation
                 {
                     NameCellAltFilter = IsNameCellAlt;
                 }
-                IEnumerator<HtmlElement> enumerator = elements.Cast<HtmlElement>().Where(NameCellAltFilter).GetEnumerator();
-                try
+                foreach (HtmlElement classElement in elements.Cast<HtmlElement>().Where(NameCellAltFilter))
                 {
-                    if (enumerator.MoveNext())
+                    // The class list is built only for the first class and only while it is
+                    // empty. Later visits to this stage reuse the stored list and just select
+                    // the entry at ClassPos.
+                    if (this.DataSnapshot.ClassPos == 0)
                     {
-                        HtmlElement classElement = enumerator.Current;
-                        // The class list is built only for the first class and only while it is
-                        // empty. Later visits to this stage reuse the stored list and just select
-                        // the entry at ClassPos.
-                        if (this.DataSnapshot.ClassPos == 0)
+                        if (this.DataSnapshot.Ditailses.Count == 0)
                         {
-                            if (this.DataSnapshot.Ditailses.Count == 0)
+                            for (int j = ResourceBlobReader.ReadInt32(5156); j < classElement.Children.Count; j += ResourceBlobReader.ReadInt32(5160))
                             {
-                                for (int j = ResourceBlobReader.ReadInt32(5156); j < classElement.Children.Count; j += ResourceBlobReader.ReadInt32(5160))
-                                {
-                                    // Each child gets a fresh ClassDitails from its constructor.
-                                    // It is also stored in ClassDetails before being added, so
-                                    // that field always holds the last class read.
-                                    MainFunctions.ClassDitails ditails = new MainFunctions.ClassDitails();
-                                    ditails.ClassName = classElement.Children[j].InnerText;
-                                    ditails.ClassValue = classElement.Children[j].GetAttribute(StringResourceReader.ReadString(499));
-                                    this.ClassDetails = ditails;
-                                    this.DataSnapshot.Ditailses.Add(this.ClassDetails);
-                                }
+                                // Each child gets a fresh ClassDitails from its constructor.
+                                // It is also stored in ClassDetails before being added, so
+                                // that field always holds the last class read.
+                                MainFunctions.ClassDitails ditails = new MainFunctions.ClassDitails();
+                                ditails.ClassName = classElement.Children[j].InnerText;
+                                ditails.ClassValue = classElement.Children[j].GetAttribute(StringResourceReader.ReadString(499));
+                                this.ClassDetails = ditails;
+                                this.DataSnapshot.Ditailses.Add(this.ClassDetails);
                             }
                         }
-                        // Writes the stored ClassValue of the current class into the matched
-                        // element's attribute named by string 499, then runs the script.
-                        classElement.SetAttribute(StringResourceReader.ReadString(499), this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].ClassValue);
-                        string scriptName = StringResourceReader.ReadString(204);
-                        object[] scriptArgs = new object[ResourceBlobReader.ReadInt32(5164)];
-                        scriptArgs[ResourceBlobReader.ReadInt32(5168)] = StringResourceReader.ReadString(5286);
-                        scriptArgs[ResourceBlobReader.ReadInt32(5172)] = string.Empty;
-                        this.Browser.Document.InvokeScript(scriptName, scriptArgs);
                     }
-                }
-                finally
-                {
-                    if (enumerator != null)
-                    {
-                        enumerator.Dispose();
-                    }
+                    // Writes the stored ClassValue of the current class into the matched
+                    // element's attribute named by string 499, then runs the script.
+                    classElement.SetAttribute(StringResourceReader.ReadString(499), this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].ClassValue);
+                    string scriptName = StringResourceReader.ReadString(204);
+                    object[] scriptArgs = new object[ResourceBlobReader.ReadInt32(5164)];
+                    scriptArgs[ResourceBlobReader.ReadInt32(5168)] = StringResourceReader.ReadString(5286);
+                    scriptArgs[ResourceBlobReader.ReadInt32(5172)] = string.Empty;
+                    this.Browser.Document.InvokeScript(scriptName, scriptArgs);
+                    break;
                 }
                 // The progress message is built from the current class name and is posted even
                 // when no element matched, so a class list left empty stops the run with
@@ -190,57 +166,46 @@ namespace App.Automation
                 {
                     ValueCellAltFilter = IsValueCellAlt;
                 }
-                IEnumerator<HtmlElement> enumerator = elements.Cast<HtmlElement>().Where(ValueCellAltFilter).GetEnumerator();
-                try
+                foreach (HtmlElement sectionElement in elements.Cast<HtmlElement>().Where(ValueCellAltFilter))
                 {
-                    if (enumerator.MoveNext())
+                    // If the element has no more children than a stored threshold, an error
+                    // type is reported and the run stops here. The return inside the
+                    // foreach still disposes its enumerator.
+                    if (sectionElement.Children.Count <= ResourceBlobReader.ReadInt32(5180))
                     {
-                        HtmlElement sectionElement = enumerator.Current;
-                        // If the element has no more children than a stored threshold, an error
-                        // type is reported and the run stops here. The finally block still
-                        // disposes the enumerator.
-                        if (sectionElement.Children.Count <= ResourceBlobReader.ReadInt32(5180))
-                        {
-                            MainFunctions.ExportErrors(this, (MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(5184));
-                            this.HasError = ResourceBlobReader.ReadInt32(5188) != 0;
-                            return;
-                        }
-                        // Linear search from a stored start index. For example, with five children
-                        // and no match, k ends at 5, which equals the child count and triggers the
-                        // not-found error below.
-                        int k = ResourceBlobReader.ReadInt32(5192);
-                        while (k < sectionElement.Children.Count)
-                        {
-                            if (sectionElement.Children[k].InnerText == this.DataSnapshot.Sections[this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].ClassName])
-                            {
-                                break;
-                            }
-                            k += ResourceBlobReader.ReadInt32(5196);
-                        }
-                        // When k equals the child count, the loop ran to the end without a break,
-                        // so no child matched the section name.
-                        if (sectionElement.Children.Count == k)
-                        {
-                            MainFunctions.ExportErrors(this, (MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(5200));
-                            this.HasError = ResourceBlobReader.ReadInt32(5204) != 0;
-                            return;
-                        }
-                        // Copies the matched child's attribute value onto the parent element, so
-                        // the matched option becomes the element's value.
-                        sectionElement.SetAttribute(StringResourceReader.ReadString(499), sectionElement.Children[k].GetAttribute(StringResourceReader.ReadString(499)));
-                        string scriptName = StringResourceReader.ReadString(204);
-                        object[] scriptArgs = new object[ResourceBlobReader.ReadInt32(5208)];
-                        scriptArgs[ResourceBlobReader.ReadInt32(5212)] = StringResourceReader.ReadString(5383);
-                        scriptArgs[ResourceBlobReader.ReadInt32(5216)] = string.Empty;
-                        this.Browser.Document.InvokeScript(scriptName, scriptArgs);
+                        MainFunctions.ExportErrors(this, (MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(5184));
+                        this.HasError = ResourceBlobReader.ReadInt32(5188) != 0;
+                        return;
                     }
-                }
-                finally
-                {
-                    if (enumerator != null)
+                    // Linear search from a stored start index. For example, with five children
+                    // and no match, k ends at 5, which equals the child count and triggers the
+                    // not-found error below.
+                    int k = ResourceBlobReader.ReadInt32(5192);
+                    while (k < sectionElement.Children.Count)
                     {
-                        enumerator.Dispose();
+                        if (sectionElement.Children[k].InnerText == this.DataSnapshot.Sections[this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].ClassName])
+                        {
+                            break;
+                        }
+                        k += ResourceBlobReader.ReadInt32(5196);
                     }
+                    // When k equals the child count, the loop ran to the end without a break,
+                    // so no child matched the section name.
+                    if (sectionElement.Children.Count == k)
+                    {
+                        MainFunctions.ExportErrors(this, (MainFunctions.ErrorsTypes)ResourceBlobReader.ReadInt32(5200));
+                        this.HasError = ResourceBlobReader.ReadInt32(5204) != 0;
+                        return;
+                    }
+                    // Copies the matched child's attribute value onto the parent element, so
+                    // the matched option becomes the element's value.
+                    sectionElement.SetAttribute(StringResourceReader.ReadString(499), sectionElement.Children[k].GetAttribute(StringResourceReader.ReadString(499)));
+                    string scriptName = StringResourceReader.ReadString(204);
+                    object[] scriptArgs = new object[ResourceBlobReader.ReadInt32(5208)];
+                    scriptArgs[ResourceBlobReader.ReadInt32(5212)] = StringResourceReader.ReadString(5383);
+                    scriptArgs[ResourceBlobReader.ReadInt32(5216)] = string.Empty;
+                    this.Browser.Document.InvokeScript(scriptName, scriptArgs);
+                    break;
                 }
                 this.IsRoomsLoaded = ResourceBlobReader.ReadInt32(5220) != 0;
                 return;
@@ -254,76 +219,65 @@ namespace App.Automation
                 {
                     TotalCellAltFilter = IsTotalCellAlt;
                 }
-                IEnumerator<HtmlElement> enumerator = elements.Cast<HtmlElement>().Where(TotalCellAltFilter).GetEnumerator();
-                try
+                foreach (HtmlElement roomElement in elements.Cast<HtmlElement>().Where(TotalCellAltFilter))
                 {
-                    if (enumerator.MoveNext())
+                    // Rooms are read only on the first room of a class and only while that
+                    // class's RoomsInfos is empty. Each class keeps its own room list.
+                    if (this.DataSnapshot.RoomPos == 0)
                     {
-                        HtmlElement roomElement = enumerator.Current;
-                        // Rooms are read only on the first room of a class and only while that
-                        // class's RoomsInfos is empty. Each class keeps its own room list.
-                        if (this.DataSnapshot.RoomPos == 0)
-                        {
-                            if (this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].RoomsInfos.Count == 0)
-                            {
-                                for (int l = ResourceBlobReader.ReadInt32(5224); l < roomElement.Children.Count; l += ResourceBlobReader.ReadInt32(5228))
-                                {
-                                    this.Rooms = new MainFunctions.RoomsInfo();
-                                    this.Rooms.RoomName = roomElement.Children[l].InnerText;
-                                    this.Rooms.RoomValue = roomElement.Children[l].GetAttribute(StringResourceReader.ReadString(499));
-                                    this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].RoomsInfos.Add(this.Rooms);
-                                }
-                            }
-                        }
-                        // An empty room list at this point means the page offered no rooms for
-                        // this class, so the class is skipped instead of selecting a room.
                         if (this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].RoomsInfos.Count == 0)
                         {
-                            // When another class can follow, ClassPos advances and the room and
-                            // item positions are reassigned from stored values. The stage flags
-                            // are reset so the class, room and room selector stages run again for
-                            // the next class.
-                            if (this.DataSnapshot.ClassPos < this.DataSnapshot.Ditailses.Count - ResourceBlobReader.ReadInt32(5232))
+                            for (int l = ResourceBlobReader.ReadInt32(5224); l < roomElement.Children.Count; l += ResourceBlobReader.ReadInt32(5228))
                             {
-                                // The sum is cast back to byte. In an unchecked context, 255 plus
-                                // 1 becomes 0, so more than 256 classes would wrap the position.
-                                this.DataSnapshot.ClassPos = (byte)(this.DataSnapshot.ClassPos + ResourceBlobReader.ReadInt32(5236));
-                                this.DataSnapshot.RoomPos = (byte)ResourceBlobReader.ReadInt32(5240);
-                                this.DataSnapshot.ItemPos = (byte)ResourceBlobReader.ReadInt32(5244);
-                                this.IsItemsLoaded = ResourceBlobReader.ReadInt32(5248) != 0;
-                                this.IsRoomsLoaded = ResourceBlobReader.ReadInt32(5252) != 0;
-                                this.IsClassLoaded = ResourceBlobReader.ReadInt32(5256) != 0;
-                                this.completionCallback(this, null);
-                                return;
+                                this.Rooms = new MainFunctions.RoomsInfo();
+                                this.Rooms.RoomName = roomElement.Children[l].InnerText;
+                                this.Rooms.RoomValue = roomElement.Children[l].GetAttribute(StringResourceReader.ReadString(499));
+                                this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].RoomsInfos.Add(this.Rooms);
                             }
-                            // The last class has no rooms, so all remaining stage flags are
-                            // reassigned and completionCallback is invoked to finish the walk.
-                            this.IsClassLoaded = ResourceBlobReader.ReadInt32(5260) != 0;
-                            this.IsResultsLoaded = ResourceBlobReader.ReadInt32(5264) != 0;
-                            this.IsScopeLoaded = ResourceBlobReader.ReadInt32(5268) != 0;
-                            this.IsRetrying = ResourceBlobReader.ReadInt32(5272) != 0;
-                            this.IsTimedOut = ResourceBlobReader.ReadInt32(5276) != 0;
-                            this.IsPaused = ResourceBlobReader.ReadInt32(5280) != 0;
-                            this.IsLoginPending = ResourceBlobReader.ReadInt32(5284) != 0;
+                        }
+                    }
+                    // An empty room list at this point means the page offered no rooms for
+                    // this class, so the class is skipped instead of selecting a room.
+                    if (this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].RoomsInfos.Count == 0)
+                    {
+                        // When another class can follow, ClassPos advances and the room and
+                        // item positions are reassigned from stored values. The stage flags
+                        // are reset so the class, room and room selector stages run again for
+                        // the next class.
+                        if (this.DataSnapshot.ClassPos < this.DataSnapshot.Ditailses.Count - ResourceBlobReader.ReadInt32(5232))
+                        {
+                            // The sum is cast back to byte. In an unchecked context, 255 plus
+                            // 1 becomes 0, so more than 256 classes would wrap the position.
+                            this.DataSnapshot.ClassPos = (byte)(this.DataSnapshot.ClassPos + ResourceBlobReader.ReadInt32(5236));
+                            this.DataSnapshot.RoomPos = (byte)ResourceBlobReader.ReadInt32(5240);
+                            this.DataSnapshot.ItemPos = (byte)ResourceBlobReader.ReadInt32(5244);
+                            this.IsItemsLoaded = ResourceBlobReader.ReadInt32(5248) != 0;
+                            this.IsRoomsLoaded = ResourceBlobReader.ReadInt32(5252) != 0;
+                            this.IsClassLoaded = ResourceBlobReader.ReadInt32(5256) != 0;
                             this.completionCallback(this, null);
                             return;
                         }
-                        // Selects the room at RoomPos by writing its RoomValue into the element's
-                        // attribute, then runs the room script.
-                        roomElement.SetAttribute(StringResourceReader.ReadString(499), this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].RoomsInfos[this.DataSnapshot.RoomPos].RoomValue);
-                        string scriptName = StringResourceReader.ReadString(204);
-                        object[] scriptArgs = new object[ResourceBlobReader.ReadInt32(5288)];
-                        scriptArgs[ResourceBlobReader.ReadInt32(5292)] = StringResourceReader.ReadString(11269);
-                        scriptArgs[ResourceBlobReader.ReadInt32(5296)] = string.Empty;
-                        this.Browser.Document.InvokeScript(scriptName, scriptArgs);
+                        // The last class has no rooms, so all remaining stage flags are
+                        // reassigned and completionCallback is invoked to finish the walk.
+                        this.IsClassLoaded = ResourceBlobReader.ReadInt32(5260) != 0;
+                        this.IsResultsLoaded = ResourceBlobReader.ReadInt32(5264) != 0;
+                        this.IsScopeLoaded = ResourceBlobReader.ReadInt32(5268) != 0;
+                        this.IsRetrying = ResourceBlobReader.ReadInt32(5272) != 0;
+                        this.IsTimedOut = ResourceBlobReader.ReadInt32(5276) != 0;
+                        this.IsPaused = ResourceBlobReader.ReadInt32(5280) != 0;
+                        this.IsLoginPending = ResourceBlobReader.ReadInt32(5284) != 0;
+                        this.completionCallback(this, null);
+                        return;
                     }
-                }
-                finally
-                {
-                    if (enumerator != null)
-                    {
-                        enumerator.Dispose();
-                    }
+                    // Selects the room at RoomPos by writing its RoomValue into the element's
+                    // attribute, then runs the room script.
+                    roomElement.SetAttribute(StringResourceReader.ReadString(499), this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].RoomsInfos[this.DataSnapshot.RoomPos].RoomValue);
+                    string scriptName = StringResourceReader.ReadString(204);
+                    object[] scriptArgs = new object[ResourceBlobReader.ReadInt32(5288)];
+                    scriptArgs[ResourceBlobReader.ReadInt32(5292)] = StringResourceReader.ReadString(11269);
+                    scriptArgs[ResourceBlobReader.ReadInt32(5296)] = string.Empty;
+                    this.Browser.Document.InvokeScript(scriptName, scriptArgs);
+                    break;
                 }
                 this.IsClassLoaded = ResourceBlobReader.ReadInt32(5300) != 0;
                 return;
@@ -412,31 +366,20 @@ namespace App.Automation
                 {
                     PeriodCellFilter = IsPeriodCell;
                 }
-                IEnumerator<HtmlElement> enumerator = elements.Cast<HtmlElement>().Where(PeriodCellFilter).GetEnumerator();
-                try
+                foreach (HtmlElement periodElement in elements.Cast<HtmlElement>().Where(PeriodCellFilter))
                 {
-                    if (enumerator.MoveNext())
-                    {
-                        HtmlElement periodElement = enumerator.Current;
-                        string attributeName = StringResourceReader.ReadString(499);
-                        // PeriodPos is promoted to int before the stored offset is added. The sum
-                        // is formatted by ToString with the invariant culture, which produces the
-                        // value that is written.
-                        int period = this.DataSnapshot.PeriodPos + ResourceBlobReader.ReadInt32(5356);
-                        periodElement.SetAttribute(attributeName, period.ToString(CultureInfo.InvariantCulture));
-                        string scriptName = StringResourceReader.ReadString(204);
-                        object[] scriptArgs = new object[ResourceBlobReader.ReadInt32(5360)];
-                        scriptArgs[ResourceBlobReader.ReadInt32(5364)] = StringResourceReader.ReadString(7093);
-                        scriptArgs[ResourceBlobReader.ReadInt32(5368)] = string.Empty;
-                        this.Browser.Document.InvokeScript(scriptName, scriptArgs);
-                    }
-                }
-                finally
-                {
-                    if (enumerator != null)
-                    {
-                        enumerator.Dispose();
-                    }
+                    string attributeName = StringResourceReader.ReadString(499);
+                    // PeriodPos is promoted to int before the stored offset is added. The sum
+                    // is formatted by ToString with the invariant culture, which produces the
+                    // value that is written.
+                    int period = this.DataSnapshot.PeriodPos + ResourceBlobReader.ReadInt32(5356);
+                    periodElement.SetAttribute(attributeName, period.ToString(CultureInfo.InvariantCulture));
+                    string scriptName = StringResourceReader.ReadString(204);
+                    object[] scriptArgs = new object[ResourceBlobReader.ReadInt32(5360)];
+                    scriptArgs[ResourceBlobReader.ReadInt32(5364)] = StringResourceReader.ReadString(7093);
+                    scriptArgs[ResourceBlobReader.ReadInt32(5368)] = string.Empty;
+                    this.Browser.Document.InvokeScript(scriptName, scriptArgs);
+                    break;
                 }
                 this.IsScopeLoaded = ResourceBlobReader.ReadInt32(5372) != 0;
                 return;
@@ -450,37 +393,26 @@ namespace App.Automation
                 {
                     LevelCellFilter = IsLevelCell;
                 }
-                IEnumerator<HtmlElement> enumerator = elements.Cast<HtmlElement>().Where(LevelCellFilter).GetEnumerator();
-                try
+                foreach (HtmlElement levelElement in elements.Cast<HtmlElement>().Where(LevelCellFilter))
                 {
-                    if (enumerator.MoveNext())
+                    for (int n = ResourceBlobReader.ReadInt32(5376); n < levelElement.Children.Count; n += ResourceBlobReader.ReadInt32(5380))
                     {
-                        HtmlElement levelElement = enumerator.Current;
-                        for (int n = ResourceBlobReader.ReadInt32(5376); n < levelElement.Children.Count; n += ResourceBlobReader.ReadInt32(5380))
-                        {
-                            // The shared Skills field is reused for every child. Clearing
-                            // SkillName first keeps a name from the previous child from carrying
-                            // over when ParseSkill leaves it untouched.
-                            this.Skills.SkillName = string.Empty;
-                            // Each skill is stamped with the current PeriodPos, so entries from
-                            // different periods of the same item stay distinguishable.
-                            this.Skills.Period = this.DataSnapshot.PeriodPos;
-                            ParseSkill(levelElement.Children[n].InnerText, ref this.Skills);
-                            this.Skills.Require = ProtectedSingleton141.Invoke(levelElement.Children[n].InnerText).Contains(StringResourceReader.ReadString(11607));
-                            this.Skills.SkillValue = levelElement.Children[n].GetAttribute(StringResourceReader.ReadString(499));
-                            MainFunctions.ItemsInfo itemInfo = this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].Items[this.DataSnapshot.ItemPos];
-                            // The item at ItemPos is fetched into a local, and AddSkill adds the
-                            // filled Skills to the Skills list that the local shares with it.
-                            itemInfo.AddSkill(this.Skills);
-                        }
+                        // The shared Skills field is reused for every child. Clearing
+                        // SkillName first keeps a name from the previous child from carrying
+                        // over when ParseSkill leaves it untouched.
+                        this.Skills.SkillName = string.Empty;
+                        // Each skill is stamped with the current PeriodPos, so entries from
+                        // different periods of the same item stay distinguishable.
+                        this.Skills.Period = this.DataSnapshot.PeriodPos;
+                        ParseSkill(levelElement.Children[n].InnerText, ref this.Skills);
+                        this.Skills.Require = ProtectedSingleton141.Invoke(levelElement.Children[n].InnerText).Contains(StringResourceReader.ReadString(11607));
+                        this.Skills.SkillValue = levelElement.Children[n].GetAttribute(StringResourceReader.ReadString(499));
+                        MainFunctions.ItemsInfo itemInfo = this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].Items[this.DataSnapshot.ItemPos];
+                        // The item at ItemPos is fetched into a local, and AddSkill adds the
+                        // filled Skills to the Skills list that the local shares with it.
+                        itemInfo.AddSkill(this.Skills);
                     }
-                }
-                finally
-                {
-                    if (enumerator != null)
-                    {
-                        enumerator.Dispose();
-                    }
+                    break;
                 }
                 this.IsLoginPending = ResourceBlobReader.ReadInt32(5384) != 0;
             }

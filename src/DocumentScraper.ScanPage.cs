@@ -11,7 +11,6 @@
 namespace App.Automation
 {
     using System;
-    using System.Collections.Generic;
     using System.Globalization;
     using System.Linq;
     using System.Windows.Forms;
@@ -285,53 +284,41 @@ namespace App.Automation
             if (!this.IsResultsLoaded)
             {
                 HtmlElementCollection itemTables = this.Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
-                IEnumerator<HtmlElement> itemCells = itemTables.Cast<HtmlElement>().Where(IsCountCell).GetEnumerator();
-                try
+                foreach (HtmlElement itemCell in itemTables.Cast<HtmlElement>().Where(IsCountCell))
                 {
-                    while (itemCells.MoveNext())
+                    // The read runs only when ItemPos is zero and the current class's Items
+                    // list is empty, so returning to the same class later does not add
+                    // duplicate items.
+                    if ((this.DataSnapshot.ItemPos == 0) && (this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].Items.Count == 0))
                     {
-                        HtmlElement itemCell = itemCells.Current;
-                        // The read runs only when ItemPos is zero and the current class's Items
-                        // list is empty, so returning to the same class later does not add
-                        // duplicate items.
-                        if ((this.DataSnapshot.ItemPos == 0) && (this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].Items.Count == 0))
+                        int index = ResourceBlobReader.ReadInt32(4984);
+                        while (index < itemCell.Children.Count)
                         {
-                            int index = ResourceBlobReader.ReadInt32(4984);
-                            while (index < itemCell.Children.Count)
-                            {
-                                this.Items = new MainFunctions.ItemsInfo();
-                                this.Items.ItemName = itemCell.Children[index].InnerText;
-                                this.Items.ItemValue = itemCell.Children[index].GetAttribute(StringResourceReader.ReadString(499));
-                                this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].Items.Add(this.Items);
-                                index += ResourceBlobReader.ReadInt32(4988);
-                            }
+                            this.Items = new MainFunctions.ItemsInfo();
+                            this.Items.ItemName = itemCell.Children[index].InnerText;
+                            this.Items.ItemValue = itemCell.Children[index].GetAttribute(StringResourceReader.ReadString(499));
+                            this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].Items.Add(this.Items);
+                            index += ResourceBlobReader.ReadInt32(4988);
                         }
-                        // A class with no item to select stops the run with NoData, as an empty
-                        // subject list does.
-                        if (this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].Items.Count == 0)
-                        {
-                            MainFunctions.ExportErrors(this, MainFunctions.ErrorsTypes.NoData);
-                            this.HasError = true;
-                            return;
-                        }
-                        // ItemPos indexes the current class's Items, so the write needs at least
-                        // ItemPos + 1 items.
-                        itemCell.SetAttribute(StringResourceReader.ReadString(499), this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].Items[this.DataSnapshot.ItemPos].ItemValue);
-                        HtmlDocument document = this.Browser.Document;
-                        string scriptName = StringResourceReader.ReadString(204);
-                        object[] scriptArgs = new object[ResourceBlobReader.ReadInt32(4992)];
-                        scriptArgs[ResourceBlobReader.ReadInt32(4996)] = StringResourceReader.ReadString(7026);
-                        scriptArgs[ResourceBlobReader.ReadInt32(5000)] = string.Empty;
-                        document.InvokeScript(scriptName, scriptArgs);
-                        break;
                     }
-                }
-                finally
-                {
-                    if (itemCells != null)
+                    // A class with no item to select stops the run with NoData, as an empty
+                    // subject list does.
+                    if (this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].Items.Count == 0)
                     {
-                        itemCells.Dispose();
+                        MainFunctions.ExportErrors(this, MainFunctions.ErrorsTypes.NoData);
+                        this.HasError = true;
+                        return;
                     }
+                    // ItemPos indexes the current class's Items, so the write needs at least
+                    // ItemPos + 1 items.
+                    itemCell.SetAttribute(StringResourceReader.ReadString(499), this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].Items[this.DataSnapshot.ItemPos].ItemValue);
+                    HtmlDocument document = this.Browser.Document;
+                    string scriptName = StringResourceReader.ReadString(204);
+                    object[] scriptArgs = new object[ResourceBlobReader.ReadInt32(4992)];
+                    scriptArgs[ResourceBlobReader.ReadInt32(4996)] = StringResourceReader.ReadString(7026);
+                    scriptArgs[ResourceBlobReader.ReadInt32(5000)] = string.Empty;
+                    document.InvokeScript(scriptName, scriptArgs);
+                    break;
                 }
                 // The message joins fixed strings 11538 and 11579 with the class name and the item
                 // name taken at ClassPos and ItemPos.
@@ -345,31 +332,19 @@ namespace App.Automation
             if (!this.IsScopeLoaded)
             {
                 HtmlElementCollection periodTables = this.Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
-                IEnumerator<HtmlElement> periodRows = periodTables.Cast<HtmlElement>().Where(IsPeriodRowAlt).GetEnumerator();
-                try
+                foreach (HtmlElement periodRow in periodTables.Cast<HtmlElement>().Where(IsPeriodRowAlt))
                 {
-                    while (periodRows.MoveNext())
-                    {
-                        HtmlElement periodRow = periodRows.Current;
-                        // The number is built in a local, so writing it to the page does not
-                        // change DataSnapshot.PeriodPos.
-                        int period = this.DataSnapshot.PeriodPos + ResourceBlobReader.ReadInt32(5008);
-                        periodRow.SetAttribute(StringResourceReader.ReadString(499), period.ToString(CultureInfo.InvariantCulture));
-                        HtmlDocument document = this.Browser.Document;
-                        string scriptName = StringResourceReader.ReadString(204);
-                        object[] scriptArgs = new object[ResourceBlobReader.ReadInt32(5012)];
-                        scriptArgs[ResourceBlobReader.ReadInt32(5016)] = StringResourceReader.ReadString(7093);
-                        scriptArgs[ResourceBlobReader.ReadInt32(5020)] = string.Empty;
-                        document.InvokeScript(scriptName, scriptArgs);
-                        break;
-                    }
-                }
-                finally
-                {
-                    if (periodRows != null)
-                    {
-                        periodRows.Dispose();
-                    }
+                    // The number is built in a local, so writing it to the page does not
+                    // change DataSnapshot.PeriodPos.
+                    int period = this.DataSnapshot.PeriodPos + ResourceBlobReader.ReadInt32(5008);
+                    periodRow.SetAttribute(StringResourceReader.ReadString(499), period.ToString(CultureInfo.InvariantCulture));
+                    HtmlDocument document = this.Browser.Document;
+                    string scriptName = StringResourceReader.ReadString(204);
+                    object[] scriptArgs = new object[ResourceBlobReader.ReadInt32(5012)];
+                    scriptArgs[ResourceBlobReader.ReadInt32(5016)] = StringResourceReader.ReadString(7093);
+                    scriptArgs[ResourceBlobReader.ReadInt32(5020)] = string.Empty;
+                    document.InvokeScript(scriptName, scriptArgs);
+                    break;
                 }
                 this.IsScopeLoaded = ResourceBlobReader.ReadInt32(5024) != 0;
                 return;
@@ -379,41 +354,29 @@ namespace App.Automation
             if (!this.IsLoginPending)
             {
                 HtmlElementCollection levelTables = this.Browser.Document.GetElementsByTagName(StringResourceReader.ReadString(610));
-                IEnumerator<HtmlElement> levelRows = levelTables.Cast<HtmlElement>().Where(IsLevelRowAlt).GetEnumerator();
-                try
+                foreach (HtmlElement levelRow in levelTables.Cast<HtmlElement>().Where(IsLevelRowAlt))
                 {
-                    while (levelRows.MoveNext())
+                    int index = ResourceBlobReader.ReadInt32(5028);
+                    // For each child, the shared Skills field is cleared of its name and
+                    // stamped with the current PeriodPos. ParseSkill then fills it from the
+                    // child text, and Require and SkillValue are taken from the child's
+                    // attributes.
+                    while (index < levelRow.Children.Count)
                     {
-                        HtmlElement levelRow = levelRows.Current;
-                        int index = ResourceBlobReader.ReadInt32(5028);
-                        // For each child, the shared Skills field is cleared of its name and
-                        // stamped with the current PeriodPos. ParseSkill then fills it from the
-                        // child text, and Require and SkillValue are taken from the child's
-                        // attributes.
-                        while (index < levelRow.Children.Count)
-                        {
-                            this.Skills.SkillName = string.Empty;
-                            this.Skills.Period = this.DataSnapshot.PeriodPos;
-                            ParseSkill(levelRow.Children[index].InnerText, ref this.Skills);
-                            // Require is true when the text ProtectedSingleton141 derives from
-                            // the child's InnerText contains string 11607.
-                            this.Skills.Require = ProtectedSingleton141.Invoke(levelRow.Children[index].InnerText).Contains(StringResourceReader.ReadString(11607));
-                            this.Skills.SkillValue = levelRow.Children[index].GetAttribute(StringResourceReader.ReadString(499));
-                            MainFunctions.ItemsInfo item = this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].Items[this.DataSnapshot.ItemPos];
-                            // The item is fetched into a local copy, and AddSkill adds the filled
-                            // Skills to the Skills list that the copy shares with the stored item.
-                            item.AddSkill(this.Skills);
-                            index += ResourceBlobReader.ReadInt32(5032);
-                        }
-                        break;
+                        this.Skills.SkillName = string.Empty;
+                        this.Skills.Period = this.DataSnapshot.PeriodPos;
+                        ParseSkill(levelRow.Children[index].InnerText, ref this.Skills);
+                        // Require is true when the text ProtectedSingleton141 derives from
+                        // the child's InnerText contains string 11607.
+                        this.Skills.Require = ProtectedSingleton141.Invoke(levelRow.Children[index].InnerText).Contains(StringResourceReader.ReadString(11607));
+                        this.Skills.SkillValue = levelRow.Children[index].GetAttribute(StringResourceReader.ReadString(499));
+                        MainFunctions.ItemsInfo item = this.DataSnapshot.Ditailses[this.DataSnapshot.ClassPos].Items[this.DataSnapshot.ItemPos];
+                        // The item is fetched into a local copy, and AddSkill adds the filled
+                        // Skills to the Skills list that the copy shares with the stored item.
+                        item.AddSkill(this.Skills);
+                        index += ResourceBlobReader.ReadInt32(5032);
                     }
-                }
-                finally
-                {
-                    if (levelRows != null)
-                    {
-                        levelRows.Dispose();
-                    }
+                    break;
                 }
                 // Both flags are assigned before any re-entry, so the next ScanPage call runs the
                 // period stage and then this one again on the same document.

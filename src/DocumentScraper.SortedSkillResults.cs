@@ -463,22 +463,10 @@ namespace App.Automation
                 {
                     NameOfAttendanceHeaderFilter = MatchesNameOfAttendanceHeader;
                 }
-                IEnumerator<HtmlElement> saveEnumerator = saveButtons.Where(NameOfAttendanceHeaderFilter).GetEnumerator();
-                try
+                foreach (HtmlElement button in saveButtons.Where(NameOfAttendanceHeaderFilter))
                 {
-                    while (saveEnumerator.MoveNext())
-                    {
-                        HtmlElement button = saveEnumerator.Current;
-                        button.InvokeMember(StringResourceReader.ReadString(1248));
-                        break;
-                    }
-                }
-                finally
-                {
-                    if (saveEnumerator != null)
-                    {
-                        saveEnumerator.Dispose();
-                    }
+                    button.InvokeMember(StringResourceReader.ReadString(1248));
+                    break;
                 }
                 // The collection is fetched again rather than reused, so this search sees the body
                 // after the first button's InvokeMember call. Here MatchesNameOfPhoneField
@@ -488,22 +476,10 @@ namespace App.Automation
                 {
                     NameOfPhoneFieldFilter = MatchesNameOfPhoneField;
                 }
-                IEnumerator<HtmlElement> confirmEnumerator = confirmButtons.Where(NameOfPhoneFieldFilter).GetEnumerator();
-                try
+                foreach (HtmlElement button in confirmButtons.Where(NameOfPhoneFieldFilter))
                 {
-                    while (confirmEnumerator.MoveNext())
-                    {
-                        HtmlElement button = confirmEnumerator.Current;
-                        button.InvokeMember(StringResourceReader.ReadString(1248));
-                        break;
-                    }
-                }
-                finally
-                {
-                    if (confirmEnumerator != null)
-                    {
-                        confirmEnumerator.Dispose();
-                    }
+                    button.InvokeMember(StringResourceReader.ReadString(1248));
+                    break;
                 }
                 // Assigned even when neither button was found.
                 IsDocumentReady = ResourceBlobReader.ReadInt32(4252) != 0; 

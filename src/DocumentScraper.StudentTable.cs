@@ -66,16 +66,13 @@ namespace App.Automation
 				{
 					DocumentScraper.TagKey04Filter = MatchTagKey04;
 				}
-				using (IEnumerator<HtmlElement> enumerator = elements.Where(DocumentScraper.TagKey04Filter).GetEnumerator())
+				// Only the first matching element is acted on; with no match nothing is
+				// invoked, yet elementClicked is still set below, so this stage is not
+				// retried.
+				foreach (HtmlElement element in elements.Where(DocumentScraper.TagKey04Filter))
 				{
-					// Only the first matching element is acted on; with no match nothing is
-					// invoked, yet elementClicked is still set below, so this stage is not
-					// retried.
-					if (enumerator.MoveNext())
-					{
-						HtmlElement element = enumerator.Current;
-						element.InvokeMember(StringResourceReader.ReadString(1248));
-					}
+					element.InvokeMember(StringResourceReader.ReadString(1248));
+					break;
 				}
 				elementClicked = (ResourceBlobReader.ReadInt32(1316) != 0);
 				return;
