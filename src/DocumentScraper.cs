@@ -454,16 +454,8 @@ namespace App.Automation
         private static Func<HtmlElement, bool> MatchElement203;
         private static Func<HtmlElement, bool> MatchElement204;
         private static Func<HtmlElement, bool> MatchElement205;
-        private static Func<HtmlElement, bool> MatchElement206;
-        private static Func<HtmlElement, bool> MatchElement207;
         private static Func<HtmlElement, bool> ElementCheck46Filter;
-        private static Func<HtmlElement, bool> MatchElement209;
-        private static Func<HtmlElement, bool> MatchElement210;
         private static Func<HtmlElement, bool> RecordCountTextFilter;
-        private static Func<HtmlElement, bool> MatchElement212;
-        private static Func<HtmlElement, bool> MatchElement213;
-        private static Func<HtmlElement, bool> MatchElement214;
-        private static Func<HtmlElement, bool> MatchElement215;
         private static Func<HtmlElement, bool> MatchElement216;
         private static Func<HtmlElement, bool> MatchElement217;
         private static Func<HtmlElement, bool> MatchElement218;
